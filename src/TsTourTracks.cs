@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// TotalScore accumulates in the setter and is never reset, so assigning the list twice counts
+/// scores twice.
+/// </summary>
+public class TsTourTracks
+{
+    public int m_trackIdx = 0;
+    List<TsMusicItemData_Tour> m_list = new List<TsMusicItemData_Tour>();
+    public long TotalScore { get; private set; }
+
+    public List<TsMusicItemData_Tour> DailyMuiscList
+    {
+        get
+        {
+            return m_list;
+        }
+        set
+        {
+            m_list = value;
+
+            if (null != m_list && m_list.Count > 0)
+            {
+                for (int i = 0; i < m_list.Count; i++)
+                {
+                    this.TotalScore += m_list[i].GetTotalScore();
+                }
+            }
+        }
+    }
+
+    public TsMusicItemData_Tour Find(int musicIdx)
+    {
+        int index = m_list.FindIndex(x => x.m_iMusicIndex == musicIdx);
+        if (index >= 0)
+            return m_list[index];
+        return null;
+    }
+}
