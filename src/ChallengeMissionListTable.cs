@@ -201,7 +201,7 @@ public class ChallengeMissionListTable : TsBaseTable
 	/// Replaces or adds one song's rival list under the server's difficulty, then saves. If no
 	/// table for that difficulty is loaded yet, the add is dropped but the save still runs.
 	/// </summary>
-	public bool				LoadServerData(NetData.user.challengeMissionListReturn _challengeMissionListReturn)
+	public bool				LoadServerData(user.challengeMissionListReturn _challengeMissionListReturn)
 	{
 		if (null == _challengeMissionListReturn ||
 			null == _challengeMissionListReturn.Data)
@@ -211,7 +211,7 @@ public class ChallengeMissionListTable : TsBaseTable
 		cChallengeMissionListData.iMusicIndex					= _challengeMissionListReturn.Data.Music_idx;
 		eDifficulty					eMusicDifficulty			= (eDifficulty)_challengeMissionListReturn.Data.Difficulty;
 
-		Dictionary<int, NetData.user.getTotalMusicRankList> dicTotalMusicRankInfo	= _challengeMissionListReturn.Data.Mission_list;
+		Dictionary<int, user.getTotalMusicRankList> dicTotalMusicRankInfo	= _challengeMissionListReturn.Data.Mission_list;
 		// An empty or missing mission list still stores an empty rival list for the song, and that
 		// clears any earlier rivals.
 		if (null == dicTotalMusicRankInfo ||
@@ -220,7 +220,7 @@ public class ChallengeMissionListTable : TsBaseTable
 		}
 		else
 		{
-			foreach (KeyValuePair<int, NetData.user.getTotalMusicRankList> tTotalMusicRankInfo in dicTotalMusicRankInfo)
+			foreach (KeyValuePair<int, user.getTotalMusicRankList> tTotalMusicRankInfo in dicTotalMusicRankInfo)
 			{
 				ChallengeMissionData	cChallengeMissionData	= new ChallengeMissionData();
 				cChallengeMissionData.iRank						= tTotalMusicRankInfo.Value.Rank;

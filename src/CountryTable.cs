@@ -174,7 +174,7 @@ public class CountryTable : TsBaseTable
 		return cUnitySerializer.ByteArray;
 	}
 
-	public bool				LoadServerData(NetData.rank.getCountryRankReturn _getCountryRankReturn)
+	public bool				LoadServerData(rank.getCountryRankReturn _getCountryRankReturn)
 	{
 		if (null == _getCountryRankReturn)
 			return false;

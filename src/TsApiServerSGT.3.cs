@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using mainApi;
-using userApi;
-using commonApi;
 using SGT;
 
 
@@ -33,40 +30,40 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Data 일반
-	public mainApi.rank.getTotalCountryRankReturn GetTotalCountryRankReturn { get { return m_getTotalCountryRankReturn; }
+	public rank.getTotalCountryRankReturn GetTotalCountryRankReturn { get { return m_getTotalCountryRankReturn; }
 																				set { m_getTotalCountryRankReturn = value; } }
 
-	public mainApi.rank.getMastersRankReturn GetMastersRankReturn {	get { return m_getMastersRankReturn; }
+	public rank.getMastersRankReturn GetMastersRankReturn {	get { return m_getMastersRankReturn; }
 																		set { m_getMastersRankReturn = value; } }
 	
-	public mainApi.main.newStoreListReturn NewStoreListReturn { get { return m_newStoreListReturn; }
+	public main.newStoreListReturn NewStoreListReturn { get { return m_newStoreListReturn; }
 																set { m_newStoreListReturn = value; } }
 																
-	public mainApi.main.storeListReturn StoreListReturn { get { return m_storeListReturn; }
+	public main.storeListReturn StoreListReturn { get { return m_storeListReturn; }
 														set { m_storeListReturn = value; } }
 
-	public mainApi.main.moreGamesReturn MoreGamesReturn { get { return m_moreGamesReturn; }
+	public main.moreGamesReturn MoreGamesReturn { get { return m_moreGamesReturn; }
 														set { m_moreGamesReturn = value; } }
 
-	public mainApi.user.getChoiceUserReturn GetChoiceUserReturn { get { return m_getChoiceUserReturn;	}
+	public user.getChoiceUserReturn GetChoiceUserReturn { get { return m_getChoiceUserReturn;	}
 																	set { m_getChoiceUserReturn = value; } }
 																	
-	public mainApi.user.userPurchaseReturn UserPurchaseReturn { get { return m_userPurchaseReturn; }
+	public user.userPurchaseReturn UserPurchaseReturn { get { return m_userPurchaseReturn; }
 																set { m_userPurchaseReturn = value; } }
 
-	public mainApi.music.getReviewPointReturn GetReviewPointReturn { get { return m_getReviewPointReturn; }
+	public music.getReviewPointReturn GetReviewPointReturn { get { return m_getReviewPointReturn; }
 																     set { m_getReviewPointReturn = value; } }
 
-	public mainApi.rank.getTotalMusicRankReturn GetTotalMusicRankReturn { get { return m_getTotalMusicRankReturn; }
+	public rank.getTotalMusicRankReturn GetTotalMusicRankReturn { get { return m_getTotalMusicRankReturn; }
 																	set { m_getTotalMusicRankReturn = value; } }
 
-	public mainApi.main.avatarListReturn AvatarListReturn { get { return m_avatarListReturn; }
+	public main.avatarListReturn AvatarListReturn { get { return m_avatarListReturn; }
 														set { m_avatarListReturn = value; } }
 
-	public mainApi.user.updateAvatarReturn UpdateAvatarReturn { get { return m_updateAvatarReturn; }
+	public user.updateAvatarReturn UpdateAvatarReturn { get { return m_updateAvatarReturn; }
 																set { m_updateAvatarReturn = value; } }
 
-	public mainApi.main.getLocalPushReturn LocalPushListReturn { get { return m_localPushListReturn; }
+	public main.getLocalPushReturn LocalPushListReturn { get { return m_localPushListReturn; }
 																set { m_localPushListReturn = value; } }
 	
 	/// <summary>
@@ -74,23 +71,23 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// last value in place.
 	/// </summary>
 	public int TourUTCSet { get; set; }
-	public mainApi.tour.tourMainReturn TourMainReturn { get{ return m_tourMainReturn; }
+	public tour.tourMainReturn TourMainReturn { get{ return m_tourMainReturn; }
 														// Data is read without a null check, so assigning a
 														// return whose Data is null throws here after the
 														// field is already set.
 														set{ m_tourMainReturn = value; if( m_tourMainReturn != null )
 																						TourUTCSet = m_tourMainReturn.Data.Utc; } }
 
-	public mainApi.post.getPostReturn PostReturn { get{ return m_postReturn; }
+	public post.getPostReturn PostReturn { get{ return m_postReturn; }
 													set { m_postReturn = value; } }
 
-	public mainApi.post.getPostTimeReturn PostTimeReturn { get { return m_getPostTimeReturn; }
+	public post.getPostTimeReturn PostTimeReturn { get { return m_getPostTimeReturn; }
 															set { m_getPostTimeReturn = value; } }
 
-	public mainApi.multi.getServerListReturn GetServerListReturn { get { return m_getServerListReturn; }
+	public multi.getServerListReturn GetServerListReturn { get { return m_getServerListReturn; }
 																	set { m_getServerListReturn = value; } }
 
-	public mainApi.multi.channelList CurrentChannelInfo { get { return m_currentChannelInfo; }
+	public multi.channelList CurrentChannelInfo { get { return m_currentChannelInfo; }
 														set { m_currentChannelInfo = value; } }
 	
 	#endregion
@@ -102,25 +99,25 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Returns a fresh empty list when the type has no cached entry, so callers never get null.
 	/// That empty list is not stored, so adding to it does not fill the cache.
 	/// </summary>
-	public List<mainApi.store.itemStoreListRetDataInfo> GetItemStoreList( eStoreListType storeType )
+	public List<store.itemStoreListRetDataInfo> GetItemStoreList( eStoreListType storeType )
 	{
 		int idx = (int)storeType;
 
-		List<mainApi.store.itemStoreListRetDataInfo> list = null;
+		List<store.itemStoreListRetDataInfo> list = null;
 		if( !m_itemStoreList.TryGetValue( idx, out list ) )
-			list = new List<mainApi.store.itemStoreListRetDataInfo>();
+			list = new List<store.itemStoreListRetDataInfo>();
 
 		return list;
 	}
 
-	public void SetItemStoreList( List<mainApi.store.itemStoreListRetDataInfo> list )
+	public void SetItemStoreList( List<store.itemStoreListRetDataInfo> list )
 	{
 		// Only non-empty lists are cached, and the key comes from the first element's Item_type,
 		// not from the store type that was requested. A null or empty reply, or a first item whose
 		// type is not a defined eStoreListType, leaves the cache untouched.
 		if( list != null && list.Count > 0 && System.Enum.IsDefined( typeof(eStoreListType), (eStoreListType)list[0].Item_type ) )
 		{
-			List<mainApi.store.itemStoreListRetDataInfo> findList = null;
+			List<store.itemStoreListRetDataInfo> findList = null;
 			// When the key already exists, the cached list object is cleared and refilled in
 			// place, so any reference a caller got earlier from GetItemStoreList sees the new
 			// contents.
@@ -144,22 +141,22 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Data Page Store
-	public mainApi.store.storeNoticeReturn StoreNoticeReturn { get { return m_storeNoticeReturn; }
+	public store.storeNoticeReturn StoreNoticeReturn { get { return m_storeNoticeReturn; }
 															   set { m_storeNoticeReturn = value; } }
 	#endregion
 
 	#region	// Data User
 
-	public mainApi.user.getAllPointReturn GetAllPointReturn { get { return m_getAllPointReturn;	}
+	public user.getAllPointReturn GetAllPointReturn { get { return m_getAllPointReturn;	}
 																	set { m_getAllPointReturn = value; } }
 
-	public mainApi.user.itemPurchaseReturn ItemPurchaseReturn { get { return m_itemPurchaseReturn; }
+	public user.itemPurchaseReturn ItemPurchaseReturn { get { return m_itemPurchaseReturn; }
 																set { m_itemPurchaseReturn = value; } }
 
-	public mainApi.user.getDiamondBonusReturn GetDiamondBonusReturn { get { return m_getDiamondBonusReturn; }
+	public user.getDiamondBonusReturn GetDiamondBonusReturn { get { return m_getDiamondBonusReturn; }
 																	  set { m_getDiamondBonusReturn = value; } }
 
-	public mainApi.main.titleListReturn TitleListReturn { get { return m_titleListReturn; }
+	public main.titleListReturn TitleListReturn { get { return m_titleListReturn; }
 															set { m_titleListReturn = value; } }
 
 	/// <summary>
@@ -167,70 +164,70 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// filled with empty objects, so readers can index Data.Title right after any set. Before the
 	/// first set the getter can still return null.
 	/// </summary>
-	public mainApi.user.userTitleListReturn UserTitleListReturn { get { return m_userTitleListReturn; }
+	public user.userTitleListReturn UserTitleListReturn { get { return m_userTitleListReturn; }
 																	set { m_userTitleListReturn = value;
-																			if( m_userTitleListReturn == null ) m_userTitleListReturn = new mainApi.user.userTitleListReturn();
-																			if( m_userTitleListReturn.Data == null ) m_userTitleListReturn.Data = new mainApi.user.userTitleListRetDataInfo();
+																			if( m_userTitleListReturn == null ) m_userTitleListReturn = new user.userTitleListReturn();
+																			if( m_userTitleListReturn.Data == null ) m_userTitleListReturn.Data = new user.userTitleListRetDataInfo();
 																			if( m_userTitleListReturn.Data.Title == null ) m_userTitleListReturn.Data.Title = new List<int>(); } }
 
-	public mainApi.user.getProfileReturn GetProfileReturn { get { return m_getProfileReturn; }
+	public user.getProfileReturn GetProfileReturn { get { return m_getProfileReturn; }
 															set { m_getProfileReturn = value; } }
 
-	public mainApi.user.getProfileMusicReturn GetProfileMusicReturn { get { return m_getProfileMusicReturn; }
+	public user.getProfileMusicReturn GetProfileMusicReturn { get { return m_getProfileMusicReturn; }
 																	set { m_getProfileMusicReturn = value; } }
 
-	public mainApi.main.getCollectionReturn GetCollectionDataReturn { get { return m_getCollectionDataReturn; }
+	public main.getCollectionReturn GetCollectionDataReturn { get { return m_getCollectionDataReturn; }
 																	set { m_getCollectionDataReturn = value; } }
 
 	/// <summary>
 	/// The getter creates the return object and its Data list on first read, so callers always get
 	/// a non-null Data list. Assigning null clears it, and the next read builds a new empty one.
 	/// </summary>
-	public mainApi.user.getUserCollectionReturn GetUserCollectionReturn { get {	if (m_getUserCollectionReturn == null) { m_getUserCollectionReturn = new mainApi.user.getUserCollectionReturn(); }
-																				if (m_getUserCollectionReturn.Data == null) { m_getUserCollectionReturn.Data = new List<mainApi.user.getUserCollectionRetDataInfo>(); }
+	public user.getUserCollectionReturn GetUserCollectionReturn { get {	if (m_getUserCollectionReturn == null) { m_getUserCollectionReturn = new user.getUserCollectionReturn(); }
+																				if (m_getUserCollectionReturn.Data == null) { m_getUserCollectionReturn.Data = new List<user.getUserCollectionRetDataInfo>(); }
 																				return m_getUserCollectionReturn; }
 																	set { m_getUserCollectionReturn = value; } }
 
-	public mainApi.user.updateUserTitleReturn UpdateserTitleReturn { get { return m_updateUserTitleReturn; }
+	public user.updateUserTitleReturn UpdateserTitleReturn { get { return m_updateUserTitleReturn; }
 																	set { m_updateUserTitleReturn = value; } }
 
-	public mainApi.eventMode.getEventMainReturn GetEventMainReturn { get { return m_getEventMainReturn; }
+	public eventMode.getEventMainReturn GetEventMainReturn { get { return m_getEventMainReturn; }
 																set { m_getEventMainReturn = value; } }
 
-	public mainApi.eventMode.getEventRankReturn GetEventRankReturn { get { return m_getEventRankReturn; }
+	public eventMode.getEventRankReturn GetEventRankReturn { get { return m_getEventRankReturn; }
 																	set { m_getEventRankReturn = value; } }
 
-	public mainApi.eventMode.getEventRankReturn GetEventRankReturn_MyRank { get { return m_getEventRankReturn_MyRank; }
+	public eventMode.getEventRankReturn GetEventRankReturn_MyRank { get { return m_getEventRankReturn_MyRank; }
 																			set { m_getEventRankReturn_MyRank = value; } }
 
-	public mainApi.eventMode.getEventRankReturn GetEventRankReturn_Top100 { get { return m_getEventRankReturn_Top100; }
+	public eventMode.getEventRankReturn GetEventRankReturn_Top100 { get { return m_getEventRankReturn_Top100; }
 																			set { m_getEventRankReturn_Top100 = value; } }
 
-	public mainApi.eventMode.eventRewardListReturn EventRewardListReturn { get { return m_eventRewardListReturn; }
+	public eventMode.eventRewardListReturn EventRewardListReturn { get { return m_eventRewardListReturn; }
 																			set { m_eventRewardListReturn = value; } }
 	
-	public mainApi.user.updateScoreReturn UpdateScoreReturn { get { return m_updateScoreReturn; }
+	public user.updateScoreReturn UpdateScoreReturn { get { return m_updateScoreReturn; }
 															set { m_updateScoreReturn = value; } }
 
-	public mainApi.user.getTransferIdReturn GetTransferIdReturn { get { return m_getTransferIdReturn; }
+	public user.getTransferIdReturn GetTransferIdReturn { get { return m_getTransferIdReturn; }
 																  set { m_getTransferIdReturn = value; } }
 
-	public mainApi.user.transferUserReturn TransferUserReturn { get { return m_transferUserReturn; }
+	public user.transferUserReturn TransferUserReturn { get { return m_transferUserReturn; }
 																set { m_transferUserReturn = value; } }
 	#endregion
 
 	#region	// JSON - main
 
 	#region	// Req - 신규 스토어 리스트 (이건 init 대체)
-	public void ReqNewStoreList( System.Action<mainApi.main.newStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqNewStoreList( System.Action<main.newStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqNewStoreList] " + GetStartTime());
 
-		mainApi.main.newStoreList req = new mainApi.main.newStoreList();
+		main.newStoreList req = new main.newStoreList();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.main.newStoreListDataInfo();
+			req.Data = new main.newStoreListDataInfo();
 			req.Data.Os = (short)Global.OS;
 			// Sends "all" as the request type.
 			req.Data.Type = "all"; //Request 가 무엇에 대한 처리인지 나타낸다.
@@ -267,9 +264,9 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		// The cache is written by OnRecv before the caller's onRecv runs, so the callback can read
 		// NewStoreListReturn. onError only runs when OnErrorCommon returns false, meaning the
 		// shared handler did not take the error.
-		SendReq<mainApi.main.newStoreList, mainApi.main.newStoreListReturn>(	req,
-																		delegate ( mainApi.main.newStoreList r, mainApi.main.newStoreListReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.main.newStoreList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<main.newStoreList, main.newStoreListReturn>(	req,
+																		delegate ( main.newStoreList r, main.newStoreListReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( main.newStoreList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language,
 																		onSendEvent);
@@ -278,7 +275,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Stores the last reply, even a null one, as NewStoreListReturn.
 	/// </summary>
-	public void OnRecv(mainApi.main.newStoreList req, mainApi.main.newStoreListReturn data)
+	public void OnRecv(main.newStoreList req, main.newStoreListReturn data)
 	{
 		TsUtil.Log("[ReqNewStoreList-OnRecv] " + GetEndTime());
 		NewStoreListReturn = data;
@@ -286,27 +283,27 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Req - 스토어 리스트
-	public void ReqStoreList( System.Action<mainApi.main.storeListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqStoreList( System.Action<main.storeListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqStoreList] " + GetStartTime());
 
-		mainApi.main.storeList req = new mainApi.main.storeList();
+		main.storeList req = new main.storeList();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.main.storeListDataInfo();
+			req.Data = new main.storeListDataInfo();
 			req.Data.Type = "all"; //Request 가 무엇에 대한 처리인지 나타낸다.
 		}
 
 		// Sent without onSendEvent, because this request carries no user fields.
-		SendReq<mainApi.main.storeList, mainApi.main.storeListReturn>(req, 
-																		delegate ( mainApi.main.storeList r, mainApi.main.storeListReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.main.storeList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<main.storeList, main.storeListReturn>(req, 
+																		delegate ( main.storeList r, main.storeListReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( main.storeList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
-	public void OnRecv(mainApi.main.storeList req, mainApi.main.storeListReturn data)
+	public void OnRecv(main.storeList req, main.storeListReturn data)
 	{
 		TsUtil.Log("[ReqStoreList-OnRecv] " + GetEndTime());
 		StoreListReturn = data;
@@ -314,21 +311,21 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Req - get tab list
-	public void ReqGetTabList( System.Action<mainApi.main.getTabListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqGetTabList( System.Action<main.getTabListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqGetTabList] " + GetStartTime());
 
-		mainApi.main.getTabList req = new mainApi.main.getTabList();
+		main.getTabList req = new main.getTabList();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.main.initDataInfo();
+			req.Data = new main.initDataInfo();
 			req.Data.Type = "all"; //Request 가 무엇에 대한 처리인지 나타낸다.
 		}
 
-		SendReq<mainApi.main.getTabList, mainApi.main.getTabListReturn>(req, 
-																		delegate ( mainApi.main.getTabList r, mainApi.main.getTabListReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.main.getTabList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<main.getTabList, main.getTabListReturn>(req, 
+																		delegate ( main.getTabList r, main.getTabListReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( main.getTabList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
@@ -337,7 +334,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Only logs. The tab list is passed to the caller and not cached here.
 	/// </summary>
-	public void OnRecv(mainApi.main.getTabList req, mainApi.main.getTabListReturn data)
+	public void OnRecv(main.getTabList req, main.getTabListReturn data)
 	{
 		TsUtil.Log("[ReqGetTabList-OnRecv] " + GetEndTime());
 	}
@@ -348,14 +345,14 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Uses the same refresh-before-send pattern as ReqNewStoreList, so the user fields reflect the
 	/// session at send time.
 	/// </summary>
-	public void ReqCheckBuyProduct( string _strProductID, System.Action<mainApi.user.checkBuyProductReturn> onRecv, 	System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
+	public void ReqCheckBuyProduct( string _strProductID, System.Action<user.checkBuyProductReturn> onRecv, 	System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
 	{
 		TsUtil.Log("[ReqCheckBuyProduct] " + GetStartTime());
 
-		mainApi.user.checkBuyProduct req = new mainApi.user.checkBuyProduct();
+		user.checkBuyProduct req = new user.checkBuyProduct();
 		{
 			req.Call = req.GetType().Name;
-			req.Data = new mainApi.user.checkBuyProductDataInfo();
+			req.Data = new user.checkBuyProductDataInfo();
 			req.Data.Product_id = _strProductID;
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
@@ -371,15 +368,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			req.Data.Device_uuid = TsUtil.GetDeviceUUID();
 		};
 
-		SendReq<mainApi.user.checkBuyProduct, mainApi.user.checkBuyProductReturn>(req, 
-																		delegate ( mainApi.user.checkBuyProduct r, mainApi.user.checkBuyProductReturn a ){ OnRecv(r,a); onRecv(a);} ,
-																		delegate ( mainApi.user.checkBuyProduct r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_bUseOpenPopup); } },
+		SendReq<user.checkBuyProduct, user.checkBuyProductReturn>(req, 
+																		delegate ( user.checkBuyProduct r, user.checkBuyProductReturn a ){ OnRecv(r,a); onRecv(a);} ,
+																		delegate ( user.checkBuyProduct r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_bUseOpenPopup); } },
 																		_bUseOpenPopup,
 																		Global.Language,
 																		onSendEvent);
 	}
 
-	public void OnRecv(mainApi.user.checkBuyProduct req, mainApi.user.checkBuyProductReturn data)
+	public void OnRecv(user.checkBuyProduct req, user.checkBuyProductReturn data)
 	{
 		TsUtil.Log("[ReqCheckBuyProduct-OnRecv] " + GetEndTime());
 	}
@@ -392,17 +389,17 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// The store data is passed through as given. With restore set to 1 the receipt is used to
 	/// recover an earlier purchase.
 	/// </summary>
-	public void ReqPurchaseMusic( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<mainApi.user.userPurchaseReturn> onRecv, System.Action<commonApi.common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqPurchaseMusic( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<user.userPurchaseReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		Debug.LogFormat("#iap ReqPurchaseMusic payId {0}", payId);
 		TsUtil.Log("[ReqPurchaseMusic] " + GetStartTime());
 
-		mainApi.user.userPurchase req = new mainApi.user.userPurchase();
+		user.userPurchase req = new user.userPurchase();
 		{
 			req.Call = req.GetType().Name;
 			// The item purchase request in ReqPurchaseCash also uses the sub-mode "music".
 			req.Sub_mode = "music";
-			req.Data = new mainApi.user.userPurchaseDataInfo();
+			req.Data = new user.userPurchaseDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
@@ -418,15 +415,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 		// Unlike the store checks, this request has no onSendEvent. The user fields are fixed when
 		// the request is built.
-		SendReq<mainApi.user.userPurchase, mainApi.user.userPurchaseReturn>(req, 
-																		delegate ( mainApi.user.userPurchase r, mainApi.user.userPurchaseReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.user.userPurchase r, commonApi.common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<user.userPurchase, user.userPurchaseReturn>(req, 
+																		delegate ( user.userPurchase r, user.userPurchaseReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( user.userPurchase r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
 
-	public void OnRecv(mainApi.user.userPurchase req, mainApi.user.userPurchaseReturn data)
+	public void OnRecv(user.userPurchase req, user.userPurchaseReturn data)
 	{
 		Debug.LogFormat("#iap OnRecv {0}", data);
 		TsUtil.Log("[ReqPurchaseMusic-OnRecv] " + GetEndTime());
@@ -438,28 +435,28 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// The popup is off by default, so a background check fails silently unless the caller asks for
 	/// it.
 	/// </summary>
-	public void ReqCheckPurchased( System.Action<mainApi.user.checkPurchasedReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup = false )
+	public void ReqCheckPurchased( System.Action<user.checkPurchasedReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup = false )
 	{
 		TsUtil.Log("[ReqCheckPurchased] " + GetStartTime());
 
-		mainApi.user.checkPurchased req = new mainApi.user.checkPurchased();
+		user.checkPurchased req = new user.checkPurchased();
 		{
 			req.Call = req.GetType().Name;
-			req.Data = new mainApi.user.checkPurchasedDataInfo();
+			req.Data = new user.checkPurchasedDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
 			req.Data.Device_uuid = TsUtil.GetDeviceUUID();
 		}
 
-		SendReq<mainApi.user.checkPurchased, mainApi.user.checkPurchasedReturn>(req, 
-																		delegate ( mainApi.user.checkPurchased r, mainApi.user.checkPurchasedReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.user.checkPurchased r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<user.checkPurchased, user.checkPurchasedReturn>(req, 
+																		delegate ( user.checkPurchased r, user.checkPurchasedReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( user.checkPurchased r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );															
 	}
 
-	public void OnRecv(mainApi.user.checkPurchased req, mainApi.user.checkPurchasedReturn data)
+	public void OnRecv(user.checkPurchased req, user.checkPurchasedReturn data)
 	{
 		TsUtil.Log("[ReqCheckPurchased-OnRecv] " + GetEndTime());
 	}
@@ -468,18 +465,18 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Req - 캐쉬 구매
-	public void ReqPurchaseCash( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<mainApi.user.itemPurchaseReturn> onRecv, System.Action<commonApi.common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqPurchaseCash( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<user.itemPurchaseReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		Debug.LogFormat("#iap ReqPurchaseCash payId {0}", payId);
 		TsUtil.Log("[ReqPurchaseCash] " + GetStartTime());
 
-		mainApi.user.itemPurchase req = new mainApi.user.itemPurchase();
+		user.itemPurchase req = new user.itemPurchase();
 		{
 			req.Call = req.GetType().Name;
 			// Per the listed options, the sub-mode can be "music" or "item". This request sends
 			// "music" too.
 			req.Sub_mode = "music";	// "music", "item"
-			req.Data = new mainApi.user.itemPurchaseDataInfo();
+			req.Data = new user.itemPurchaseDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
@@ -493,9 +490,9 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			req.Data.Restore = restore;	// restore restore가 1이면 결제한 영수증으로 복구한 거여서
 		}
 
-		SendReq<mainApi.user.itemPurchase, mainApi.user.itemPurchaseReturn>(req, 
-																		delegate ( mainApi.user.itemPurchase r, mainApi.user.itemPurchaseReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.user.itemPurchase r, commonApi.common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<user.itemPurchase, user.itemPurchaseReturn>(req, 
+																		delegate ( user.itemPurchase r, user.itemPurchaseReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( user.itemPurchase r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
@@ -504,7 +501,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Caches the reply as ItemPurchaseReturn, and the caller's callback runs after this.
 	/// </summary>
-	public void OnRecv(mainApi.user.itemPurchase req, mainApi.user.itemPurchaseReturn data)
+	public void OnRecv(user.itemPurchase req, user.itemPurchaseReturn data)
 	{
 		Debug.LogFormat("#iap OnRecv {0}", data);
 		TsUtil.Log("[ReqPurchaseCash-OnRecv] " + GetEndTime());
@@ -520,15 +517,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// storeType is sent as a short. The reply is cached under each item's own Item_type, see
 	/// SetItemStoreList.
 	/// </summary>
-	public void ReqItemStoreList( eStoreListType storeType, System.Action<mainApi.store.itemStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqItemStoreList( eStoreListType storeType, System.Action<store.itemStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqItemStoreList] " + GetStartTime());
 
-		mainApi.store.itemStoreList req = new mainApi.store.itemStoreList();
+		store.itemStoreList req = new store.itemStoreList();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.store.itemStoreListDataInfo();
+			req.Data = new store.itemStoreListDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
@@ -537,15 +534,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			req.Data.Store_type = (short)storeType;
 		}
 
-		SendReq<mainApi.store.itemStoreList, mainApi.store.itemStoreListReturn>(req, 
-																		delegate ( mainApi.store.itemStoreList r, mainApi.store.itemStoreListReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.store.itemStoreList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<store.itemStoreList, store.itemStoreListReturn>(req, 
+																		delegate ( store.itemStoreList r, store.itemStoreListReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( store.itemStoreList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
 	
-	public void OnRecv(mainApi.store.itemStoreList req, mainApi.store.itemStoreListReturn ret)
+	public void OnRecv(store.itemStoreList req, store.itemStoreListReturn ret)
 	{
 		TsUtil.Log("[ReqItemStoreList-OnRecv] " + GetEndTime());
 		
@@ -561,30 +558,30 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#region	// JSON - store
 
 	#region	// Req - 스토어 공지
-	public void ReqStoreNotice( System.Action<mainApi.store.storeNoticeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqStoreNotice( System.Action<store.storeNoticeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqStoreNotice] " + GetStartTime());
 
-		mainApi.store.storeNotice req = new mainApi.store.storeNotice();
+		store.storeNotice req = new store.storeNotice();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.store.storeNoticeDataInfo();
+			req.Data = new store.storeNoticeDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
 			req.Data.Device_uuid = TsUtil.GetDeviceUUID();
 		}
 
-		SendReq<mainApi.store.storeNotice, mainApi.store.storeNoticeReturn>(req, 
-																		delegate ( mainApi.store.storeNotice r, mainApi.store.storeNoticeReturn a ){ OnRecv(r, a); onRecv(a); } ,
-																		delegate ( mainApi.store.storeNotice r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<store.storeNotice, store.storeNoticeReturn>(req, 
+																		delegate ( store.storeNotice r, store.storeNoticeReturn a ){ OnRecv(r, a); onRecv(a); } ,
+																		delegate ( store.storeNotice r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
 
-	public void OnRecv(mainApi.store.storeNotice req, mainApi.store.storeNoticeReturn respnose)
+	public void OnRecv(store.storeNotice req, store.storeNoticeReturn respnose)
 	{
 		TsUtil.Log("[ReqStoreNotice-OnRecv] " + GetEndTime());
 
@@ -605,14 +602,14 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// The music index and key flag are fixed when the request is built. Only the identity fields
 	/// are refreshed before sending.
 	/// </summary>
-	public void ReqBuyExtraMode( int _iMusicIndex, int _iKeyFlag, System.Action<mainApi.user.buyExtraModeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
+	public void ReqBuyExtraMode( int _iMusicIndex, int _iKeyFlag, System.Action<user.buyExtraModeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
 	{
 		TsUtil.Log("[ReqBuyExtraMode] " + GetStartTime());
 
-		mainApi.user.buyExtraMode req = new mainApi.user.buyExtraMode();
+		user.buyExtraMode req = new user.buyExtraMode();
 		{
 			req.Call = req.GetType().Name;
-			req.Data = new mainApi.user.buyExtraModeDataInfo();
+			req.Data = new user.buyExtraModeDataInfo();
 			req.Data.U_seq = UserSeq;
 			req.Data.U_id = UserID;
 			req.Data.Uuid = TsUtil.GetUUID(JoinType);
@@ -629,15 +626,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			req.Data.Device_uuid = TsUtil.GetDeviceUUID();
 		};
 
-		SendReq<mainApi.user.buyExtraMode, mainApi.user.buyExtraModeReturn>(req, 
-																		delegate ( mainApi.user.buyExtraMode r, mainApi.user.buyExtraModeReturn a ){ OnRecv(r,a); onRecv(a); } ,
-																		delegate ( mainApi.user.buyExtraMode r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_bUseOpenPopup); } },
+		SendReq<user.buyExtraMode, user.buyExtraModeReturn>(req, 
+																		delegate ( user.buyExtraMode r, user.buyExtraModeReturn a ){ OnRecv(r,a); onRecv(a); } ,
+																		delegate ( user.buyExtraMode r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_bUseOpenPopup); } },
 																		_bUseOpenPopup,
 																		Global.Language,
 																		onSendEvent);
 	}
 
-	public void OnRecv(mainApi.user.buyExtraMode req, mainApi.user.buyExtraModeReturn data)
+	public void OnRecv(user.buyExtraMode req, user.buyExtraModeReturn data)
 	{
 		TsUtil.Log("[ReqBuyExtraMode-OnRecv] " + GetEndTime());
 	}
@@ -654,29 +651,29 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Sends the literal call name "init" with a fixed OS, version and type, and no language.
 	/// </summary>
-	public void ReqTestRequest( System.Action<mainApi.main.initReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqTestRequest( System.Action<main.initReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqTestRequest] " + GetStartTime());
 
-		mainApi.main.Request req = new mainApi.main.Request();
+		main.Request req = new main.Request();
 		{
 			req.Call = "init";
 
-			req.Data = new mainApi.main.initDataInfo();
+			req.Data = new main.initDataInfo();
 			req.Data.Type = "real"; //Request 가 무엇에 대한 처리인지 나타낸다.
 			req.Data.Os = 1;
 			req.Data.Ver = 5;
 		}
 
-		SendReq<mainApi.main.Request, mainApi.main.initReturn>(req, 
-																		delegate ( mainApi.main.Request r, mainApi.main.initReturn a ){ OnRecvTest(r,a); onRecv(a); } ,
-																		delegate ( mainApi.main.Request r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<main.Request, main.initReturn>(req, 
+																		delegate ( main.Request r, main.initReturn a ){ OnRecvTest(r,a); onRecv(a); } ,
+																		delegate ( main.Request r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		eLanguage.None );
 	}
 
 
-	public void OnRecvTest(mainApi.main.Request req, mainApi.main.initReturn data)
+	public void OnRecvTest(main.Request req, main.initReturn data)
 	{
 		TsUtil.Log("[ReqTestRequest-OnRecv] " + GetEndTime());
 	}
@@ -686,26 +683,26 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Sent with no language.
 	/// </summary>
-	public void ReqTestGetCache( System.Action<mainApi.music.getCacheReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqTestGetCache( System.Action<music.getCacheReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqTestGetCache] " + GetStartTime());
 
-		mainApi.music.getCache req = new mainApi.music.getCache();
+		music.getCache req = new music.getCache();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.music.getCacheDataInfo();
+			req.Data = new music.getCacheDataInfo();
 			req.Data.Type = 1; //Request 가 무엇에 대한 처리인지 나타낸다.
 		}
 
-		SendReq<mainApi.music.getCache, mainApi.music.getCacheReturn>(req, 
-																		delegate ( mainApi.music.getCache r, mainApi.music.getCacheReturn a ){ OnRecvTestGetCache(r,a); onRecv(a); } ,
-																		delegate ( mainApi.music.getCache r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<music.getCache, music.getCacheReturn>(req, 
+																		delegate ( music.getCache r, music.getCacheReturn a ){ OnRecvTestGetCache(r,a); onRecv(a); } ,
+																		delegate ( music.getCache r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		eLanguage.None );
 	}
 
-	public void OnRecvTestGetCache(mainApi.music.getCache req, mainApi.music.getCacheReturn data)
+	public void OnRecvTestGetCache(music.getCache req, music.getCacheReturn data)
 	{
 		TsUtil.Log("[ReqTestGetCache-OnRecv] " + GetEndTime());
 	}
@@ -715,25 +712,25 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 	#region JSON - getAlbumList
 
-	public void ReqTestgetAlbumList( System.Action<mainApi.music.getAlbumListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqTestgetAlbumList( System.Action<music.getAlbumListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqTestGetCache] " + GetStartTime());
 
-		mainApi.music.getAlbumList req = new mainApi.music.getAlbumList();
+		music.getAlbumList req = new music.getAlbumList();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.music.getAlbumListDataInfo();
+			req.Data = new music.getAlbumListDataInfo();
 		}
 
-		SendReq<mainApi.music.getAlbumList, mainApi.music.getAlbumListReturn>(req, 
-																		delegate ( mainApi.music.getAlbumList r, mainApi.music.getAlbumListReturn a ){ OnRecvTestgetAlbumList(r,a); if( onRecv != null ){ onRecv(a);} } ,
-																		delegate ( mainApi.music.getAlbumList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<music.getAlbumList, music.getAlbumListReturn>(req, 
+																		delegate ( music.getAlbumList r, music.getAlbumListReturn a ){ OnRecvTestgetAlbumList(r,a); if( onRecv != null ){ onRecv(a);} } ,
+																		delegate ( music.getAlbumList r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
-	public void OnRecvTestgetAlbumList(mainApi.music.getAlbumList req, mainApi.music.getAlbumListReturn data)
+	public void OnRecvTestgetAlbumList(music.getAlbumList req, music.getAlbumListReturn data)
 	{
 		TsUtil.Log("[ReqTestGetCache-OnRecv] " + GetEndTime());
 	}
@@ -742,15 +739,15 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 	#region	// Req - 회원가입
 
-	public void ReqTestuserJoin( System.Action<mainApi.user.userJoinReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqTestuserJoin( System.Action<user.userJoinReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
 	{
 		TsUtil.Log("[ReqTestGetCache] " + GetStartTime());
 
-		mainApi.user.userJoin req = new mainApi.user.userJoin();
+		user.userJoin req = new user.userJoin();
 		{
 			req.Call = req.GetType().Name;
 
-			req.Data = new mainApi.user.userJoinDataInfo();
+			req.Data = new user.userJoinDataInfo();
 			req.Data.Os = 1;
 			req.Data.Join_type = 0;
 			// Uses Unity's device identifier directly instead of TsUtil.GetUUID, with fixed OS and
@@ -759,14 +756,14 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			req.Data.Device_token = "1234123124123-1231231231421312.123123";
 		}
 
-		SendReq<mainApi.user.userJoin, mainApi.user.userJoinReturn>(req, 
-																		delegate ( mainApi.user.userJoin r, mainApi.user.userJoinReturn a ){ OnRecvTestuserJoin(r,a); if( onRecv != null ){ onRecv(a);} } ,
-																		delegate ( mainApi.user.userJoin r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
+		SendReq<user.userJoin, user.userJoinReturn>(req, 
+																		delegate ( user.userJoin r, user.userJoinReturn a ){ OnRecvTestuserJoin(r,a); if( onRecv != null ){ onRecv(a);} } ,
+																		delegate ( user.userJoin r, common.errorRetCode e ) { if( !OnErrorCommon(r,e,false) ) { onError(e,_isOpenPopup); } },
 																		_isOpenPopup,
 																		Global.Language );
 	}
 
-	public void OnRecvTestuserJoin(mainApi.user.userJoin req, mainApi.user.userJoinReturn data)
+	public void OnRecvTestuserJoin(user.userJoin req, user.userJoinReturn data)
 	{
 		TsUtil.Log("[ReqTestGetCache-OnRecv] " + GetEndTime());
 	}

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using PurpleHashExDomain;
-using PurpleHashExDomain.Remote;
 using MiniJSON;
 using MELRATRA;
 using main;
@@ -294,7 +292,7 @@ public class TsPPIAPManager : TsMonoSingleton<TsPPIAPManager>
         Debug.LogFormat("[strIAPIDWithErrorMessage] {0}", strIAPIDWithErrorMessage);
         API.ReqUserPurchaseErrorLog(strIAPIDWithErrorMessage, OnRecv_UserPurchaseErrorLog, OnError_UserPurchaseErrorLog);
     }
-    void OnRecv_UserPurchaseErrorLog(PurpleHashExDomain.user.userPurchaseErrorLogReturn data)
+    void OnRecv_UserPurchaseErrorLog(user.userPurchaseErrorLogReturn data)
     {
     }
     void OnError_UserPurchaseErrorLog(common.errorRetCode error, bool _isOpenPopup)

@@ -158,7 +158,7 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 	/// Only after init succeeds is registration checked, so the check always runs against an
 	/// initialised session.
 	/// </summary>
-	private void OnRecvRequest(M_SGT.Protocols.main.initReturn _initReturn)
+	private void OnRecvRequest(main.initReturn _initReturn)
 	{
 		ReqCheckUserRegister();
 
@@ -166,7 +166,7 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 		SGT.Analytics.LogPerformanceTime(TsLatencyMeasureSteps.EndGameServerLoginTime);
 	}
 
-	private void OnErrorRequest(M_SGT.Protocols.common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
+	private void OnErrorRequest(common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
 	{
 		SGT.UIMain.ActivateWaiting(false);
 		SGT.UIMain.OpenPopup(TsUIMessageBoxManager.eByttonType.Retry_Cancel,
@@ -180,14 +180,14 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 		SGT.API.ReqCheckUserRegister(OnRecvCheckUserRegister, OnErrorCheckUserRegister);
 	}
 
-	private void OnRecvCheckUserRegister(M_SGT.Protocols.user.userLoginReturn onRecv)
+	private void OnRecvCheckUserRegister(user.userLoginReturn onRecv)
 	{
 		SGT.UIMain.ActivateWaiting(false);
 
 		GoToTitleScene();
 	}
 
-	private void OnErrorCheckUserRegister(M_SGT.Protocols.common.errorRetCode onError, bool _bUseOpenPopup)
+	private void OnErrorCheckUserRegister(common.errorRetCode onError, bool _bUseOpenPopup)
 	{
 		// An unregistered user is not an error for this flow: they go to the title screen, which
 		// then leads to country selection.
@@ -211,12 +211,12 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 		SGT.API.ReqGetChoiceUser(_strChoiceUUID, OnRecv_GetChoiceUser, OnError_GetChoiceUser);
 	}
 
-	private void OnRecv_GetChoiceUser(M_SGT.Protocols.user.getChoiceUserReturn data)
+	private void OnRecv_GetChoiceUser(user.getChoiceUserReturn data)
 	{
 		GoToSelectAccountScene();
 	}
 
-	private void OnError_GetChoiceUser(M_SGT.Protocols.common.errorRetCode err, bool _bIsOpeoPopup)
+	private void OnError_GetChoiceUser(common.errorRetCode err, bool _bIsOpeoPopup)
 	{
 		SGT.UIMain.ActivateWaiting(false);
 

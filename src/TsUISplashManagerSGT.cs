@@ -179,7 +179,7 @@ public class TsUISplashManagerSGT : TsMonoSingleton<TsUISplashManagerSGT>
         SGT.API.ReqRequest(OnRecvRequest, OnErrorRequest);
     }
 
-    private void OnRecvRequest(M_SGT.Protocols.main.initReturn _initReturn)
+    private void OnRecvRequest(main.initReturn _initReturn)
     {
 		ReqCheckUserRegister();
 
@@ -187,7 +187,7 @@ public class TsUISplashManagerSGT : TsMonoSingleton<TsUISplashManagerSGT>
         SGT.Analytics.LogPerformanceTime(TsLatencyMeasureSteps.EndGameServerLoginTime);
     }
 
-    private void OnErrorRequest(M_SGT.Protocols.common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
+    private void OnErrorRequest(common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
     {
 		GoToSelectModeScene();
     }
@@ -197,12 +197,12 @@ public class TsUISplashManagerSGT : TsMonoSingleton<TsUISplashManagerSGT>
 		SGT.API.ReqCheckUserRegister(OnRecvCheckUserRegister, OnErrorCheckUserRegister);
 	}
 
-	private void OnRecvCheckUserRegister(M_SGT.Protocols.user.userLoginReturn onRecv)
+	private void OnRecvCheckUserRegister(user.userLoginReturn onRecv)
 	{
         m_eState_CheckUserRegistered = eAPIState.OnRecv;
 	}
 
-	private void OnErrorCheckUserRegister(M_SGT.Protocols.common.errorRetCode onError, bool _bUseOpenPopup)
+	private void OnErrorCheckUserRegister(common.errorRetCode onError, bool _bUseOpenPopup)
 	{
         switch (onError.Code)
         {
@@ -221,12 +221,12 @@ public class TsUISplashManagerSGT : TsMonoSingleton<TsUISplashManagerSGT>
     {
         SGT.API.ReqGetChoiceUser(_strChoiceUUID, OnRecv_GetChoiceUser, OnError_GetChoiceUser);
     }
-    private void OnRecv_GetChoiceUser(M_SGT.Protocols.user.getChoiceUserReturn data)
+    private void OnRecv_GetChoiceUser(user.getChoiceUserReturn data)
     {
         GoToSelectAccountScene();
     }
 
-    private void OnError_GetChoiceUser(M_SGT.Protocols.common.errorRetCode err, bool _bIsOpeoPopup)
+    private void OnError_GetChoiceUser(common.errorRetCode err, bool _bIsOpeoPopup)
     {
         // Retry only, with no cancel, so the player must resolve the conflict before going on.
         SGT.UIMain.OpenPopup(TsUIMessageBoxManager.eByttonType.Retry,

@@ -1066,7 +1066,7 @@ namespace main
   public class mainUserInfo : Thrift.Protocol.TBase
   {
     private userData _user;
-    private System.Collections.Generic.Dictionary<int, userScore> _score;
+    private System.Collections.Generic.Dictionary<int, user.userScore> _score;
     private System.Collections.Generic.List<userBookMark> _bookmark;
 
     public userData User
@@ -1082,7 +1082,7 @@ namespace main
       }
     }
 
-    public System.Collections.Generic.Dictionary<int, userScore> Score
+    public System.Collections.Generic.Dictionary<int, user.userScore> Score
     {
       get
       {
@@ -1143,14 +1143,14 @@ namespace main
             case 2:
               if (field.Type == Thrift.Protocol.TType.Map) {
                 {
-                  Score = new System.Collections.Generic.Dictionary<int, userScore>();
+                  Score = new System.Collections.Generic.Dictionary<int, user.userScore>();
                   Thrift.Protocol.TMap _map31 = iprot.ReadMapBegin();
                   for( int _i32 = 0; _i32 < _map31.Count; ++_i32)
                   {
                     int _key33;
-                    userScore _val34;
+                    user.userScore _val34;
                     _key33 = iprot.ReadI32();
-                    _val34 = new userScore();
+                    _val34 = new user.userScore();
                     _val34.Read(iprot);
                     // A key repeated in the incoming map is overwritten here rather than rejected,
                     // so the last value read for that key wins and the resulting Count can be

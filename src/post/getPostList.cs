@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Thrift;
-using Thrift.Collections;
+
 using Thrift.Protocol;
 using Thrift.Transport;
 

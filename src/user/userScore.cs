@@ -2,7 +2,7 @@ using System;
 using Thrift;
 using Thrift.Protocol;
 using System.Text;
-using system;
+
 
 namespace user
 {
@@ -49,7 +49,7 @@ namespace user
     private short _purchase_type;
     private short _is_extra;
     private short _review_point;
-    private getTotalMusicRankRetDataInfo _rank_list;
+    private rank.getTotalMusicRankRetDataInfo _rank_list;
 
     /// <summary>
     /// All numeric fields start at 0, Rank_list starts null, and every set-flag starts false. A
@@ -484,7 +484,7 @@ namespace user
     /// Holds a reference to the assigned object, so later changes to that object show up here and
     /// in Write.
     /// </summary>
-    public getTotalMusicRankRetDataInfo Rank_list
+    public rank.getTotalMusicRankRetDataInfo Rank_list
     {
       get
       {
@@ -811,7 +811,7 @@ namespace user
               // A new nested object is built on every read, so a Rank_list object handed out
               // earlier is replaced, not updated.
               if (field.Type == TType.Struct) {
-                Rank_list = new getTotalMusicRankRetDataInfo();
+                Rank_list = new rank.getTotalMusicRankRetDataInfo();
                 Rank_list.Read(iprot);
               } else { 
                 TProtocolUtil.Skip(iprot, field.Type);

@@ -1,0 +1,135 @@
+namespace rank {
+
+  [System.Serializable()]
+  public class getCountryMyRankRet : Thrift.Protocol.TBase
+  {
+    [System.Serializable()]
+    public struct Isset {
+      public bool rank;
+      public bool u_country;
+    }
+
+    private int _rank;
+    private string _u_country;
+
+    public Isset __isset;
+
+    public getCountryMyRankRet() {
+    }
+
+    public int Rank {
+      get {
+        return _rank;
+      }
+      set {
+        this.__isset.rank = true;
+        this._rank = value;
+      }
+    }
+
+    public string U_country {
+      get {
+        return _u_country;
+      }
+      set {
+        this.__isset.u_country = true;
+        this._u_country = value;
+      }
+    }
+
+    public void Read (Thrift.Protocol.TProtocol iprot)
+    {
+      iprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TField field;
+        iprot.ReadStructBegin();
+        while (true)
+        {
+          field = iprot.ReadFieldBegin();
+          if (field.Type == Thrift.Protocol.TType.Stop) { 
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Rank = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                U_country = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            default: 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              break;
+          }
+          iprot.ReadFieldEnd();
+        }
+        iprot.ReadStructEnd();
+      }
+      finally
+      {
+        iprot.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(Thrift.Protocol.TProtocol oprot) {
+      oprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("getCountryMyRankRet");
+        oprot.WriteStructBegin(struc);
+        Thrift.Protocol.TField field = new Thrift.Protocol.TField();
+        if (__isset.rank) {
+          field.Name = "rank";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 1;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Rank);
+          oprot.WriteFieldEnd();
+        }
+        if (U_country != null && __isset.u_country) {
+          field.Name = "u_country";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 2;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(U_country);
+          oprot.WriteFieldEnd();
+        }
+        oprot.WriteFieldStop();
+        oprot.WriteStructEnd();
+      }
+      finally
+      {
+        oprot.DecrementRecursionDepth();
+      }
+    }
+
+    public override string ToString() {
+      System.Text.StringBuilder __sb = new System.Text.StringBuilder("getCountryMyRankRet(");
+      bool __first = true;
+      if (__isset.rank) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Rank: ");
+        __sb.Append(Rank);
+      }
+      if (U_country != null && __isset.u_country) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_country: ");
+        __sb.Append(U_country);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+}

@@ -1,0 +1,300 @@
+namespace tour {
+
+  [System.Serializable()]
+  public class endPlayMusicDataInfo : Thrift.Protocol.TBase
+  {
+    [System.Serializable()]
+    public struct Isset {
+      public bool device_uuid;
+      public bool medal;
+      public bool over_flg;
+      public bool score;
+      public bool u_id;
+      public bool u_seq;
+      public bool uuid;
+    }
+
+    private string _device_uuid;
+    private short _medal;
+    private short _over_flg;
+    private int _score;
+    private string _u_id;
+    private int _u_seq;
+    private string _uuid;
+
+    public Isset __isset;
+
+    public endPlayMusicDataInfo() {
+    }
+
+    public string Device_uuid {
+      get {
+        return _device_uuid;
+      }
+      set {
+        this.__isset.device_uuid = true;
+        this._device_uuid = value;
+      }
+    }
+
+    public short Medal {
+      get {
+        return _medal;
+      }
+      set {
+        this.__isset.medal = true;
+        this._medal = value;
+      }
+    }
+
+    public short Over_flg {
+      get {
+        return _over_flg;
+      }
+      set {
+        this.__isset.over_flg = true;
+        this._over_flg = value;
+      }
+    }
+
+    public int Score {
+      get {
+        return _score;
+      }
+      set {
+        this.__isset.score = true;
+        this._score = value;
+      }
+    }
+
+    public string U_id {
+      get {
+        return _u_id;
+      }
+      set {
+        this.__isset.u_id = true;
+        this._u_id = value;
+      }
+    }
+
+    public int U_seq {
+      get {
+        return _u_seq;
+      }
+      set {
+        this.__isset.u_seq = true;
+        this._u_seq = value;
+      }
+    }
+
+    public string Uuid {
+      get {
+        return _uuid;
+      }
+      set {
+        this.__isset.uuid = true;
+        this._uuid = value;
+      }
+    }
+
+    public void Read (Thrift.Protocol.TProtocol iprot)
+    {
+      iprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TField field;
+        iprot.ReadStructBegin();
+        while (true)
+        {
+          field = iprot.ReadFieldBegin();
+          if (field.Type == Thrift.Protocol.TType.Stop) { 
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                Device_uuid = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == Thrift.Protocol.TType.I16) {
+                Medal = iprot.ReadI16();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == Thrift.Protocol.TType.I16) {
+                Over_flg = iprot.ReadI16();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Score = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                U_id = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                U_seq = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 7:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                Uuid = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            default: 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              break;
+          }
+          iprot.ReadFieldEnd();
+        }
+        iprot.ReadStructEnd();
+      }
+      finally
+      {
+        iprot.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(Thrift.Protocol.TProtocol oprot) {
+      oprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("endPlayMusicDataInfo");
+        oprot.WriteStructBegin(struc);
+        Thrift.Protocol.TField field = new Thrift.Protocol.TField();
+        if (Device_uuid != null && __isset.device_uuid) {
+          field.Name = "device_uuid";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 1;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(Device_uuid);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.medal) {
+          field.Name = "medal";
+          field.Type = Thrift.Protocol.TType.I16;
+          field.ID = 2;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI16(Medal);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.over_flg) {
+          field.Name = "over_flg";
+          field.Type = Thrift.Protocol.TType.I16;
+          field.ID = 3;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI16(Over_flg);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.score) {
+          field.Name = "score";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 4;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Score);
+          oprot.WriteFieldEnd();
+        }
+        if (U_id != null && __isset.u_id) {
+          field.Name = "u_id";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 5;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(U_id);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.u_seq) {
+          field.Name = "u_seq";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 6;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(U_seq);
+          oprot.WriteFieldEnd();
+        }
+        if (Uuid != null && __isset.uuid) {
+          field.Name = "uuid";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 7;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(Uuid);
+          oprot.WriteFieldEnd();
+        }
+        oprot.WriteFieldStop();
+        oprot.WriteStructEnd();
+      }
+      finally
+      {
+        oprot.DecrementRecursionDepth();
+      }
+    }
+
+    public override string ToString() {
+      System.Text.StringBuilder __sb = new System.Text.StringBuilder("endPlayMusicDataInfo(");
+      bool __first = true;
+      if (Device_uuid != null && __isset.device_uuid) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Device_uuid: ");
+        __sb.Append(Device_uuid);
+      }
+      if (__isset.medal) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Medal: ");
+        __sb.Append(Medal);
+      }
+      if (__isset.over_flg) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Over_flg: ");
+        __sb.Append(Over_flg);
+      }
+      if (__isset.score) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Score: ");
+        __sb.Append(Score);
+      }
+      if (U_id != null && __isset.u_id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_id: ");
+        __sb.Append(U_id);
+      }
+      if (__isset.u_seq) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_seq: ");
+        __sb.Append(U_seq);
+      }
+      if (Uuid != null && __isset.uuid) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Uuid: ");
+        __sb.Append(Uuid);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+}

@@ -1,0 +1,267 @@
+namespace tour {
+
+  [System.Serializable()]
+  public class getTourRankData : Thrift.Protocol.TBase
+  {
+    [System.Serializable()]
+    public struct Isset {
+      public bool rank;
+      public bool score;
+      public bool u_avatar;
+      public bool u_country;
+      public bool u_id;
+      public bool u_nick;
+    }
+
+    private long _rank;
+    private int _score;
+    private int _u_avatar;
+    private string _u_country;
+    private string _u_id;
+    private string _u_nick;
+
+    public Isset __isset;
+
+    public getTourRankData() {
+    }
+
+    public long Rank {
+      get {
+        return _rank;
+      }
+      set {
+        this.__isset.rank = true;
+        this._rank = value;
+      }
+    }
+
+    public int Score {
+      get {
+        return _score;
+      }
+      set {
+        this.__isset.score = true;
+        this._score = value;
+      }
+    }
+
+    public int U_avatar {
+      get {
+        return _u_avatar;
+      }
+      set {
+        this.__isset.u_avatar = true;
+        this._u_avatar = value;
+      }
+    }
+
+    public string U_country {
+      get {
+        return _u_country;
+      }
+      set {
+        this.__isset.u_country = true;
+        this._u_country = value;
+      }
+    }
+
+    public string U_id {
+      get {
+        return _u_id;
+      }
+      set {
+        this.__isset.u_id = true;
+        this._u_id = value;
+      }
+    }
+
+    public string U_nick {
+      get {
+        return _u_nick;
+      }
+      set {
+        this.__isset.u_nick = true;
+        this._u_nick = value;
+      }
+    }
+
+    public void Read (Thrift.Protocol.TProtocol iprot)
+    {
+      iprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TField field;
+        iprot.ReadStructBegin();
+        while (true)
+        {
+          field = iprot.ReadFieldBegin();
+          if (field.Type == Thrift.Protocol.TType.Stop) { 
+            break;
+          }
+          switch (field.ID)
+          {
+            case 1:
+              if (field.Type == Thrift.Protocol.TType.I64) {
+                Rank = iprot.ReadI64();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Score = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                U_avatar = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                U_country = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                U_id = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == Thrift.Protocol.TType.String) {
+                U_nick = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            default: 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              break;
+          }
+          iprot.ReadFieldEnd();
+        }
+        iprot.ReadStructEnd();
+      }
+      finally
+      {
+        iprot.DecrementRecursionDepth();
+      }
+    }
+
+    public void Write(Thrift.Protocol.TProtocol oprot) {
+      oprot.IncrementRecursionDepth();
+      try
+      {
+        Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("getTourRankData");
+        oprot.WriteStructBegin(struc);
+        Thrift.Protocol.TField field = new Thrift.Protocol.TField();
+        if (__isset.rank) {
+          field.Name = "rank";
+          field.Type = Thrift.Protocol.TType.I64;
+          field.ID = 1;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI64(Rank);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.score) {
+          field.Name = "score";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 2;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Score);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.u_avatar) {
+          field.Name = "u_avatar";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 3;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(U_avatar);
+          oprot.WriteFieldEnd();
+        }
+        if (U_country != null && __isset.u_country) {
+          field.Name = "u_country";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 4;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(U_country);
+          oprot.WriteFieldEnd();
+        }
+        if (U_id != null && __isset.u_id) {
+          field.Name = "u_id";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 5;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(U_id);
+          oprot.WriteFieldEnd();
+        }
+        if (U_nick != null && __isset.u_nick) {
+          field.Name = "u_nick";
+          field.Type = Thrift.Protocol.TType.String;
+          field.ID = 6;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteString(U_nick);
+          oprot.WriteFieldEnd();
+        }
+        oprot.WriteFieldStop();
+        oprot.WriteStructEnd();
+      }
+      finally
+      {
+        oprot.DecrementRecursionDepth();
+      }
+    }
+
+    public override string ToString() {
+      System.Text.StringBuilder __sb = new System.Text.StringBuilder("getTourRankData(");
+      bool __first = true;
+      if (__isset.rank) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Rank: ");
+        __sb.Append(Rank);
+      }
+      if (__isset.score) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Score: ");
+        __sb.Append(Score);
+      }
+      if (__isset.u_avatar) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_avatar: ");
+        __sb.Append(U_avatar);
+      }
+      if (U_country != null && __isset.u_country) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_country: ");
+        __sb.Append(U_country);
+      }
+      if (U_id != null && __isset.u_id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_id: ");
+        __sb.Append(U_id);
+      }
+      if (U_nick != null && __isset.u_nick) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("U_nick: ");
+        __sb.Append(U_nick);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+}
