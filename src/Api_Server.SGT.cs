@@ -1,4 +1,4 @@
-using SGT;
+using static SGT;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -172,7 +172,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// null-checks both callbacks, so either may be omitted.
 	/// </summary>
 	public void ReqMain( Action<main.mainReturn> onRecv
-						, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+						, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqMain] " + GetStartTime());
 		var req = new main.main();
@@ -227,7 +227,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// Requests every avatar type ("all") so the table holds normal and special entries together.
 	/// </summary>
-	public void ReqAvatarList( Action<main.avatarListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqAvatarList( Action<main.avatarListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqAvatarList] " + GetStartTime());
 
@@ -264,7 +264,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	}
 	#endregion
 	#region  LocalPush List
-	public void ReqLocalPushList( Action<main.getLocalPushReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqLocalPushList( Action<main.getLocalPushReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqLocalPushList] " + GetStartTime());
 		
@@ -298,7 +298,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	}
 	#endregion
 	#region  Title List
-	public void ReqMainTitleList( Action<main.titleListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqMainTitleList( Action<main.titleListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqTitleList] " + GetStartTime());
 
@@ -507,7 +507,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Logs a tap on a cross-promoted app by its app ID. Errors skip OnErrorCommon and always reach
 	/// onError.
 	/// </summary>
-	public void ReqMoreGamesLog( int _iAppID , Action<user.MoreGamesLogReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup )
+	public void ReqMoreGamesLog( int _iAppID , Action<user.MoreGamesLogReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup = true )
 	{
 		TsUtil.Log("[ReqMoreGamesLog] " + GetStartTime());
 
@@ -632,7 +632,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 	#region  GetCache
 	public void ReqGetCache( eMusicCacheType _eMusicCacheType, Action<music.getCacheReturn> onRecv
-							, Action<common.errorRetCode, bool> onError, bool _isOpenPopup
+							, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true
 							, bool _bConnectSequence = false )
 	{
 		TsUtil.Log("[ReqGetCache] " + GetStartTime());

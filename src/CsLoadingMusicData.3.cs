@@ -9,7 +9,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using System.Diagnostics;
 using Debug = UnityEngine.Debug;
 
-using SGT;
 
 public partial class CsLoadingMusicData : MonoBehaviour
 {
@@ -18,8 +17,8 @@ public partial class CsLoadingMusicData : MonoBehaviour
 	{
         SGT.Main.ActivateUIMain(true);
 
-		if(Global.UseOfflineMode)
-			Scene.RunInGameToOutGame();
+		if(SGT.Global.UseOfflineMode)
+			SGT.Scene.RunInGameToOutGame();
 		else
 			ReqUpdateScore_List();
 	}
@@ -27,7 +26,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
     public void Click_List_Tour()
     {
         SGT.Main.ActivateUIMain(true);
-        Scene.RunInGameToTour();
+        SGT.Scene.RunInGameToTour();
     }
 
     public void RunInGameToOutGame()
@@ -96,7 +95,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		double  bad =  (double)judgeAccumulate[2] / (double)NoteNum;
 		double  miss =  (double)judgeAccumulate[3] / (double)NoteNum;
 
-		int difficulty =  (int)Global.MusicItemData.m_eDifficulty;
+		int difficulty =  (int)SGT.Global.MusicItemData.m_eDifficulty;
 
 		// 난이도가 이지일 시
 		if(difficulty == 1)
@@ -180,11 +179,11 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		if (PLAYER_DATA.missionCompleted)
 			PLAYER_DATA.getGp = (ObscuredInt)( (int)PLAYER_DATA.getGp * fDefault );  // 미션 완료시 추가 보상 지급
 
-		if(!PLAYER_DATA.isSingleRetryGame && Global.InGameBridge.MODE == InGameBridge.GameMode.Single && Global.InGameBridge.UseCredit_InGame_Single)
+		if(!PLAYER_DATA.isSingleRetryGame && SGT.Global.InGameBridge.MODE == InGameBridge.GameMode.Single && SGT.Global.InGameBridge.UseCredit_InGame_Single)
 			PLAYER_DATA.getGp =(ObscuredInt)( (int)PLAYER_DATA.getGp * 20);
 
 
-		TsMusicItemData musicData = Global.MusicItemData;
+		TsMusicItemData musicData = SGT.Global.MusicItemData;
 		if (musicData == null)
 		{
 			Debug.LogError ("[FATAL] Not found Result Data");
@@ -909,7 +908,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		
 		audio.Stop();
 		
-		if(Global.UseBGA && MPC != null)
+		if(SGT.Global.UseBGA && MPC != null)
 		{
 			MPC.SeekTo(0);
 			MPC.Pause();

@@ -746,7 +746,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 			if (this.nowVolume != 100)
 			{
 				this.nowVolume = 100;
-				this.audio.volume = 1f * MELRATRA.Global.Sound_GameMusic;
+				this.audio.volume = 1f * SGT.Global.Sound_GameMusic;
 			}
 			this.TapTic(1);
 		}
@@ -765,7 +765,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 				if (this.nowVolume != 100)
 				{
 					this.nowVolume = 100;
-					this.audio.volume = 1f * MELRATRA.Global.Sound_GameMusic;
+					this.audio.volume = 1f * SGT.Global.Sound_GameMusic;
 				}
 				this.TapTic(1);
 			}
@@ -783,7 +783,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 					if (this.nowVolume != 100)
 					{
 						this.nowVolume = 100;
-						this.audio.volume = 1f * MELRATRA.Global.Sound_GameMusic;
+						this.audio.volume = 1f * SGT.Global.Sound_GameMusic;
 					}
 					this.TapTic(1);
 				}
@@ -820,7 +820,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		if (!this.multiGameOver)
 		{
 			this.nowVolume = 40;
-			this.audio.volume = 0.4f * MELRATRA.Global.Sound_GameMusic;
+			this.audio.volume = 0.4f * SGT.Global.Sound_GameMusic;
 		}
 		this.FeverEnd();
 		this.FeverGaugePlus(-1f);
@@ -1020,11 +1020,11 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		{
 			return;
 		}
-		if (MELRATRA.Global.bPreventDoubleClick)
+		if (SGT.Global.bPreventDoubleClick)
 		{
 			return;
 		}
-		MELRATRA.Global.PreventDoubleClick();
+		SGT.Global.PreventDoubleClick();
 		if (this.nowPause)
 		{
 			// Resume runs through the ReturnToPlay coroutine, and nowPause is not cleared here.
@@ -1049,13 +1049,13 @@ public partial class CsLoadingMusicData : MonoBehaviour
 			this.NGUI_ROOT.SetActive(true);
 			this.DEFAULT_UI_CANVAS.SetActive(false);
 			GameObject gameObject = null;
-			if (MELRATRA.Global.InGameBridge.MODE == InGameBridgeData.ePlayMode.TOUR)
+			if (SGT.Global.InGameBridge.MODE == InGameBridgeData.ePlayMode.TOUR)
 			{
 				gameObject = (GameObject)Resources.Load("Player/Prefab/InGame_PausePopUp_TOUR");
 			}
 			else
 			{
-				if (MELRATRA.Global.ServerType == TsServerRouterMELRATRA.eRoutingServerType.dq)
+				if (SGT.Global.ServerType == TsServerRouterSGT.eRoutingServerType.dq)
 				{
 					gameObject = (GameObject)Resources.Load("Player/Prefab/InGame_PausePopUp_DQ");
 				}

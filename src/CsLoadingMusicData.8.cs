@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using SGT;
+using static SGT;
 
 public partial class CsLoadingMusicData : MonoBehaviour
 {

@@ -463,7 +463,7 @@ public class MusicTable : TsBaseTable
 		return false;
 	}
 
-	public void ActivateMySongNewStatus(int _iMusicIndex, bool _bActive)
+	public void ActivateMySongNewStatus(int _iMusicIndex, bool _bActive = true)
 	{
 		if (m_dicMusicTable.ContainsKey(_iMusicIndex) == false)
 		{

@@ -1,4 +1,4 @@
-using MELRATRA;
+using static SGT;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -152,11 +152,11 @@ public class PreLoader
             this.LoadAsyncTexture_StreamingAssetsAssetBundle(_cMusicItemData);
         else
         {
-            if (MELRATRA.Global.ResourceLoadType == eResourceLoadType.Local_Resource)
+            if (SGT.Global.ResourceLoadType == eResourceLoadType.Local_Resource)
                 this.LoadAsyncTexture_StreamingAssetsAssetBundle(_cMusicItemData);
-            else if (MELRATRA.Global.ResourceLoadType == eResourceLoadType.Local_AssetBundle)
+            else if (SGT.Global.ResourceLoadType == eResourceLoadType.Local_AssetBundle)
                 this.LoadAsyncTexture_Server(_cMusicItemData);
-            else if (MELRATRA.Global.ResourceLoadType == eResourceLoadType.Server_AssetBundle)
+            else if (SGT.Global.ResourceLoadType == eResourceLoadType.Server_AssetBundle)
                 this.LoadAsyncTexture_Server(_cMusicItemData);
         }
     }
@@ -171,7 +171,7 @@ public class PreLoader
         string assetPath_Thumbnail = TsPath.GetAssetName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strMusicName);
         string bundlePath_Thumbnail = TsPath.GetBundleName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strMusicName);
 
-        MELRATRA.Data.LoadAsync_AssetBundleByStreamingAssets_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, this.OnCompleteThumbnail);
+        SGT.Data.LoadAsync_AssetBundleByStreamingAssets_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, this.OnCompleteThumbnail);
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ public class PreLoader
         string assetPath_Thumbnail = TsPath.GetAssetName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strThumbnail);
         string bundlePath_Thumbnail = TsPath.GetBundleName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strThumbnail);
 
-        MELRATRA.Data.LoadAsync_ForceServerAssetBundle_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, this.OnCompleteThumbnail, _cMusicItemData.m_iMusicVersion);
+        SGT.Data.LoadAsync_ForceServerAssetBundle_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, this.OnCompleteThumbnail, _cMusicItemData.m_iMusicVersion);
     }
 
     /// <summary>

@@ -2216,7 +2216,7 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 		}
 	}
 
-	public void PlayPreListening( TsMusicItemData _cMusicItemData, bool _bIsLocal )
+	public void PlayPreListening( TsMusicItemData _cMusicItemData, bool _bIsLocal = false )
 	{
 		LoadPreListening( _cMusicItemData, _bIsLocal );
 	}

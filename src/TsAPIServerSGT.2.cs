@@ -44,7 +44,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         TsUtil.Log("[ReqGetAlbum-OnRecv] " + GetEndTime() );
     }
 
-    public void ReqGetReviewPoint(Action<music.getReviewPointReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+    public void ReqGetReviewPoint(Action<music.getReviewPointReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
     {
         TsUtil.Log("[ReqGetReviewPoint] " + GetStartTime());
         var req = new music.getReviewPoint();
@@ -73,7 +73,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     }
 
 
-    public void ReqPostGetPostTime ( Action<post.getPostTimeReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+    public void ReqPostGetPostTime ( Action<post.getPostTimeReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
     {
         TsUtil.Log("[ReqGetPost] " + GetStartTime() );
         var req = new post.getPostTime();
@@ -165,13 +165,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     }
 
 
-    public enum ePostProvideType
-    {
-        Player = 0,
-        All = 1,
-    }
-
-    public void ReqPostProvidePost(long postIndex, ePostProvideType type, Action<post.providePostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+    public void ReqPostProvidePost(long postIndex, ePostProvideType type, Action<post.providePostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
     {
         TsUtil.Log("[ReqProvidePost] " + GetStartTime() );
         var req = new post.providePost();
@@ -221,7 +215,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
     }
 
-    public void ReqPostDeletePost(long postIndex, ePostProvideType type, Action<post.deletePostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+    public void ReqPostDeletePost(long postIndex, ePostProvideType type, Action<post.deletePostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
     {
         TsUtil.Log("[ReqDeletePost] " + GetStartTime() );
         var req = new post.deletePost();
@@ -267,7 +261,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
     }
 
-    public void ReqPostReadPost(long postIndex, Action<post.readPostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqPostReadPost(long postIndex, Action<post.readPostReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqDeletePost] " + GetStartTime());
         var req = new post.readPost();
@@ -510,7 +504,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         TsUtil.Log("[ReqGetMusicRank-OnRecv] " + GetEndTime() );
     }
 
-    public void ReqGetTotalMusicRank( int _iMusicIndex, int _iStartLimit, int _iEndLimit, Action<rank.getTotalMusicRankReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqGetTotalMusicRank( int _iMusicIndex, int _iStartLimit, int _iEndLimit, Action<rank.getTotalMusicRankReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqGetTotalMusicRank] " + GetStartTime() );
         var req = new rank.getTotalMusicRank();

@@ -62,7 +62,7 @@ public class TsAnalyticsManager : TsMonoSingleton<TsAnalyticsManager>, TsAnalyti
 	{
 	}
 
-	public void LogScreen(string scene, string panel, string menu)
+	public void LogScreen(string scene, string panel, string menu = "")
 	{
 	}
 

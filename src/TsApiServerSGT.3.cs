@@ -1,34 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SGT;
+using static SGT;
 
 
 public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 {
-	#region	// ReqItemStoreList 아이템 - 스토어 리스트 타입
-	/// <summary>
-	/// Values are sent to the server as Store_type and matched against each item's Item_type when
-	/// caching, so they must keep their numbers. The tab groups start at 1, 5 and 7.
-	/// </summary>
-	public enum eStoreListType
-	{
-		// 아이템 상점
-		cash		= 1,	// 캐쉬 탭
-		pass		= 2,	// 패스 탭
-		coupon		= 3,	// 쿠폰 탭
-		total		= 4,	// 곡 구매 토탈 드는 상자
-
-		// 캐릭터 상점
-		t_open		= 5,	// 캐쉬 컨텐츠 팝업 열때
-		t_pass		= 6,	// 패스 컨텐츠 팝업 열때
-
-		// pf 잠금해제시
-		pf_cash		= 7,	// 잠금해제시 캐쉬 컨텐츠 팝업 열때
-		pf_pass		= 8,	// 잠금해제시 패스 컨텐츠 팝업 열때
-	}
-	#endregion
-
 	#region	// Data 일반
 	public rank.getTotalCountryRankReturn GetTotalCountryRankReturn { get { return m_getTotalCountryRankReturn; }
 																				set { m_getTotalCountryRankReturn = value; } }
@@ -345,7 +322,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Uses the same refresh-before-send pattern as ReqNewStoreList, so the user fields reflect the
 	/// session at send time.
 	/// </summary>
-	public void ReqCheckBuyProduct( string _strProductID, System.Action<user.checkBuyProductReturn> onRecv, 	System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
+	public void ReqCheckBuyProduct( string _strProductID, System.Action<user.checkBuyProductReturn> onRecv, 	System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true )
 	{
 		TsUtil.Log("[ReqCheckBuyProduct] " + GetStartTime());
 
@@ -465,7 +442,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	#endregion
 
 	#region	// Req - 캐쉬 구매
-	public void ReqPurchaseCash( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<user.itemPurchaseReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqPurchaseCash( string payId, string purchaseToken, string developerPayload, string purchaseId, short osType, short restore, System.Action<user.itemPurchaseReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		Debug.LogFormat("#iap ReqPurchaseCash payId {0}", payId);
 		TsUtil.Log("[ReqPurchaseCash] " + GetStartTime());
@@ -602,7 +579,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// The music index and key flag are fixed when the request is built. Only the identity fields
 	/// are refreshed before sending.
 	/// </summary>
-	public void ReqBuyExtraMode( int _iMusicIndex, int _iKeyFlag, System.Action<user.buyExtraModeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup )
+	public void ReqBuyExtraMode( int _iMusicIndex, int _iKeyFlag, System.Action<user.buyExtraModeReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true )
 	{
 		TsUtil.Log("[ReqBuyExtraMode] " + GetStartTime());
 

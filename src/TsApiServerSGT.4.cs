@@ -11,7 +11,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Stores the reply in TourMainReturn before the caller's callback runs, so the callback can
 	/// already read it.
 	/// </summary>
-	public void ReqTourMain(Action<tour.tourMainReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+	public void ReqTourMain(Action<tour.tourMainReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
 	{
 		TsUtil.Log("[ReqTourMain] " + GetStartTime());
 
@@ -154,7 +154,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 
-	public void ReqTourEndMusic(int score, short medal, TsApiServerSGT.eTour_GameClear over_flag, Action<tour.endPlayMusicReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+	public void ReqTourEndMusic(int score, short medal, TsApiServerSGT.eTour_GameClear over_flag, Action<tour.endPlayMusicReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
 	{
 		TsUtil.Log("[ReqTourEndMusic] " + GetStartTime());
 
@@ -200,7 +200,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 
-	public void ReqTourRank(eTour_RankType rankType, int tourIdx, int dailyIdx, int startLimit, int endLimit, Action<tour.getTourRankReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+	public void ReqTourRank(eTour_RankType rankType, int tourIdx, int dailyIdx, int startLimit, int endLimit, Action<tour.getTourRankReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
 	{
 		TsUtil.Log("[ReqTourRank] " + GetStartTime());
 
@@ -292,7 +292,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// Pangplus 로그인.
 	/// </summary>
 	/// <param name="_bUseOpenPopup">실패 팝업 사용 유무</param>
-	public void ReqPPLogin(Action _onRecv, Action _onError, bool _bUseOpenPopup)
+	public void ReqPPLogin(Action _onRecv, Action _onError, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqPPLogin] " + GetStartTime());
 
@@ -335,7 +335,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// ZenvaLor 로그인.
 	/// </summary>
 	/// <param name="_bUseOpenPopup">실패 팝업 사용 유무</param>
-	public void ReqNELogin(Action _onRecv, Action _onError, bool _bUseOpenPopup)
+	public void ReqNELogin(Action _onRecv, Action _onError, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqNELogin] " + GetStartTime());
 
@@ -390,7 +390,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 
-	public void ReqCheckUserRegister(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence,bool _bUseOpenPopup)
+	public void ReqCheckUserRegister(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence = false,bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqCheckUserRegister] " + GetStartTime());
 
@@ -504,7 +504,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 	public void ReqUserJoin(eJoinType _eJoinType, Action<user.userJoinReturn> onRecv, 
-		Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup)
+		Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqUserJoin] " + GetStartTime());
 
@@ -579,7 +579,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	}
 
 
-	public void ReqUserLogin(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup)
+	public void ReqUserLogin(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqUserLogin] " + GetStartTime());
 
@@ -765,7 +765,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		TsUtil.Log("[ReqPlayMusic-OnRecv] " + GetEndTime());
 	}
 
-	public void ReqBuyMusic(eBuyType _eBuyType, int _iBuyIndex, ePurchaseType _ePurchaseType, Action<user.buyMusicReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+	public void ReqBuyMusic(eBuyType _eBuyType, int _iBuyIndex, ePurchaseType _ePurchaseType, Action<user.buyMusicReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqBuyMusic] " + GetStartTime());
 
@@ -820,7 +820,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// The list is stored by reference in the request and not copied. Changing it before the send,
 	/// or before a resend, changes what is sent.
 	/// </summary>
-	public void ReqUpdateScore(ref List<user.scoreDataList> _listScoreDataList, Action<user.updateScoreReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+	public void ReqUpdateScore(ref List<user.scoreDataList> _listScoreDataList, Action<user.updateScoreReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqUpdateScore] " + GetStartTime());
 
@@ -868,7 +868,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// <summary>
 	/// The bookmark list is stored by reference in the same way as the score list.
 	/// </summary>
-	public void ReqSetBookmark(ref List<user.setBookmarkDataList> _listBookmarkList, Action<user.setBookmarkReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+	public void ReqSetBookmark(ref List<user.setBookmarkDataList> _listBookmarkList, Action<user.setBookmarkReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqSetBookmark] " + GetStartTime());
 

@@ -1,12 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using SGT.Common;
-using SGT;
+using static SGT;
 
 public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 {
-    public void ReqSetUserGP(int _iUserGP, Action<user.setUserGPReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+    public void ReqSetUserGP(int _iUserGP, Action<user.setUserGPReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
     {
         // Every request below follows one pattern. It fills the identity fields and the payload,
         // then sends through SendReq with a reconnect hook. On success it runs the local OnRecv
@@ -103,7 +102,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         SubtractUserGPReturn = data;
     }
 
-    public void ReqUpdateAchievement(int _iCompletedAchievementIndex, Action<user.updateAchievementReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+    public void ReqUpdateAchievement(int _iCompletedAchievementIndex, Action<user.updateAchievementReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
     {
         TsUtil.Log("[ReqUpdateAchievement] " + GetStartTime());
         var req = new user.updateAchievement();
@@ -150,7 +149,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     /// The list reference itself is placed in the request, not copied. Changes to the caller's list
     /// before sending, or before a resend, go out with it.
     /// </summary>
-    public void ReqMusicPointReview(ref List<user.reviewDataList> _listReviewPointList, Action<user.musicPointReviewReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+    public void ReqMusicPointReview(ref List<user.reviewDataList> _listReviewPointList, Action<user.musicPointReviewReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
     {
         TsUtil.Log("[ReqMusicPointReview] " + GetStartTime());
         var req = new user.musicPointReview();
@@ -304,7 +303,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         }
     }
 
-    public void ReqUpdateAvatar(int _iAvatarIndex, Action<user.updateAvatarReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqUpdateAvatar(int _iAvatarIndex, Action<user.updateAvatarReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqUpdateAvatar] " + GetStartTime());
         var req = new user.updateAvatar();
@@ -348,7 +347,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         UpdateAvatarReturn = data;
     }
 
-    public void ReqBuyAvatar(int _iAvatarIndex, Action<user.buyAvatarReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqBuyAvatar(int _iAvatarIndex, Action<user.buyAvatarReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqBuyAvatar] " + GetStartTime());
         var req = new user.buyAvatar();
@@ -506,7 +505,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     }
 
 
-    public void ReqGetAllPoint(Action<user.getAllPointReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqGetAllPoint(Action<user.getAllPointReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqGetAllPoint] " + GetStartTime());
         var req = new user.getAllPoint();

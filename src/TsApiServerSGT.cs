@@ -121,11 +121,11 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     string m_strUserID = string.Empty;
     string m_strBBMID = string.Empty;
     string m_strFacebookID = string.Empty;
-    string m_strBribevelPlusID = string.Empty;
-    string m_strBribevelPlusIDConflicted = string.Empty;
+    string m_strPmangPlusID = string.Empty;
+    string m_strPmangPlusIDConflicted = string.Empty;
     string m_strNEIDConflicted = string.Empty;
     string m_strFacebookAccessToken = string.Empty;
-    string m_strBribevelPlusAccessToken = string.Empty;
+    string m_strPmangPlusAccessToken = string.Empty;
 
     // Module : IAP
     Dictionary<int, List<store.itemStoreListRetDataInfo>> m_itemStoreList = new Dictionary<int, List<store.itemStoreListRetDataInfo>>();
@@ -391,7 +391,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     /// <summary>
     /// 유저 선택
     /// </summary>
-    public void ReqGetChoiceUser(string _strChoiceUUID, System.Action<user.getChoiceUserReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup, bool _bConnectSequence = false)
+    public void ReqGetChoiceUser(string _strChoiceUUID, System.Action<user.getChoiceUserReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true, bool _bConnectSequence = false)
     {
         TsUtil.Log("[ReqGetChoiceUser] " + GetStartTime());
         user.getChoiceUser req = new user.getChoiceUser();
@@ -732,7 +732,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
     void RetriveReqGetChoiceUser()
     {
-        ReqGetChoiceUser( SGT.API.BribevelPlusIDConflicted );
+        ReqGetChoiceUser( SGT.API.PmangPlusIDConflicted );
     }
 
     void OnCancel()
@@ -754,7 +754,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 
-    public void ReqGetEventMain(System.Action<eventMode.getEventMainReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+    public void ReqGetEventMain(System.Action<eventMode.getEventMainReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
     {
         TsUtil.Log("[ReqGetEventMain] " + GetStartTime());
 
@@ -870,7 +870,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     /// <summary>
     /// 체크버전
     /// </summary>
-    public void ReqRequest(System.Action<main.initReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup)
+    public void ReqRequest(System.Action<main.initReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _bUseOpenPopup = true)
     {
         TsUtil.Log("[ReqRequest] " + GetStartTime());
 

@@ -1,12 +1,12 @@
 using System.Collections;
 using UnityEngine;
 using AssetBundles;
-using MELRATRA;
+using static SGT;
 
 /// <summary>
 /// Readies asset bundles from local storage, optionally refreshing the index from the server first.
 /// </summary>
-public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManagerMELRATRA>
+public class TsAssetBundleManagerSGT : TsMonoSingleton<TsAssetBundleManagerSGT>
 {
     TsDownloadEvents m_eTsDownloadEvents;
     bool m_bPossibleInternet = false;
@@ -32,7 +32,7 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
 	protected IEnumerator Initialize()
 	{
         // InApplication loading uses no bundles, so nothing here runs in that mode.
-        if (MELRATRA.Global.ResourceLoadType == eResourceLoadType.InApplication)
+        if (SGT.Global.ResourceLoadType == eResourceLoadType.InApplication)
         {
             yield break;
         }
@@ -48,7 +48,7 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
 
     public IEnumerator Initialize_Server()
     {
-        if( MELRATRA.Global.ResourceLoadType == eResourceLoadType.InApplication )
+        if( SGT.Global.ResourceLoadType == eResourceLoadType.InApplication )
         {
             yield break;
         }
@@ -118,7 +118,7 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
     public bool ExistsInitializer()
     {
         string strBundleName = AssetBundles.Utility.GetPlatformName();
-        return MELRATRA.File.ExistsInitializer(strBundleName, TsMusicAssetType.AssetBundleInitializer);
+        return SGT.File.ExistsInitializer(strBundleName, TsMusicAssetType.AssetBundleInitializer);
     }
 
     public IEnumerator CopyLocalInitializer()
@@ -126,12 +126,12 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
         string strBundleName = AssetBundles.Utility.GetPlatformName();
 
         yield return null;
-        yield return StartCoroutine(MELRATRA.File.CopyLocalInitializer(strBundleName, TsMusicAssetType.AssetBundleInitializer));
+        yield return StartCoroutine(SGT.File.CopyLocalInitializer(strBundleName, TsMusicAssetType.AssetBundleInitializer));
 
         yield return null;
 
         // The manifest is copied after the index itself, one coroutine after the other.
-        yield return StartCoroutine(MELRATRA.File.CopyLocalInitializer_Manifest(strBundleName, TsMusicAssetType.AssetBundleInitializer));
+        yield return StartCoroutine(SGT.File.CopyLocalInitializer_Manifest(strBundleName, TsMusicAssetType.AssetBundleInitializer));
 
         yield return null;
     }
@@ -144,7 +144,7 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
        
         string strBundleName = AssetBundles.Utility.GetPlatformName();
 
-        MELRATRA.File.CheckLatestInitializer(OnVersionCheckCallback, strBundleName, TsMusicAssetType.AssetBundleInitializer);
+        SGT.File.CheckLatestInitializer(OnVersionCheckCallback, strBundleName, TsMusicAssetType.AssetBundleInitializer);
     }
 
     private void OnVersionCheckCallback(bool isLatest )
@@ -155,7 +155,7 @@ public class TsAssetBundleManagerMELRATRA : TsMonoSingleton<TsAssetBundleManager
         
         if (!isLatest)
         {
-            MELRATRA.File.DownloadAssetBundleInitializer(OnDownloadEvent, strBundleName, TsMusicAssetType.AssetBundleInitializer, 0f);
+            SGT.File.DownloadAssetBundleInitializer(OnDownloadEvent, strBundleName, TsMusicAssetType.AssetBundleInitializer, 0f);
         }
         else
         {

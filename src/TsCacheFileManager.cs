@@ -146,7 +146,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public bool ExistsMusicPlayData(ref MusicData _cMusicData, bool _bUseMovie, bool _bCheckDefaultType = false)
+	public bool ExistsMusicPlayData(ref MusicData _cMusicData, bool _bUseMovie = false, bool _bCheckDefaultType = false)
 	{
 		if (((_bCheckDefaultType == false) && (_cMusicData.musicLoadType == tsmusic_load_type.TSMUSIC_LOAD_TYPE_LOCAL))) 
 		{
@@ -328,7 +328,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType, float delay)
+	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType, float delay = 0f)
 	{
 		string strUrl = this.GetAssetUrl(bundleName, _eAssetBundleType, assetType, false);
 		// The bundle is saved under root/<bundle path>/<last URL segment>. See Download.
@@ -337,7 +337,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public void DownloadAssetBundleInMusic(FileDownloadCallback callback, string bundleName, TsMusicAssetType assetType, float delay)
+	public void DownloadAssetBundleInMusic(FileDownloadCallback callback, string bundleName, TsMusicAssetType assetType, float delay = 0f)
 	{
 		string strUrl = this.GetAssetUrl(bundleName, eAssetBundleType.music, assetType, false);
 		string strPath = TsPath.GetBundlePath(eAssetBundleType.music, bundleName);

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MELRATRA;
+using static SGT;
 using main;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using user;
 using common;
 
-public class TsHibernationManagerMELRATRA : TsMonoSingleton<TsHibernationManagerMELRATRA>
+public class TsHibernationManagerSGT : TsMonoSingleton<TsHibernationManagerSGT>
 {
 	float m_fHibernationTime;
 	bool m_bStart;
@@ -50,8 +50,8 @@ public class TsHibernationManagerMELRATRA : TsMonoSingleton<TsHibernationManager
 	/// </summary>
 	void OnLogActivateAfterHibernation()
 	{
-		MELRATRA.API.ReqHibernationLog(OnRecv, OnError, false);
-		MELRATRA.API.ReqLogActiveUser();
+		SGT.API.ReqHibernationLog(OnRecv, OnError, false);
+		SGT.API.ReqLogActiveUser();
 
 		// Back at zero, a later resume without a new pause sends nothing.
 		m_fHibernationTime = 0f;

@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using MiniJSON;
-using MELRATRA;
+using static SGT;
 using main;
 
 /// <summary>

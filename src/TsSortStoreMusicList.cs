@@ -2,7 +2,7 @@ using System;
 
 using UnityEngine;
 
-using MELRATRA;
+using static SGT;
 using GameVO;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SGT;
+using static SGT;
 
 public class TsUIEditMusicItemController : MonoBehaviour
 {

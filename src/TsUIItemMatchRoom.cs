@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using SGT;
+using static SGT;
 
 public class TsUIItemMatchRoom : MonoBehaviour
 {

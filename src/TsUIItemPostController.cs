@@ -144,7 +144,7 @@ public class TsUIItemPostController : TsUIItemPostBase
 
 	void SetAvatar( int avatarIdx )
 	{
-		AvatarListTable t = MELRATRA.Table.GetTable<AvatarListTable>();
+		AvatarListTable t = SGT.Table.GetTable<AvatarListTable>();
 		if ( t == null )
 			return;
 
@@ -167,19 +167,19 @@ public class TsUIItemPostController : TsUIItemPostBase
 	{
 		string strPath = TsPath.GetPathOfAvatarResourceName(_iAvatarIndex);
 
-		MELRATRA.Data.LoadAsync_ForceResources<Texture>(strPath, OnCompleteAvatar);
+		SGT.Data.LoadAsync_ForceResources<Texture>(strPath, OnCompleteAvatar);
 	}
 
 	void LoadAsyncTexture_LocalAssetBundle(int _iAvatarIndex)
 	{
-		AvatarListTable t = MELRATRA.Table.GetTable<AvatarListTable>();
+		AvatarListTable t = SGT.Table.GetTable<AvatarListTable>();
 		if ( t == null )
 			return;
 
 		string strCDNPath = TsPath.GetAssetName(eAssetBundleType.avatar, TsMusicAssetType.None, t.GetAvatarResourceName(_iAvatarIndex));
 		string strBundleID = TsPath.GetBundleName(eAssetBundleType.avatar, TsMusicAssetType.None, strCDNPath);
 
-		MELRATRA.Data.LoadAsync_ForceLocalAssetBundle<Texture>(strBundleID, strCDNPath, OnCompleteAvatar, 0);
+		SGT.Data.LoadAsync_ForceLocalAssetBundle<Texture>(strBundleID, strCDNPath, OnCompleteAvatar, 0);
 	}
 
 	void OnCompleteAvatar(Texture _cTexture)

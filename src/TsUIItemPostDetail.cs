@@ -43,7 +43,7 @@ public class TsUIItemPostDetail : TsUIItemPostBase
             // The title text is set right away; the title picture appears only when the table
             // gives a non-empty resource name.
             m_lbUserTitle.text = itemData.m_displayText;
-            TitleListTable t = MELRATRA.Table.GetTable<TitleListTable>();
+            TitleListTable t = SGT.Table.GetTable<TitleListTable>();
             if (t != null)
             {
                 string res = t.GetTitleResourceName((int)itemData.m_index);
@@ -52,7 +52,7 @@ public class TsUIItemPostDetail : TsUIItemPostBase
                     loader.ResoruceLoadAssetName(AssetLoader.AssetBundleType.Title, res, (str, texture) =>
                         {
                             m_txTitle.mainTexture = texture;
-                        }, MELRATRA.Global.ResourceLoadType);
+                        }, SGT.Global.ResourceLoadType);
                 }
                             
             }
@@ -65,7 +65,7 @@ public class TsUIItemPostDetail : TsUIItemPostBase
             m_lbMusicName.text = itemData.m_displayText;
             m_lbMusicNameExtra.text = itemData.m_displayText;
 
-            MusicTable t = MELRATRA.Table.GetTable<MusicTable>();
+            MusicTable t = SGT.Table.GetTable<MusicTable>();
             if (t == null)
                 return;
 
@@ -84,7 +84,7 @@ public class TsUIItemPostDetail : TsUIItemPostBase
                     // the row shows.
                     m_txMusic.mainTexture = texture;
                     m_txPattern.mainTexture = texture;
-                }, MELRATRA.Global.ResourceLoadType);
+                }, SGT.Global.ResourceLoadType);
         }
         else
         {

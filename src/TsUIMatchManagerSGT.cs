@@ -395,7 +395,7 @@ public class TsUIMatchManagerSGT : TsMonoSingleton<TsUIMatchManagerSGT>
     /// <summary>
     /// Closing does not deactivate the popup layer; it stays active for the next popup.
     /// </summary>
-    public void ClosePopup(TsUIMultiPlayPopupManager.eOutGamePopup _eOutGamePopup, bool foreced)
+    public void ClosePopup(TsUIMultiPlayPopupManager.eOutGamePopup _eOutGamePopup, bool foreced = false)
     {
         Debug.Assert(null != m_cTsUIOutGamePopupManager);
         m_cTsUIOutGamePopupManager.ClosePopup(_eOutGamePopup, foreced);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using MELRATRA;
+using static SGT;
 using GameVO;
 
 public class TsUIOutGameStoreGenreListManager : MonoBehaviour
@@ -85,8 +85,8 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 	
 	protected void SetMusicList_Server()
 	{
-		MusicTable oMusicTable	= MELRATRA.Table.GetTable<MusicTable>();
-		MusicInfoTable oMusicInfoTable = MELRATRA.Table.GetTable<MusicInfoTable>();
+		MusicTable oMusicTable	= SGT.Table.GetTable<MusicTable>();
+		MusicInfoTable oMusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();
 
 		Debug.Assert(null != oMusicTable);
 		Debug.Assert(null != oMusicInfoTable);
@@ -102,7 +102,7 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 
 
 		main.newStoreListRetDataInfo newStore = null;
-		foreach (var pair in MELRATRA.API.NewStoreListReturn.Data)
+		foreach (var pair in SGT.API.NewStoreListReturn.Data)
 		{
 			if(pair.Value.Store_type == sStoreType)
 			{
@@ -115,9 +115,9 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 
 	protected void SetMusicList()
 	{
-		MusicTable oMusicTable	= MELRATRA.Table.GetTable<MusicTable>();
-		MusicInfoTable oMusicInfoTable = MELRATRA.Table.GetTable<MusicInfoTable>();
-		StoreListTable oStoreListTable = MELRATRA.Table.GetTable<StoreListTable>();
+		MusicTable oMusicTable	= SGT.Table.GetTable<MusicTable>();
+		MusicInfoTable oMusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();
+		StoreListTable oStoreListTable = SGT.Table.GetTable<StoreListTable>();
 
 		Debug.Assert(null != oMusicTable);
 		Debug.Assert(null != oMusicInfoTable);
@@ -142,7 +142,7 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 
 			if (eGoodsBuyType.None == oMusicData.goodsBuyType && oMusicData.bBuyAD)
 			{
-				oMusicInfoData = oMusicInfoTable.GetMusicInfoData(MELRATRA.Global.Language, iMusicIndex);
+				oMusicInfoData = oMusicInfoTable.GetMusicInfoData(SGT.Global.Language, iMusicIndex);
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-using MELRATRA;
+using static SGT;
 using UnityEngine;
 
 public class TsUIOutGameUserIDController : MonoBehaviour
@@ -44,11 +44,11 @@ public class TsUIOutGameUserIDController : MonoBehaviour
 
 		// In offline mode, or with no ID, the label is blanked rather than left showing a
 		// half-filled line.
-		if (!MELRATRA.Global.UseOfflineMode && !string.IsNullOrEmpty(MELRATRA.API.PmangPlusID))
+		if (!SGT.Global.UseOfflineMode && !string.IsNullOrEmpty(SGT.API.PmangPlusID))
 		{
 			string strLoginType = m_strGuest;
 
-			if (!MELRATRA.API.IsPPGuestLogin)
+			if (!SGT.API.IsPPGuestLogin)
 			{
 				// On platforms other than Android and iOS, a non-guest login still shows the guest
 				// wording.
@@ -64,7 +64,7 @@ public class TsUIOutGameUserIDController : MonoBehaviour
 			}
 			// The label takes the shape "<label>: <id>(<kind>)", with every part localized except
 			// the ID.
-			m_labelUserID.text = string.Format("{0}: {1}({2})", TsUtil.GetSystemString(eSystemStringType.ZenvaLor_13000112), MELRATRA.API.PmangPlusID, strLoginType);
+			m_labelUserID.text = string.Format("{0}: {1}({2})", TsUtil.GetSystemString(eSystemStringType.ZenvaLor_13000112), SGT.API.PmangPlusID, strLoginType);
 		}
 		else
 		{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using GameVO;
-using MELRATRA;
+using static SGT;
 
 /// <summary>
 /// One banner cell. The list view reuses cells, so each SetInfo resets its shown state.
@@ -66,9 +66,9 @@ public class TsUIStoreGenreItemController : MonoBehaviour
 		// The load runs on the data manager's coroutine host, so StopAllCoroutines here misses it.
 		// It is stopped by hand, and only if the manager still exists, since it may be gone at
 		// shutdown.
-		if (null != m_coLoadTexture && TsMonoSingleton<TsDataManagerMELRATRA>.Exists)
+		if (null != m_coLoadTexture && TsMonoSingleton<TsDataManagerSGT>.Exists)
 		{
-			MELRATRA.Data.StopCoroutine(m_coLoadTexture);
+			SGT.Data.StopCoroutine(m_coLoadTexture);
 		}
 	}
 #endregion
@@ -110,9 +110,9 @@ public class TsUIStoreGenreItemController : MonoBehaviour
 	private void SetGenreBanner(TsStoreGenreItemData _cStoreGenreItemData)
 	{
 		// Stops the previous load so a late texture for an old entry cannot land on a reused cell.
-		if (null != m_coLoadTexture && TsMonoSingleton<TsDataManagerMELRATRA>.Exists)
+		if (null != m_coLoadTexture && TsMonoSingleton<TsDataManagerSGT>.Exists)
 		{
-			MELRATRA.Data.StopCoroutine(m_coLoadTexture);
+			SGT.Data.StopCoroutine(m_coLoadTexture);
 		}
 
 		if (null == _cStoreGenreItemData)
@@ -132,11 +132,11 @@ public class TsUIStoreGenreItemController : MonoBehaviour
 			return;
 		}
 		
-		switch (MELRATRA.Global.ResourceLoadType)
+		switch (SGT.Global.ResourceLoadType)
 		{
 			case eResourceLoadType.Local_Resource:
 			{
-				m_coLoadTexture = MELRATRA.Data.LoadAsync_ForceResourcesCoroutine<Texture>(_cStoreGenreItemData.GetGenreBannerURL(), OnCompleteBanner);
+				m_coLoadTexture = SGT.Data.LoadAsync_ForceResourcesCoroutine<Texture>(_cStoreGenreItemData.GetGenreBannerURL(), OnCompleteBanner);
 			}
 			break;
 			case eResourceLoadType.Local_AssetBundle:
@@ -154,13 +154,13 @@ public class TsUIStoreGenreItemController : MonoBehaviour
 	{
 		// Asset bundle setup is started here, but the request below goes out without waiting for
 		// it.
-		StartCoroutine(TsMonoSingleton<TsAssetBundleManagerMELRATRA>.Instance.Initialize_Server());
+		StartCoroutine(TsMonoSingleton<TsAssetBundleManagerSGT>.Instance.Initialize_Server());
 		
 		string strAssetName = string.Format("{0}", _strBannerURL);
 		// "a01" gives the bundle "<genre path>/a01.ab" holding the asset "a01".
 		string strAssetBundleName = string.Format("{0}/{1}.ab", TsPath.GetPathOfGenre(), strAssetName);
 		
-		m_coLoadTexture = MELRATRA.Data.LoadAsync_ForceServerAssetBundleCoroutine<Texture>(strAssetBundleName, strAssetName, OnCompleteBanner);
+		m_coLoadTexture = SGT.Data.LoadAsync_ForceServerAssetBundleCoroutine<Texture>(strAssetBundleName, strAssetName, OnCompleteBanner);
 	}	
 	
 	private void OnCompleteBanner(Texture _cTexture)
@@ -296,7 +296,7 @@ public class TsUIStoreGenreItemController : MonoBehaviour
 	{
 		Debug.Log("OnUIEventOpenGenre()");
 		
-		MELRATRA.Sound.PlayOneShotSoundEffect(eSoundID.SoundEffect_btn_common);
+		SGT.Sound.PlayOneShotSoundEffect(eSoundID.SoundEffect_btn_common);
 		OnEventOpenGenre();
 	}
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using SGT;
+using static SGT;
 
 /// <summary>
 /// Avatar tab: lists only avatars the player owns, sorted by index, and switches the current avatar

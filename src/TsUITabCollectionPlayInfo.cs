@@ -1,4 +1,4 @@
-using SGT;
+using static SGT;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

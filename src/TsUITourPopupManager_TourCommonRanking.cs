@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using tour;
-using TsApiServerSGT;
+using static TsApiServerSGT;
 using UnityEngine;
 
 

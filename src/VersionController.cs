@@ -42,7 +42,7 @@ public class VersionController : MonoBehaviour
 		UnityEngine.Debug.Assert(null != this.m_labelVersion);
 		// Overwrites any value from SetVersion or the file read, so GetVersion then returns this
 		// label text.
-		VersionController.VersionText = string.Format("build v{0} ({1})", UnityEngine.Application.version, global::MELRATRA.Router.RoutingServer);
+		VersionController.VersionText = string.Format("build v{0} ({1})", UnityEngine.Application.version, global::SGT.Router.RoutingServer);
 		this.m_labelVersion.text = VersionController.VersionText;
 	}
 

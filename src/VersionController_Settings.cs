@@ -41,13 +41,13 @@ public class VersionController_Settings : MonoBehaviour
 		UnityEngine.Debug.Assert(null != this.m_labelVersion);
 		// Only real servers show the bare app version. Any other type appends its enum name, e.g.
 		// "1.0.3(" plus the name plus ")".
-		if (global::MELRATRA.Global.ServerType == TsServerRouterMELRATRA.eRoutingServerType.real)
+		if (global::SGT.Global.ServerType == TsServerRouterSGT.eRoutingServerType.real)
 		{
             VersionController_Settings.m_strVersionText = string.Format("{0}", UnityEngine.Application.version);
 		}
 		else
 		{
-			VersionController_Settings.m_strVersionText = string.Format("{0}({1})", UnityEngine.Application.version, global::MELRATRA.Global.ServerType.ToString());
+			VersionController_Settings.m_strVersionText = string.Format("{0}({1})", UnityEngine.Application.version, global::SGT.Global.ServerType.ToString());
 		}
 		this.m_labelVersion.text = VersionController_Settings.m_strVersionText;
 	}

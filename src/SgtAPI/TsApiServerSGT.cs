@@ -1,9 +1,6 @@
 using System;
 
-using SGAME.NTAPI;
 
-namespace SgtAPI
-{
     public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     {
         #region Interface
@@ -612,4 +609,3 @@ namespace SgtAPI
 
         #endregion        
     }
-}
