@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJNI).
+// There is no Java runtime: every call answers the default (null, 0, IntPtr.Zero) without throwing.
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { }
+		public void Call(string methodName, params object[] args) { }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public void Set<FieldType>(string fieldName, FieldType val) { }
+		public IntPtr GetRawObject() { return IntPtr.Zero; }
+		public IntPtr GetRawClass() { return IntPtr.Zero; }
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+
+	public static class AndroidJNI
+	{
+		public static IntPtr FindClass(string name) { return IntPtr.Zero; }
+		public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
+		public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
+		public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
+		public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
+	}
+}

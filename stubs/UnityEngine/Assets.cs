@@ -1,0 +1,314 @@
+// Stand-in for the Unity engine's assets: Texture, Texture2D, RenderTexture, Material, Shader,
+// TextAsset, Resources, AssetBundle, Caching. Stand-in only:
+//   Resources.SetFolder(string path)  the folder Resources.Load reads ("a/b" is a file a/b.<ext>).
+// Asset files become assets by extension or by the type asked for: a TextAsset holds the bytes, a
+// texture is blank with the image header's size, an AudioClip takes its length from the header, and
+// a ".prefab" is a text file of lines "Type" or "child/path:Type" naming the components of a prefab.
+// An AssetBundle is a zip of such named files.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+
+namespace UnityEngine
+{
+	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureWrapMode { Repeat, Clamp }
+
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+		public TextureWrapMode wrapMode { get; set; }
+	}
+
+	public sealed class Texture2D : Texture
+	{
+		internal Texture2D() : this(8, 8) { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public bool LoadImage(byte[] data)
+		{
+			(int w, int h) = AssetFiles.ImageSize(data);
+			if (w <= 0) { width = height = 8; return false; }
+			width = w; height = h;
+			return true;
+		}
+		public void Apply() { }
+		public void SetPixel(int x, int y, Color c) { }
+		public Color GetPixel(int x, int y) { return Color.white; }
+		static Texture2D s_white, s_black;
+		public static Texture2D whiteTexture { get { return s_white ?? (s_white = new Texture2D(4, 4) { name = "white" }); } }
+		public static Texture2D blackTexture { get { return s_black ?? (s_black = new Texture2D(4, 4) { name = "black" }); } }
+	}
+
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer); }
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
+		public static void ReleaseTemporary(RenderTexture temp) { }
+		public bool Create() { return true; }
+		public void Release() { }
+	}
+
+	public sealed class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+		public static int PropertyToID(string name) { return name.GetHashCode(); }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> m_dic = new Dictionary<string, object>();
+		internal Material() { }
+		public Material(Shader shader) { this.shader = shader; name = shader?.name; }
+		public Material(Material source) { shader = source.shader; name = source.name; renderQueue = source.renderQueue; foreach (KeyValuePair<string, object> kv in source.m_dic) m_dic[kv.Key] = kv.Value; }
+		public Shader shader { get; set; }
+		public int renderQueue { get; set; } = -1;
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureOffset { get; set; }
+		public Vector2 mainTextureScale { get; set; } = Vector2.one;
+		T Get<T>(string n, T def) { return m_dic.TryGetValue(n, out object v) && v is T t ? t : def; }
+		public void SetColor(string name, Color value) { m_dic[name] = value; }
+		public Color GetColor(string name) { return Get(name, Color.white); }
+		public void SetFloat(string name, float value) { m_dic[name] = value; }
+		public float GetFloat(string name) { return Get(name, 0f); }
+		public void SetInt(string name, int value) { m_dic[name] = (float)value; }
+		public void SetVector(string name, Vector4 value) { m_dic[name] = value; }
+		public void SetTexture(string name, Texture value) { m_dic[name] = value; }
+		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
+		public bool HasProperty(string name) { return m_dic.ContainsKey(name); }
+	}
+
+	public class TextAsset : Object
+	{
+		byte[] m_aBytes;
+		public TextAsset() : this(new byte[0]) { }
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
+		internal TextAsset(byte[] bytes) { m_aBytes = bytes; }
+		public byte[] bytes { get { return m_aBytes; } }
+		public string text { get { return Encoding.UTF8.GetString(m_aBytes).TrimStart('\uFEFF'); } }
+		public override string ToString() { return text; }
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+
+	public class AssetBundleRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+		public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
+	}
+
+	public static class Resources
+	{
+		static string s_strFolder;
+		static readonly Dictionary<(string, Type), Object> s_dicCache = new Dictionary<(string, Type), Object>();
+
+		/// <summary>Stand-in only: the folder Resources.Load reads.</summary>
+		public static void SetFolder(string path) { s_strFolder = path; s_dicCache.Clear(); }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			(string, Type) key = (path, systemTypeInstance);
+			if (s_dicCache.TryGetValue(key, out Object o) && o != null) return o;
+			string f = Locate(path, systemTypeInstance);
+			if (f == null) return null;
+			o = AssetFiles.Make(systemTypeInstance, Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f), Path.GetExtension(f));
+			if (o != null) s_dicCache[key] = o;
+			return o;
+		}
+		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type) }; }
+
+		static string Locate(string path, Type type)
+		{
+			if (s_strFolder == null || string.IsNullOrEmpty(path)) return null;
+			string full = Path.Combine(s_strFolder, path.Replace('\\', '/'));
+			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+			if (!Directory.Exists(dir)) return null;
+			string any = null;
+			foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+			{
+				if (Path.GetFileNameWithoutExtension(f) != stem) continue;
+				Type t = AssetFiles.ByExtension(Path.GetExtension(f));
+				if (type == typeof(Object) || type.IsAssignableFrom(t) || (t == typeof(GameObject) && typeof(Component).IsAssignableFrom(type))) return f;
+				if (type == typeof(TextAsset)) any = f;
+			}
+			return any;
+		}
+
+		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjects(type, true, false); }
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+		public static void UnloadAsset(Object assetToUnload)
+		{
+			foreach (KeyValuePair<(string, Type), Object> kv in new List<KeyValuePair<(string, Type), Object>>(s_dicCache))
+				if (ReferenceEquals(kv.Value, assetToUnload)) s_dicCache.Remove(kv.Key);
+		}
+	}
+
+	public sealed class AssetBundle : Object
+	{
+		readonly Dictionary<string, byte[]> m_dic = new Dictionary<string, byte[]>();
+
+		AssetBundle() { }
+
+		/// <summary>A bundle from the bytes of a zip file; null, with an error logged, when they are not one.</summary>
+		internal static AssetBundle FromBytes(byte[] data, string source)
+		{
+			try
+			{
+				AssetBundle b = new AssetBundle { name = source };
+				using (ZipArchive z = new ZipArchive(new MemoryStream(data ?? new byte[0]), ZipArchiveMode.Read))
+				{
+					foreach (ZipArchiveEntry e in z.Entries)
+					{
+						if (e.FullName.EndsWith("/")) continue;
+						using (Stream s = e.Open()) using (MemoryStream m = new MemoryStream()) { s.CopyTo(m); b.m_dic[e.FullName.ToLowerInvariant()] = m.ToArray(); }
+					}
+				}
+				return b;
+			}
+			catch (InvalidDataException)
+			{
+				Debug.LogError("The AssetBundle '" + source + "' can't be loaded because it is not a valid AssetBundle.");
+				return null;
+			}
+		}
+		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? FromBytes(File.ReadAllBytes(path), path) : null; }
+		public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary, "memory"); }
+
+		public string[] GetAllAssetNames() { return new List<string>(m_dic.Keys).ToArray(); }
+		public bool Contains(string name) { return Entry(name) != null; }
+
+		string Entry(string name)
+		{
+			string n = name.ToLowerInvariant();
+			if (m_dic.ContainsKey(n)) return n;
+			foreach (string k in m_dic.Keys) if (Path.GetFileNameWithoutExtension(k) == n || Path.GetFileName(k) == n) return k;
+			return null;
+		}
+
+		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+		public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+		public Object LoadAsset(string name, Type type)
+		{
+			string k = Entry(name);
+			return k == null ? null : AssetFiles.Make(type, Path.GetFileNameWithoutExtension(k), m_dic[k], Path.GetExtension(k));
+		}
+		public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
+		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
+		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = LoadAsset(name, type) }; }
+		public void Unload(bool unloadAllLoadedObjects) { m_dic.Clear(); m_bDead = true; }
+	}
+
+	public static class Caching
+	{
+		public static bool ready { get { return true; } }
+		public static bool CleanCache() { return true; }
+	}
+
+	/// <summary>Turns file bytes into assets, by the type asked for or else by the file's extension.</summary>
+	internal static class AssetFiles
+	{
+		static readonly Dictionary<string, Type> s_dicTypes = new Dictionary<string, Type>();
+
+		internal static Type ByExtension(string ext)
+		{
+			switch (ext.ToLowerInvariant())
+			{
+				case ".png": case ".jpg": case ".jpeg": case ".gif": case ".bmp": case ".tga": case ".psd": return typeof(Texture2D);
+				case ".wav": case ".ogg": case ".mp3": return typeof(AudioClip);
+				case ".prefab": return typeof(GameObject);
+				default: return typeof(TextAsset);
+			}
+		}
+
+		internal static Object Make(Type want, string name, byte[] data, string ext)
+		{
+			if (want == null || want == typeof(Object)) want = ByExtension(ext);
+			Object o = null;
+			if (want == typeof(TextAsset)) o = new TextAsset(data);
+			else if (want.IsAssignableFrom(typeof(Texture2D))) { Texture2D t = new Texture2D(8, 8); t.LoadImage(data); o = t; }
+			else if (want == typeof(AudioClip)) o = AudioClip.FromBytes(name, data);
+			else if (want == typeof(GameObject) || typeof(Component).IsAssignableFrom(want))
+			{
+				GameObject go = Prefab(name, data);
+				o = want == typeof(GameObject) ? go : (Object)go.GetComponent(want);
+			}
+			if (o != null) o.name = name;
+			return o;
+		}
+
+		static GameObject Prefab(string name, byte[] data)
+		{
+			GameObject root = new GameObject(name, true);
+			foreach (string raw in Encoding.UTF8.GetString(data).Split('\n'))
+			{
+				string line = raw.Trim().TrimStart('\uFEFF');
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				int c = line.LastIndexOf(':');
+				GameObject go = root;
+				foreach (string part in (c < 0 ? "" : line.Substring(0, c)).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					Transform t = go.transform.Find(part);
+					if (t == null)
+					{
+						GameObject n = new GameObject(part, true);
+						n.transform.SetParent(go.transform, false);
+						t = n.transform;
+					}
+					go = t.gameObject;
+				}
+				string type = line.Substring(c + 1).Trim();
+				if (type.Length == 0) continue;
+				Type tt = FindType(type);
+				if (tt != null && typeof(Component).IsAssignableFrom(tt)) go.AddComponent(tt);
+				else Debug.LogWarning("Prefab " + name + ": no component type " + type);
+			}
+			return root;
+		}
+
+		static Type FindType(string name)
+		{
+			if (s_dicTypes.TryGetValue(name, out Type t)) return t;
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				if ((t = a.GetType(name) ?? a.GetType("UnityEngine." + name)) != null) break;
+			return s_dicTypes[name] = t;
+		}
+
+		/// <summary>Width and height from a PNG, JPEG, GIF or BMP header; (0, 0) when unknown.</summary>
+		internal static (int, int) ImageSize(byte[] d)
+		{
+			if (d == null || d.Length < 26) return (0, 0);
+			if (d[0] == 0x89 && d[1] == 'P') return (BE(d, 16, 4), BE(d, 20, 4));
+			if (d[0] == 'G' && d[1] == 'I') return (d[6] | d[7] << 8, d[8] | d[9] << 8);
+			if (d[0] == 'B' && d[1] == 'M') return (BitConverter.ToInt32(d, 18), Math.Abs(BitConverter.ToInt32(d, 22)));
+			if (d[0] == 0xFF && d[1] == 0xD8)
+			{
+				for (int at = 2; at + 9 < d.Length;)
+				{
+					if (d[at] != 0xFF) { at++; continue; }
+					int m = d[at + 1];
+					if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC) return (BE(d, at + 7, 2), BE(d, at + 5, 2));
+					at += 2 + BE(d, at + 2, 2);
+				}
+			}
+			return (0, 0);
+		}
+		static int BE(byte[] d, int at, int n) { int v = 0; for (int i = 0; i < n; i++) v = v << 8 | d[at + i]; return v; }
+	}
+}
