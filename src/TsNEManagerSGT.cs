@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using ZenvaLorSDK;
+using UnityEngine;
 
 public class TsNEManagerSGT : TsMonoSingleton<TsNEManagerSGT>
 {
