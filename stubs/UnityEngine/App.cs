@@ -128,10 +128,8 @@ namespace UnityEngine
 			set { s_strId = value; }
 		}
 		public static string deviceModel { get { return "PC"; } }
-		public static string deviceName { get { return Environment.MachineName; } }
 		public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
 		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
-		public static int systemMemorySize { get { return 4096; } }
 	}
 
 	public static class Debug
@@ -155,7 +153,6 @@ namespace UnityEngine
 		public static void Assert(bool condition, object message) { if (!condition) Write("Assertion failed: ", message); }
 		public static void Assert(bool condition, string message) { if (!condition) Write("Assertion failed: ", message); }
 		public static void AssertFormat(bool condition, string format, params object[] args) { if (!condition) Write("Assertion failed: ", string.Format(format, args)); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static bool isDebugBuild { get { return true; } }
 	}
 
@@ -204,7 +201,6 @@ namespace UnityEngine
 		public static bool autorotateToPortraitUpsideDown { get; set; }
 		public static bool autorotateToLandscapeLeft { get; set; } = true;
 		public static bool autorotateToLandscapeRight { get; set; } = true;
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
 	public static class QualitySettings { public static int vSyncCount { get; set; } }

@@ -38,9 +38,6 @@ namespace UnityEngine
 			width = w; height = h;
 			return true;
 		}
-		public void Apply() { }
-		public void SetPixel(int x, int y, Color c) { }
-		public Color GetPixel(int x, int y) { return Color.white; }
 		static Texture2D s_white, s_black;
 		public static Texture2D whiteTexture { get { return s_white ?? (s_white = new Texture2D(4, 4) { name = "white" }); } }
 		public static Texture2D blackTexture { get { return s_black ?? (s_black = new Texture2D(4, 4) { name = "black" }); } }
@@ -53,8 +50,6 @@ namespace UnityEngine
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer); }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
 		public static void ReleaseTemporary(RenderTexture temp) { }
-		public bool Create() { return true; }
-		public void Release() { }
 	}
 
 	public sealed class Shader : Object

@@ -103,24 +103,16 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public AnimationState this[string name] { get { if (!m_dic.TryGetValue(name ?? "", out AnimationState s)) m_dic[name ?? ""] = s = new AnimationState(); return s; } }
 		public bool Play() { isPlaying = clip != null; return isPlaying; }
-		public bool Play(string animation) { isPlaying = true; return true; }
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class RuntimeAnimatorController : Object { }
 	public class Animator : Behaviour
 	{
-		public float speed { get; set; } = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public void Play(string stateName) { }
 		public void Play(string stateName, int layer) { }
 		public void Play(string stateName, int layer, float normalizedTime) { }
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { }
 		public void Rebind() { }
-		public void SetTrigger(string name) { }
-		public void SetBool(string name, bool value) { }
-		public void SetFloat(string name, float value) { }
-		public void SetInteger(string name, int value) { }
 	}
 }
 
@@ -129,15 +121,9 @@ namespace UnityEngine.UI
 	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color { get; set; } = Color.white;
-		public virtual Material material { get; set; }
-		public bool raycastTarget { get; set; } = true;
 	}
 	public abstract class MaskableGraphic : Graphic { }
-	public class Text : MaskableGraphic
-	{
-		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
-	}
+	public class Text : MaskableGraphic { public string text { get; set; } = ""; }
 	public class Image : MaskableGraphic { public float fillAmount { get; set; } = 1f; }
 	public class RawImage : MaskableGraphic { public Texture texture { get; set; } }
 }

@@ -588,6 +588,7 @@ namespace UnityEngine
 				if (t == typeof(GameObject)) return go;
 				return go.AddComponent(t);
 			}
+			if (t == typeof(Texture)) return new Texture2D(8, 8);
 			return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 				? Activator.CreateInstance(t, true) : null;
 		}
