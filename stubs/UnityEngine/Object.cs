@@ -154,6 +154,11 @@ namespace UnityEngine
 				m_cTransform = n;
 				return n;
 			}
+			if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+			{
+				Debug.LogError("AddComponent: cannot add a component of type " + type.Name);
+				return null;
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_cGameObject = this;
 			m_lstComps.Add(c);
@@ -243,9 +248,9 @@ namespace UnityEngine
 			foreach (Component c in m_lstComps.ToArray()) if (!(c is Transform)) c.DestroyNow();
 			foreach (Transform t in m_cTransform.m_lstChildren.ToArray()) t.m_cGameObject.DestroyNow();
 			m_cTransform.m_cParent?.m_lstChildren.Remove(m_cTransform);
+			s_lstAll.Remove(this);
 			m_cTransform.m_bDead = true;
 			m_bDead = true;
-			s_lstAll.Remove(this);
 		}
 	}
 
@@ -282,8 +287,8 @@ namespace UnityEngine
 		internal override void DestroyNow()
 		{
 			if (m_bDead || this is Transform) return;
-			m_bDead = true;
 			m_cGameObject?.m_lstComps.Remove(this);
+			m_bDead = true;
 		}
 	}
 
@@ -601,7 +606,7 @@ namespace UnityEngine
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src == null) return original.Copy();
+			if (src == null) return original is Material m ? new Material(m) : original.Copy();
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = Tree(src, map);
 			root.name = src.name + "(Clone)";
