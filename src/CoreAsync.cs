@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Common;
 
 /// <summary>
 /// Singleton that owns the line-based TCP link to the game server; Update reads at most one line

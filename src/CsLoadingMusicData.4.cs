@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
-using NCMB;
-using WelnoRio;
 
 public partial class CsLoadingMusicData : MonoBehaviour {
 

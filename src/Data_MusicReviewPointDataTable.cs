@@ -1,4 +1,3 @@
-using Mono.Data.SqliteClient;
 using UnityEngine;
 using System.Collections.Generic;
 

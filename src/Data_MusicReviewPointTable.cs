@@ -1,7 +1,5 @@
-using Mono.Data.SqliteClient;
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJSON;
 
 /// <summary>
 /// Review points for one song, with one field per difficulty 1 to 4.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using rto;
 
 public class InvertParticleEffect : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using sbs;
 using System;
 using UnityEngine;
 

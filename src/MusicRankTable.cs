@@ -1,7 +1,5 @@
-using Mono.Data.SqliteClient;
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJSON;
 
 /// <summary>
 /// Per-song leaderboards grouped by difficulty tier. Filled from the bundled database, the binary

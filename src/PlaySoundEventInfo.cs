@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGC;
 
 /// <summary>
 /// Data for one effect-sound play request: what to play, where, how loud.

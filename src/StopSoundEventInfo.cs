@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGC;
 
 /// <summary>
 /// Data for one effect-sound stop request and the object it applies to.

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using tour;
-using Constants;
 
 /// <summary>
 /// @brief Togwanar 관련 유틸 함수 모음

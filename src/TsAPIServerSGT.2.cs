@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using ZenvaLorSDK;
 
-using ParadoxNotion;
 
 using UnityEngine;
 using UnityEngine.Assertions;

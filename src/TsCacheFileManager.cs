@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssetBundles;
 using UnityEngine.UI;
 
 using System;

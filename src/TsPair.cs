@@ -1,4 +1,3 @@
-using SimpleJSON;
 
 public class TsPair<T1, T2>
 {

@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using STGlobal = Renritia.TsGlobalNS.Global;
-using STNotice = Renritia.TsGlobalNS.EventLog;
 using TsI18nManager = SGT.TsI18nManagerSGT;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 
 using MELRATRA;
-using GameVO;
 
 /// <summary>
 /// Comparison helpers for List.Sort on music items. Each SortBy applies the null rule, then one

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameVO;
 
 /// <summary>
 /// A store song entry. It adds a store kind and a button kind to the music item.

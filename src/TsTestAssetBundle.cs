@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AssetBundles;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using common;
-using server;
 
 /// <summary>
 /// Singleton screen controller for the multiplayer match screen; owns the panel map, the back-key

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TactLibrary;
 using System;
 using AnimationOrTween;
-using SBS.EnumerateVariable;
-using SBS;
 
 /// <summary>
 /// Shared base for out-game popups. Callbacks are stored by the SetPopup overloads and run once by

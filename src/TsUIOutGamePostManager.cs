@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using TsCommon;
 using post;
 using common;
 using user;

@@ -2,10 +2,7 @@ using UnityEngine;
 using System;
 
 
-using SgtEvent;
-using SgtEventData;
 using user;
-using app;
 using ZenvaLorSDK;
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SsAudio;
 
 /// <summary>
 /// Store tab that lists the player's owned premium songs and not-yet-purchased free or ad-unlocked

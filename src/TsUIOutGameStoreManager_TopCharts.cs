@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SsAudio;
 
 /// <summary>
 /// Store tab listing the songs of the server's store entry with Store_type 2, in the order the

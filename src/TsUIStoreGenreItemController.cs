@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameVO;
 using MELRATRA;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using SGAME.NTAPI;
 
 namespace SgtAPI
 {
