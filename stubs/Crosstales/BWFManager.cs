@@ -1,5 +1,5 @@
 // Stands in for the Bad Word Filter asset (Crosstales.BWF): the bad-word manager over the word
-// list that ships beside the assembly (badwords.txt, one word a line).
+// lists that ship beside the assembly (BWF/*.txt, one word a line; whole words, any case).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +35,8 @@ namespace Crosstales.BWF
 				if (s_dicSources == null)
 				{
 					s_dicSources = new Dictionary<string, Regex>(StringComparer.OrdinalIgnoreCase);
-					foreach (string strFile in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "BWF"), "*.txt"))
+					string strDir = Path.Combine(AppContext.BaseDirectory, "BWF");
+					foreach (string strFile in Directory.Exists(strDir) ? Directory.GetFiles(strDir, "*.txt") : new string[0])
 					{
 						string[] arrWords = File.ReadAllLines(strFile).Select(s => s.Trim()).Where(s => s.Length > 0 && !s.StartsWith("#")).ToArray();
 						if (arrWords.Length > 0)
