@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJNI).
-// There is no Java runtime: every call answers the default (null, 0, IntPtr.Zero) without throwing.
+// There is no Java runtime: every call answers the default (0, IntPtr.Zero) without throwing; a call
+// typed to answer a Java object answers a blank one, as the activity and its services would be there.
 using System;
 
 namespace UnityEngine
@@ -8,15 +9,16 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
-		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(); }
+		public FieldType Get<FieldType>(string fieldName) { return Answer<FieldType>(); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Answer<FieldType>(); }
 		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }
+		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
