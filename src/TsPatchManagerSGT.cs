@@ -5,10 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-<<<<<<< HEAD
-=======
-using TsI18nManager = SGT.TsI18nManagerSGT;
->>>>>>> libs
 
 /// <summary>
 /// Drives the startup sequence as one coroutine. It loads cached tables, logs in, pulls server

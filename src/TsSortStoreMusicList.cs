@@ -2,12 +2,7 @@ using System;
 
 using UnityEngine;
 
-<<<<<<< HEAD
 using static SGT;
-using GameVO;
-=======
-using MELRATRA;
->>>>>>> libs
 
 /// <summary>
 /// Comparison helpers for List.Sort on music items. Each SortBy applies the null rule, then one

@@ -1,4 +1,3 @@
-using M_SGT.UIDataManager;
 using UnityEngine;
 
 /// <summary>
