@@ -27,6 +27,8 @@ public class TsUIItemStore_CP : TsUIItemBase<store.itemStoreListRetDataInfo>
 		TsUtil.Activate(m_goBonus, 0 < info.Bonus);
 		m_lbBonus.text = string.Format("+{0:N0}", info.Bonus);
 		m_lbPrice.text = string.Format("{0}", info.Price);
+		// The picture stays hidden until SetTexture brings this item's image.
+		TsUtil.Activate(m_txItem.gameObject, false);
 	}
 
 	public override void SetTexture(string name, Texture texture)

@@ -25,9 +25,13 @@ public class TsUIOutGamePopupManager_DownloadAll_Movie : TsUIOutGamePopupManager
 	// --------------------------------------------------------------
 	private void OnEnable()
 	{
-		// Each enable starts the whole list again; OnDisable stops a pass that is hidden partway.
+		// Nothing runs before SetPopup has given a list. Each enable starts the whole list again;
+		// OnDisable stops a pass that is hidden partway.
+		if( null == m_listDownloadMovieList )
+			return;
+
 		SetProgress( 0f );
-		SetDownloadCount( 0, null == m_listDownloadMovieList ? 0 : m_listDownloadMovieList.Count );
+		SetDownloadCount( 0, m_listDownloadMovieList.Count );
 
 		StartCoroutine( RunDownLoadingProgress() );
 	}
@@ -56,7 +60,7 @@ public class TsUIOutGamePopupManager_DownloadAll_Movie : TsUIOutGamePopupManager
 	{
 		m_labelTitle.text							= TsUtil.GetSystemString( eSystemStringType.OutGame_Downloading );
 
-		int iCount									= ( null == m_listDownloadMovieList ) ? 0 : m_listDownloadMovieList.Count;
+		int iCount									= m_listDownloadMovieList.Count;
 		for( int i = 0; i < iCount; ++i )
 		{
 			string strMovieName						= m_listDownloadMovieList[i];
