@@ -7,10 +7,16 @@ namespace rank {
     public struct Isset {
       public bool rank;
       public bool u_country;
+      public bool bronze;
+      public bool gold;
+      public bool silver;
     }
 
     private int _rank;
     private string _u_country;
+    private int _bronze;
+    private int _gold;
+    private int _silver;
 
     public Isset __isset;
 
@@ -34,6 +40,36 @@ namespace rank {
       set {
         this.__isset.u_country = true;
         this._u_country = value;
+      }
+    }
+
+    public int Bronze {
+      get {
+        return _bronze;
+      }
+      set {
+        this.__isset.bronze = true;
+        this._bronze = value;
+      }
+    }
+
+    public int Gold {
+      get {
+        return _gold;
+      }
+      set {
+        this.__isset.gold = true;
+        this._gold = value;
+      }
+    }
+
+    public int Silver {
+      get {
+        return _silver;
+      }
+      set {
+        this.__isset.silver = true;
+        this._silver = value;
       }
     }
 
@@ -62,6 +98,27 @@ namespace rank {
             case 2:
               if (field.Type == Thrift.Protocol.TType.String) {
                 U_country = iprot.ReadString();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Bronze = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Gold = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Silver = iprot.ReadI32();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -103,6 +160,30 @@ namespace rank {
           oprot.WriteString(U_country);
           oprot.WriteFieldEnd();
         }
+        if (__isset.bronze) {
+          field.Name = "bronze";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 3;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Bronze);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.gold) {
+          field.Name = "gold";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 4;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Gold);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.silver) {
+          field.Name = "silver";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 5;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Silver);
+          oprot.WriteFieldEnd();
+        }
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();
       }
@@ -126,6 +207,24 @@ namespace rank {
         __first = false;
         __sb.Append("U_country: ");
         __sb.Append(U_country);
+      }
+      if (__isset.bronze) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Bronze: ");
+        __sb.Append(Bronze);
+      }
+      if (__isset.gold) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Gold: ");
+        __sb.Append(Gold);
+      }
+      if (__isset.silver) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Silver: ");
+        __sb.Append(Silver);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -6,9 +6,19 @@ namespace rank {
     [System.Serializable()]
     public struct Isset {
       public bool rank;
+      public bool all_combo;
+      public bool all_perfect_plus;
+      public bool bronze;
+      public bool gold;
+      public bool silver;
     }
 
     private int _rank;
+    private int _all_combo;
+    private int _all_perfect_plus;
+    private int _bronze;
+    private int _gold;
+    private int _silver;
 
     public Isset __isset;
 
@@ -22,6 +32,56 @@ namespace rank {
       set {
         this.__isset.rank = true;
         this._rank = value;
+      }
+    }
+
+    public int All_combo {
+      get {
+        return _all_combo;
+      }
+      set {
+        this.__isset.all_combo = true;
+        this._all_combo = value;
+      }
+    }
+
+    public int All_perfect_plus {
+      get {
+        return _all_perfect_plus;
+      }
+      set {
+        this.__isset.all_perfect_plus = true;
+        this._all_perfect_plus = value;
+      }
+    }
+
+    public int Bronze {
+      get {
+        return _bronze;
+      }
+      set {
+        this.__isset.bronze = true;
+        this._bronze = value;
+      }
+    }
+
+    public int Gold {
+      get {
+        return _gold;
+      }
+      set {
+        this.__isset.gold = true;
+        this._gold = value;
+      }
+    }
+
+    public int Silver {
+      get {
+        return _silver;
+      }
+      set {
+        this.__isset.silver = true;
+        this._silver = value;
       }
     }
 
@@ -43,6 +103,41 @@ namespace rank {
             case 1:
               if (field.Type == Thrift.Protocol.TType.I32) {
                 Rank = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 2:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                All_combo = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 3:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                All_perfect_plus = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Bronze = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 5:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Gold = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 6:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Silver = iprot.ReadI32();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -76,6 +171,46 @@ namespace rank {
           oprot.WriteI32(Rank);
           oprot.WriteFieldEnd();
         }
+        if (__isset.all_combo) {
+          field.Name = "all_combo";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 2;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(All_combo);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.all_perfect_plus) {
+          field.Name = "all_perfect_plus";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 3;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(All_perfect_plus);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.bronze) {
+          field.Name = "bronze";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 4;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Bronze);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.gold) {
+          field.Name = "gold";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 5;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Gold);
+          oprot.WriteFieldEnd();
+        }
+        if (__isset.silver) {
+          field.Name = "silver";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 6;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Silver);
+          oprot.WriteFieldEnd();
+        }
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();
       }
@@ -93,6 +228,36 @@ namespace rank {
         __first = false;
         __sb.Append("Rank: ");
         __sb.Append(Rank);
+      }
+      if (__isset.all_combo) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("All_combo: ");
+        __sb.Append(All_combo);
+      }
+      if (__isset.all_perfect_plus) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("All_perfect_plus: ");
+        __sb.Append(All_perfect_plus);
+      }
+      if (__isset.bronze) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Bronze: ");
+        __sb.Append(Bronze);
+      }
+      if (__isset.gold) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Gold: ");
+        __sb.Append(Gold);
+      }
+      if (__isset.silver) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Silver: ");
+        __sb.Append(Silver);
       }
       __sb.Append(")");
       return __sb.ToString();

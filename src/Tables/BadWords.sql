@@ -1,0 +1,4 @@
+-- BadWords.db (BadWordsTable)
+CREATE TABLE "BadWords" (
+	s_BadWord TEXT
+);

@@ -1,0 +1,5 @@
+-- FavoriteData.db (FavoriteDataTable)
+CREATE TABLE "FavoriteData" (
+	i_MusicIndex INTEGER,
+	i_Favorite INTEGER
+);

@@ -1,0 +1,5 @@
+-- MusicReviewPointData.db (MusicReviewPointDataTable)
+CREATE TABLE "MusicReviewPointData" (
+	i_MusicIndex INTEGER,
+	i_ReviewPoint INTEGER
+);
