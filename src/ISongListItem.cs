@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of a song list.
+/// </summary>
+public interface ISongListItem
+{
+}
