@@ -474,7 +474,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			eRegCountryType = Global.StoreCountry_iOS;
 		}
 		Debug.LogFormat("[ReqMoreGames-eCountryType] {0}", eRegCountryType);
-		if (eRegCountryType == eCountry.None) {
+		if (eRegCountryType == eCountry.NONE) {
 			eRegCountryType = eCountry.GO;
 		}
 		clsReq.Data.Locale = eRegCountryType.ToString();
@@ -755,7 +755,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		req.Data = new music.getMusicListDataInfo();
 		// A None country is sent as "us". The wire format is the lowercase enum name, for example
 		// eCountry.US becomes "us".
-		if ( _CommunicationCountry == eCountry.None )
+		if ( _CommunicationCountry == eCountry.NONE )
 		{
 			_CommunicationCountry = eCountry.US;
 		}
@@ -789,7 +789,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		req.Call = req.GetType().Name;
 		req.Data = new music.getMusicInfoListDataInfo();
 		// Same None-to-US fallback and lowercase country code as the music list request.
-		if ( _eCountry == eCountry.None )
+		if ( _eCountry == eCountry.NONE )
 		{
 			_eCountry = eCountry.US;
 		}

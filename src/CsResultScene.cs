@@ -984,7 +984,7 @@ public class CsResultScene : MonoBehaviour
     {
         TsMusicItemData _cUserSelectedMusicItemData = SGT.Global.MusicItemData;
 
-        if (eMusicPlatfromType.DEFAULT == _cUserSelectedMusicItemData.m_eMusicLoadType)
+        if (eMusicLoadType.DEFAULT == _cUserSelectedMusicItemData.m_eMusicLoadType)
         {
             LoadAsyncTexture_StreamingAssetsAssetBundle(ref _cMusicItemData);
         }

@@ -13,19 +13,50 @@ public enum eDownloadType
     Download
 }
 
+/// <summary>
+/// The table stores Default (0) and Download (1). Success is a state no row holds. Every other name
+/// is a caller's spelling for a song that ships with the client and loads from StreamingAssets
+/// (Server too: BattleResult uses it where CsResultScene uses DEFAULT).
+/// </summary>
 public enum eMusicLoadType
 {
     //Local
     Default,
     //Server
-    Download
+    Download,
+
+    Success,
+
+    None = Default,
+    Local = Default,
+    Local_Resource = Default,
+    Resource = Default,
+    Asset = Default,
+    StreamingAssets = Default,
+    Stream = Default,
+    FILESYSTEM = Default,
+    Native = Default,
+    Mobile = Default,
+    MidiMusic = Default,
+    SINGLE = Default,
+    e_Client = Default,
+    WithTheGame = Default,
+    DEFAULT = Default,
+    Server = Default,
 }
 
+/// <summary>
+/// InApplication loads without asset bundles at all; Local_Resource still reads the StreamingAssets
+/// bundles.
+/// </summary>
 public enum eResourceLoadType
 {
     Local_Resource,
     Local_AssetBundle,
-    Server_AssetBundle
+    Server_AssetBundle,
+    InApplication,
+
+    Resourecs = Local_Resource,
 }
 
 public enum eSceneType
@@ -214,6 +245,8 @@ public enum eLanguage
     DE,
 
     Max,
+
+    NONE = None,
 }
 
 public enum eSoundType
@@ -431,6 +464,8 @@ public enum eDifficulty
     PRO,
     LEGEND,
     EXTRA,
+
+    Normal = BASIC,
 }
 
 //Grade 구분은 _grade 변수가 -1 이있다. 1이 SSS가 아니다.
@@ -542,6 +577,9 @@ public enum eMusicSortType
     Grade_DescendingOrder,
 
     Max,
+
+    // Download sorts by the buy time, i.e. by date.
+    Date = Download_AscendingOrder,
 }
 
 public enum eMusicCacheType
@@ -580,7 +618,8 @@ public enum eMusicTrackType
 }
 
 /// <summary>
-/// None is -1, so Limit, the first real kind, is 0.
+/// None is -1, so Limit, the first real kind, is 0. Limit is an ad rental, Infinite a GP buy and
+/// Purchased an in-app buy, so "at least GP" is Infinite and a qualified (rented) purchase is Limit.
 /// </summary>
 public enum ePurchaseType
 {
@@ -591,6 +630,10 @@ public enum ePurchaseType
     Infinite,
 
     Purchased,
+
+    UnPurchase = None,
+    QualifiedPurchase = Limit,
+    GP = Infinite,
 }
 
 #region Not Use DB
@@ -1112,6 +1155,72 @@ public enum eNoticeDataType
     s_ImageURL,
     i_Activate
 }
+
+public enum eUserInfoDataType
+{
+    i_Index = 0,
+    i_UserSeq,
+    s_UserID,
+    s_CountrySymbol_2,
+    s_UserNickname,
+    s_UserName,
+    i_AvatarIndex,
+    i_UserGP,
+    i_UserCP,
+    i_UserMP,
+    i_UserCredit,
+    i_UserExp,
+    i_UserLevel,
+    s_JoinType,
+    i_AchievementIndex,
+    i_GoldMedal,
+    i_SilverMedal,
+    i_BronzeMedal,
+    i_MyLocalRank,
+    i_MyIndividualRank,
+    i_TitleIndex
+}
+
+public enum eUserMusicDataType
+{
+    i_MusicIndex = 0,
+    i_MusicScore_1,
+    i_MusicScore_2,
+    i_MusicScore_3,
+    i_MusicScore_4,
+    i_MusicCompleteGrade_1,
+    i_MusicCompleteGrade_2,
+    i_MusicCompleteGrade_3,
+    i_MusicCompleteGrade_4,
+    i_MusicComboGrade_1,
+    i_MusicComboGrade_2,
+    i_MusicComboGrade_3,
+    i_MusicComboGrade_4,
+    i_PlayCount_1,
+    i_PlayCount_2,
+    i_PlayCount_3,
+    i_PlayCount_4,
+    i_MultiMusicScore_1,
+    i_MultiMusicScore_2,
+    i_MultiMusicScore_3,
+    i_MultiMusicScore_4,
+    i_MultiMusicComboGrade_1,
+    i_MultiMusicComboGrade_2,
+    i_MultiMusicComboGrade_3,
+    i_MultiMusicComboGrade_4,
+    i_MultiPlayCount_1,
+    i_MultiPlayCount_2,
+    i_MultiPlayCount_3,
+    i_MultiPlayCount_4,
+    i_PurchaseType,
+    i_IsHaveExtra,
+    s_ExpirationTime,
+    i_LocalBuyMusic,
+    i_BuyTimeIndex,
+    i_DownloadIndex,
+    i_Favorite,
+    i_HasMusicFile
+}
 #endregion
 
 #endregion
@@ -1182,8 +1291,12 @@ public enum eJoinType99
     PmangPlus
 }
 
+/// <summary>
+/// None (-1) means no account yet; Guest is the server's join type 0.
+/// </summary>
 public enum eJoinType
 {
+    None = -1,
     Guest = 0,
     BBM,
     Facebook,
@@ -1235,6 +1348,12 @@ public enum eGoodsBuyType
     Default = 1000, //기본
 
     NotForSale = 9999, //판매금지
+
+    None = -1, // unset
+    eGoodsBuyType_Ticket = 9,
+    FREE = Free,
+    // An unset buy type of a song that ships with the client (MusicTable).
+    OriginPrice = Default,
 }
 
 public enum eAchievementReward
@@ -1270,5 +1389,310 @@ public enum eProductType
 
     Package,
 }
+
+#endregion
+
+#region System String
+
+/// <summary>
+/// Keys of the system string table, named Category_Key. TsUILocalize treats STL_BEGIN and STL_END as
+/// exclusive bounds, so an unset field (STL_BEGIN, 0) leaves its widget as it is.
+/// </summary>
+public enum eSystemStringType
+{
+    STL_BEGIN = 0,
+
+    System_Language,
+
+    Common_AVATAR,
+    Common_CP,
+    Common_CREDIT,
+    Common_CancelDownload_with_AdNotAvailable,
+    Common_Cancel_Play_with_UserCanceled,
+    Common_DifferentAccount_RestartGame,
+    Common_Exit,
+    Common_GP,
+    Common_MP,
+    Common_MUSIC,
+    Common_PACKAGE,
+    Common_PATTERN,
+    Common_RetryChangeAccount,
+    Common_RetryGetConflictedID,
+    Common_TITLE,
+
+    Network_9000012,
+    Network_CanNotUse_Nickname,
+    Network_Check_Network_Common,
+    Network_Confirm_Change_Nickname,
+    Network_Detect_Conflicted_ID,
+    Network_Need_Patch,
+    Network_Recommend_Login_GameCenter,
+    Network_Recommend_Login_PlayGame,
+
+    Store_5000019,
+    Store_5000021,
+    Store_5000022,
+    Store_5000024,
+    Store_5000025,
+    Store_Already_Purchased_Items,
+    Store_Check_Purchase_History,
+    Store_Download_LowDiskCapacity,
+    Store_Lack_GP,
+    Store_No_Purchase_History,
+    Store_Purchase_Complete,
+    Store_Purchase_Failed,
+    Store_Purchase_Restoration_Completed,
+    Store_Purchase_Restoration_Failed,
+
+    OutGame_4000049,
+    OutGame_4000050,
+    OutGame_4000054,
+    OutGame_4000055,
+    OutGame_4000078,
+    OutGame_4000084,
+    OutGame_4000085,
+    OutGame_4000089,
+    OutGame_4000090,
+    OutGame_4000092,
+    OutGame_4000093,
+    OutGame_4000095,
+    OutGame_4000096,
+    OutGame_4000097,
+    OutGame_4000098,
+    OutGame_4000102,
+    OutGame_4000103,
+    OutGame_4000104,
+    OutGame_4000105,
+    OutGame_4000106,
+    OutGame_4000107,
+    OutGame_Download_AD,
+    OutGame_Download_Failed,
+    OutGame_Downloaded,
+    OutGame_Downloading,
+    OutGame_No_channels_selected,
+    OutGame_POST_POPUP_NOTIFY_DELETE,
+    OutGame_POST_POPUP_NOTIFY_RECEIVE,
+    OutGame_POST_POPUP_WARNING_ALLDELETE,
+    OutGame_POST_POPUP_WARNING_ONEDELETE,
+    OutGame_POST_REMAIN_DAY,
+    OutGame_POST_REMAIN_EXPIRED,
+    OutGame_POST_REMAIN_HOUR,
+    OutGame_POST_REMAIN_MINUTE,
+    OutGame_POST_REMAIN_NOLIMIT,
+    OutGame_POST_REMAIN_SECOND,
+    OutGame_Ranking_Individual_Description,
+    OutGame_Ranking_Local_Description,
+    OutGame_Ranking_Masters_Description,
+    OutGame_Ranking_Nation_Description,
+
+    InGame_6000018,
+    InGame_6000019,
+    InGame_6000020,
+
+    Tour_CODE_Main_DayEnd,
+    Tour_CODE_Main_DayRemain,
+    Tour_CODE_Main_DayStart,
+    Tour_CODE_Main_DayWait,
+    Tour_POPUP_Data_NOTOUR,
+    Tour_POPUP_Data_SendError1,
+    Tour_POPUP_Data_SendError2,
+    Tour_POPUP_Rule_Desc,
+    Tour_POPUP_Rule_Title,
+
+    MULTIPLAY_POPUP_EXITROOM,
+    MULTIPLAY_POPUP_INCORRECTPASS,
+    MULTIPLAY_POPUP_QUICKJOINFAIL,
+    MULTIPLAY_POPUP_UPDATEMUSIC,
+    MULTIPLAY_POPUP_WAITROOMRESPONSE,
+
+    Migration_China_12000005,
+    Migration_China_12000006,
+
+    ZenvaLor_13000001,
+    ZenvaLor_13000002,
+    ZenvaLor_13000003,
+    ZenvaLor_13000004,
+    ZenvaLor_13000018,
+    ZenvaLor_13000019,
+    ZenvaLor_13000025,
+    ZenvaLor_13000033,
+    ZenvaLor_13000044,
+    ZenvaLor_13000045,
+    ZenvaLor_13000049,
+    ZenvaLor_13000065,
+    ZenvaLor_13000066,
+    ZenvaLor_13000094,
+    ZenvaLor_13000112,
+    ZenvaLor_13000113,
+    ZenvaLor_13000114,
+    ZenvaLor_13000115,
+    ZenvaLor_13000205,
+    ZenvaLor_13000206,
+    ZenvaLor_13000210,
+    ZenvaLor_13000222,
+    ZenvaLor_13000224,
+    ZenvaLor_13000225,
+    ZenvaLor_13000250,
+
+    STL_END,
+}
+
+#endregion
+
+#region Network
+
+public enum eTableLoadType
+{
+    Server = 0,
+    Local,
+}
+
+/// <summary>
+/// State of one pending API request.
+/// </summary>
+public enum eAPIState
+{
+    None = 0,
+    OnRecv,
+    OnError,
+}
+
+/// <summary>
+/// Server error codes; 0 is no error, as in the answers' Error.Code.
+/// </summary>
+public enum eErrorCode
+{
+    None = 0,
+    TimeOut,
+}
+
+public enum TsDownloadEvents
+{
+    InProgress = 0,
+    Succeeded,
+    Failed,
+    Completed,
+    Error,
+}
+
+/// <summary>
+/// Asset kinds of one song for TsPath and TsCacheFileManager.
+/// </summary>
+public enum TsMusicAssetType
+{
+    None = 0,
+    PlayData,
+    PreListening,
+    BGA,
+    Image,
+    WideImage,
+    image_Music_Jacket,
+    image_Music_Jacket_Jie,
+    AssetBundleInitializer,
+}
+
+#endregion
+
+#region InGame
+
+/// <summary>
+/// Index into PLAYER_DATA.judgementCount. Slot 0 counts the top judgement (perfect plus); GREAT,
+/// GOOD and DISAPPOINT count perfect, good and miss. P, G and B name the same slots.
+/// </summary>
+public enum eJudgement
+{
+    GREAT = 1,
+    GOOD,
+    DISAPPOINT,
+
+    P = GREAT,
+    G = GOOD,
+    B = DISAPPOINT,
+}
+
+/// <summary>
+/// Values of PLAYER_DATA.grade, in the order of eGrade (0 is the best, 5 a play with no medal).
+/// </summary>
+public enum GRADES_TABLE
+{
+    Gold_Medal = 0,
+    Silver_Medal,
+    Silver_Medal2,
+    Bronze_Medal,
+    Bronze_Medal2,
+    Notmember,
+}
+
+public enum eiOSHapticType
+{
+    TriggerImpactLight = 0,
+    TriggerImpactMedium,
+    TriggerImpactHeavy,
+}
+
+#endregion
+
+#region MultiPlay
+
+/// <summary>
+/// Channel numbers as the server list sends them.
+/// </summary>
+public enum eMultiPlayChannel
+{
+    Channel_1 = 1,
+    Channel_2,
+    Channel_3,
+    Channel_4,
+    Channel_5,
+    Channel_6,
+}
+
+/// <summary>
+/// Flg of a channel in the server list.
+/// </summary>
+public enum eMultiPlayChannelState
+{
+    Service = 0,
+    Maintenance,
+}
+
+#endregion
+
+#region Store
+
+public enum TsPurchaseResult
+{
+    Unknown = 0,
+    EffectuateSucceeded,
+    EffectuateFailed,
+}
+
+/// <summary>
+/// MusicData.iPurchaseLinkType; None (0) is a song the store does not sell.
+/// </summary>
+public enum TsUIMainMusicShowType
+{
+    None = 0,
+}
+
+#endregion
+
+#region Analytics
+
+public enum TsLatencyMeasureSteps
+{
+    EndGameServerLoginTime = 0,
+    StartMainScreenTime,
+}
+
+#endregion
+
+#region Delegate
+
+public delegate void FileDownloadCallback(TsDownloadEvents callbackEvent, int progress);
+public delegate void VersionCheckCallback(bool isLatest);
+public delegate void EventHandlerPurchaseMusic(TsPurchaseResult resultStatus, string productId);
+public delegate void EventHandlerRestorePurchases(bool isSuccess);
+public delegate void EventHandlerLogIn(bool isSuccess, user.userLoginRetDataInfo logInRetDataInfo);
 
 #endregion

@@ -2190,7 +2190,7 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 
 		if( _bIsLocal == true )
 		{
-			if( _cMusicItemData.m_eMusicLoadType == eSongLoadType.Mobile )
+			if( _cMusicItemData.m_eMusicLoadType == eMusicLoadType.Mobile )
 			{
 				LoadPreListening_AssetBundle_StreamingAssets();
 			}

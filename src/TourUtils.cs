@@ -138,7 +138,10 @@ public class TourUtils
         NONE,       /// @brief 에러
         PREVIOUS,   /// @brief 이전 Season
         CURRENT,   /// @brief 현재 Season
-        NEXT        /// @brief 다음  Season
+        NEXT,       /// @brief 다음  Season
+
+        NoTour = NONE,  /// @brief no tour running
+        WaitTs = NONE,
     }
 
     public static eTourSeasonCategory GetSeasonCategory(string mode)

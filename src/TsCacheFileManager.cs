@@ -39,6 +39,15 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 
 	#region Private (Field)
 	private const string SubFolder = "music";
+
+	/// <summary>
+	/// Load types of the music table that the cache checks; a local song ships with the client.
+	/// </summary>
+	static class tsmusic_load_type
+	{
+		public const eMusicLoadType TSMUSIC_LOAD_TYPE_LOCAL = eMusicLoadType.Local;
+	}
+
 	private string rootCacheDirectory = string.Empty;
 
 	/// <summary>

@@ -148,7 +148,7 @@ public class TsGlobalManagerSGT : TsMonoSingleton<TsGlobalManagerSGT> {
 	eCountry m_eGeoIPCountry = eCountry.US;    
 	public eCountry GeoIPCountry {
 		get {
-			if (m_eGeoIPCountry == eCountry.none) {
+			if (m_eGeoIPCountry == eCountry.NONE) {
 				return eCountry.US;
 			}
 			return m_eGeoIPCountry;
@@ -167,7 +167,7 @@ public class TsGlobalManagerSGT : TsMonoSingleton<TsGlobalManagerSGT> {
 	eCountry m_eRegCountry = eCountry.US;       // 스토어 (구매, 구독, 선물, 이벤트, 등)
 	public eCountry RegCountry {
 		get {
-			if (m_eRegCountry == eCountry.none) {
+			if (m_eRegCountry == eCountry.NONE) {
 				return eCountry.GO;
 			}
 			return m_eRegCountry;
@@ -183,7 +183,7 @@ public class TsGlobalManagerSGT : TsMonoSingleton<TsGlobalManagerSGT> {
 	eCountry m_eStoreCountry_iOS = eCountry.US;        // iOS 스토어 국가 정보 region_code & wallet ID
 	public eCountry StoreCountry_iOS {
 		get {
-			if (m_eStoreCountry_iOS == eCountry.none) {
+			if (m_eStoreCountry_iOS == eCountry.NONE) {
 				return eCountry.US;
 			}
 			return m_eStoreCountry_iOS;

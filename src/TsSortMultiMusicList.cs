@@ -1986,8 +1986,8 @@ public class TsSortMultiMusicList
 		// A song loaded as a Resource counts as having its music file even when m_bHasMusicFile is
 		// false, so built-in songs always group with downloaded songs ahead of songs that are not
 		// yet downloaded.
-		bool	bLhsHasMusicFile	=	_lhs.m_eMusicLoadType==TsMusicItemLoadType.Resource || true==_lhs.m_bHasMusicFile;
-		bool	bRhsHasMusicFile	=	_rhs.m_eMusicLoadType==TsMusicItemLoadType.Resource || true==_rhs.m_bHasMusicFile;
+		bool	bLhsHasMusicFile	=	_lhs.m_eMusicLoadType==eMusicLoadType.Resource || true==_lhs.m_bHasMusicFile;
+		bool	bRhsHasMusicFile	=	_rhs.m_eMusicLoadType==eMusicLoadType.Resource || true==_rhs.m_bHasMusicFile;
 		
 		// Songs that have their file return -1 and sort first. Two downloaded songs, or two
 		// missing ones, tie at 0 and are ordered by the next rule.

@@ -76,7 +76,7 @@ public class TsUIMultiPlayPopupManager_CreateRoom : TsUIOutGamePopupManager_Base
 
         TsUtil.Log("Click_RoomCreate -> " + roomName + " ***");
         // Multiplayer rooms are always created at Normal difficulty.
-        PLAYER_DATA.difficulty = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)(int)Difficulty.Normal;
+        PLAYER_DATA.difficulty = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)(int)eDifficulty.Normal;
         // The password is Base64-encoded so its characters cannot break the comma-separated
         // createroom command; the name is sent as typed apart from trimming.
         TsMonoSingleton<CoreAsync>.Instance.Enter(string.Format("createroom,{0},{1}", roomName, TsUtil.Base64Encoding(roomPass)));

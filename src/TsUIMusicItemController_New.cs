@@ -455,7 +455,7 @@ public class TsUIMusicItemController_New : MonoBehaviour, ISongListItem
 
 		// Songs of the Asset load type always take the image from the StreamingAssets bundle,
 		// whatever the global resource load type.
-		if (_cMusicItemData.m_eMusicLoadType == TsMusicItemData.eMusicLoadType.Asset)
+		if (_cMusicItemData.m_eMusicLoadType == eMusicLoadType.Asset)
 		{
 			LoadAsyncTexture_StreamingAssetsAssetBundle();
 

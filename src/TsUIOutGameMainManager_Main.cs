@@ -476,7 +476,7 @@ public class TsUIOutGameMainManager_Main : TsUIOutGameMainManager_Base
 
 		// A season with no tour ends the chain with a popup. Any other season goes on to ReqMain
 		// before the scene switch.
-		if ( TourConstants.eSeasonCategory.NoTour == TourUtils.GetSeasonCategory( data.Data.Mode ) )
+		if ( TourUtils.eTourSeasonCategory.NoTour == TourUtils.GetSeasonCategory( data.Data.Mode ) )
 		{
 			SGT.UIOutGame.OpenPopup( TsUIOutGamePopupManager.eOutGamePopup.Ok, TsUtil.GetSystemString(eSystemStringType.Tour_POPUP_Data_NOTOUR) );
 			m_bClickedTour = false;

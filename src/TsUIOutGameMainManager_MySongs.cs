@@ -516,7 +516,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                 case eGoodsBuyType.CP_Package:
                     // For these buy types the user entry must be at least the GP purchase type;
                     // offline, the song file must also be on the device.
-                    if (eUserMusicPurchaseType.GP <= iter.Value.purchaseType)
+                    if (ePurchaseType.GP <= iter.Value.purchaseType)
                     {
                         if (false == SGT.Global.UseOfflineMode)
                         {
@@ -535,7 +535,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                     // Ad-unlocked types accept any purchase type above None when online; offline
                     // they need at least GP and a downloaded file, so ad-only unlocks are hidden
                     // offline.
-                    if (eUserMusicPurchaseType.None < iter.Value.purchaseType)
+                    if (ePurchaseType.None < iter.Value.purchaseType)
                     {
                         if (false == SGT.Global.UseOfflineMode)
                         {
@@ -543,7 +543,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                         }
                         else
                         {
-                            if(eUserMusicPurchaseType.GP <= iter.Value.purchaseType
+                            if(ePurchaseType.GP <= iter.Value.purchaseType
                             && true == iter.Value.bHasMusicFile)
                             {
                                 m_listMusicItemDataList.Add(new TsMusicItemData(ref cMusicData, ref cMusicInfoData, ref cMusicReviewPointData, iter.Value));
@@ -625,7 +625,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                 case eGoodsBuyType.CP:
                 case eGoodsBuyType.Package:
                 case eGoodsBuyType.CP_Package:
-                    if (eUserMusicPurchaseType.GP <= iter.Value.purchaseType)
+                    if (ePurchaseType.GP <= iter.Value.purchaseType)
                     {
                         if (false == SGT.Global.UseOfflineMode)
                         {
@@ -641,7 +641,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                 case eGoodsBuyType.AD_GP:
                 case eGoodsBuyType.AD_CP:
                 case eGoodsBuyType.AD_CP_Package:
-                    if (eUserMusicPurchaseType.None < iter.Value.purchaseType)
+                    if (ePurchaseType.None < iter.Value.purchaseType)
                     {
                         if (false == SGT.Global.UseOfflineMode)
                         {
@@ -649,7 +649,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
                         }
                         else
                         {
-                            if (eUserMusicPurchaseType.GP <= iter.Value.purchaseType
+                            if (ePurchaseType.GP <= iter.Value.purchaseType
                              && true == iter.Value.bHasMusicFile)
                             {
                                 m_listMusicItemDataList.Add(new TsMusicItemData(ref cMusicData, ref cMusicInfoData, ref cMusicReviewPointData, iter.Value));

@@ -653,7 +653,7 @@ public class TsUIOutGameMatchManager : MonoBehaviour
     /// <param name="_cMusicItemData"></param>
     void LoadThumbnail(TsMusicItemData _cMusicItemData)
     {
-        if (_cMusicItemData.m_eMusicLoadType == TsMusicItemData.eMusicLoadType.Local_Resource)
+        if (_cMusicItemData.m_eMusicLoadType == eMusicLoadType.Local_Resource)
         {
             this.LoadAsyncTexture_StreamingAssetsAssetBundle(_cMusicItemData);
         }

@@ -174,7 +174,7 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 
 		// Songs marked FILESYSTEM always load from streaming assets, whatever the global load type
 		// is.
-		if ( TsResourceType.Type.FILESYSTEM == _cMusicItemData.m_eMusicLoadType )
+		if ( eMusicLoadType.FILESYSTEM == _cMusicItemData.m_eMusicLoadType )
 		{
 			LoadAsyncTexture_StreamingAssetsAssetBundle ( _cMusicItemData );
 		}

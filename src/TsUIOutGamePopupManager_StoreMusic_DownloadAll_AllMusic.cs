@@ -771,7 +771,7 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 		}
 
         //----| 중간에 정지한 곡은 오류 메시지가 측정되므로 아예 체크를 하지 않는다. |------
-        if (TsLoadState.Success == m_cCurrentMusicItemData.m_eMusicLoadType )
+        if (eMusicLoadType.Success == m_cCurrentMusicItemData.m_eMusicLoadType )
         {
             return;
         }

@@ -283,7 +283,7 @@ public class TsUIOutGameStoreManager_Package_Detail : TsUIOutGameStoreManager_Ba
 			// A package counts as purchased only if every song has user data with a purchase type
 			// above QualifiedPurchase. A single missing or lower entry shows the buy button
 			// instead.
-			if(null == cUserMusicData || cUserMusicData.purchaseType <= eGoodsPurchaseType.QualifiedPurchase)
+			if(null == cUserMusicData || cUserMusicData.purchaseType <= ePurchaseType.QualifiedPurchase)
 			{
 				bPackagePurchased = false;
 				break;

@@ -93,7 +93,7 @@ public class TsUITitleManagerSGT : TsMonoSingleton<TsUITitleManagerSGT>
 			case eTableLoadType.Server:
 				{
 					// Only server table loads let a registered user skip country selection.
-					if (SGT.Global.Country != eCountryCode.NONE || SGT.API.RegisteredUser)
+					if (SGT.Global.Country != eCountry.NONE || SGT.API.RegisteredUser)
 					{
 						SGT.Scene.RunTitleToPatch();
 					}
@@ -113,7 +113,7 @@ public class TsUITitleManagerSGT : TsMonoSingleton<TsUITitleManagerSGT>
 				break;
 			default:
 				{
-					if (SGT.Global.Country != eCountryCode.NONE)
+					if (SGT.Global.Country != eCountry.NONE)
 					{
 						SGT.Scene.RunTitleToPatch();
 					}

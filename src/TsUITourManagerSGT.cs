@@ -49,7 +49,7 @@ public class TsUITourManagerSGT : TsMonoSingleton<TsUITourManagerSGT>
 	{
 		// A WaitTs season has no running tour, so only an OK popup is shown and confirming it
 		// leaves the tour scene; the panels and music are never started.
-		if (TourUtils.GetSeasonCategory(data.Data.Mode) == TourSeasonCategory.WaitTs)
+		if (TourUtils.GetSeasonCategory(data.Data.Mode) == TourUtils.eTourSeasonCategory.WaitTs)
 		{
 			TsMonoSingleton<TsUITourManagerSGT>.Instance.OpenPopup(TsUITourPopupManager.eOutGamePopup.Ok, TsUtil.GetSystemString(eSystemStringType.Tour_POPUP_Data_NOTOUR), delegate
 			{

@@ -1938,6 +1938,14 @@ public static class TsUtil
 
 	#endregion Localization
 
+	/// <summary>
+	/// Load types of the music table; a local song ships with the client.
+	/// </summary>
+	public static class MusicLoadType
+	{
+		public const eMusicLoadType Local = eMusicLoadType.Local;
+	}
+
 	public enum eItemBuyType
 	{
 		IAP,		//!< 인앱 결제
@@ -2971,5 +2979,6 @@ public static class TsUtil
 		CREDIT		= 7,			//!< 크레딧
 		PATTERN		= 8,			//!< 패턴 추가됨
 		TITLE		= 9,
+		NONE		= None,
 	}
 }
