@@ -338,7 +338,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType, float delay = 0f)
+	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType = TsMusicAssetType.None, float delay = 0f)
 	{
 		string strUrl = this.GetAssetUrl(bundleName, _eAssetBundleType, assetType, false);
 		// The bundle is saved under root/<bundle path>/<last URL segment>. See Download.
