@@ -138,6 +138,8 @@ public partial class CsLoadingMusicData : MonoBehaviour {
 				PLAYER_DATA.myRewardEventThingForMulti = true;
 		}
 
+		// The last upload may be up to a second old; this client's own final score is exact.
+		PLAYER_DATA.roomUser[PLAYER_DATA.myRoomSlotNum].scoreNow = GetAesScore();
 		PLAYER_DATA.allUserEndReady = true;
 		PLAYER_DATA.IN_GAME = false;
 		// Ends the once-a-second score upload.
