@@ -39,6 +39,15 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 
 	#region Private (Field)
 	private const string SubFolder = "music";
+
+	/// <summary>
+	/// Load types of the music table that the cache checks; a local song ships with the client.
+	/// </summary>
+	static class tsmusic_load_type
+	{
+		public const eMusicLoadType TSMUSIC_LOAD_TYPE_LOCAL = eMusicLoadType.Local;
+	}
+
 	private string rootCacheDirectory = string.Empty;
 
 	/// <summary>
@@ -329,7 +338,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType, float delay = 0f)
+	public void DownloadAssetBundle(FileDownloadCallback callback, string bundleName, eAssetBundleType _eAssetBundleType, TsMusicAssetType assetType = TsMusicAssetType.None, float delay = 0f)
 	{
 		string strUrl = this.GetAssetUrl(bundleName, _eAssetBundleType, assetType, false);
 		// The bundle is saved under root/<bundle path>/<last URL segment>. See Download.
