@@ -159,9 +159,9 @@ public static class SGT
         get { return TsADDownloadMusicManagerSGT.Instance; }
     }
 
-    public static TsMovieManagerSGT Movie
+    public static TsOutGameMovieManagerSGT Movie
     {
-        get { return TsMovieManagerSGT.Instance; }
+        get { return TsOutGameMovieManagerSGT.Instance; }
     }
 
     public static TsCreditManagerSGT Credit

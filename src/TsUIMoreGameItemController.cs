@@ -335,7 +335,7 @@ public class TsUIMoreGameItemController : MonoBehaviour
         // play full screen without logging.
         if (m_cMoreGameItemData.m_strResourcePath.StartsWith("http://") || m_cMoreGameItemData.m_strResourcePath.StartsWith("https://"))
         {
-            TsMonoSingleton<TsMovieManagerSGT>.Instance.LoadMovieURL(m_cMoreGameItemData.m_strResourcePath, delegate ()
+            TsMonoSingleton<TsOutGameMovieManagerSGT>.Instance.LoadMovieURL(m_cMoreGameItemData.m_strResourcePath, delegate ()
             {
                 OnPPLog_ViewEnd();
             });

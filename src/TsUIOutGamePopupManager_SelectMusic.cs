@@ -444,7 +444,7 @@ public class TsUIOutGamePopupManager_SelectMusic : TsUIOutGamePopupManager_Base
             yield break;
         }
 
-        MediaPlayerCtrl moviePlayer = TsMonoSingleton<TsMovieManagerSGT>.Instance.m_cMediaPlayerCtrl;
+        MediaPlayerCtrl moviePlayer = TsMonoSingleton<TsOutGameMovieManagerSGT>.Instance.m_cMediaPlayerCtrl;
         string bgaPath = m_cMusicItemData.GetBGAPath();
 
         string strAbsolutePath_BGA = string.Empty;
@@ -473,7 +473,7 @@ public class TsUIOutGamePopupManager_SelectMusic : TsUIOutGamePopupManager_Base
         // Set inside the load callback so the coroutine waits until the movie is loaded and seeked
         // before it starts polling.
         bool bWait = false;
-        TsMonoSingleton<TsMovieManagerSGT>.Instance.LoadMovieURL(
+        TsMonoSingleton<TsOutGameMovieManagerSGT>.Instance.LoadMovieURL(
             strAbsolutePath_BGA
             , null
             , delegate()
