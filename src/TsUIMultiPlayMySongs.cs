@@ -85,7 +85,7 @@ public class TsUIMultiPlayMySongs : TsUIOutGameMainManager_Base
 	{
 		TsUIMusicItemController.OnClickPlayMusicEvent 		+= OnClickPlayMusic;
 		
-		TsUIMusicSortPopupListController.OnChangeMusicSortEvent 	+= OnChangeMusicSortEvent;
+		TsUIMusicSortController.OnChangeMusicSortEvent 	+= OnChangeMusicSortEvent;
 		TsUIMusicItemController.OnClickFavoriteEvent 		+= OnClickFavorite;
 	}
 
@@ -93,7 +93,7 @@ public class TsUIMultiPlayMySongs : TsUIOutGameMainManager_Base
 	{
 		TsUIMusicItemController.OnClickPlayMusicEvent 		-= OnClickPlayMusic;
 		
-		TsUIMusicSortPopupListController.OnChangeMusicSortEvent 	-= OnChangeMusicSortEvent;
+		TsUIMusicSortController.OnChangeMusicSortEvent 	-= OnChangeMusicSortEvent;
 		TsUIMusicItemController.OnClickFavoriteEvent 		-= OnClickFavorite;
 	}
 	#endregion Event

@@ -60,13 +60,13 @@ public class TsUIOutGameCharacterManager : MonoBehaviour
     {
         TsUIOutGameCharacterController.OnClickCharacterEvent += OnClickCharacter;
 
-        TsUIOutGameMusicListManager.OnChangeCharacterFromListEvent += OnChangeCharacterFromList;
+        TsUIOutGameMainManager_Home.OnChangeCharacterFromListEvent += OnChangeCharacterFromList;
     }
     private void RemoveEvent()
     {
         TsUIOutGameCharacterController.OnClickCharacterEvent -= OnClickCharacter;
 
-        TsUIOutGameMusicListManager.OnChangeCharacterFromListEvent -= OnChangeCharacterFromList;
+        TsUIOutGameMainManager_Home.OnChangeCharacterFromListEvent -= OnChangeCharacterFromList;
     }
     #endregion
 

@@ -55,7 +55,7 @@ public class TsUIOutGameEditBGAManager : MonoBehaviour
     
     private void AddEvent()
     {
-        TsUIEditMusicSortPopupListController.OnChangeMusicSortEvent += OnChangeMusicSortEvent;
+        TsUIMusicSortController.OnChangeMusicSortEvent += OnChangeMusicSortEvent;
         TsUIEditBGAItemController.OnToggleEventSelect += OnToggleEventSelect;
         TsUIEditBGAItemController.OnDownloadBGAEvent += OnDownloadBGA;
         TsUIEditBGAItemController.OnDeleteBGAEvent += OnDeleteBGA;
@@ -63,7 +63,7 @@ public class TsUIOutGameEditBGAManager : MonoBehaviour
 	
     private void RemoveEvent()
     {
-        TsUIEditMusicSortPopupListController.OnChangeMusicSortEvent -= OnChangeMusicSortEvent;
+        TsUIMusicSortController.OnChangeMusicSortEvent -= OnChangeMusicSortEvent;
         TsUIEditBGAItemController.OnToggleEventSelect -= OnToggleEventSelect;
         TsUIEditBGAItemController.OnDownloadBGAEvent -= OnDownloadBGA;
         TsUIEditBGAItemController.OnDeleteBGAEvent -= OnDeleteBGA;

@@ -25,6 +25,7 @@ public class TsUIOutGameMainManager : MonoBehaviour
 	private Dictionary<TsUIOutGameBaseManager.eMenu, TsUIOutGameMainManager_Base> m_dicMainMenu = new Dictionary<TsUIOutGameBaseManager.eMenu, TsUIOutGameMainManager_Base>();
 
 	private readonly string m_strBlogURL = "https://studio-blog.example/blog";
+	public string BlogURL { get { return m_strBlogURL; } }
 
 	private bool m_bInitialized = false;
 

@@ -118,7 +118,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
     void AddEvent()
     {
         TsUIMusicItemController.OnClickPlayMusicEvent += OnClickPlayMusic;
-        TsUIMusicSortPopupListController.OnChangeMusicSortEvent += OnChangeMusicSortEvent;
+        TsUIMusicSortController.OnChangeMusicSortEvent += OnChangeMusicSortEvent;
 
         TsUIMusicItemController.OnClickFavoriteEvent += OnClickFavorite;
         TsUIMusicItemController.OnClickNewMusicEvent += OnClickNewMusic;
@@ -127,7 +127,7 @@ public class TsUIOutGameMainManager_MySongs : TsUIOutGameMainManager_Base
     void RemoveEvent()
     {
         TsUIMusicItemController.OnClickPlayMusicEvent -= OnClickPlayMusic;
-        TsUIMusicSortPopupListController.OnChangeMusicSortEvent -= OnChangeMusicSortEvent;
+        TsUIMusicSortController.OnChangeMusicSortEvent -= OnChangeMusicSortEvent;
 
         TsUIMusicItemController.OnClickFavoriteEvent -= OnClickFavorite;
         TsUIMusicItemController.OnClickNewMusicEvent -= OnClickNewMusic;

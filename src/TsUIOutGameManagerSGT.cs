@@ -104,12 +104,12 @@ public class TsUIOutGameManagerSGT : TsMonoSingleton<TsUIOutGameManagerSGT>
     /// </summary>
     void AddEvent()
     {
-        TsUIOutGameMusicListManager.OnValueChangeScrollBarEvent += OnEventOnValueChangeScrollBar;
+        TsUIOutGameMainManager_Home.OnValueChangeScrollBarEvent += OnEventOnValueChangeScrollBar;
     }
 
     void RemoveEvent()
     {
-        TsUIOutGameMusicListManager.OnValueChangeScrollBarEvent -= OnEventOnValueChangeScrollBar;
+        TsUIOutGameMainManager_Home.OnValueChangeScrollBarEvent -= OnEventOnValueChangeScrollBar;
     }
 
     #endregion
