@@ -22,7 +22,7 @@ public class CUIListView : MonoBehaviour
 	public Func<int> OnGetItemCount { get; set; }
 	public Action<int, GameObject> OnUpdateItem { get; set; }
 	/// <summary>
-	/// Called with the focused row index when a drag of the scroll view ends.
+	/// Called with the index of the top shown row when a drag of the scroll view ends.
 	/// </summary>
 	public Action<int> OnUpdateScrollViewDragging { get; set; }
 	public Action OnRefreshEnd { get; set; }
@@ -35,11 +35,21 @@ public class CUIListView : MonoBehaviour
 	public UIPanel Panel { get { return m_scrollView.panel; } }
 
 	List<CListViewItem> m_listItem = new List<CListViewItem>();
-	int m_iFocusIndex = 0;
 	bool m_bInitialized = false;
 
 	/// <summary>
-	/// Hooks the scroll view's notifications once, moves back to the first row and lays the rows out.
+	/// The row grid has to move with the scroll view, so it is kept under it.
+	/// </summary>
+	void Awake()
+	{
+		if (null != m_scItemList && null != m_scrollView && m_scrollView.transform != m_scItemList.transform.parent)
+		{
+			m_scItemList.transform.SetParent(m_scrollView.transform, false);
+		}
+	}
+
+	/// <summary>
+	/// Hooks the scroll view's notifications once, lays the rows out and scrolls back to the start.
 	/// </summary>
 	public void Init()
 	{
@@ -48,20 +58,19 @@ public class CUIListView : MonoBehaviour
 			m_scrollView.onDragStarted += delegate { if (null != onDragStarted) onDragStarted(); };
 			m_scrollView.onDragFinished += delegate
 			{
-				if (null != OnUpdateScrollViewDragging) OnUpdateScrollViewDragging(m_iFocusIndex);
+				if (null != OnUpdateScrollViewDragging) OnUpdateScrollViewDragging(GetTopIndex());
 				if (null != onDragFinished) onDragFinished();
 			};
 			m_scrollView.onStoppedMoving += delegate { if (null != onStoppedMoving) onStoppedMoving(); };
 			m_bInitialized = true;
 		}
 
-		m_iFocusIndex = 0;
+		Refresh();
+
 		if (null != m_scrollView)
 		{
 			m_scrollView.ResetPosition();
 		}
-
-		Refresh();
 	}
 
 	public void Refresh()
@@ -116,13 +125,24 @@ public class CUIListView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Brings the row into view; the index is clamped to the rows there are. onFinished runs once the
-	/// move is done.
+	/// Scrolls the row to the top (or left) edge of the panel as far as the content allows; the index is
+	/// clamped to the rows there are. onFinished runs once the move is done.
 	/// </summary>
 	public void SetFocus(int _iIndex, Action _onFinished = null)
 	{
 		int iCount = (null == OnGetItemCount) ? 0 : OnGetItemCount();
-		m_iFocusIndex = Mathf.Clamp(_iIndex, 0, Mathf.Max(0, iCount - 1));
+		GameObject goItem = GetItem(Mathf.Clamp(_iIndex, 0, Mathf.Max(0, iCount - 1)));
+
+		if (null != goItem && null != m_scrollView)
+		{
+			Vector4 vClip = Panel.finalClipRegion;
+			Vector3 vPos = m_scrollView.transform.InverseTransformPoint(goItem.transform.position);
+			float fX = m_scrollView.canMoveHorizontally ? vClip.x - vClip.z * 0.5f - vPos.x : 0f;
+			float fY = m_scrollView.canMoveVertically ? vClip.y + vClip.w * 0.5f - vPos.y : 0f;
+
+			m_scrollView.MoveRelative(new Vector3(fX, fY, 0f));
+			m_scrollView.RestrictWithinBounds(true);
+		}
 
 		if (null != _onFinished)
 		{
@@ -137,6 +157,27 @@ public class CUIListView : MonoBehaviour
 	{
 		CListViewItem cItem = m_listItem.Find(x => x.m_Index == _iIndex && x.m_GameObject.activeSelf);
 		return (null == cItem) ? null : cItem.m_GameObject;
+	}
+
+	/// <summary>
+	/// Index of the first shown row inside the panel's clip region, 0 when none is.
+	/// </summary>
+	int GetTopIndex()
+	{
+		Vector4 vClip = Panel.finalClipRegion;
+
+		for (int i = 0; i < m_listItem.Count; ++i)
+		{
+			Vector3 vPos = m_scrollView.transform.InverseTransformPoint(m_listItem[i].m_GameObject.transform.position);
+			if (m_listItem[i].m_GameObject.activeSelf
+			&& Mathf.Abs(vPos.x - vClip.x) <= vClip.z * 0.5f
+			&& Mathf.Abs(vPos.y - vClip.y) <= vClip.w * 0.5f)
+			{
+				return i;
+			}
+		}
+
+		return 0;
 	}
 
 	/// <summary>
