@@ -179,7 +179,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		if (PLAYER_DATA.missionCompleted)
 			PLAYER_DATA.getGp = (ObscuredInt)( (int)PLAYER_DATA.getGp * fDefault );  // 미션 완료시 추가 보상 지급
 
-		if(!PLAYER_DATA.isSingleRetryGame && SGT.Global.InGameBridge.MODE == InGameBridge.GameMode.Single && SGT.Global.InGameBridge.UseCredit_InGame_Single)
+		if(!PLAYER_DATA.isSingleRetryGame && SGT.Global.InGameBridge.MODE == InGameBridgeData.ePlayMode.SINGLE && SGT.Global.InGameBridge.UseCredit_InGame_Single)
 			PLAYER_DATA.getGp =(ObscuredInt)( (int)PLAYER_DATA.getGp * 20);
 
 

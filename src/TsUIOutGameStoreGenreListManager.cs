@@ -116,14 +116,14 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 	{
 		MusicTable oMusicTable	= SGT.Table.GetTable<MusicTable>();
 		MusicInfoTable oMusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();
-		StoreListTable oStoreListTable = SGT.Table.GetTable<StoreListTable>();
+		MusicListTable oStoreListTable = SGT.Table.GetTable<MusicListTable>();
 
 		Debug.Assert(null != oMusicTable);
 		Debug.Assert(null != oMusicInfoTable);
 		Debug.Assert(null != oStoreListTable);
 
-		Dictionary<int, StoreListData> dicMusicListData = null;
-		if (!oStoreListTable.GetStoreListData(StoreListTable.eTab.FreeSong, out dicMusicListData))
+		Dictionary<int, MusicListData> dicMusicListData = null;
+		if (!oStoreListTable.GetMusicListData(MusicListTable.eTab.FreeSong, out dicMusicListData))
 		{
 			Debug.LogError("dicMusicListData is null");
 			return;
@@ -133,7 +133,7 @@ public class TsUIOutGameStoreGenreListManager : MonoBehaviour
 		MusicData oMusicData = null;
 		MusicInfoData oMusicInfoData = null;
 				
-		foreach(KeyValuePair<int, StoreListData> iter in dicMusicListData)
+		foreach(KeyValuePair<int, MusicListData> iter in dicMusicListData)
 		{
 			iMusicIndex = iter.Key;
 			

@@ -158,7 +158,7 @@ public class TsUIOutGameStoreManager_Genre_Detail : TsUIOutGameStoreManager_Base
 	{
 		MusicTable					cMusicTable				= SGT.Table.GetTable<MusicTable>();
 		MusicInfoTable				cMusicInfoTable			= SGT.Table.GetTable<MusicInfoTable>();
-		StoreListTable				cStoreListTable			= SGT.Table.GetTable<StoreListTable>();
+		MusicListTable				cStoreListTable			= SGT.Table.GetTable<MusicListTable>();
 			
 		Debug.Assert (null != cMusicTable);
 		Debug.Assert (null != cMusicInfoTable);
@@ -167,9 +167,9 @@ public class TsUIOutGameStoreManager_Genre_Detail : TsUIOutGameStoreManager_Base
 		int							iMusicIndex				= 0;
 		MusicData					cMusicData				= null;
 		MusicInfoData				cMusicInfoData			= null;
-		Dictionary<int, StoreListData>	    dicStoreListData		= null;
+		Dictionary<int, MusicListData>	    dicStoreListData		= null;
 		
-		if (false == cStoreListTable.GetStoreListData(StoreListTable.eTab.TopCharts, out dicStoreListData))
+		if (false == cStoreListTable.GetMusicListData(MusicListTable.eTab.TopChart, out dicStoreListData))
 		{
 			Debug.LogError("dicStoreListData is null");
 		}
@@ -179,7 +179,7 @@ public class TsUIOutGameStoreManager_Genre_Detail : TsUIOutGameStoreManager_Base
 			return;
 		}
 		
-		foreach(KeyValuePair<int, StoreListData> element in dicStoreListData)
+		foreach(KeyValuePair<int, MusicListData> element in dicStoreListData)
 		{
 			iMusicIndex			= element.Value.iMusicIndex;
 			cMusicData			= cMusicTable.GetMusicData(iMusicIndex);

@@ -232,7 +232,7 @@ public class TsUIOutGameStoreManager_Home : TsUIOutGameStoreManager_Base
         var cMusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();
         var cAlbumTable = SGT.Table.GetTable<AlbumTable>();
         var cAlbumInfoTable = SGT.Table.GetTable<AlbumInfoTable>();
-        var cStoreListTable = SGT.Table.GetTable<StoreListTable>();
+        var cStoreListTable = SGT.Table.GetTable<MusicListTable>();
 
         Debug.Assert(false == (null == cMusicTable));
         Debug.Assert(false == (null == cMusicInfoTable));
@@ -246,14 +246,14 @@ public class TsUIOutGameStoreManager_Home : TsUIOutGameStoreManager_Base
         AlbumData tAlbumData = null;
         AlbumInfoData tAlbumInfoData = null;
 
-        Dictionary<int, StoreListData> dicMusicListData = null;
-        if (false == cStoreListTable.GetStoreListData(StoreListTable.eTab.RecentRelease, out dicMusicListData))
+        Dictionary<int, MusicListData> dicMusicListData = null;
+        if (false == cStoreListTable.GetMusicListData(MusicListTable.eTab.RecentRelease, out dicMusicListData))
         {
             Debug.LogError("dicMusicListData is null");
             return;
         }
 
-        foreach (KeyValuePair<int, StoreListData> element in dicMusicListData)
+        foreach (KeyValuePair<int, MusicListData> element in dicMusicListData)
         {
             iMusicIndex         = element.Value.iMusicIndex;
             tMusicData          = cMusicTable.GetMusicData(iMusicIndex);

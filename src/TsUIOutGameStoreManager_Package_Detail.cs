@@ -471,7 +471,7 @@ public class TsUIOutGameStoreManager_Package_Detail : TsUIOutGameStoreManager_Ba
 	{
 		MusicTable cMusicTable = SGT.Table.GetTable<MusicTable>();
 		MusicInfoTable cMusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();	
-		StoreListTable cStoreListTable = SGT.Table.GetTable<StoreListTable>();	
+		MusicListTable cStoreListTable = SGT.Table.GetTable<MusicListTable>();	
 
 		Debug.Assert(null != cMusicTable);
 		Debug.Assert(null != cMusicInfoTable);
@@ -481,13 +481,13 @@ public class TsUIOutGameStoreManager_Package_Detail : TsUIOutGameStoreManager_Ba
 		MusicData cMusicData = null;
 		MusicInfoData cMusicInfoData = null;
 
-		Dictionary<int, StoreListData> dicStoreListData = null;
-		if(false == cStoreListTable.GetStoreListData(StoreListTable.eTab.TopCharts, out dicStoreListData))
+		Dictionary<int, MusicListData> dicStoreListData = null;
+		if(false == cStoreListTable.GetMusicListData(MusicListTable.eTab.TopChart, out dicStoreListData))
 		{
 			Debug.LogError("dicStoreListData is null");
 		}
 		// If GetStoreListData fails, the error is only logged and execution continues.
-		foreach (KeyValuePair<int, StoreListData> pair in dicStoreListData)
+		foreach (KeyValuePair<int, MusicListData> pair in dicStoreListData)
 		{
 			iKey = pair.Value.iMusicIndex;
 			cMusicData = cMusicTable.GetMusicData(iKey);

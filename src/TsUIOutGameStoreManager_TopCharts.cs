@@ -211,7 +211,7 @@ public class TsUIOutGameStoreManager_TopCharts : TsUIOutGameStoreManager_Base
 		    MusicInfoTable table_MusicInfoTable = SGT.Table.GetTable<MusicInfoTable>();
 		    AlbumTable table_AlbumTable = SGT.Table.GetTable<AlbumTable>();
 		    AlbumInfoTable table_AlbumInfoTable = SGT.Table.GetTable<AlbumInfoTable>();
-		    StoreListTable table_StoreListTable = SGT.Table.GetTable<StoreListTable>();
+		    MusicListTable table_StoreListTable = SGT.Table.GetTable<MusicListTable>();
 		    Debug.Assert(null != table_MusicTable);
 		    Debug.Assert(null != table_MusicInfoTable);
 		    Debug.Assert(null != table_AlbumTable);
@@ -225,8 +225,8 @@ public class TsUIOutGameStoreManager_TopCharts : TsUIOutGameStoreManager_Base
 		    AlbumInfoData cAlbumInfoData = null;
 
 				
-			Dictionary<int, StoreListData> dicStoreListData = null;
-			if (false == table_StoreListTable.GetStoreListData(StoreListTable.eTab.TopCharts, out dicStoreListData))
+			Dictionary<int, MusicListData> dicStoreListData = null;
+			if (false == table_StoreListTable.GetMusicListData(MusicListTable.eTab.TopChart, out dicStoreListData))
 			{
 				Debug.LogError("dicStoreListData is null");
 			}
@@ -234,7 +234,7 @@ public class TsUIOutGameStoreManager_TopCharts : TsUIOutGameStoreManager_Base
 			{
 				return;
 			}
-			foreach( KeyValuePair<int, StoreListData> Pair in dicStoreListData )
+			foreach( KeyValuePair<int, MusicListData> Pair in dicStoreListData )
 			{
 				iIndex = Pair.Value.iMusicIndex;
 				cMusicData = table_MusicTable.GetMusicData(iIndex);
