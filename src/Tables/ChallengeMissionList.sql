@@ -1,4 +1,4 @@
--- ChallengeMissionList.db (ChallengeMissionListTable; one table per eDifficulty name)
+-- ChallengeMissionList.db (ChallengeMissionListTable, one table per eDifficulty name)
 CREATE TABLE "BASIC" (
 	i_MusicIndex INTEGER,
 	i_Rank_1 INTEGER,

@@ -1,4 +1,4 @@
--- Country.db (CountryTable; s_UseCountry and s_Independent are "N" for no)
+-- Country.db (CountryTable, s_UseCountry and s_Independent are "N" for no)
 CREATE TABLE "Country" (
 	s_CountryType TEXT,
 	s_CountryType_Alpha3 TEXT,

@@ -1,4 +1,4 @@
--- Effect.db (EffectTable; frames at 30 per second)
+-- Effect.db (EffectTable, frames at 30 per second)
 CREATE TABLE "Effect" (
 	s_EffectType TEXT,
 	s_ResourcePath TEXT,

@@ -1,4 +1,4 @@
--- MusicList.db (MusicListTable; one table per MusicListTable.eTab name)
+-- MusicList.db (MusicListTable, one table per MusicListTable.eTab name)
 CREATE TABLE "MusicList" (
 	i_MusicIndex INTEGER
 );

@@ -1,4 +1,4 @@
--- MusicRank.db (MusicRankTable; one table per eMusicRankType name)
+-- MusicRank.db (MusicRankTable, one table per eMusicRankType name)
 CREATE TABLE "TOTAL" (
 	i_MusicIndex INTEGER,
 	i_Rank_mine INTEGER,

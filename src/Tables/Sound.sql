@@ -1,4 +1,4 @@
--- Sound.db (SoundTable; one table per eSoundType name, s_SoundID an eSoundID name, s_Loop "TRUE" or "FALSE")
+-- Sound.db (SoundTable, one table per eSoundType name, s_SoundID an eSoundID name, s_Loop "TRUE" or "FALSE")
 CREATE TABLE "SoundMainBGM" (
 	s_SoundID TEXT,
 	s_ResourcePath TEXT,

@@ -1,4 +1,4 @@
--- SystemString.db (SystemStringTable; i_StringID is the eSystemStringType value, one s_ column per eLanguage)
+-- SystemString.db (SystemStringTable, i_StringID is the eSystemStringType value, one s_ column per eLanguage)
 CREATE TABLE "SystemString" (
 	i_StringID INTEGER,
 	s_Category TEXT,
