@@ -78,11 +78,17 @@ public abstract class TsBaseTable
     //-------------------------------------------------------------------------------------
     /// <summary>
     /// Opens the SQLite file _strFileName.db in the table folder and hands every table in it, in
-    /// creation order, to LoadDBTable. A missing file loads nothing and returns false.
+    /// creation order, to LoadDBTable. A table without a file name or a missing file loads
+    /// nothing and returns false.
     /// </summary>
     //-------------------------------------------------------------------------------------
     public bool LoadDB(string _strFileName)
     {
+        if (string.IsNullOrEmpty(_strFileName))
+        {
+            return false;
+        }
+
         string strPath = string.Format("{0}/{1}.db", TsPath.GetPathOfTable(), _strFileName);
         if (false == System.IO.File.Exists(strPath))
         {
