@@ -334,7 +334,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	}
 	#endregion
 	#region  GetCollection
-	public void ReqGetCollection( Action<main.getCollectionReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqGetCollection( Action<main.getCollectionReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqGetCollection] " + GetStartTime());
 		

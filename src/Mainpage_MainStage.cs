@@ -839,7 +839,7 @@ public class MainPage_MainStage : MonoBehaviour
         var playExtra = retPlayCheck.Data.Extra;
         if (m_apiCallSelectMusicIdx >= 0)
         {
-            var musicItem = m_listMusicItemTourList[m_apiCallSelectDailyArrayIdx].Find(m_apiCallSelectMusicIdx);
+            TsMusicItemData musicItem = m_listMusicItemTourList[m_apiCallSelectDailyArrayIdx].Find(m_apiCallSelectMusicIdx);
             if(musicItem != null)
             {
                 var selectMusicPopup = SGT.UITour.PopupInstance<TsUITourPopupManager_SelectMusic>(TsUITourPopupManager.eOutGamePopup.SelectMusic);

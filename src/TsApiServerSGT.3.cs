@@ -494,7 +494,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 	/// storeType is sent as a short. The reply is cached under each item's own Item_type, see
 	/// SetItemStoreList.
 	/// </summary>
-	public void ReqItemStoreList( eStoreListType storeType, System.Action<store.itemStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup )
+	public void ReqItemStoreList( eStoreListType storeType, System.Action<store.itemStoreListReturn> onRecv, System.Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true )
 	{
 		TsUtil.Log("[ReqItemStoreList] " + GetStartTime());
 

@@ -243,7 +243,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		TsUtil.Log("[ReqTourRank-OnRecv] " + GetEndTime());
 	}
 
-	public void ReqTourList(Action<tour.getTourListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+	public void ReqTourList(Action<tour.getTourListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
 	{
 		TsUtil.Log("[ReqTourList] " + GetStartTime());
 

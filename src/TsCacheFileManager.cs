@@ -110,7 +110,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public bool ExistsMusicAllType(string _strBundleName, bool _bUseBGA)
+	public bool ExistsMusicAllType(string _strBundleName, bool _bUseBGA = false)
 	{
 		// Starts true and is ANDed with each part, so it is true only if every required part is
 		// cached. The BGA is required only when _bUseBGA is set.
@@ -196,7 +196,7 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 	}
 
 	//--------------------------------------------
-	public bool ExistsMusicAnyOne(string _strBundleName, bool _bUseMovie)
+	public bool ExistsMusicAnyOne(string _strBundleName, bool _bUseMovie = false)
 	{
 		// Starts false and is ORed with each part, so any single cached part makes it true. This
 		// is useful for deciding whether there is anything to delete.

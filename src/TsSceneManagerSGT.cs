@@ -164,6 +164,7 @@ public class TsSceneManagerSGT : TsMonoSingleton<TsSceneManagerSGT>
 	public void RunResultToInGame()				{ MoveScene(eScene.Result, eScene.InGame, false); }
 	public void RunResultToOutGame()			{ MoveScene(eScene.Result, eScene.OutGame, false); }
 	public void RunResultToTour()				{ MoveScene(eScene.Result, eScene.Tour, false); }
+	public void RunInGameToBattleResult()		{ MoveScene(eScene.InGame, eScene.BattleResult, false); }
 	public void RunMultiPlayToOutGame()			{ MoveScene(eScene.MultiPlay, eScene.OutGame, false); }
 	public void RunMultiPlayToPatch()			{ MoveScene(eScene.MultiPlay, eScene.Patch, false); }
 	public void RunBattleResultToMultiPlay()	{ MoveScene(eScene.BattleResult, eScene.MultiPlay, false); }

@@ -108,7 +108,7 @@ public class TsUIOutGameStoreManager_Base_PackageCommonAPI : TsUIOutGameStoreMan
 		}
 		else
 		{
-			SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.Ok_Store, errCode.Errmsg, null, null);
+			SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.Ok_Store, errCode.Errmsg, (System.Action)null, null);
 		}
 	}
 

@@ -166,7 +166,7 @@ public class TsUIStorePackageItem : TsUIItemBase<TsStorePackageItemData> {
 
             if(null != userMusicData)
             {
-                if( 1 > userMusicData.purchaseType )
+                if( 1 > (int)userMusicData.purchaseType )
                 {
                     isComplete = false;
                     break;

@@ -291,7 +291,7 @@ using System;
         /// <summary>
         /// 전달받은 유저의 모든 칭호와 특별곡 번호를 응답합니다. 곡명, 난이도, 가격 등의 상세 내역은 getSpecial API에서 확인.
         /// </summary>
-        public void ReqGetUserCollection(Action<user.getUserCollectionReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+        public void ReqGetUserCollection(Action<user.getUserCollectionReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
         {
             TsUtil.Log("[ReqGetUserCollection] " + GetStartTime());
             user.getUserCollection req = new user.getUserCollection();
@@ -335,7 +335,7 @@ using System;
         /// <summary>
         /// 특정 유저가 보유한 칭호 리스트를 조회
         /// </summary>
-        public void ReqGetUserTitleList(Action<user.userTitleListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)
+        public void ReqGetUserTitleList(Action<user.userTitleListReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = true)
         {
             TsUtil.Log("[ReqGetUserTitleList] " + GetStartTime());
             user.userTitleList req = new user.userTitleList();

@@ -8,11 +8,13 @@ namespace main {
       public bool buy_cnt;
       public bool item_type;
       public bool item_value;
+      public bool idx;
     }
 
     private int _buy_cnt;
     private int _item_type;
     private int _item_value;
+    private int _idx;
 
     public Isset __isset;
 
@@ -49,6 +51,16 @@ namespace main {
       }
     }
 
+    public int Idx {
+      get {
+        return _idx;
+      }
+      set {
+        this.__isset.idx = true;
+        this._idx = value;
+      }
+    }
+
     public void Read (Thrift.Protocol.TProtocol iprot)
     {
       iprot.IncrementRecursionDepth();
@@ -81,6 +93,13 @@ namespace main {
             case 3:
               if (field.Type == Thrift.Protocol.TType.I32) {
                 Item_value = iprot.ReadI32();
+              } else { 
+                Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+              }
+              break;
+            case 4:
+              if (field.Type == Thrift.Protocol.TType.I32) {
+                Idx = iprot.ReadI32();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -130,6 +149,14 @@ namespace main {
           oprot.WriteI32(Item_value);
           oprot.WriteFieldEnd();
         }
+        if (__isset.idx) {
+          field.Name = "idx";
+          field.Type = Thrift.Protocol.TType.I32;
+          field.ID = 4;
+          oprot.WriteFieldBegin(field);
+          oprot.WriteI32(Idx);
+          oprot.WriteFieldEnd();
+        }
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();
       }
@@ -159,6 +186,12 @@ namespace main {
         __first = false;
         __sb.Append("Item_value: ");
         __sb.Append(Item_value);
+      }
+      if (__isset.idx) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Idx: ");
+        __sb.Append(Idx);
       }
       __sb.Append(")");
       return __sb.ToString();

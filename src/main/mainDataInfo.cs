@@ -12,7 +12,7 @@ namespace main {
       public bool uuid;
     }
 
-    private int _country_code;
+    private string _country_code;
     private string _device_uuid;
     private string _u_id;
     private int _u_seq;
@@ -23,7 +23,7 @@ namespace main {
     public mainDataInfo() {
     }
 
-    public int Country_code {
+    public string Country_code {
       get {
         return _country_code;
       }
@@ -89,8 +89,8 @@ namespace main {
           switch (field.ID)
           {
             case 1:
-              if (field.Type == Thrift.Protocol.TType.I32) {
-                Country_code = iprot.ReadI32();
+              if (field.Type == Thrift.Protocol.TType.String) {
+                Country_code = iprot.ReadString();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -144,12 +144,12 @@ namespace main {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("mainDataInfo");
         oprot.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.country_code) {
+        if (Country_code != null && __isset.country_code) {
           field.Name = "country_code";
-          field.Type = Thrift.Protocol.TType.I32;
+          field.Type = Thrift.Protocol.TType.String;
           field.ID = 1;
           oprot.WriteFieldBegin(field);
-          oprot.WriteI32(Country_code);
+          oprot.WriteString(Country_code);
           oprot.WriteFieldEnd();
         }
         if (Device_uuid != null && __isset.device_uuid) {
@@ -196,7 +196,7 @@ namespace main {
     public override string ToString() {
       System.Text.StringBuilder __sb = new System.Text.StringBuilder("mainDataInfo(");
       bool __first = true;
-      if (__isset.country_code) {
+      if (Country_code != null && __isset.country_code) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Country_code: ");

@@ -16,7 +16,7 @@ namespace tour {
       public bool uuid;
     }
 
-    private int _mode;
+    private string _mode;
     private string _device_uuid;
     private int _end_limit;
     private int _start_limit;
@@ -31,7 +31,7 @@ namespace tour {
     public getTourRankDataInfo() {
     }
 
-    public int Mode {
+    public string Mode {
       get {
         return _mode;
       }
@@ -137,8 +137,8 @@ namespace tour {
           switch (field.ID)
           {
             case 1:
-              if (field.Type == Thrift.Protocol.TType.I32) {
-                Mode = iprot.ReadI32();
+              if (field.Type == Thrift.Protocol.TType.String) {
+                Mode = iprot.ReadString();
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -220,12 +220,12 @@ namespace tour {
         Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("getTourRankDataInfo");
         oprot.WriteStructBegin(struc);
         Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-        if (__isset.mode) {
+        if (Mode != null && __isset.mode) {
           field.Name = "mode";
-          field.Type = Thrift.Protocol.TType.I32;
+          field.Type = Thrift.Protocol.TType.String;
           field.ID = 1;
           oprot.WriteFieldBegin(field);
-          oprot.WriteI32(Mode);
+          oprot.WriteString(Mode);
           oprot.WriteFieldEnd();
         }
         if (Device_uuid != null && __isset.device_uuid) {
@@ -304,7 +304,7 @@ namespace tour {
     public override string ToString() {
       System.Text.StringBuilder __sb = new System.Text.StringBuilder("getTourRankDataInfo(");
       bool __first = true;
-      if (__isset.mode) {
+      if (Mode != null && __isset.mode) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Mode: ");

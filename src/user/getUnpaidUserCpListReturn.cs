@@ -15,7 +15,7 @@ namespace user {
     private common.errorRetCode _error;
     private string _mode;
     private string _call;
-    private getUnpaidUserCpListRetDataInfo _data;
+    private System.Collections.Generic.List<getUnpaidUserCpListRetDataInfo> _data;
     private common.maintenanceData _maintenance;
 
     public Isset __isset;
@@ -53,7 +53,7 @@ namespace user {
       }
     }
 
-    public getUnpaidUserCpListRetDataInfo Data {
+    public System.Collections.Generic.List<getUnpaidUserCpListRetDataInfo> Data {
       get {
         return _data;
       }
@@ -111,9 +111,19 @@ namespace user {
               }
               break;
             case 4:
-              if (field.Type == Thrift.Protocol.TType.Struct) {
-                Data = new getUnpaidUserCpListRetDataInfo();
-                Data.Read(iprot);
+              if (field.Type == Thrift.Protocol.TType.List) {
+                {
+                  Data = new System.Collections.Generic.List<getUnpaidUserCpListRetDataInfo>();
+                  Thrift.Protocol.TList _list2 = iprot.ReadListBegin();
+                  for( int _i1 = 0; _i1 < _list2.Count; ++_i1)
+                  {
+                    getUnpaidUserCpListRetDataInfo _elem3;
+                    _elem3 = new getUnpaidUserCpListRetDataInfo();
+                    _elem3.Read(iprot);
+                    Data.Add(_elem3);
+                  }
+                  iprot.ReadListEnd();
+                }
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -173,10 +183,17 @@ namespace user {
         }
         if (Data != null && __isset.data) {
           field.Name = "data";
-          field.Type = Thrift.Protocol.TType.Struct;
+          field.Type = Thrift.Protocol.TType.List;
           field.ID = 4;
           oprot.WriteFieldBegin(field);
-          Data.Write(oprot);
+          {
+            oprot.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, Data.Count));
+            foreach (getUnpaidUserCpListRetDataInfo _iter4 in Data)
+            {
+              _iter4.Write(oprot);
+            }
+            oprot.WriteListEnd();
+          }
           oprot.WriteFieldEnd();
         }
         if (Maintenance != null && __isset.maintenance) {
