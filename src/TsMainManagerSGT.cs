@@ -18,6 +18,9 @@ public class TsMainManagerSGT : TsMonoSingleton<TsMainManagerSGT>
 
 	private IEnumerator Start()
 	{
+		// The SDK answers the object it knows by name, so it is held under that name.
+		new GameObject(ZenvaLorSDK.Constants.ZENVALOR_RECV_OBJECT).AddComponent<ZenvaLorSDK.ZenvaLorController>();
+
 		MonoBehaviour[] arrManager =
 		{
 			SGT.Global, SGT.Data, SGT.Table, SGT.Router, SGT.Network, SGT.API, SGT.NE, SGT.PP,
