@@ -390,7 +390,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
 
 
-	public void ReqCheckUserRegister(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence = false,bool _bUseOpenPopup = true)
+	public void ReqCheckUserRegister(Action<user.userLoginReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _bConnectSequence = true,bool _bUseOpenPopup = true)
 	{
 		TsUtil.Log("[ReqCheckUserRegister] " + GetStartTime());
 

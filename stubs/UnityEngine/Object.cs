@@ -81,7 +81,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> s_lstAll = new List<GameObject>();
 		internal readonly List<Component> m_lstComps = new List<Component>();
-		internal bool m_bActiveSelf = true, m_bKeep, m_bAsset;
+		internal bool m_bActiveSelf = true, m_bKeep, m_bAsset, m_bPlaceholder;
 		internal int m_iScene;
 		Transform m_cTransform;
 
@@ -137,8 +137,10 @@ namespace UnityEngine
 			Component c = AddRaw(type);
 			if (c is MonoBehaviour mb)
 			{
+				bool nested = Placeholders.Filling;
+				if (nested) Placeholders.Defer(mb);
 				Placeholders.Fill(mb);
-				mb.Sync();
+				if (!nested) { mb.Sync(); Placeholders.WakeDeferred(); }
 			}
 			return c;
 		}
@@ -169,6 +171,10 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_lstComps) if (!c.m_bDead && type.IsInstanceOfType(c)) return c;
+			// A placeholder stands for a scene object whose content is unknown: the behaviour the game
+			// asks it for is the one the scene's object carried, so it is added on first request.
+			if (m_bPlaceholder && !m_bDead && typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
+				return AddComponent(type);
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -527,11 +533,12 @@ namespace UnityEngine
 	/// Plays the scene loader: a new component's null serialized references (public or [SerializeField]
 	/// fields) get blank objects before its Awake. Components and GameObjects become new child objects,
 	/// engine assets blank ones, strings empty, arrays and lists empty. Abstract and interface types stay
-	/// null. Bounded by depth and count; a type already being filled is not nested again.
+	/// null. Bounded by depth and count; a type already being filled is not nested again. A placeholder
+	/// object adds a behaviour the game asks it for (GetComponent), as the scene's object had it.
 	/// </summary>
 	internal static class Placeholders
 	{
-		const int MaxDepth = 3, MaxCount = 2000;
+		const int MaxDepth = 6, MaxCount = 2000;
 		static readonly List<Type> s_lstChain = new List<Type>();
 		static int s_iCount;
 		static readonly Dictionary<Type, FieldInfo[]> s_dicFields = new Dictionary<Type, FieldInfo[]>();
@@ -563,6 +570,24 @@ namespace UnityEngine
 				|| (t.IsValueType && t.Namespace == "UnityEngine") || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
+		static readonly List<MonoBehaviour> s_lstDeferred = new List<MonoBehaviour>();
+		internal static bool Filling { get { return s_lstChain.Count > 0; } }
+		internal static void Defer(MonoBehaviour mb) { s_lstDeferred.Add(mb); }
+
+		/// <summary>
+		/// The scene's objects wake owner first: a placeholder's behaviour gets Awake/OnEnable after the
+		/// component that holds it, so an owner that hides its children (popups) does so before they wake.
+		/// </summary>
+		internal static void WakeDeferred()
+		{
+			while (s_lstDeferred.Count > 0)
+			{
+				MonoBehaviour mb = s_lstDeferred[0];
+				s_lstDeferred.RemoveAt(0);
+				mb.Sync();
+			}
+		}
+
 		internal static void Fill(MonoBehaviour mb)
 		{
 			if (s_lstChain.Count == 0) s_iCount = 0;
@@ -588,7 +613,7 @@ namespace UnityEngine
 			s_iCount++;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				GameObject go = new GameObject(name, owner.m_bAsset);
+				GameObject go = new GameObject(name, owner.m_bAsset) { m_bPlaceholder = true };
 				go.transform.SetParent(owner.transform, false);
 				if (t == typeof(GameObject)) return go;
 				return go.AddComponent(t);
@@ -622,7 +647,7 @@ namespace UnityEngine
 
 		static GameObject Tree(GameObject src, Dictionary<Object, Object> map)
 		{
-			GameObject go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			GameObject go = new GameObject(src.name) { tag = src.tag, layer = src.layer, m_bPlaceholder = src.m_bPlaceholder };
 			go.m_bActiveSelf = src.m_bActiveSelf;
 			map[src] = go;
 			foreach (Component c in src.m_lstComps)
