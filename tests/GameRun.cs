@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the game in this process, joined as the console host joins it: data paths, the routing
+/// setting, the first scene's object and frames of the engine stand-in, against the server stand-in
+/// on free loopback ports with a data folder of the test's own. A later run on the same folder is the
+/// same device started again.
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+    public const float Frame = 1f / 30f;
+    public readonly string Folder;
+    public ApiServer Api { get; private set; }
+    public RoomServer Room { get; private set; }
+    public readonly List<string> Log = new List<string>();
+    readonly StringWriter m_cOut = new StringWriter();
+    readonly TextWriter m_cConsole = Console.Out;
+
+    public GameRun(string folder = null)
+    {
+        Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(Folder, "server", "api"));
+        Directory.CreateDirectory(Path.Combine(Folder, "rows"));
+    }
+
+    public string ServerData { get { return Path.Combine(Folder, "server"); } }
+
+    /// <summary>The answer members of one call (api/&lt;ns.call&gt;.json; an array is a sequence).</summary>
+    public GameRun Answer(string call, string json)
+    {
+        File.WriteAllText(Path.Combine(ServerData, "api", call + ".json"), json);
+        return this;
+    }
+
+    /// <summary>Rows of a bundled table (INSERT statements), used when its file is built.</summary>
+    public GameRun Rows(string table, string sql)
+    {
+        File.AppendAllText(Path.Combine(Folder, "rows", table + ".sql"), sql + "\n");
+        return this;
+    }
+
+    /// <summary>A file served by the file server under /cdn/.</summary>
+    public GameRun CdnFile(string path, byte[] bytes)
+    {
+        string file = Path.Combine(ServerData, "cdn", path);
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllBytes(file, bytes);
+        return this;
+    }
+
+    /// <summary>
+    /// What a server answers a device that signs in as a guest: a new one is told it is not registered
+    /// (998) once and joins; a registered one logs straight in. The account's country is the one it joined with.
+    /// </summary>
+    public GameRun SignInAnswers(int uptime = 0, bool registered = false, string country = "jp")
+    {
+        string user = @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": """", ""U_country"": """ + country + @""",
+            ""U_gold"": 500, ""U_cp"": 20, ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 }, ""Score"": {}, ""Bookmark"": [] } }";
+        Answer("user.userLogin", registered ? user : @"[ { ""Error"": { ""Code"": 998, ""Errmsg"": ""not registered"" } }, " + user + " ]");
+        Answer("user.userJoin", @"{ ""Data"": { ""U_seq"": 1001, ""U_id"": ""guest1001"" } }");
+        Answer("music.getCache", "{ \"Data\": { \"Uptime\": " + uptime + " } }");
+        Answer("user.getUnpaidUserCpList", "{ \"Data\": [] }");
+        Rows("Country", "INSERT INTO \"Country\" VALUES ('US', 'USA', 840, 'Y', 'Y', 'United States', 'United States', 'US', 'US', 0, 0, 0);");
+        Rows("Country", "INSERT INTO \"Country\" VALUES ('JP', 'JPN', 392, 'Y', 'Y', 'Japan', 'Japan', 'JP', 'JP', 0, 0, 0);");
+        return this;
+    }
+
+    /// <summary>Starts the servers (unless offline) and the game's first scene.</summary>
+    public GameRun Start(bool online = true)
+    {
+        EngineLoop.Reset();
+        FreshProcess();
+        if (online)
+        {
+            Api = new ApiServer(ServerData, 0);
+            Api.Start();
+            Room = new RoomServer(0);
+            Room.Start();
+        }
+        Environment.SetEnvironmentVariable("GAME_ROUTING_URL", online ? Api.BaseURL : "http://127.0.0.1:9");
+        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+        Application.SetPaths(Path.Combine(Folder, "persistent"), Path.Combine(Folder, "data"), Path.Combine(Folder, "StreamingAssets"));
+        Resources.SetFolder(Path.Combine(Folder, "Resources"));
+        BuildTables(Path.Combine(Folder, "data", "TapSonic", "Table"), Path.Combine(Folder, "rows"));
+        m_cOut.GetStringBuilder().Clear();
+        Console.SetOut(m_cOut);
+        new GameObject("Main").AddComponent<TsMainManagerSGT>();
+        return this;
+    }
+
+    /// <summary>Statics the game keeps for the life of its process: a new run starts without them.</summary>
+    static void FreshProcess()
+    {
+        ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+    }
+
+    static void BuildTables(string tableFolder, string rowsFolder)
+    {
+        Directory.CreateDirectory(tableFolder);
+        foreach (string schema in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Tables"), "*.sql"))
+        {
+            string name = Path.GetFileNameWithoutExtension(schema);
+            string db = Path.Combine(tableFolder, name + ".db");
+            if (File.Exists(db)) continue;
+            string rows = Path.Combine(rowsFolder, name + ".sql");
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + db))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = File.ReadAllText(schema) + (File.Exists(rows) ? File.ReadAllText(rows) : "");
+                command.ExecuteNonQuery();
+            }
+        }
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+    }
+
+    /// <summary>Runs frames until the condition holds; false if game time runs out first.</summary>
+    public bool RunUntil(Func<bool> condition, float seconds = 30f)
+    {
+        for (float t = 0; t < seconds; t += Frame)
+        {
+            if (condition()) return true;
+            EngineLoop.Step(Frame);
+        }
+        return condition();
+    }
+
+    public void Run(float seconds) { RunUntil(() => false, seconds); }
+
+    public bool InScene(eScene scene)
+    {
+        return TsSceneManagerSGT.Exists && SGT.Scene.LoadedCurrentScene == scene && !SGT.Scene.RunSceneLoading;
+    }
+
+    /// <summary>The live behaviour of that type (the first one found).</summary>
+    public static T Find<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
+    }
+
+    /// <summary>Taps the object that shows this label text: the nearest holder of the method receives it.</summary>
+    public static void TapLabel(string text, string method)
+    {
+        UILabel label = UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>()
+            .First(l => l.gameObject.activeInHierarchy && l.text.Contains(text));
+        for (Transform t = label.transform; t != null; t = t.parent)
+        {
+            if (t.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null))
+            {
+                t.gameObject.SendMessage(method);
+                return;
+            }
+        }
+        throw new InvalidOperationException("no " + method + " above " + text);
+    }
+
+    /// <summary>The texts of the active labels.</summary>
+    public static string[] Labels()
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>()
+            .Where(l => l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text)).Select(l => l.text).ToArray();
+    }
+
+    /// <summary>Calls the server received, in order.</summary>
+    public string[] Calls()
+    {
+        lock (Api.Received) return Api.Received.Select(kv => kv.Key).ToArray();
+    }
+
+    public T Received<T>(string call) where T : class
+    {
+        lock (Api.Received) return Api.Received.Where(kv => kv.Key == call).Select(kv => kv.Value as T).LastOrDefault();
+    }
+
+    /// <summary>What the game printed in this run so far.</summary>
+    public string Output { get { return m_cOut.ToString(); } }
+
+    /// <summary>Ends this run as the device is switched off: objects go, prefs are saved, servers stop.</summary>
+    public void Stop()
+    {
+        string log = Environment.GetEnvironmentVariable("GAME_TEST_LOG");
+        if (!string.IsNullOrEmpty(log)) File.AppendAllText(log, Output);
+        PlayerPrefs.Save();
+        EngineLoop.Reset();
+        Console.SetOut(m_cConsole);
+        Api?.Stop();
+        Room?.Stop();
+        Api = null;
+        Room = null;
+    }
+
+    public void Dispose()
+    {
+        Stop();
+        try { Directory.Delete(Folder, true); } catch (IOException) { }
+    }
+}
