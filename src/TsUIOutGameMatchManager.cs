@@ -873,7 +873,7 @@ public class TsUIOutGameMatchManager : MonoBehaviour
         // 패스워드가 있으면 방 참여창을 팝업.
         if (m_listRoomInfo[realRoomIdx].isRoomPass == true)
         {
-            TsMonoSingleton<TsUIMatchManagerSGT>.Instance.OpenPopup(TsUIMultiPlayPopupManager.eOutGamePopup.JoinPassRoom, m_listRoomInfo[realRoomIdx].roomName,
+            TsMonoSingleton<TsUIMatchManagerSGT>.Instance.OpenPopup<string>(TsUIMultiPlayPopupManager.eOutGamePopup.JoinPassRoom, m_listRoomInfo[realRoomIdx].roomName,
                 () =>
                 {
                     TsUIMultiPlayPopupManager_JoinPassRoom passwordDlg

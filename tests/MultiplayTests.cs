@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>Another player on the room server: a plain socket speaking the client's lines.</summary>
+sealed class Rival : IDisposable
+{
+    readonly TcpClient m_cSocket;
+    readonly StreamWriter m_cWriter;
+    readonly List<string> m_listLine = new List<string>();
+
+    public Rival(GameRun run, string nick, int seq)
+    {
+        m_cSocket = new TcpClient("127.0.0.1", run.Room.Port);
+        m_cWriter = new StreamWriter(m_cSocket.GetStream()) { AutoFlush = true };
+        StreamReader reader = new StreamReader(m_cSocket.GetStream());
+        new Thread(() => { try { string l; while ((l = reader.ReadLine()) != null) lock (m_listLine) m_listLine.Add(l); } catch (IOException) { } catch (ObjectDisposedException) { } }) { IsBackground = true }.Start();
+        Send("firstset," + nick + "," + nick + "," + seq + ",2,US,0");
+    }
+
+    public Rival Send(string line) { m_cWriter.Write(line + "\r\n"); return this; }
+    public bool Got(string line) { lock (m_listLine) return m_listLine.Any(l => l.StartsWith(line)); }
+    public void Dispose() { m_cSocket.Close(); }
+}
+
+/// <summary>The player's way into multiplayer, its screens and songs.</summary>
+static class Multi
+{
+    static Multi()
+    {
+        // The scene's rows: six room cards a lobby page, two state marks a card, six player boxes.
+        SceneManager.SetArrayLength("TsUIItemRooms.m_uiRooms", 6);
+        SceneManager.SetArrayLength("TsUIItemMatchRoom.m_goState", 2);
+        SceneManager.SetArrayLength("TsUIMultiPlayPopupManager_WaitRoom.m_uiUserBox", 6);
+    }
+
+    /// <summary>Frames with a little real time each, for the room server's answers.</summary>
+    public static bool Until(this GameRun run, Func<bool> condition, float seconds = 10f)
+    {
+        return run.RunUntil(() => { Thread.Sleep(1); return condition(); }, seconds);
+    }
+
+    public static void Wait(this GameRun run, float seconds) { run.Until(() => false, seconds); }
+
+    /// <summary>The server's log of a line from this player.</summary>
+    public static bool Sent(this GameRun run, string line) { return run.Output.Contains("[room] ann: " + line + "\n"); }
+
+    /// <summary>A song of the tables with its files downloaded (a song without files is "missing").</summary>
+    public static GameRun Song(this GameRun run, int idx, string name, int credit, bool missing = false)
+    {
+        run.Rows("Music", "INSERT INTO \"Music\" (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_PurchaseLinkType, i_UseCreditCount, s_GoodsBuyType, i_MusicLoadType, f_BPM, s_CDNPath, s_MusicTrackType, s_NoteFileType) VALUES ("
+            + idx + ", 1, 5, 9, 1, " + credit + ", 'GP', 1, 120, '" + name + "', 'one_track', 'xml');");
+        run.Rows("MusicInfo", "INSERT INTO \"EN\" (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + idx + ", 'Title " + name + "', 'Artist');");
+        string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", name);
+        Directory.CreateDirectory(dir);
+        foreach (string prefix in missing ? new string[0] : new[] { "", "_pre_", "_img_", "_wideimg_" })
+            File.WriteAllBytes(Path.Combine(dir, prefix + name + ".ab"), new byte[] { 1 });
+        return run;
+    }
+
+    /// <summary>Signs in as "ann" owning the listed songs, opens the MultiPlay tab and taps Access.</summary>
+    public static GameRun Access(this GameRun run, string owned = "", string channel = null)
+    {
+        run.SignInAnswers(registered: true).Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_nick"": ""ann"", ""U_country"": ""jp"", ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 },
+            ""Score"": { " + string.Join(",", owned.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(i => "\"" + i + "\": { \"Music_idx\": " + i + ", \"Purchase_type\": 2 }")) + @" }, ""Bookmark"": [] } }").Start();
+        run.Answer("multi.getServerList", "{ \"Data\": { \"Channel_list\": [ " + (channel ?? "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": " + run.Room.Port + " }") + " ], \"User_data\": { \"U_mp\": 7 } } }");
+        Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        GameRun.Find<TsUIOutGameBaseManager>().OnUIEventToggleMultiPlay(true);
+        Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null));
+        GameRun.Find<TsUIOutGameMainManager_MultiPlay>().OnUIEventAccess();
+        return run;
+    }
+
+    /// <summary>In the lobby, its first page shown.</summary>
+    public static GameRun Lobby(this GameRun run, string owned = "")
+    {
+        run.Access(owned);
+        Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Lobby() != null && run.Output.Contains("S2C -> roominfo")));
+        return run;
+    }
+
+    public static TsUIOutGameMatchManager Lobby() { return GameRun.Find<TsUIOutGameMatchManager>(); }
+    public static TsUIMultiPlayPopupManager_WaitRoom Room() { return GameRun.Find<TsUIMultiPlayPopupManager_WaitRoom>(); }
+
+    /// <summary>Types into a screen's input field.</summary>
+    public static void Type(UnityEngine.Component screen, string field, string text)
+    {
+        ((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).value = text;
+    }
+
+    public static T Field<T>(object screen, string field)
+    {
+        return (T)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+    }
+
+    /// <summary>Creates a room through the lobby's popup and waits in it.</summary>
+    public static void CreateRoom(this GameRun run, string name)
+    {
+        Lobby().OnMessageClickCreateRoom();
+        TsUIMultiPlayPopupManager_CreateRoom popup = GameRun.Find<TsUIMultiPlayPopupManager_CreateRoom>();
+        Type(popup, "m_inputRoomName", name);
+        popup.OnMessageClickCreateRoom();
+        Assert.True(run.Until(() => Room() != null));
+    }
+
+    /// <summary>The room master picks a song from the song popup.</summary>
+    public static void PickSong(this GameRun run, string title)
+    {
+        Room().OnMessageClickSelectMusic();
+        run.Wait(0.5f);
+        // The tab is tapped twice: the list's rows take their song on the second fill.
+        GameRun.Find<TsUIMultiPlayMySongs>().OnUIEventValueChange_MySongs(true);
+        GameRun.Find<TsUIMultiPlayMySongs>().OnUIEventValueChange_MySongs(true);
+        GameRun.TapLabel(title, "OnUIEventSelectMusic");
+    }
+
+    public static bool Shows(string text) { return GameRun.Labels().Any(l => l.Contains(text)); }
+}
+
+/// <summary>Multiplayer: the channel, the room lobby and wait room, the match and its result.</summary>
+public class MultiplayTests
+{
+    const string Closed = "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": 9 }";
+
+    // O1 enter multiplayer
+    [Fact]
+    public void AccessConnectsToTheChannelsRoomServerAndOpensTheLobby()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            Assert.Contains("multi.getServerList", run.Calls());
+            Assert.Contains("[room] ?: firstset,ann,guest1001,1001,1,JP,0", run.Output);
+            Assert.True(run.Until(() => Multi.Shows("Welcome to the multiplayer lobby, ann.")));
+        }
+    }
+
+    [Fact]
+    public void AccessToAChannelUnderMaintenanceShowsItsNotice()
+    {
+        using (GameRun run = new GameRun().Access(channel: "{ \"Channel\": 1, \"Flg\": 1, \"Url\": \"127.0.0.1\", \"Port\": 9, \"Maintenance_en\": \"Back at noon\" }"))
+        {
+            Assert.True(run.RunUntil(() => Multi.Shows("OutGame_No_channels_selected")));
+            run.Run(1.5f);
+            TsUIOutGameMainManager_MultiPlay tab = GameRun.Find<TsUIOutGameMainManager_MultiPlay>();
+            tab.m_cTsUIMultiPlayChannelController_1.OnUIEventSelectChannel();
+            tab.OnUIEventAccess();
+            Assert.True(run.RunUntil(() => Multi.Shows("Back at noon")));
+            Assert.True(run.InScene(eScene.OutGame));
+        }
+    }
+
+    [Fact]
+    public void AccessAsksForTheMissingSongsFirst()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0, missing: true).Access())
+        {
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_Confirm_DownloadAll>() != null));
+            Assert.DoesNotContain("firstset", run.Output);
+        }
+    }
+
+    [Fact]
+    public void AccessToAServerThatRefusesSaysTheNetworkFailed()
+    {
+        using (GameRun run = new GameRun().Access(channel: Closed))
+        {
+            Assert.True(run.Until(() => Multi.Shows("Network_9000012")));
+            Assert.True(run.InScene(eScene.OutGame));
+        }
+    }
+
+    [Fact]
+    public void ALobbyThatNeverAnswersOffersToLeave()
+    {
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        using (GameRun run = new GameRun().Access(channel: "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": " + ((IPEndPoint)silent.LocalEndpoint).Port + " }"))
+        {
+            Assert.True(run.Until(() => run.InScene(eScene.MultiPlay)));
+            Assert.True(run.RunUntil(() => Multi.Shows("MULTIPLAY_POPUP_WAITROOMRESPONSE"), 40));
+            GameRun.TapLabel("MULTIPLAY_POPUP_WAITROOMRESPONSE", "OnUIEventOK");
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        }
+        silent.Stop();
+    }
+
+    // O2 the room lobby
+    [Fact]
+    public void TheLobbyPagesAndFiltersTheWaitingRooms()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,").Send("foldername:11"))
+        using (Rival carl = new Rival(run, "carl", 2003).Send("createroom,Carls,"))
+        {
+            Assert.True(run.Until(() => Multi.Shows("Bobs") && Multi.Shows("Carls")));
+            Multi.Lobby().OnMessageClickSort();
+            Assert.True(run.Until(() => run.Output.Contains("S2C -> roominfo.1.0")));
+            Assert.True(Multi.Shows("Bobs"));
+            Assert.False(Multi.Shows("Carls"));
+            Multi.Lobby().OnMessageClickSort();
+            Assert.True(run.Until(() => run.Sent("viewmode,0,0") && Multi.Shows("Carls")));
+            Multi.Lobby().OnMessageClickRight();
+            Assert.True(run.Until(() => run.Sent("viewmode,0,1")));
+        }
+    }
+
+    // O3 create a room
+    [Fact]
+    public void CreatingARoomOpensItsWaitRoom()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            run.CreateRoom(" Fun ");
+            Assert.True(run.Sent("createroom,Fun,"));
+            Assert.True(run.Until(() => Multi.Shows("Fun") && Multi.Shows("[b]ann[/b]")));
+        }
+    }
+
+    [Fact]
+    public void ARoomWithoutANameIsNotCreated()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            Multi.Lobby().OnMessageClickCreateRoom();
+            TsUIMultiPlayPopupManager_CreateRoom popup = GameRun.Find<TsUIMultiPlayPopupManager_CreateRoom>();
+            Multi.Type(popup, "m_inputRoomName", "   ");
+            popup.OnMessageClickCreateRoom();
+            run.Wait(1);
+            Assert.DoesNotContain("createroom", run.Output);
+        }
+    }
+
+    // O4 join a room
+    [Fact]
+    public void JoiningARoomWithAPasswordChecksTheCacheAndSendsIt()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,cHc=").Send("foldername:11"))
+        {
+            Assert.True(run.Until(() => Multi.Shows("Bobs")));
+            GameRun.TapLabel("Bobs", "OnClick");
+            Assert.True(run.Until(() => GameRun.Find<TsUIMultiPlayPopupManager_JoinPassRoom>() != null));
+            Assert.Contains("music.getCache", run.Calls().Skip(Array.IndexOf(run.Calls(), "multi.getServerList")));
+            TsUIMultiPlayPopupManager_JoinPassRoom popup = GameRun.Find<TsUIMultiPlayPopupManager_JoinPassRoom>();
+            Multi.Type(popup, "m_inputRoomPass", "pw");
+            popup.OnMessageClickJoinRoom();
+            Assert.True(run.Until(() => Multi.Room() != null && Multi.Shows("[b]bob[/b]") && Multi.Shows("[b]ann[/b]")));
+            Assert.True(run.Sent("joinroom0,cHc="));
+        }
+    }
+}
