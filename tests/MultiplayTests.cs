@@ -121,6 +121,23 @@ static class Multi
         GameRun.TapLabel(title, "OnUIEventSelectMusic");
     }
 
+    /// <summary>Ann's room with bob in it.</summary>
+    public static void HostWith(this GameRun run, Rival bob)
+    {
+        run.CreateRoom("Fun");
+        bob.Send("joinroom0");
+        Assert.True(run.Until(() => Shows("[b]bob[/b]")));
+    }
+
+    /// <summary>Bob's room, its song chosen, with ann quick-joined.</summary>
+    public static void JoinTo(this GameRun run, Rival bob)
+    {
+        bob.Send("createroom,Bobs,").Send("foldername:11");
+        Assert.True(run.Until(() => Shows("Bobs")));
+        Lobby().OnMessageClickQuickJoin();
+        Assert.True(run.Until(() => Room() != null && Shows("[b]bob[/b]") && Shows("Title alpha")));
+    }
+
     public static bool Shows(string text) { return GameRun.Labels().Any(l => l.Contains(text)); }
 }
 
@@ -253,6 +270,299 @@ public class MultiplayTests
             popup.OnMessageClickJoinRoom();
             Assert.True(run.Until(() => Multi.Room() != null && Multi.Shows("[b]bob[/b]") && Multi.Shows("[b]ann[/b]")));
             Assert.True(run.Sent("joinroom0,cHc="));
+        }
+    }
+
+    [Fact]
+    public void AnEmptyPasswordIsNotSentAndAWrongOneIsRefused()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,cHc=").Send("foldername:11"))
+        {
+            Assert.True(run.Until(() => Multi.Shows("Bobs")));
+            GameRun.TapLabel("Bobs", "OnClick");
+            Assert.True(run.Until(() => GameRun.Find<TsUIMultiPlayPopupManager_JoinPassRoom>() != null));
+            TsUIMultiPlayPopupManager_JoinPassRoom popup = GameRun.Find<TsUIMultiPlayPopupManager_JoinPassRoom>();
+            Multi.Type(popup, "m_inputRoomPass", " ");
+            popup.OnMessageClickJoinRoom();
+            run.Wait(0.5f);
+            Assert.False(run.Sent("joinroom0"));
+            Multi.Type(popup, "m_inputRoomPass", "no");
+            popup.OnMessageClickJoinRoom();
+            Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_INCORRECTPASS")));
+            Assert.Null(Multi.Room());
+        }
+    }
+
+    [Fact]
+    public void AFullRoomIsRefused()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            Rival[] rivals = Enumerable.Range(0, 6).Select(i => new Rival(run, "r" + i, 3000 + i).Send(i == 0 ? "createroom,Full," : "joinroom0")).ToArray();
+            Assert.True(run.Until(() => Multi.Shows("6/6")));
+            GameRun.TapLabel("Full", "OnClick");
+            Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_QUICKJOINFAIL")));
+            Assert.True(run.Sent("joinroom0"));
+            foreach (Rival r in rivals) r.Dispose();
+        }
+    }
+
+    [Fact]
+    public void ANewerMusicCacheSendsTheJoinerToThePatch()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,").Send("foldername:11"))
+        {
+            run.Answer("music.getCache", "{ \"Data\": { \"Uptime\": 9 } }");
+            Assert.True(run.Until(() => Multi.Shows("Bobs")));
+            GameRun.TapLabel("Bobs", "OnClick");
+            Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_UPDATEMUSIC")));
+            GameRun.TapLabel("MULTIPLAY_POPUP_UPDATEMUSIC", "OnUIEventOK");
+            Assert.True(run.Until(() => run.Output.Contains("[MoveScene] MultiPlay -> Patch")));
+            Assert.False(run.Sent("joinroom0"));
+        }
+    }
+
+    // O5 quick-join
+    [Fact]
+    public void QuickJoinPutsThePlayerInAFreeRoomOnce()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,"))
+        {
+            Assert.True(run.Until(() => Multi.Shows("Bobs")));
+            Multi.Lobby().OnMessageClickQuickJoin();
+            Multi.Lobby().OnMessageClickQuickJoin();
+            Assert.True(run.Until(() => Multi.Room() != null && Multi.Shows("[b]bob[/b]")));
+            Assert.Single(run.Output.Split('\n'), l => l == "[room] ann: quickjoin");
+        }
+    }
+
+    [Fact]
+    public void QuickJoinWithoutAFreeRoomSaysItFailed()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            Multi.Lobby().OnMessageClickQuickJoin();
+            Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_QUICKJOINFAIL")));
+        }
+    }
+
+    // O6 chat
+    [Fact]
+    public void LobbyChatIsSentMaskedAndTheInputRestsFiveSeconds()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        {
+            Multi.Type(Multi.Lobby(), "m_uiCharInput", "you damn fool");
+            Multi.Lobby().OnCharSummit();
+            Assert.True(run.Until(() => Multi.Shows("you **** fool")));
+            Assert.True(run.Sent("chatyou **** fool"));
+            Multi.Type(Multi.Lobby(), "m_uiCharInput", "again");
+            Multi.Lobby().OnCharSummit();
+            run.Wait(0.5f);
+            Assert.False(run.Sent("chatagain"));
+            run.Wait(5);
+            Multi.Lobby().OnCharSummit();
+            Assert.True(run.Until(() => run.Sent("chatagain")));
+            run.Wait(5.5f);
+            Multi.Type(Multi.Lobby(), "m_uiCharInput", "");
+            Multi.Lobby().OnCharSummit();
+            run.Wait(0.5f);
+            Assert.False(run.Sent("chat"));
+        }
+    }
+
+    [Fact]
+    public void WaitRoomChatShowsInTheSpeakersBox()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.CreateRoom("Fun");
+            bob.Send("joinroom0").Send("chathello");
+            Multi.Type(Multi.Room(), "m_uiCharInput", "damn hi");
+            Multi.Room().OnChatSummit();
+            Assert.True(run.Until(() => Multi.Shows("hello") && Multi.Shows("**** hi")));
+            Assert.True(bob.Got("view|ann|1|0|JP|**** hi|0"));
+        }
+    }
+
+    // O7 difficulty, note speed, mirror and credit
+    [Fact]
+    public void TheWaitRoomSetsDifficultyNoteSpeedMirrorAndCredit()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.JoinTo(bob);
+            TsUIMultiPlayPopupManager_WaitRoom room = Multi.Room();
+            room.OnUIEvent_Select_Legend(true);
+            room.OnUIEvent_Select_Pro(true);
+            Assert.True(run.Until(() => run.Sent("difficulty3")));
+            Assert.Equal(eDifficulty.LEGEND, SGT.Global.Difficulty);
+            run.Wait(0.6f);
+            room.OnUIEvent_Select_Pro(true);
+            Assert.True(run.Until(() => run.Sent("difficulty2")));
+            room.OnUIEvent_AddNoteSpeed();
+            Assert.True(Multi.Shows("[b]X1.1[/b]"));
+            room.OnUIEventToggleMirror(true);
+            Assert.True(SGT.Data.Load_UseMirror());
+            room.OnUIEventToggleUserCredit(false);
+            Assert.False(SGT.Global.UseCredit);
+            Assert.True(Multi.Field<UnityEngine.GameObject>(room, "m_goReadyBtn_NoCredit").activeSelf);
+            Assert.False(Multi.Field<UnityEngine.GameObject>(room, "m_goReadyBtn").activeSelf);
+        }
+    }
+
+    // O8 pick the room's song
+    [Fact]
+    public void TheHostPicksTheSongForTheRoom()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby("11"))
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.HostWith(bob);
+            run.PickSong("Title beta");
+            Assert.True(run.Until(() => bob.Got("foldername:12,1") && Multi.Shows("Title beta") && GameRun.Find<TsUIMultiPlayPopupManager_SelectMusic>() == null));
+        }
+    }
+
+    [Fact]
+    public void OnlyTheHostPicksTheSong()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.JoinTo(bob);
+            Multi.Room().OnMessageClickSelectMusic();
+            run.Wait(0.5f);
+            Assert.Null(GameRun.Find<TsUIMultiPlayPopupManager_SelectMusic>());
+        }
+    }
+
+    // O9 ready / cancel
+    [Fact]
+    public void AGuestGetsReadyAndCancelsLockingTheCreditChoiceMeanwhile()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.JoinTo(bob);
+            TsUIMultiPlayPopupManager_WaitRoom room = Multi.Room();
+            UIButton credit = Multi.Field<UIToggle>(room, "m_toggleCredit").GetComponent<UIButton>();
+            room.OnMessageClickReady();
+            room.OnMessageClickReadyCancel();
+            Assert.True(run.Until(() => Multi.Field<UnityEngine.GameObject>(room, "m_goReadyCancelBtn").activeSelf));
+            Assert.True(run.Sent("roomgameready,1"));
+            Assert.False(credit.isEnabled);
+            run.Wait(0.6f);
+            room.OnMessageClickReadyCancel();
+            Assert.True(run.Until(() => !Multi.Field<UnityEngine.GameObject>(room, "m_goReadyCancelBtn").activeSelf));
+            Assert.True(credit.isEnabled);
+            Assert.Equal(2, run.Output.Split('\n').Count(l => l == "[room] ann: roomgameready,1"));
+        }
+    }
+
+    // O10 start the match
+    [Fact]
+    public void TheHostStartsWithASongNotOwnedBySpendingCredit()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby("11"))
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.HostWith(bob);
+            run.PickSong("Title beta");
+            Assert.True(run.Until(() => bob.Got("foldername:12,1")));
+            bob.Send("roomgameready,0");
+            run.Answer("user.useCredit", "{ \"Data\": { \"U_credit\": 2 } }");
+            Assert.True(run.Until(() => PLAYER_DATA.roomUser[1].isRoomReady));
+            Multi.Room().OnMessageClickStart();
+            Multi.Room().OnMessageClickStart();
+            Assert.True(run.Until(() => run.Output.Contains("[MoveScene] MultiPlay -> InGame")));
+            Assert.Equal(3, run.Received<user.useCredit>("user.useCredit").Data.Credit);
+            Assert.Single(run.Calls(), c => c == "user.useCredit");
+            Assert.True(run.Sent("roomgamestart, 1, 3"));
+        }
+    }
+
+    [Fact]
+    public void ACreditErrorStopsTheStartAndFreesTheCreditChoice()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.HostWith(bob);
+            run.PickSong("Title beta");
+            run.Answer("user.useCredit", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough credit\" } }");
+            Multi.Room().OnMessageClickStart();
+            Assert.True(run.Until(() => Multi.Shows("Not enough credit")));
+            Assert.True(Multi.Field<UIToggle>(Multi.Room(), "m_toggleCredit").GetComponent<UIButton>().isEnabled);
+            Assert.False(run.Sent("roomgamestart, 1, 3"));
+        }
+    }
+
+    // O11 kick
+    [Fact]
+    public void TheHostKicksAPlayer()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.HostWith(bob);
+            UIUserBox box = Multi.Field<UIUserBox[]>(Multi.Room(), "m_uiUserBox")[1];
+            box.OnUIEventKick();
+            Assert.True(run.Until(() => bob.Got("yourefire") && box.UserSeq == 0));
+            Assert.True(run.Sent("kick1"));
+        }
+    }
+
+    [Fact]
+    public void AKickedPlayerIsBackInTheLobby()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.JoinTo(bob);
+            Assert.False(Multi.Field<UnityEngine.GameObject>(Multi.Field<UIUserBox[]>(Multi.Room(), "m_uiUserBox")[0], "m_goKick").activeSelf);
+            bob.Send("kick1");
+            Assert.True(run.Until(() => Multi.Room() == null && Multi.Shows("Bobs")));
+        }
+    }
+
+    // O12 another player's profile
+    [Fact]
+    public void APlayersBoxOpensTheirProfile()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.Answer("user.getProfile", "{ \"Data\": { \"U_nick\": \"Bobby\", \"U_country\": \"us\", \"Gold\": 3 } }");
+            run.Answer("user.getProfileMusic", "{ \"Data\": [] }");
+            run.HostWith(bob);
+            Multi.Field<UIUserBox[]>(Multi.Room(), "m_uiUserBox")[1].OnUIEventProfile();
+            Assert.True(run.Until(() => GameRun.Find<TsUIOutGamePopupManager_UserProfile>() != null && Multi.Shows("Bobby")));
+            Assert.Equal(2002, run.Received<user.getProfile>("user.getProfile").Data.Get_u_seq);
+        }
+    }
+
+    // O13 leave the room, O14 leave multiplayer
+    [Fact]
+    public void LeavingTheRoomAndThenMultiplayer()
+    {
+        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.JoinTo(bob);
+            Multi.Room().OnMesssageClickExitWaitRoom();
+            GameRun.TapLabel("MULTIPLAY_POPUP_EXITROOM", "OnUIEventOK");
+            Assert.True(run.Until(() => Multi.Room() == null && Multi.Shows("Bobs")));
+            Assert.True(run.Sent("exitroom"));
+            Multi.Lobby().OnMessageClickToOutgame();
+            Assert.True(run.Until(() => run.InScene(eScene.OutGame) && GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null));
+            Assert.True(run.Sent("disconnect"));
+            Assert.False(TsMonoSingleton<CoreAsync>.Exists);
         }
     }
 }
