@@ -348,6 +348,10 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		TsMonoSingleton<ZenvaLorSDK.ZenvaLorController>.Instance.Login(new ZenvaLorSDK.ZenvaLorController.NEEventHandler(
 			(msg, cData) =>
 			{
+				// The sign-in answer names the account this one conflicts with, if any; the account
+				// choice reads it as the conflicted ID.
+				NELoginResult = msg;
+				NEIDConflicted = PmangPlusIDConflicted = ZenvaLorSDK.Util.SafeParseString((Hashtable)((Hashtable)Procurios.Public.JSON.JsonDecode(msg))["userinfo"], "conflictid");
 				OnRecvNELogin();
 			},
 			(msg, cData) =>

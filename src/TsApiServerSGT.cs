@@ -307,7 +307,7 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
                         SGT.UIMain.OpenPopup(ref err, TsUtil.Quit);
                     }                    
                 }
-                break;
+                return true;
             case 999:
                 {
                     if (TsMonoSingleton<TsUIMainManagerSGT>.Exists)
@@ -315,12 +315,12 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
                         SGT.UIMain.OpenPopup(ref err, TsUtil.Quit);
                     }
                 }
-                break;
+                return true;
             case 1000:
                 {
                     OpenPopupForceUpdate(ref err);
                 }
-                break;
+                return true;
         }
 
         return false;

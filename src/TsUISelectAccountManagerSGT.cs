@@ -240,6 +240,7 @@ public class TsUISelectAccountManagerSGT : TsMonoSingleton<TsUISelectAccountMana
 				break;
 
 			case eSelectAccount.Select_02:
+				SGT.API.Init_ForReLogin();
 				SGT.Scene.ForceRunSplash();
 				break;
 		}

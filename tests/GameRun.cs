@@ -100,6 +100,8 @@ public sealed class GameRun : IDisposable
     static void FreshProcess()
     {
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        foreach (Type t in typeof(TsMainManagerSGT).Assembly.GetTypes().Where(t => t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
+            t.BaseType.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
     }
 
     static void BuildTables(string tableFolder, string rowsFolder)
