@@ -88,4 +88,76 @@ public class SignInTests
             finally { ZenvaLorSDK.NEOnlineConflict.AccountId = string.Empty; }
         }
     }
+
+    [Theory]
+    [InlineData("{ \"Maintenance\": { \"Code\": 1 } }")]
+    [InlineData("{ \"Error\": { \"Code\": 900, \"Errmsg\": \"blocked\" } }")]
+    [InlineData("{ \"Error\": { \"Code\": 999, \"Errmsg\": \"server error\" } }")]
+    [InlineData("{ \"Error\": { \"Code\": 1000, \"Errmsg\": \"update\" } }")]
+    public void AServerStopAnswerShowsItsPopupThenQuits(string answer)
+    {
+        using (GameRun run = new GameRun().SignInAnswers().Answer("main.Request", answer))
+        {
+            run.Start();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+            Assert.DoesNotContain("Network_Check_Network_Common", GameRun.Labels());
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+            run.Run(1);
+            Assert.True(EngineLoop.Quit);
+            Assert.Equal(answer.Contains("1000"), run.Output.Contains("OpenURL"));
+        }
+    }
+
+    [Fact]
+    public void AChangedAppVersionClearsTheCachedTablesAndSavedSettingsApplyAtBoot()
+    {
+        using (GameRun run = new GameRun().SignInAnswers(uptime: 3).Answer("main.main", "{ \"Data\": {} }"))
+        {
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.SelectCountry)));
+            GameRun.TapLabel("Japan", "OnUIEventSelect");
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountry>().OnUIEventOK();
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountryConfirm>().OnUIEventOK();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            SGT.Data.Save_SoundBGM(0.25f);
+            Assert.Equal(3, SGT.Data.Load_Uptime());
+
+            run.Stop();
+            try
+            {
+                Application.version = "1.1";
+                run.Start(online: false);
+                Assert.True(run.RunUntil(() => run.InScene(eScene.Splash)));
+                Assert.Equal(0, SGT.Data.Load_Uptime());
+                Assert.False(EncryptedPlayerPrefs.HasKey("Key_UserInfoTable"));
+                Assert.Equal(0.25f, SGT.Global.Sound_BGM);
+                Assert.Equal(0.25f, SGT.Sound.GetVolume(eSoundType.SoundMainBGM));
+            }
+            finally { Application.version = "1.0"; }
+        }
+    }
+
+    [Fact]
+    public void OfflineTheOnlineOnlyScreensStayShut()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Start(online: false);
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
+            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.Run(1);
+            TsUIOutGameMyInfomationController info = GameRun.Find<TsUIOutGameMyInfomationController>();
+            info.OnUIEventOpenStore_CP();
+            info.OnUIEventOpenStore_Credit();
+            info.OnUIEventOpenUserInfomation();
+            GameRun.Find<TsUIOutGameMainManager_Main>().OnUIEventChampionsTour();
+            GameRun.Find<TsUIOutGameMainManager_Main>().OnUIEventOpenEventMode();
+            run.Run(2);
+            Assert.Null(GameRun.Find<TsUIMessageBoxManager>());
+            Assert.Equal(ePanelOutGame.Main, SGT.UIOutGame.CurrentMode);
+            Assert.True(run.InScene(eScene.OutGame));
+        }
+    }
 }
