@@ -160,4 +160,44 @@ public class SignInTests
             Assert.True(run.InScene(eScene.OutGame));
         }
     }
+
+    [Fact]
+    public void AFailedJoinGivesTheWaitingRequestMinusOneAndARetryJoinsAndLogsIn()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Answer("user.userJoin", "[ { \"Error\": { \"Code\": 5, \"Errmsg\": \"join failed\" } }, { \"Data\": { \"U_seq\": 2002, \"U_id\": \"guest2002\" } } ]");
+            run.Answer("user.userLogin", "[ { \"Error\": { \"Code\": 998 } }, " + User(2002, "jp", 4).Replace("\"U_join_type\"", "\"U_avatar\": 7, \"U_join_type\"") + " ]");
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.SelectCountry)));
+            GameRun.TapLabel("Japan", "OnUIEventSelect");
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountry>().OnUIEventOK();
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountryConfirm>().OnUIEventOK();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+            Assert.Contains("ReqMsg : getCollection\n\t Error : errorRetCode(Code: -1", run.Output);
+            Assert.DoesNotContain("main.getCollection", run.Calls());
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            Assert.True(SGT.Table.GetTable<UserMusicTable>().DicUserMusicTable.ContainsKey(3));
+            Assert.True(SGT.Table.GetTable<UserAvatarTable>().ContainsKey(7));
+            Assert.Equal(2002, SGT.Table.GetTable<UserInfoTable>().GetUserInfoData().iUserSeq);
+        }
+    }
+
+    [Fact]
+    public void PatchRunsItsStepsInOrderAndDownloadsAMissingAvatar()
+    {
+        using (GameRun run = new GameRun().SignInAnswers(registered: true))
+        {
+            run.CdnFile("AssetBundles/Windows/avatar/avatar_007.ab", new byte[] { 1, 2, 3 });
+            run.Answer("main.avatarList", "{ \"Data\": [ { \"Idx\": 7, \"Down_status\": 1, \"Resource_name\": \"avatar_007\" }, { \"Idx\": 1, \"Resource_name\": \"avatar_001\" } ] }");
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            Assert.Equal(new[] { "main.getCollection", "main.avatarList", "main.titleList", "store.itemStoreList", "main.getLocalPush", "music.getReviewPoint",
+                "user.getAllPoint", "user.getUserCollection", "user.userTitleList", "eventMode.getEventMain", "music.getCache" },
+                run.Calls().SkipWhile(c => c != "main.getCollection").Take(11));
+            Assert.True(SGT.File.ExistsFile("avatar_007", eAssetBundleType.avatar));
+            Assert.False(SGT.File.ExistsFile("avatar_001", eAssetBundleType.avatar));
+        }
+    }
 }
