@@ -2504,7 +2504,7 @@ public class TsDataManagerSGT : TsMonoSingleton<TsDataManagerSGT>
 
         //-------------------------------------------------------------------------
         cUserInfoTable = SGT.Table.GetTable<UserInfoTable>();
-        if( null != cUserInfoTable )
+        if( null == cUserInfoTable )
         {
             yield break;
         }

@@ -200,4 +200,61 @@ public class SignInTests
             Assert.False(SGT.File.ExistsFile("avatar_001", eAssetBundleType.avatar));
         }
     }
+
+    [Fact]
+    public void PendingChangesAreUploadedInOrderAndKeptUntilTheServerConfirms()
+    {
+        using (GameRun run = new GameRun().SignInAnswers(registered: true).Answer("user.userLogin", User(1001, "jp", 4)))
+        {
+            run.Answer("user.setBookmark", "{ \"Error\": { \"Code\": 5, \"Errmsg\": \"busy\" } }");
+            run.Answer("user.updateScore", "{ \"Data\": { \"U_gold\": 410 } }");
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            SGT.Data.UpdateScore_GameClear(3, eDifficulty.PRO, 98000, eGrade.S, eComboGrade.AllCombo, 10, 0, 0, 1f);
+            SGT.Data.UpdateMusicReviewPoint(3, 2, 4);
+            SGT.Data.BuyMusicForGP_withOffline(5, 100);
+            SGT.Table.GetTable<FavoriteDataTable>().UpdateFavorite(3, true);
+            SGT.Data.Save_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite, true);
+            SGT.Data.UploadInfoIfHasRenewal();
+            Assert.True(run.RunUntil(() => run.Calls().Contains("user.setBookmark")));
+            run.Run(1);
+            Assert.Equal(new[] { "user.updateScore", "user.musicPointReview", "user.buyMusic", "user.setBookmark" },
+                run.Calls().Where(c => c.StartsWith("user.") && !c.StartsWith("user.get") && c != "user.userLogin" && c != "user.userTitleList"));
+            Assert.Equal(98000, run.Received<user.updateScore>("user.updateScore").Data.Score_list[0].Score);
+            Assert.Equal(4, run.Received<user.musicPointReview>("user.musicPointReview").Data.Review_point[0].Point);
+            Assert.Equal(5, run.Received<user.buyMusic>("user.buyMusic").Data.Idx);
+            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateScore));
+            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateMusicReviewPoint));
+            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_BuyMusic));
+            Assert.True(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite));
+            Assert.Equal(410, SGT.Table.GetTable<UserInfoTable>().GetUserGP());
+        }
+    }
+
+    [Fact]
+    public void AnotherAccountsSignInWipesTheLocalDataAndAsksToQuit()
+    {
+        using (GameRun run = new GameRun().SignInAnswers(registered: true))
+        {
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            string strFirst = SGT.Data.Load_SNSID();
+            SGT.Data.UpdateMusicReviewPoint(3, 2, 4);
+
+            run.Stop();
+            try
+            {
+                SystemInfo.deviceUniqueIdentifier = "another-phone";
+                run.SignInAnswers(registered: true).Start();
+                Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Common_DifferentAccount_RestartGame")));
+                Assert.NotEqual(strFirst, SGT.Data.Load_SNSID());
+                Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateMusicReviewPoint));
+                Assert.False(EncryptedPlayerPrefs.HasKey("Key_Version"));
+                GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+                run.Run(1);
+                Assert.True(EngineLoop.Quit);
+            }
+            finally { SystemInfo.deviceUniqueIdentifier = null; }
+        }
+    }
 }
