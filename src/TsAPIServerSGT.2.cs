@@ -363,6 +363,8 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
         TsUtil.Log("[ReqGetCountryRank-OnRecv] " + GetEndTime() );
 
         GetCountryRankReturn = data;
+        CountryTable cCountryTable = SGT.Table.GetTable<CountryTable>();
+        if (null != cCountryTable) cCountryTable.LoadServerData(data);
     }
 
     public void ReqGetCountryMyRank(eCountry _eCountry, int _iStartRank, int _iListCount, Action<rank.getCountryMyRankReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup)

@@ -15,7 +15,7 @@ namespace main {
     private common.errorRetCode _error;
     private string _mode;
     private string _call;
-    private getCollectionRetDataInfo _data;
+    private System.Collections.Generic.List<getCollectionRetDataInfo> _data;
     private common.maintenanceData _maintenance;
 
     public Isset __isset;
@@ -53,7 +53,7 @@ namespace main {
       }
     }
 
-    public getCollectionRetDataInfo Data {
+    public System.Collections.Generic.List<getCollectionRetDataInfo> Data {
       get {
         return _data;
       }
@@ -111,9 +111,19 @@ namespace main {
               }
               break;
             case 4:
-              if (field.Type == Thrift.Protocol.TType.Struct) {
-                Data = new getCollectionRetDataInfo();
-                Data.Read(iprot);
+              if (field.Type == Thrift.Protocol.TType.List) {
+                {
+                  Data = new System.Collections.Generic.List<getCollectionRetDataInfo>();
+                  Thrift.Protocol.TList _list2 = iprot.ReadListBegin();
+                  for( int _i1 = 0; _i1 < _list2.Count; ++_i1)
+                  {
+                    getCollectionRetDataInfo _elem3;
+                    _elem3 = new getCollectionRetDataInfo();
+                    _elem3.Read(iprot);
+                    Data.Add(_elem3);
+                  }
+                  iprot.ReadListEnd();
+                }
               } else { 
                 Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
               }
@@ -173,10 +183,17 @@ namespace main {
         }
         if (Data != null && __isset.data) {
           field.Name = "data";
-          field.Type = Thrift.Protocol.TType.Struct;
+          field.Type = Thrift.Protocol.TType.List;
           field.ID = 4;
           oprot.WriteFieldBegin(field);
-          Data.Write(oprot);
+          {
+            oprot.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, Data.Count));
+            foreach (getCollectionRetDataInfo _iter4 in Data)
+            {
+              _iter4.Write(oprot);
+            }
+            oprot.WriteListEnd();
+          }
           oprot.WriteFieldEnd();
         }
         if (Maintenance != null && __isset.maintenance) {
