@@ -94,6 +94,8 @@ public class TsUIOutGameManagerSGT : TsMonoSingleton<TsUIOutGameManagerSGT>
         ChangeOutGameMode(ePanelOutGame.Main);
 
         CheckNotifyGuestLoginAfterInstall();
+        CheckOpenNotice();
+        CheckMigrationNoticeForChina();
     }
 
     #region <-- add / del event-->

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using ICSharpCode.SharpZipLib.BZip2;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The parts no single screen owns but every screen rests on (group P).</summary>
+public class CoreTests
+{
+    static GameRun AtMainMenu(GameRun run, Action started = null)
+    {
+        run.Start();
+        started?.Invoke();
+        Assert.True(run.RunUntil(() => run.InScene(eScene.SelectCountry) || run.InScene(eScene.OutGame)));
+        if (run.InScene(eScene.SelectCountry))
+        {
+            GameRun.TapLabel("Japan", "OnUIEventSelect");
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountry>().OnUIEventOK();
+            GameRun.Find<TsUISelectCountryPopupManager_SelectCountryConfirm>().OnUIEventOK();
+        }
+        Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        run.Run(1);
+        return run;
+    }
+
+    static TsMusicItemData Song(string title, bool hasFile, int buyTime)
+    {
+        TsMusicItemData data = new TsMusicItemData(TsMusicItemData.eType.Music);
+        data.m_strTitle = title;
+        data.m_bHasMusicFile = hasFile;
+        data.m_iBuyTimeIndex = buyTime;
+        data.m_eMusicLoadType = eMusicLoadType.Download;
+        return data;
+    }
+
+    [Fact]
+    public void SortsPutSongsWithFilesFirstThenOrderByTheKey()
+    {
+        List<TsMusicItemData> list = new List<TsMusicItemData> { Song("b", false, 1), Song("c", true, 2), Song("a", true, 3) };
+        list.Sort(TsSortMusicList.SortByTitle_CheckHasMusicFile_AscendingOrder);
+        Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
+        list.Sort(TsSortMusicList.SortByBuyTimeIndex_CheckHasMusicFile_DescendingOrder);
+        Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
+        list.Sort(TsSortMusicList.SortByTitle_DescendingOrder);
+        Assert.Equal(new[] { "c", "b", "a" }, list.ConvertAll(s => s.m_strTitle).ToArray());
+    }
+
+    [Fact]
+    public void TablesComeFromTheServerAndFromTheSavedBytesAfterARestart()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Answer("main.getLocalPush", @"{ ""Data"": [ { ""I_LocalPushID"": 1001, ""S_LocalPushRegisterType"": 1, ""I_TimeForSeconds"": 7200,
+                ""S_JsonMessage_en"": ""come back"", ""S_JsonMessage_cn"": """", ""S_JsonMessage_jp"": """" } ] }");
+            AtMainMenu(run);
+            Assert.Equal(7200000L, SGT.Table.GetTable<LocalPushTable>().GetTimeForMilliSeconds(1001));
+
+            run.Stop();
+            run.Start(online: false);
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
+            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            Assert.Equal(7200000L, SGT.Table.GetTable<LocalPushTable>().GetTimeForMilliSeconds(1001));
+        }
+    }
+
+    [Fact]
+    public void LocalPushesAreScheduledWhenTheGameGoesToTheBackground()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Answer("main.getLocalPush", @"{ ""Data"": [ { ""I_LocalPushID"": 1001, ""S_LocalPushRegisterType"": 1, ""I_TimeForSeconds"": 60,
+                ""S_JsonMessage_en"": ""come back"", ""S_JsonMessage_cn"": """", ""S_JsonMessage_jp"": """" } ] }");
+            AtMainMenu(run);
+            EngineLoop.Pause(true);
+            Assert.Contains("[LocalPush] 1001 at " + DateTime.Now.AddSeconds(60).ToString("yyyy-MM-dd HH:mm"), run.Output);
+        }
+    }
+
+    [Fact]
+    public void ALongAbsenceIsLogged()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            AtMainMenu(run);
+            EngineLoop.Pause(true);
+            EngineLoop.Step(170f);
+            EngineLoop.Pause(false);
+            run.Run(2);
+            Assert.DoesNotContain("user.hibernationLog", run.Calls());
+            EngineLoop.Pause(true);
+            EngineLoop.Step(181f);
+            EngineLoop.Pause(false);
+            Assert.True(run.RunUntil(() => Array.IndexOf(run.Calls(), "user.hibernationLog") >= 0, 5));
+        }
+    }
+
+    [Fact]
+    public void TheCodecReadsBothAnswerFormsAndRejectsABrokenOne()
+    {
+        common.errorRetCode code = new common.errorRetCode { Code = 998, Errmsg = "x" };
+        Assert.Equal(998, TsNetworkManagerSGT.Deserialize<common.errorRetCode>(TsNetworkManagerSGT.Serialize(code)).Code);
+
+        MemoryStream thrift = new MemoryStream();
+        code.Write(new Thrift.Protocol.TBinaryProtocol(new Thrift.Transport.TStreamTransport(null, thrift)));
+        MemoryStream bz = new MemoryStream();
+        BZip2.Compress(new MemoryStream(thrift.ToArray()), bz, false, 9);
+        Assert.Equal("x", TsNetworkManagerSGT.Deserialize<common.errorRetCode>("$$compressed$$" + Convert.ToBase64String(bz.ToArray())).Errmsg);
+
+        byte[] negativeLength = { (byte)Thrift.Protocol.TType.String, 0, 2, 0xFF, 0xFF, 0xFF, 0xFF };
+        Assert.Null(TsNetworkManagerSGT.Deserialize<common.errorRetCode>(Convert.ToBase64String(ZipHelper.Zip(negativeLength))));
+    }
+
+    [Fact]
+    public void ARepeatedCallWhilePendingIsRefusedAndASilentServerTimesOut()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Start(online: false);
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;
+            List<int> codes = new List<int>();
+            main.Request req = new main.Request { Call = "init", Data = new main.initDataInfo() };
+            TsNetworkManagerSGT.Instance.SendReqForRouter<main.Request, main.initReturn>(req, a => codes.Add(a.Error.Code), url);
+            TsNetworkManagerSGT.Instance.SendReqForRouter<main.Request, main.initReturn>(req, a => codes.Add(a.Error.Code), url);
+            Assert.Equal(new[] { 9999 }, codes.ToArray());
+            Assert.True(run.RunUntil(() => codes.Count == 2, 10));
+            Assert.Equal(-1, codes[1]);
+            Assert.True(Time.time >= 7f);
+            silent.Stop();
+        }
+    }
+
+    [Fact]
+    public void CryptoHelpersRoundTrip()
+    {
+        string chart = "<xml>notes</xml>";
+        Assert.NotEqual(chart, CsLoadingMusicData.AES_encrypt(chart, "TsChartMasterKey0123456789ABCDEF"));
+        Assert.Equal(chart, TsUtil.Decrypt(TsUtil.Encrypt(chart)));
+        Assert.Equal("가나", TsUtil.Base64Decoding(TsUtil.Base64Encoding("가나")));
+        byte[] data = Encoding.UTF8.GetBytes("abcabcabcabc");
+        Assert.Equal(data, ZipHelper.Unzip(ZipHelper.Zip(data)));
+    }
+
+    [Fact]
+    public void TheDailyNoticeOpensOnTheMainMenuUntilItIsPutOffForToday()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Rows("Notice", "INSERT INTO \"Notice\" VALUES (1, 'spring', '', '', 1);");
+            AtMainMenu(run);
+            TsUIOutGamePopupManager_Notice notice = GameRun.Find<TsUIOutGamePopupManager_Notice>();
+            Assert.NotNull(notice);
+            notice.OnUIEventDontShowToday();
+            Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), SGT.Data.Load_NoticeDontShowDay());
+
+            run.Stop();
+            AtMainMenu(run.SignInAnswers(registered: true));
+            Assert.Null(GameRun.Find<TsUIOutGamePopupManager_Notice>());
+        }
+    }
+
+    [Fact]
+    public void AnAccountInChinaIsOfferedTheTransferByEmail()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Answer("user.getTransferId", "{ \"Data\": { \"Transfer_id\": \"AB12CD\" } }");
+            run.Answer("user.transferUser", "{ \"Data\": {} }");
+            AtMainMenu(run, () => SGT.Global.GeoIPCountry = eCountry.CN);
+            Assert.Contains("[b]AB12CD[/b]", GameRun.Labels());
+            GameRun.Find<TsUIOutGamePopupManager_Migration>().OnUIEventSendEmail();
+            TsUIOutGamePopupManager_Migration_SendEmail send = GameRun.Find<TsUIOutGamePopupManager_Migration_SendEmail>();
+            send.m_inputEmail.value = "not-an-address";
+            send.OnUIEventSendEmail();
+            run.Run(1);
+            Assert.DoesNotContain("user.transferUser", run.Calls());
+            send.m_inputEmail.value = "player@example.com";
+            send.OnUIEventSendEmail();
+            Assert.True(run.RunUntil(() => run.Received<user.transferUser>("user.transferUser") != null));
+        }
+    }
+
+    [Fact]
+    public void ASongFileIsDownloadedCheckedVersionedAndDeleted()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            AtMainMenu(run);
+            string url = SGT.File.GetAssetBundleDownloadURL("song1", eAssetBundleType.music, TsMusicAssetType.PlayData);
+            run.CdnFile(url.Substring(url.IndexOf("/cdn/") + 5), new byte[] { 80, 75, 5, 6, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
+            List<TsDownloadEvents> events = new List<TsDownloadEvents>();
+            SGT.File.DownloadAssetBundleInMusic((e, p) => events.Add(e), "song1", TsMusicAssetType.PlayData);
+            Assert.True(run.RunUntil(() => events.Contains(TsDownloadEvents.Completed) || events.Contains(TsDownloadEvents.Failed)));
+            Assert.True(SGT.File.ExistsMusicAnyOne("song1"));
+            SGT.File.SaveMusicVersion("song1", 3);
+            Assert.Equal(3, SGT.File.LoadMusicVersion("song1"));
+            SGT.File.DeleteMusic("song1");
+            Assert.False(SGT.File.ExistsMusicAnyOne("song1"));
+        }
+    }
+
+    static void Inspector(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+    }
+
+    [Fact]
+    public void TheTestScreensRunWithTheirInspectorValues()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            AtMainMenu(run);
+            MemoryStream zip = new MemoryStream();
+            using (var archive = new System.IO.Compression.ZipArchive(zip, System.IO.Compression.ZipArchiveMode.Create, true))
+                archive.CreateEntry("canon.ogg");
+            run.CdnFile("tests/Windows/canon", zip.ToArray());
+
+            new GameObject("TsCacheFileManager2").AddComponent<TsCacheFileManager2>();
+            TestBase testBase = new GameObject("TestBase").AddComponent<TestBase>();
+            TsTestAssetBundle bundles = new GameObject("TsTestAssetBundle").AddComponent<TsTestAssetBundle>();
+            Inspector(testBase, "testMusicBundle", "song1");
+            Inspector(bundles, "serverURLs", new[] { SGT.Router.CDNServer + "/tests/" });
+            Inspector(bundles, "bundleName", "canon");
+            testBase.Login();
+            testBase.CheckLatestFileVersion();
+            bundles.DoDownload();
+            Assert.True(run.RunUntil(() => run.Output.Contains("Get All Aseset Names: canon.ogg") && run.Output.Contains("TestDownloadFiles Download Event( Completed )")));
+            Assert.Contains("TestBase.LogInCallback True isGuestLogin(True)", run.Output);
+        }
+    }
+
+    [Fact]
+    public void TheAdDownloadListSurvivesARestartAndIsTakenOnce()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            AtMainMenu(run);
+            SGT.ADDownloadMusic.AddADDownloadMusic(7);
+            run.Stop();
+            AtMainMenu(run.SignInAnswers(registered: true));
+            Assert.Equal(new[] { 7 }, SGT.ADDownloadMusic.GetADDownloadMusicList().ToArray());
+            Assert.True(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
+            Assert.False(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
+        }
+    }
+}
