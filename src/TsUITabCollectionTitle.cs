@@ -13,7 +13,7 @@ public class TsUITabCollectionTitle : MonoBehaviour, IMessageBase
 	private bool m_init;
 	private AssetLoader m_assetLoader = new AssetLoader();
 	private List<TitleListData> m_list = new List<TitleListData>();
-	private int m_selectTitleIdx = -1;
+	private int m_iSelectTitleIdx = -1;
 
 	private void OnEnable()
 	{
@@ -73,7 +73,7 @@ public class TsUITabCollectionTitle : MonoBehaviour, IMessageBase
 		{
 			return;
 		}
-		this.m_selectTitleIdx = this.m_list[index].iIndex;
+		this.m_iSelectTitleIdx = this.m_list[index].iIndex;
 		this.ReqUpdateUserTitle();
 	}
 
@@ -85,7 +85,7 @@ public class TsUITabCollectionTitle : MonoBehaviour, IMessageBase
 			return;
 		}
 		SGT.UIMain.ActivateWaiting(true);
-		SGT.API.ReqUpdateUserTitle(this.m_selectTitleIdx, new Action<user.updateUserTitleReturn>(this.OnRecvUpdateUserTitle), new Action<common.errorRetCode, bool>(this.OnErrorUpdateUserTitle), true);
+		SGT.API.ReqUpdateUserTitle(this.m_iSelectTitleIdx, new Action<user.updateUserTitleReturn>(this.OnRecvUpdateUserTitle), new Action<common.errorRetCode, bool>(this.OnErrorUpdateUserTitle), true);
 	}
 
 	/// <summary>
@@ -97,7 +97,7 @@ public class TsUITabCollectionTitle : MonoBehaviour, IMessageBase
 		UserInfoTable userInfoTable = SGT.Table.GetTable<UserInfoTable>();
 		if (userInfoTable != null)
 		{
-			userInfoTable.UpdateTitle_Server(this.m_selectTitleIdx);
+			userInfoTable.UpdateTitle_Server(this.m_iSelectTitleIdx);
 		}
 		this.m_listView.Refresh();
 		SGT.UIOutGame.Refresh_MySong();
