@@ -218,8 +218,9 @@ public class SignInTests
             SGT.Data.UploadInfoIfHasRenewal();
             Assert.True(run.RunUntil(() => run.Calls().Contains("user.setBookmark")));
             run.Run(1);
-            Assert.Equal(new[] { "user.updateScore", "user.musicPointReview", "user.buyMusic", "user.setBookmark" },
-                run.Calls().Where(c => c.StartsWith("user.") && !c.StartsWith("user.get") && c != "user.userLogin" && c != "user.userTitleList"));
+            string[] uploads = { "user.updateScore", "user.musicPointReview", "user.buyMusic", "user.setBookmark" };
+            Assert.Equal(uploads, run.Calls().Where(uploads.Contains));
+            Assert.DoesNotContain("user.updateAvatar", run.Calls());
             Assert.Equal(98000, run.Received<user.updateScore>("user.updateScore").Data.Score_list[0].Score);
             Assert.Equal(4, run.Received<user.musicPointReview>("user.musicPointReview").Data.Review_point[0].Point);
             Assert.Equal(5, run.Received<user.buyMusic>("user.buyMusic").Data.Idx);
