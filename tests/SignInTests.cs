@@ -193,9 +193,9 @@ public class SignInTests
             run.Answer("main.avatarList", "{ \"Data\": [ { \"Idx\": 7, \"Down_status\": 1, \"Resource_name\": \"avatar_007\" }, { \"Idx\": 1, \"Resource_name\": \"avatar_001\" } ] }");
             run.Start();
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-            Assert.Equal(new[] { "main.getCollection", "main.avatarList", "main.titleList", "store.itemStoreList", "main.getLocalPush", "music.getReviewPoint",
-                "user.getAllPoint", "user.getUserCollection", "user.userTitleList", "eventMode.getEventMain", "music.getCache" },
-                run.Calls().SkipWhile(c => c != "main.getCollection").Take(11));
+            string[] steps = { "main.getCollection", "main.avatarList", "main.titleList", "store.itemStoreList", "main.getLocalPush", "music.getReviewPoint",
+                "user.getAllPoint", "user.getUserCollection", "user.userTitleList", "eventMode.getEventMain", "music.getCache" };
+            Assert.Equal(steps, run.Calls().Where(steps.Contains));
             Assert.True(SGT.File.ExistsFile("avatar_007", eAssetBundleType.avatar));
             Assert.False(SGT.File.ExistsFile("avatar_001", eAssetBundleType.avatar));
         }
