@@ -68,6 +68,7 @@ public sealed class GameRun : IDisposable
         Answer("user.userJoin", @"{ ""Data"": { ""U_seq"": 1001, ""U_id"": ""guest1001"" } }");
         Answer("music.getCache", "{ \"Data\": { \"Uptime\": " + uptime + " } }");
         Answer("user.getUnpaidUserCpList", "{ \"Data\": [] }");
+        Answer("post.getPostTime", "{ \"Data\": { \"Time\": 0 } }");
         Rows("Country", "INSERT INTO \"Country\" VALUES ('US', 'USA', 840, 'Y', 'Y', 'United States', 'United States', 'US', 'US', 0, 0, 0);");
         Rows("Country", "INSERT INTO \"Country\" VALUES ('JP', 'JPN', 392, 'Y', 'Y', 'Japan', 'Japan', 'JP', 'JP', 0, 0, 0);");
         return this;
