@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -240,6 +241,86 @@ public class SettingsTests
         {
             Open(run).OnUIEventClose();
             Assert.True(run.RunUntil(() => !SGT.UIOutGame.IsActivePanel(ePanelOutGame.Settings)));
+        }
+    }
+
+    /// <summary>A downloaded song with a music video: its files on the file server, and on the device unless left out.</summary>
+    static string Song(GameRun run, int index, bool videoOnDevice = true)
+    {
+        run.Rows("Music", string.Format("INSERT INTO Music (i_MusicIndex, i_UseMovie, i_PurchaseLinkType, i_MusicLoadType, s_CDNPath) VALUES ({0}, 1, 1, 1, 'song{0}');", index));
+        run.Rows("MusicInfo", string.Format("INSERT INTO EN (i_MusicIndex, s_MusicTitle) VALUES ({0}, 'Song {0}');", index));
+        string folder = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + index);
+        Directory.CreateDirectory(folder);
+        foreach (string file in new[] { "", "_pre_", "_img_", "_wideimg_", "_bga_" })
+        {
+            string name = file + "song" + index + (file == "_bga_" ? ".mp4" : ".ab");
+            run.CdnFile("AssetBundles/Windows/music/song" + index + "/" + name, new byte[100]);
+            if (file != "_bga_" || videoOnDevice) File.WriteAllBytes(Path.Combine(folder, name), new byte[100]);
+        }
+        return Path.Combine(folder, "_bga_song" + index + ".mp4");
+    }
+
+    static T Row<T>(string title) where T : Component
+    {
+        return Object.FindObjectsOfType(typeof(T)).Cast<T>().First(r => r.gameObject.activeInHierarchy
+            && r.GetComponentsInChildren<UILabel>().Any(l => l.text == "[b]" + title + "[/b]"));
+    }
+
+    /// <summary>Opens Edit My Songs; as in the scene, the video rows carry their behaviour and sit in the panel's scroll view.</summary>
+    static TsUIOutGameEditBGAManager EditMySongs(GameRun run)
+    {
+        TsUIOutGameSettingManager settings = Open(run);
+        TsUIOutGameEditBGAManager videos = SGT.UIOutGame.m_cTsUIOutGameEditMySongsManager.m_cTsUIOutGameEditBGAManager;
+        videos.m_listViewMusicList.m_pfItem.AddComponent<TsUIEditBGAItemController>();
+        videos.m_scEditMusicList = videos.m_listViewMusicList.ScrollView;
+        settings.OnUIEventEditMySongs();
+        Assert.True(run.RunUntil(() => MenuRun.Shows("Song 7") && Object.FindObjectsOfType(typeof(TsUIEditBGAItemController)).Length > 1));
+        return videos;
+    }
+
+    [Fact]
+    public void MusicVideosAreSelectedDeletedAndDownloaded()
+    {
+        GameRun run = new GameRun().SignInAnswers(registered: true);
+        string video7 = Song(run, 7), video8 = Song(run, 8, videoOnDevice: false);
+        using (run)
+        {
+            TsUIOutGameEditBGAManager videos = EditMySongs(run);
+            Assert.True(Row<TsUIEditBGAItemController>("Song 7").m_goDeleteBGA.activeSelf);
+            Assert.True(Row<TsUIEditBGAItemController>("Song 8").m_goDownloadBGA.activeSelf);
+
+            videos.OnUIEventSelectAll(true);
+            Assert.True(Row<TsUIEditBGAItemController>("Song 8").m_toggleSelect.value);
+            videos.OnUIEventDeleteBGA();
+            MenuRun.Popups.m_cTsUIOutGamePopupManager_EditMysongs_Confirm.OnUIEventOK();
+            Assert.True(run.RunUntil(() => !File.Exists(video7)));
+            Assert.True(run.RunUntil(() => Row<TsUIEditBGAItemController>("Song 7").m_goDownloadBGA.activeSelf));
+
+            Row<TsUIEditBGAItemController>("Song 8").OnUIEventSelect(true);
+            videos.OnUIEventDownloadBGA();
+            MenuRun.Popups.m_cTsUIOutGamePopupManager_OkCancel_Big.OnUIEventOK();
+            Assert.True(run.RunUntil(() => File.Exists(video8)));
+            Assert.False(File.Exists(video7));
+            Assert.True(run.RunUntil(() => !MenuRun.Popups.m_cTsUIOutGamePopupManager_StoreMusic_DownloadAll_BGA.gameObject.activeSelf));
+            videos.OnUIEventDownloadAllBGA();
+            Assert.True(run.RunUntil(() => File.Exists(video7)));
+        }
+    }
+
+    [Fact]
+    public void ASongsFilesAreDeletedAfterConfirmation()
+    {
+        GameRun run = new GameRun().SignInAnswers(registered: true);
+        Song(run, 7);
+        using (run)
+        {
+            EditMySongs(run);
+            Row<TsUIEditMusicItemController>("Song 7").OnUIEventDelete();
+            Assert.True(MenuRun.Shows("Song 7"));
+            MenuRun.Popups.m_cTsUIOutGamePopupManager_CancelDelete.OnUIEventOK();
+            Assert.False(Directory.Exists(Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song7")));
+            Assert.False(SGT.Table.GetTable<MusicTable>().HasMusicFile(7));
+            Assert.DoesNotContain(Object.FindObjectsOfType(typeof(TsUIEditMusicItemController)).Cast<TsUIEditMusicItemController>(), r => r.gameObject.activeInHierarchy && r.m_labelTitle.text.Contains("Song 7"));
         }
     }
 }
