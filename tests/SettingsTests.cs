@@ -245,9 +245,9 @@ public class SettingsTests
     }
 
     /// <summary>A downloaded song with a music video: its files on the file server, and on the device unless left out.</summary>
-    static string Song(GameRun run, int index, bool videoOnDevice = true)
+    static string Song(GameRun run, int index, bool videoOnDevice = true, int version = 0)
     {
-        run.Rows("Music", string.Format("INSERT INTO Music (i_MusicIndex, i_UseMovie, i_PurchaseLinkType, i_MusicLoadType, s_CDNPath) VALUES ({0}, 1, 1, 1, 'song{0}');", index));
+        run.Rows("Music", string.Format("INSERT INTO Music (i_MusicIndex, i_UseMovie, i_PurchaseLinkType, i_MusicLoadType, s_CDNPath, i_MusicVersion) VALUES ({0}, 1, 1, 1, 'song{0}', {1});", index, version));
         run.Rows("MusicInfo", string.Format("INSERT INTO EN (i_MusicIndex, s_MusicTitle) VALUES ({0}, 'Song {0}');", index));
         string folder = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + index);
         Directory.CreateDirectory(folder);
@@ -308,13 +308,17 @@ public class SettingsTests
     }
 
     [Fact]
-    public void ASongsFilesAreDeletedAfterConfirmation()
+    public void ASongIsDeletedAfterConfirmationAndAnOldOneUpdated()
     {
         GameRun run = new GameRun().SignInAnswers(registered: true);
         Song(run, 7);
+        Song(run, 8, version: 2);
         using (run)
         {
             EditMySongs(run);
+            Assert.False(Row<TsUIEditMusicItemController>("Song 7").m_goButton_Update.activeSelf);
+            Row<TsUIEditMusicItemController>("Song 8").OnUIEventUpdate();
+            Assert.True(MenuRun.Popups.m_cTsUIOutGamePopupManager_StoreMusic_Download.gameObject.activeSelf);
             Row<TsUIEditMusicItemController>("Song 7").OnUIEventDelete();
             Assert.True(MenuRun.Shows("Song 7"));
             MenuRun.Popups.m_cTsUIOutGamePopupManager_CancelDelete.OnUIEventOK();
