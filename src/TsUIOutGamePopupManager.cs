@@ -7,6 +7,8 @@ using System;
 /// cancel through that table. Each dialog's own SetPopup and OnUIEventCancel decide what becomes
 /// visible and what callbacks run; this class only picks the target.
 /// </summary>
+// Runs before the panels, so a back key that starts closing a popup leaves the panels beneath it alone.
+[DefaultExecutionOrder(-1)]
 public class TsUIOutGamePopupManager : MonoBehaviour
 {
 	//Popup

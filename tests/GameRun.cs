@@ -100,6 +100,8 @@ public sealed class GameRun : IDisposable
     static void FreshProcess()
     {
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        foreach (Type t in typeof(SGT).Assembly.GetTypes().Select(t => t.BaseType).Where(b => b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
+            t.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
     }
 
     static void BuildTables(string tableFolder, string rowsFolder)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player's frame loop, Time, coroutines and their yield instructions, and
 // Invoke. Stand-in only:
-//   EngineLoop.Step(float deltaTime)  runs one frame: Start, Update, Invoke, coroutines, LateUpdate,
+//   EngineLoop.Step(float deltaTime)  runs one frame: Start, Update, Invoke, coroutines, LateUpdate
+//                                     (behaviours in [DefaultExecutionOrder] order, then creation order),
 //                                     end of frame, then deferred Destroy and pending scene loads.
 //                                     While WWW requests are in flight it first waits for one to end,
 //                                     at most deltaTime of real time, so game time never outruns them.
@@ -13,6 +14,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -50,10 +52,18 @@ namespace UnityEngine
 			if (s_bQuitRequested) Shutdown();
 		}
 
+		static readonly Dictionary<Type, int> s_dicOrder = new Dictionary<Type, int>();
+		static int Order(MonoBehaviour mb)
+		{
+			Type t = mb.GetType();
+			if (!s_dicOrder.TryGetValue(t, out int order))
+				s_dicOrder[t] = order = ((DefaultExecutionOrder)Attribute.GetCustomAttribute(t, typeof(DefaultExecutionOrder)))?.order ?? 0;
+			return order;
+		}
 		static MonoBehaviour[] Live()
 		{
 			s_lstBehaviours.RemoveAll(mb => mb.m_bDead);
-			return s_lstBehaviours.ToArray();
+			return s_lstBehaviours.OrderBy(Order).ToArray();
 		}
 		static void Each(MonoBehaviour[] all, string name)
 		{
