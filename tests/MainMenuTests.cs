@@ -213,6 +213,11 @@ public class MainMenuTests
         {
             run.Rows("SystemString", Menu.Text(eSystemStringType.Common_Exit, "Quit the game?"));
             Menu.Enter(run);
+            Assert.NotNull(GameRun.Find<TsUIOutGamePopupManager_Notice>());
+            Input.PressKey(KeyCode.Escape);
+            run.Run(1);
+            Assert.Null(GameRun.Find<TsUIOutGamePopupManager_Notice>());
+            Assert.False(Menu.Shows("Quit the game?"));
             Input.PressKey(KeyCode.Escape);
             run.Run(1);
             Assert.True(Menu.Shows("Quit the game?"));
