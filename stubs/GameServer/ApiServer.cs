@@ -5,7 +5,7 @@
 // its members read from the data folder: api/<namespace>.<call>.json holds the answer's members
 // as JSON (usually just "Data"; "Error" and "Maintenance" may be given too). A JSON array there is
 // a sequence of answers, one per call, the last one repeating. A GET under /cdn/ serves the data
-// folder's cdn/ files (a HEAD there answers the file's length).
+// folder's cdn/ files (a HEAD there gives the file's length).
 using System;
 using System.Collections;
 using System.Collections.Generic;
