@@ -171,9 +171,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_lstComps) if (!c.m_bDead && type.IsInstanceOfType(c)) return c;
-			// A placeholder stands for a scene object whose content is unknown: the behaviour the game
+			// A placeholder stands for a scene object whose content is unknown: the component the game
 			// asks it for is the one the scene's object carried, so it is added on first request.
-			if (m_bPlaceholder && !m_bDead && typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
+			if (m_bPlaceholder && !m_bDead && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
 				return AddComponent(type);
 			return null;
 		}
@@ -596,6 +596,10 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in Fields(mb.GetType()))
 				{
+					// A sized array's empty slots: the scene held an object in each.
+					if (f.GetValue(mb) is Array a && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+						for (int i = 0; i < a.Length; i++)
+							if (a.GetValue(i) == null) a.SetValue(Make(f.FieldType.GetElementType(), mb.gameObject, f.Name + " (" + i + ")"), i);
 					if (f.GetValue(mb) != null) continue;
 					object v = Make(f.FieldType, mb.gameObject, f.Name);
 					if (v != null) f.SetValue(mb, v);

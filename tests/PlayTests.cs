@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A song to play: its catalogue rows, the player's record of it, its PlayData bundle that ships with
+/// the game (a WAV and the chart), the game's prefabs, and the named objects of the InGame and Result
+/// scenes that the scripts find by name.
+/// </summary>
+public static class Song
+{
+	public const int Index = 7;
+	public const string Name = "s7";
+	static bool s_bHooked;
+
+	/// <summary>Taps at these times (ms) on these lanes (0..6); the chart ends at 4 s.</summary>
+	public static string Chart(params (int ms, int lane)[] notes)
+	{
+		StringBuilder sb = new StringBuilder("<root><header><songinfo end_tick=\"4000\" tick=\"1\" ms=\"1\" tempo=\"120\"/></header><tempo><tempo tempo=\"120\" tick=\"0\"/></tempo><note_list><track idx=\"31\"><note tick=\"0\"/></track>");
+		foreach (var g in notes.GroupBy(n => n.lane))
+			sb.Append("<track idx=\"" + g.Key + "\">" + string.Concat(g.Select(n => "<note tick=\"" + n.ms + "\"/>")) + "</track>");
+		return sb.Append("</note_list></root>").ToString();
+	}
+
+	/// <summary>Notes on every lane in turn, 50 ms apart from 1 s.</summary>
+	public static string Run(int count) { return Chart(Enumerable.Range(0, count).Select(i => (1000 + 50 * i, i % 7)).ToArray()); }
+
+	static byte[] Wav(int seconds)
+	{
+		MemoryStream m = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(m);
+		w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + seconds * 100); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+		w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(100); w.Write(100); w.Write((short)1); w.Write((short)8);
+		w.Write(Encoding.ASCII.GetBytes("data")); w.Write(seconds * 100); w.Write(new byte[seconds * 100]);
+		return m.ToArray();
+	}
+
+	static void Zip(string file, params (string name, byte[] data)[] entries)
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		using (ZipArchive z = ZipFile.Open(file, ZipArchiveMode.Create))
+			foreach (var e in entries)
+				using (Stream s = z.CreateEntry(e.name).Open()) s.Write(e.data, 0, e.data.Length);
+	}
+
+	static void File(GameRun run, string path, string text)
+	{
+		string file = Path.Combine(run.Folder, path);
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		System.IO.File.WriteAllText(file, text);
+	}
+
+	static void Obj(string name, params Type[] components) { new GameObject(name, components); }
+
+	static void SceneObjects(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+	{
+		if (scene.name == "InGame")
+		{
+			for (int i = 0; i < 13; i++) Obj("Line_Normal_Flare (" + i + ")", typeof(CsNativeFlare));
+			for (int i = 0; i < 10; i++)
+			{
+				for (int j = 0; j < 5; j++) Obj("cb_" + j + "(" + i + ")", typeof(SpriteRenderer));
+				if (i > 6) continue;
+				Obj("Line_Normal_Flare_Mini (" + i + ")", typeof(CsNativeFlare));
+				Obj("LineFlareSprite (" + i + ")", typeof(SpriteRenderer), typeof(Animator));
+				for (int j = 1; j < 6; j++) Obj("Jansang_" + (i + 1) + j);
+				if (i < 5) { Obj("Left_Circle (" + i + ")", typeof(SpriteRenderer)); Obj("Right_Circle (" + i + ")", typeof(SpriteRenderer)); }
+			}
+			for (int i = 0; i < 8; i++) Obj("NoteLine_" + i);
+			Obj("SpecialGuide_1"); Obj("SpecialGuide_2");
+		}
+		else if (scene.name == "Result")
+		{
+			foreach (string n in "Label_Gp_Count Label_PerfectPlus_count Label_Perfect_Count Label_Good_Count Label_Miss_Count Label_Maxcombo_Count Label_Score Label_MusicTitle Label_Difficulty UILabel_CheerUp_zh".Split(' '))
+				Obj(n, typeof(UILabel));
+			foreach (string n in "BGM_AudioSource FX_Source_1_Clear FX_Source_2_HalfAlphaWindow FX_Source_3_MedalFx FX_Source_4_MissionBonus FX_Source_5_Winner".Split(' '))
+				Obj(n, typeof(AudioSource));
+			foreach (string n in "Obj_newrecord VersusClearBonus Obj_allcomboLight Obj_allperfectPlusLight GetGP_Place btn1_Retry BattleResult_Place".Split(' '))
+				Obj(n);
+			Obj("UiSprite_Medal", typeof(UISprite));
+		}
+	}
+
+	/// <summary>
+	/// The song in the catalogue and owned (best score on BASIC from the login answer), its PlayData
+	/// bundle with the game (a 12 s WAV and the BASIC chart) and its preview.
+	/// </summary>
+	public static GameRun Add(GameRun run, string chart, int best = 0)
+	{
+		run.SignInAnswers(registered: true);
+		run.Rows("Music", "INSERT INTO Music (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_Difficulty_4, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, s_CDNPath, s_BGAPath, s_MusicTrackType, s_NoteFileType, s_ProductType, i_BGAOpacity) VALUES ("
+			+ Index + ", 3, 6, 9, 0, 1, 'Free', 0, '" + Name + "', '', 'one_track', 'midi', 'Single', 150);");
+		run.Rows("MusicInfo", "INSERT INTO EN (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + Index + ", 'Test Song', 'Tester');");
+		run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": ""Me"", ""U_country"": ""jp"",
+			""U_gold"": 500, ""U_cp"": 20, ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 }, ""Score"": { """ + Index + @""": { ""Score1"": " + best + @", ""Purchase_type"": 1 } }, ""Bookmark"": [] } }");
+		string bundles = Path.Combine(run.Folder, "StreamingAssets", "AssetBundles", "Windows", "music", Name);
+		Zip(Path.Combine(bundles, Name + ".ab"), (Name + ".wav", Wav(12)), (Name + "_1.xml", Encoding.UTF8.GetBytes(chart)));
+		Zip(Path.Combine(bundles, "_pre_" + Name + ".ab"), ("_pre_" + Name + ".wav", Wav(3)));
+		foreach (string p in "WhiteNote YellowNote SpecialNote LongNote LongNoteDot LongNoteLine InGame_PausePopUp InGame_PausePopUp_TOUR InGame_GameOverPopUp".Split(' '))
+			File(run, "Resources/Player/Prefab/" + p + ".prefab", "");
+		File(run, "Resources/Player/Prefab/InGame_GameOverPopUp_TOUR.prefab", "TsInGameGameOverSender");
+		File(run, "Resources/Player/Prefab/InGame_321Count.prefab", "InGame_321Count_3:\nInGame_321Count_2:\nInGame_321Count_1:");
+		File(run, "Resources/Result/Prefab/VSBattle_Winner.prefab", "EndingWin_Flag:UITexture\nEndingWin_Avatar:UITexture\nEndingWin_Name:UILabel\nEndingWin_IfUserWin:");
+		if (!s_bHooked) { s_bHooked = true; UnityEngine.SceneManagement.SceneManager.sceneLoaded += SceneObjects; }
+		return run;
+	}
+
+	/// <summary>The common BGA movie (10 s) in the downloaded files.</summary>
+	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
+
+	/// <summary>Signs in and goes from the main menu into the song, as the song popup's play does; runs until it is loaded.</summary>
+	public static void Start(GameRun run, Action beforePlay = null)
+	{
+		run.Start();
+		Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+		MusicData md = SGT.Table.GetTable<MusicTable>().GetMusicData(Index);
+		MusicInfoData mi = SGT.Table.GetTable<MusicInfoTable>().GetMusicInfoData(SGT.Global.Language, Index);
+		MusicReviewPoint rp = null;
+		TsMusicItemData item = new TsMusicItemData(ref md, ref mi, ref rp, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(Index));
+		item.m_eDifficulty = eDifficulty.BASIC;
+		SGT.Global.UseChallengeMission = false;
+		beforePlay?.Invoke();
+		SGT.Global.MusicItemData = item;
+		SGT.Scene.RunOutGameToInGame();
+		Assert.True(run.RunUntil(() => Game != null && Get<bool>("musicDataLoadingCompleted")));
+	}
+
+	public static CsLoadingMusicData Game { get { return GameRun.Find<CsLoadingMusicData>(); } }
+
+	public static T Get<T>(string field)
+	{
+		return (T)typeof(CsLoadingMusicData).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(Game);
+	}
+
+	public static int Ms { get { return Get<int>("gameTimeMs"); } }
+	public static int[] Judged { get { return Get<int[]>("judgeAccumulate"); } }
+
+	/// <summary>A finger down on the lane (0..6) at the judgement line during the next frame.</summary>
+	public static void Tap(int lane)
+	{
+		float x = new[] { 0.23f, 0.32f, 0.41f, 0.5f, 0.59f, 0.68f, 0.77f }[lane];
+		Input.SetTouches(new Touch { position = new Vector2(x * Screen.width, 0.1f * Screen.height), phase = TouchPhase.Began });
+		EngineLoop.Step(GameRun.Frame);
+	}
+
+	/// <summary>Taps the lane once the note at ms is at most early ms ahead.</summary>
+	public static void TapNote(GameRun run, int ms, int lane, int early)
+	{
+		Assert.True(run.RunUntil(() => ms - Ms <= early));
+		Tap(lane);
+	}
+}
+
+/// <summary>Playing a song (InGame).</summary>
+public class PlayTests
+{
+	[Fact]
+	public void LoadsTheSongChartAndBgaAndCountsThePlay()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (2000, 3), (3000, 6)), best: 1234))
+		{
+			Song.Bga(run);
+			Song.Start(run, () => SGT.Global.Sync_Default = 0.5f);
+			Assert.Equal(12f, Song.Game.audio.clip.length, 1);
+			Assert.Equal(4000, Song.Get<int>("finalNoteTime"));
+			Assert.Equal(3, Song.Get<int>("totalNote"));
+			Assert.Equal(1234, (int)PLAYER_DATA.beforeMyBestScore);
+			Assert.Equal(SGT.Global.ComputeSyncDefaultUIValue(0.5f), Song.Get<int>("mobileSync"));
+			Assert.True(Song.Get<MediaPlayerCtrl_Ex>("MPC").m_bLoop);
+			ScoreData play = SGT.Table.GetTable<ScoreDataTable>().DicScoreDataTable.Values.Single();
+			Assert.Equal((Song.Index, ePlayType.TrackPlay), (play.iMusicIndex, play.eGamePlayType));
+			Assert.True(run.RunUntil(() => Song.Game.audio.isPlaying));
+		}
+	}
+
+	[Fact]
+	public void NotesFallWithTheMusicAndTapsOnTheMirroredLanesAreJudgedByTiming()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (1500, 1), (2000, 2), (2500, 3))))
+		{
+			Song.Start(run, () => SGT.Global.UseMirror = true);
+			Assert.True(run.RunUntil(() => Song.Ms > 500));
+			Assert.InRange(Song.Game.audio.time - Song.Get<float>("gameTime") - Song.Get<int>("mobileSync") / 1000f, -0.05f, 0.05f);
+			GameObject note = Song.Get<GameObject[][]>("whiteNoteTran")[6][0];
+			Assert.Equal((1000 - Song.Get<float>("gameTime") * 1000f) / 100f, note.transform.localPosition.y, 1);
+			Song.TapNote(run, 1000, 6, 40);
+			Song.TapNote(run, 1500, 5, 85);
+			Song.TapNote(run, 2000, 4, 130);
+			Assert.Equal(3, Song.Get<int>("nowCombo"));
+			Assert.True(run.RunUntil(() => Song.Ms > 2700));
+			Assert.Equal(new[] { 1, 1, 1, 1 }, Song.Judged);
+			Assert.Equal((0, 3, 310), (Song.Get<int>("nowCombo"), Song.Get<int>("maxCombo"), Song.Get<int>("score")));
+			Assert.Equal(95f, Song.Get<float>("grooveGauge"));
+		}
+	}
+
+	[Fact]
+	public void AutoPlayHitsEveryNotePerfectlyAndAFullGaugeStartsTheFever()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(60)))
+		{
+			Song.Start(run);
+			Song.Game.AutoSwitch();
+			Assert.True(run.RunUntil(() => Song.Ms > 4000));
+			Assert.Equal(new[] { 60, 0, 0, 0 }, Song.Judged);
+			Assert.Equal(1, Song.Get<int>("nowFever"));
+			Assert.True(Song.Get<int>("maxCombo") > 60);
+		}
+	}
+
+	[Fact]
+	public void PauseHoldsTheSongUntilTheCountdownEndsAlsoWhenTheAppGoesToTheBackground()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((3000, 3))))
+		{
+			Song.Start(run);
+			Assert.True(run.RunUntil(() => Song.Game.audio.isPlaying));
+			Song.Game.GamePauseButton();
+			int ms = Song.Ms;
+			run.Run(1.5f);
+			Assert.True(Song.Get<bool>("nowPause") && Song.Get<GameObject>("PausePopUp") != null);
+			Assert.Equal(ms, Song.Ms);
+			Assert.False(Song.Game.audio.isPlaying);
+			Song.Game.GamePauseButton();
+			run.Run(1);
+			Assert.NotNull(GameObject.Find("InGame_321Count_2"));
+			Song.Game.GamePauseButton();
+			Assert.True(Song.Get<GameObject>("PausePopUp") == null);
+			Assert.True(run.RunUntil(() => !Song.Get<bool>("nowPause")));
+			Assert.True(Song.Game.audio.isPlaying);
+			run.Run(1.5f);
+			EngineLoop.Pause(true);
+			EngineLoop.Pause(false);
+			ms = Song.Ms;
+			run.Run(1);
+			Assert.Equal(ms, Song.Ms);
+			Assert.NotNull(Song.Get<GameObject>("PausePopUp"));
+		}
+	}
+}
