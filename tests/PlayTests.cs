@@ -110,10 +110,34 @@ public static class Song
 		return run;
 	}
 
+	/// <summary>A challenge rival for the song (BASIC, target score) with the avatar both faces show.</summary>
+	public static void Rival(GameRun run, int score)
+	{
+		string rank = ", 'r', 'Rival', 1, 'JP', " + score;
+		run.Rows("ChallengeMissionList", "INSERT INTO BASIC VALUES (" + Index + ", 1" + rank + ", 2" + rank + ", 3" + rank + ");");
+		run.Rows("AvatarList", "INSERT INTO AvatarList VALUES (1, 0, 0, 0, 0, 'face1', 0);");
+		File(run, "Resources/avatar/face1.png", "");
+	}
+
+	/// <summary>Plays with the rival's challenge on, as the song popup turns it on.</summary>
+	public static void Challenge()
+	{
+		SGT.Global.UseChallengeMission = true;
+		SGT.Global.ChallengeMission = SGT.Table.GetTable<ChallengeMissionListTable>().GetRandomChallengeMissionData(eDifficulty.BASIC, Index);
+	}
+
+	/// <summary>Plays the song through on auto-play up to its result.</summary>
+	public static void Clear(GameRun run, Action beforePlay = null)
+	{
+		Start(run, beforePlay);
+		Game.AutoSwitch();
+		Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
+	}
+
 	/// <summary>The common BGA movie (10 s) in the downloaded files.</summary>
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
-	/// <summary>Signs in and goes from the main menu into the song, as the song popup's play does; runs until it is loaded.</summary>
+	/// <summary>Signs in and goes from the main menu into the song, as a song row and its popup's play do; runs until it is loaded.</summary>
 	public static void Start(GameRun run, Action beforePlay = null)
 	{
 		run.Start();
@@ -126,6 +150,7 @@ public static class Song
 		SGT.Global.UseChallengeMission = false;
 		beforePlay?.Invoke();
 		SGT.Global.MusicItemData = item;
+		SGT.Global.MyUserInfoData = SGT.Table.GetTable<UserInfoTable>().GetUserInfoData();
 		SGT.Scene.RunOutGameToInGame();
 		Assert.True(run.RunUntil(() => Game != null && Get<bool>("musicDataLoadingCompleted")));
 	}
@@ -240,6 +265,107 @@ public class PlayTests
 			run.Run(1);
 			Assert.Equal(ms, Song.Ms);
 			Assert.NotNull(Song.Get<GameObject>("PausePopUp"));
+		}
+	}
+
+	[Fact]
+	public void LeavingToTheListSendsThePlayAndRetriesAfterAnError()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((3000, 3))))
+		{
+			run.Answer("user.updateScore", @"[ { ""Error"": { ""Code"": 5, ""Errmsg"": ""busy"" } }, { ""Data"": { ""U_gold"": 480 } } ]");
+			Song.Start(run);
+			Assert.True(run.RunUntil(() => Song.Game.audio.isPlaying));
+			Song.Game.GamePauseButton();
+			Song.Game.Click_List();
+			Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+			Assert.False(run.InScene(eScene.OutGame));
+			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+			Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+			Assert.Equal(2, run.Calls().Count(c => c == "user.updateScore"));
+			user.scoreDataList sent = run.Received<user.updateScore>("user.updateScore").Data.Score_list.Single();
+			Assert.Equal((Song.Index, (short)ePlayType.TrackPlay), (sent.Music_idx, sent.Play_type));
+			Assert.Equal(480, SGT.Table.UserInfo.GetUserGP());
+		}
+	}
+
+	[Fact]
+	public void LeavingATourSongGoesBackToTheTour()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((3000, 3))))
+		{
+			Song.Start(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
+			Assert.True(run.RunUntil(() => Song.Game.audio.isPlaying));
+			Song.Game.GamePauseButton();
+			Song.Game.Click_List_Tour();
+			Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
+			Assert.DoesNotContain("user.updateScore", run.Calls());
+		}
+	}
+
+	[Fact]
+	public void RestartPlaysTheSongAgainFromTheTop()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 3))))
+		{
+			Song.Start(run);
+			Song.TapNote(run, 1000, 3, 20);
+			Assert.True(run.RunUntil(() => Song.Ms > 1500));
+			Song.Game.GamePauseButton();
+			run.Run(1.5f);
+			Song.Game.Click_Retry();
+			Assert.True(Song.Ms < 0 && Song.Get<int>("score") == 0 && Song.Judged.Sum() == 0);
+			Assert.True(run.RunUntil(() => Song.Ms > 1200));
+			Assert.Equal(new[] { 0, 0, 0, 1 }, Song.Judged);
+			Assert.Equal(2, SGT.Table.GetTable<ScoreDataTable>().DicScoreDataTable.Values.Count(d => d.eGamePlayType == ePlayType.TrackPlay));
+		}
+	}
+
+	[Fact]
+	public void AnEmptyGaugeEndsTheGameWhichCanBeContinuedOrLeft()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(60)))
+		{
+			Song.Start(run);
+			Assert.True(run.RunUntil(() => Song.Get<GameObject>("GameOverObject") != null));
+			Assert.InRange(Song.Judged[3], 20, 22);
+			Assert.True(Song.Get<bool>("gameOver") && !Song.Game.audio.isPlaying);
+			Assert.Contains(SGT.Table.GetTable<ScoreDataTable>().DicScoreDataTable.Values, d => d.eGamePlayType == ePlayType.GameOver);
+			int ms = Song.Ms;
+			Song.Game.GameOveringButton(1);
+			run.Run(3.5f);
+			Assert.True(Song.Ms > ms && Song.Game.audio.isPlaying);
+			Assert.True(run.RunUntil(() => Song.Get<bool>("gameOver")));
+			Song.Game.GameOveringButton(2);
+			Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+		}
+	}
+
+	[Fact]
+	public void GameOverInATourSendsTheTourAGameOver()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(30)))
+		{
+			Song.Start(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
+			Assert.True(run.RunUntil(() => run.Calls().Contains("tour.endPlayMusic")));
+			Assert.Equal((short)TsApiServerSGT.eTour_GameClear.GameOVer, run.Received<tour.endPlayMusic>("tour.endPlayMusic").Data.Over_flg);
+		}
+	}
+
+	[Fact]
+	public void ClearingGradesThePlayAddsTheGpForTheMissionAndCreditAndSendsTheScore()
+	{
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(10), best: 1000))
+		{
+			Song.Rival(run, 500);
+			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 2260 } }");
+			Song.Clear(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			Assert.True(PLAYER_DATA.missionCompleted);
+			Assert.Equal((0, 1760), ((int)PLAYER_DATA.grade, (int)PLAYER_DATA.getGp));
+			user.scoreDataList clear = run.Received<user.updateScore>("user.updateScore").Data.Score_list.Single(d => d.Play_type == (short)ePlayType.GameClear);
+			Assert.Equal((1700, 1760, (short)2, (short)1), (clear.Score, clear.Gp, clear.Mission_clear, clear.Is_credit));
+			Assert.Equal(1700, SGT.Table.GetTable<UserMusicTable>().GetBestScore(Song.Index, eDifficulty.BASIC));
+			Assert.Equal(2260, SGT.Table.UserInfo.GetUserGP());
 		}
 	}
 }
