@@ -98,6 +98,7 @@ public static class Song
 		run.Rows("MusicInfo", "INSERT INTO EN (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + Index + ", 'Test Song', 'Tester');");
 		run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": ""Me"", ""U_country"": ""jp"",
 			""U_gold"": 500, ""U_cp"": 20, ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 }, ""Score"": { """ + Index + @""": { ""Score1"": " + best + @", ""Purchase_type"": 1 } }, ""Bookmark"": [] } }");
+		run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 500 } }");
 		string bundles = Path.Combine(run.Folder, "StreamingAssets", "AssetBundles", "Windows", "music", Name);
 		Zip(Path.Combine(bundles, Name + ".ab"), (Name + ".wav", Wav(12)), (Name + "_1.xml", Encoding.UTF8.GetBytes(chart)));
 		Zip(Path.Combine(bundles, "_pre_" + Name + ".ab"), ("_pre_" + Name + ".wav", Wav(3)));
