@@ -103,6 +103,8 @@ public sealed class GameRun : IDisposable
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         foreach (Type t in typeof(SGT).Assembly.GetTypes().Select(t => t.BaseType).Where(b => b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
             t.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        typeof(PLAYER_DATA).TypeInitializer.Invoke(null, null);
+        foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
     }
 
     static void BuildTables(string tableFolder, string rowsFolder)
