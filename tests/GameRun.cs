@@ -103,8 +103,18 @@ public sealed class GameRun : IDisposable
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         foreach (Type t in typeof(SGT).Assembly.GetTypes().Select(t => t.BaseType).Where(b => b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
             t.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        typeof(PLAYER_DATA).TypeInitializer.Invoke(null, null);
+        Rerun(typeof(PLAYER_DATA));
         foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
+    }
+
+    /// <summary>Runs a type's static initializer again (reflection's Invoke only makes sure it has run).</summary>
+    static void Rerun(Type type)
+    {
+        System.Reflection.Emit.DynamicMethod init = new System.Reflection.Emit.DynamicMethod("", null, null, type.Module, true);
+        System.Reflection.Emit.ILGenerator il = init.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        init.Invoke(null, null);
     }
 
     static void BuildTables(string tableFolder, string rowsFolder)

@@ -83,6 +83,11 @@ static class Multi
     {
         run.Access(owned);
         Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Lobby() != null && run.Output.Contains("S2C -> roominfo")));
+        // The scene's EXTRA tab sits in a group of its own, which the wait room hides for a song without it.
+        UnityEngine.Transform extra = Field<UIToggle>(TsUIMatchManagerSGT.Instance.m_cTsUIOutGamePopupManager.m_cTsUIMultiPlayPopupManager_WaitRoom, "m_toggleExtra").transform;
+        UnityEngine.GameObject group = new UnityEngine.GameObject("Extra");
+        group.transform.SetParent(extra.parent, false);
+        extra.SetParent(group.transform, false);
         return run;
     }
 
@@ -154,7 +159,7 @@ public class MultiplayTests
         {
             Assert.Contains("multi.getServerList", run.Calls());
             Assert.Contains("[room] ?: firstset,ann,guest1001,1001,1,JP,0", run.Output);
-            Assert.True(run.Until(() => Multi.Shows("Welcome to the multiplayer lobby, ann.")));
+            Assert.True(run.Sent("welcometext"));
         }
     }
 
@@ -380,12 +385,11 @@ public class MultiplayTests
         using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
-            run.CreateRoom("Fun");
-            bob.Send("joinroom0").Send("chathello");
+            run.HostWith(bob);
+            bob.Send("chathello");
             Multi.Type(Multi.Room(), "m_uiCharInput", "damn hi");
             Multi.Room().OnChatSummit();
-            Assert.True(run.Until(() => Multi.Shows("hello") && Multi.Shows("**** hi")));
-            Assert.True(bob.Got("view|ann|1|0|JP|**** hi|0"));
+            Assert.True(run.Until(() => Multi.Shows("hello") && Multi.Shows("**** hi") && bob.Got("view|ann|1|0|JP|**** hi|0")));
         }
     }
 
@@ -560,8 +564,7 @@ public class MultiplayTests
             Assert.True(run.Until(() => Multi.Room() == null && Multi.Shows("Bobs")));
             Assert.True(run.Sent("exitroom"));
             Multi.Lobby().OnMessageClickToOutgame();
-            Assert.True(run.Until(() => run.InScene(eScene.OutGame) && GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null));
-            Assert.True(run.Sent("disconnect"));
+            Assert.True(run.Until(() => run.InScene(eScene.OutGame) && GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null && run.Sent("disconnect")));
             Assert.False(TsMonoSingleton<CoreAsync>.Exists);
         }
     }

@@ -625,11 +625,8 @@ namespace UnityEngine
 			s_iCount++;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				// Each sits in a blank holder of its own, as a scene's widget sits in its group.
-				GameObject holder = new GameObject(name, owner.m_bAsset) { m_bPlaceholder = true };
-				holder.transform.SetParent(owner.transform, false);
 				GameObject go = new GameObject(name, owner.m_bAsset) { m_bPlaceholder = true };
-				go.transform.SetParent(holder.transform, false);
+				go.transform.SetParent(owner.transform, false);
 				if (t == typeof(GameObject)) return go;
 				return go.AddComponent(t);
 			}
