@@ -35,10 +35,34 @@ static class Multi
 {
     static Multi()
     {
-        // The scene's rows: six room cards a lobby page, two state marks a card, six player boxes.
+        // The scene's rows: six room cards a lobby page, two state marks a card, six player boxes, six fever effects.
         SceneManager.SetArrayLength("TsUIItemRooms.m_uiRooms", 6);
         SceneManager.SetArrayLength("TsUIItemMatchRoom.m_goState", 2);
         SceneManager.SetArrayLength("TsUIMultiPlayPopupManager_WaitRoom.m_uiUserBox", 6);
+        SceneManager.SetArrayLength("CsLoadingMusicData.m_FeverMultiFx_obj", 6);
+        SceneManager.SetArrayLength("CsLoadingMusicData.m_FeverMultiFx_ani", 6);
+        // Widgets in groups that the screens hide: the EXTRA tab, a chat row's avatar, a room card's number.
+        SceneManager.SetGrouped("TsUIMultiPlayPopupManager_WaitRoom.m_toggleExtra");
+        SceneManager.SetGrouped("TsUIChatItem.m_uiAvatar");
+        SceneManager.SetGrouped("TsUIItemMatchRoom.m_lbRoomNumber");
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name != "BattleResult")
+                return;
+            // The battle result's rows, which it finds by name.
+            new UnityEngine.GameObject("BGM_AudioSource", typeof(UnityEngine.AudioSource));
+            for (int i = 0; i < 6; i++)
+            {
+                foreach (string n in "num nickname score maxcombo perfectPlus perfect good miss".Split(' '))
+                    new UnityEngine.GameObject("FindDetailSlot (" + i + ")text_" + n, typeof(UILabel));
+                foreach (string n in new[] { "Find_NickName (", "Find_Score (", "Find_Eventpoint_count(", "Find_Multipoint_count(" })
+                    new UnityEngine.GameObject(n + i + ")", typeof(UILabel));
+                foreach (string n in new[] { "Find_Avatar (", "Find_avatar_big(" })
+                    new UnityEngine.GameObject(n + i + ")", typeof(UITexture));
+                foreach (string n in new[] { "Find_User_On(", "Find_User_Off(", "Find_ME(" })
+                    new UnityEngine.GameObject(n + i + ")");
+            }
+        };
     }
 
     /// <summary>Frames with a little real time each, for the room server's answers.</summary>
@@ -68,7 +92,9 @@ static class Multi
     /// <summary>Signs in as "ann" owning the listed songs, opens the MultiPlay tab and taps Access.</summary>
     public static GameRun Access(this GameRun run, string owned = "", string channel = null)
     {
-        run.SignInAnswers(registered: true).Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_nick"": ""ann"", ""U_country"": ""jp"", ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 },
+        if (!File.Exists(Path.Combine(run.ServerData, "api", "user.userJoin.json")))
+            run.SignInAnswers(registered: true);
+        run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_nick"": ""ann"", ""U_country"": ""jp"", ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 },
             ""Score"": { " + string.Join(",", owned.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(i => "\"" + i + "\": { \"Music_idx\": " + i + ", \"Purchase_type\": 2 }")) + @" }, ""Bookmark"": [] } }").Start();
         run.Answer("multi.getServerList", "{ \"Data\": { \"Channel_list\": [ " + (channel ?? "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": " + run.Room.Port + " }") + " ], \"User_data\": { \"U_mp\": 7 } } }");
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
@@ -83,11 +109,6 @@ static class Multi
     {
         run.Access(owned);
         Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Lobby() != null && run.Output.Contains("S2C -> roominfo")));
-        // The scene's EXTRA tab sits in a group of its own, which the wait room hides for a song without it.
-        UnityEngine.Transform extra = Field<UIToggle>(TsUIMatchManagerSGT.Instance.m_cTsUIOutGamePopupManager.m_cTsUIMultiPlayPopupManager_WaitRoom, "m_toggleExtra").transform;
-        UnityEngine.GameObject group = new UnityEngine.GameObject("Extra");
-        group.transform.SetParent(extra.parent, false);
-        extra.SetParent(group.transform, false);
         return run;
     }
 
@@ -159,7 +180,7 @@ public class MultiplayTests
         {
             Assert.Contains("multi.getServerList", run.Calls());
             Assert.Contains("[room] ?: firstset,ann,guest1001,1001,1,JP,0", run.Output);
-            Assert.True(run.Sent("welcometext"));
+            Assert.True(run.Until(() => Multi.Shows("Welcome to the multiplayer lobby, ann.")));
         }
     }
 
@@ -566,6 +587,55 @@ public class MultiplayTests
             Multi.Lobby().OnMessageClickToOutgame();
             Assert.True(run.Until(() => run.InScene(eScene.OutGame) && GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null && run.Sent("disconnect")));
             Assert.False(TsMonoSingleton<CoreAsync>.Exists);
+        }
+    }
+
+    [Fact]
+    public void Explore()
+    {
+        using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (2000, 3), (3000, 6))))
+        {
+            string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", Song.Name);
+            Directory.CreateDirectory(dir);
+            foreach (string prefix in new[] { "", "_pre_", "_img_", "_wideimg_" })
+                File.WriteAllBytes(Path.Combine(dir, prefix + Song.Name + ".ab"), new byte[] { 1 });
+            run.Lobby("7");
+            using (Rival bob = new Rival(run, "bob", 2002))
+            {
+                run.HostWith(bob);
+                run.PickSong("Test Song");
+                Assert.True(run.Until(() => bob.Got("foldername:7,1")));
+                bob.Send("roomgameready,0");
+                Assert.True(run.Until(() => PLAYER_DATA.roomUser[1].isRoomReady));
+                Multi.Room().OnMessageClickStart();
+                Assert.True(run.Until(() => run.InScene(eScene.InGame)));
+                run.Until(() => run.Sent("musicstartready"), 20);
+                Song.Game.AutoSwitch();
+                bob.Send("musicstartready");
+                bob.Send("scoreupdate,500");
+                bob.Send("usefever");
+                bob.Send("play_miss");
+                bob.Send("chathi all");
+                run.Until(() => run.Output.Contains("S2C -> view|bob"), 20);
+                typeof(CsLoadingMusicData).GetField("m_ChattingLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Song.Game).GetType();
+                ((UILabel)typeof(CsLoadingMusicData).GetField("m_ChattingLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Song.Game)).text = "damn good";
+                Song.Game.SendChatting();
+                run.Wait(1);
+                var boxes = Song.Get<CsIngameUserBox[]>("ingameUserBox");
+                for (int i = 0; i < 2; i++) Console.WriteLine("DBG box " + i + " score=" + boxes[i].m_Text_Score.text + " chat=" + boxes[i].m_Text_Chat.text + " hp=" + boxes[i].m_HP.fillAmount + " me=" + boxes[i].m_ItsMeObj.activeSelf + " fever=" + Song.Get<UnityEngine.GameObject[]>("m_FeverMultiFx_obj")[i].activeSelf + " first=" + Song.Get<UnityEngine.GameObject>("m_MultiFirstMark").activeSelf);
+                run.Until(() => run.Sent("ingameend"), 20);
+                bob.Send("ingameend,1,1,1,0,3,NormalEnd");
+                run.Until(() => run.InScene(eScene.BattleResult), 90);
+                run.Wait(3);
+                Console.WriteLine("LABELS " + string.Join(" | ", GameRun.Labels()));
+                Console.WriteLine("DBG mp=" + SGT.Table.GetTable<UserInfoTable>().GetUserMP() + " best=" + SGT.Table.GetTable<UserMusicTable>().GetMultiBestScore(7, eDifficulty.BASIC));
+                BattleResult.instance.Click_Detail();
+                Console.WriteLine("DBG detail=" + Multi.Field<UnityEngine.GameObject>(BattleResult.instance, "m_DetailViewObj").activeSelf);
+                BattleResult.instance.Click_Exit();
+                run.Until(() => run.InScene(eScene.MultiPlay) && Multi.Room() != null, 20);
+                run.Wait(1);
+                Console.WriteLine("LABELS " + string.Join(" | ", GameRun.Labels()));
+            }
         }
     }
 }

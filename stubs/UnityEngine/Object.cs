@@ -601,8 +601,15 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++)
 							if (a.GetValue(i) == null) a.SetValue(Make(f.FieldType.GetElementType(), mb.gameObject, f.Name + " (" + i + ")"), i);
 					if (f.GetValue(mb) != null) continue;
-					object v = f.FieldType.IsArray && UnityEngine.SceneManagement.SceneManager.s_dicArrayLength.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n)
-						? MakeArray(f.FieldType.GetElementType(), mb.gameObject, f.Name, n) : Make(f.FieldType, mb.gameObject, f.Name);
+					string key = f.DeclaringType.Name + "." + f.Name;
+					GameObject owner = mb.gameObject;
+					if (SceneManagement.SceneManager.s_setGrouped.Contains(key))
+					{
+						owner = new GameObject(f.Name + " group", owner.m_bAsset) { m_bPlaceholder = true };
+						owner.transform.SetParent(mb.transform, false);
+					}
+					object v = f.FieldType.IsArray && SceneManagement.SceneManager.s_dicArrayLength.TryGetValue(key, out int n)
+						? MakeArray(f.FieldType.GetElementType(), owner, f.Name, n) : Make(f.FieldType, owner, f.Name);
 					if (v != null) f.SetValue(mb, v);
 				}
 			}

@@ -35,8 +35,11 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
 		internal static readonly Dictionary<string, int> s_dicArrayLength = new Dictionary<string, int>();
+		internal static readonly HashSet<string> s_setGrouped = new HashSet<string>();
 		/// <summary>Host entry: the scene's serialized array "Type.field" holds that many blank objects.</summary>
 		public static void SetArrayLength(string field, int length) { s_dicArrayLength[field] = length; }
+		/// <summary>Host entry: the scene's object of "Type.field" sits in a blank group of its own.</summary>
+		public static void SetGrouped(string field) { s_setGrouped.Add(field); }
 
 		static int Index(string name)
 		{
