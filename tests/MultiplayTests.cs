@@ -77,17 +77,56 @@ static class Multi
     public static bool Sent(this GameRun run, string line) { return run.Output.Contains("[room] ann: " + line + "\n"); }
 
     /// <summary>A song of the tables with its files downloaded (a song without files is "missing").</summary>
-    public static GameRun Song(this GameRun run, int idx, string name, int credit, bool missing = false)
+    public static GameRun WithSong(this GameRun run, int idx, string name, int credit, bool missing = false)
     {
         run.Rows("Music", "INSERT INTO \"Music\" (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_PurchaseLinkType, i_UseCreditCount, s_GoodsBuyType, i_MusicLoadType, f_BPM, s_CDNPath, s_MusicTrackType, s_NoteFileType) VALUES ("
             + idx + ", 1, 5, 9, 1, " + credit + ", 'GP', 1, 120, '" + name + "', 'one_track', 'xml');");
         run.Rows("MusicInfo", "INSERT INTO \"EN\" (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + idx + ", 'Title " + name + "', 'Artist');");
+        return missing ? run : Downloaded(run, name);
+    }
+
+    /// <summary>A song's downloaded files, as the check before multiplayer looks for them.</summary>
+    static GameRun Downloaded(GameRun run, string name)
+    {
         string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", name);
         Directory.CreateDirectory(dir);
-        foreach (string prefix in missing ? new string[0] : new[] { "", "_pre_", "_img_", "_wideimg_" })
+        foreach (string prefix in new[] { "", "_pre_", "_img_", "_wideimg_" })
             File.WriteAllBytes(Path.Combine(dir, prefix + name + ".ab"), new byte[] { 1 });
         return run;
     }
+
+    /// <summary>In the lobby with the play tests' song (three notes), which ann owns.</summary>
+    public static GameRun MatchLobby(this GameRun run)
+    {
+        return Downloaded(global::Song.Add(run, global::Song.Chart((1000, 0), (2000, 3), (3000, 6))), global::Song.Name).Lobby("7");
+    }
+
+    /// <summary>Ann hosts bob in a match of that song: both have loaded it and the music is on.</summary>
+    public static void Match(this GameRun run, Rival bob)
+    {
+        run.HostWith(bob);
+        run.PickSong("Test Song");
+        Assert.True(run.Until(() => bob.Got("foldername:7,1")));
+        bob.Send("roomgameready,0");
+        Assert.True(run.Until(() => PLAYER_DATA.roomUser[1].isRoomReady));
+        Room().OnMessageClickStart();
+        Assert.True(run.Until(() => run.InScene(eScene.InGame) && run.Sent("musicstartready"), 30));
+        bob.Send("musicstartready");
+        Assert.True(run.Until(() => PLAYER_DATA.allUserStartReady));
+    }
+
+    /// <summary>Ann's match played on auto-play to the battle result; bob scored 500.</summary>
+    public static void PlayMatch(this GameRun run, Rival bob)
+    {
+        run.Match(bob);
+        global::Song.Game.AutoSwitch();
+        bob.Send("scoreupdate,500");
+        Assert.True(run.Until(() => run.Sent("ingameend,3,0,0,0,3,NormalEnd"), 30));
+        bob.Send("ingameend,1,1,1,0,3,NormalEnd");
+        Assert.True(run.Until(() => run.InScene(eScene.BattleResult), 90));
+    }
+
+    public static CsIngameUserBox[] Boxes { get { return global::Song.Get<CsIngameUserBox[]>("ingameUserBox"); } }
 
     /// <summary>Signs in as "ann" owning the listed songs, opens the MultiPlay tab and taps Access.</summary>
     public static GameRun Access(this GameRun run, string owned = "", string channel = null)
@@ -176,7 +215,7 @@ public class MultiplayTests
     [Fact]
     public void AccessConnectsToTheChannelsRoomServerAndOpensTheLobby()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             Assert.Contains("multi.getServerList", run.Calls());
             Assert.Contains("[room] ?: firstset,ann,guest1001,1001,1,JP,0", run.Output);
@@ -202,7 +241,7 @@ public class MultiplayTests
     [Fact]
     public void AccessAsksForTheMissingSongsFirst()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0, missing: true).Access())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0, missing: true).Access())
         {
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_Confirm_DownloadAll>() != null));
             Assert.DoesNotContain("firstset", run.Output);
@@ -238,7 +277,7 @@ public class MultiplayTests
     [Fact]
     public void TheLobbyPagesAndFiltersTheWaitingRooms()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,").Send("foldername:11"))
         using (Rival carl = new Rival(run, "carl", 2003).Send("createroom,Carls,"))
         {
@@ -258,7 +297,7 @@ public class MultiplayTests
     [Fact]
     public void CreatingARoomOpensItsWaitRoom()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             run.CreateRoom(" Fun ");
             Assert.True(run.Sent("createroom,Fun,"));
@@ -269,7 +308,7 @@ public class MultiplayTests
     [Fact]
     public void ARoomWithoutANameIsNotCreated()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             Multi.Lobby().OnMessageClickCreateRoom();
             TsUIMultiPlayPopupManager_CreateRoom popup = GameRun.Find<TsUIMultiPlayPopupManager_CreateRoom>();
@@ -284,7 +323,7 @@ public class MultiplayTests
     [Fact]
     public void JoiningARoomWithAPasswordChecksTheCacheAndSendsIt()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,cHc=").Send("foldername:11"))
         {
             Assert.True(run.Until(() => Multi.Shows("Bobs")));
@@ -302,7 +341,7 @@ public class MultiplayTests
     [Fact]
     public void AnEmptyPasswordIsNotSentAndAWrongOneIsRefused()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,cHc=").Send("foldername:11"))
         {
             Assert.True(run.Until(() => Multi.Shows("Bobs")));
@@ -323,7 +362,7 @@ public class MultiplayTests
     [Fact]
     public void AFullRoomIsRefused()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             Rival[] rivals = Enumerable.Range(0, 6).Select(i => new Rival(run, "r" + i, 3000 + i).Send(i == 0 ? "createroom,Full," : "joinroom0")).ToArray();
             Assert.True(run.Until(() => Multi.Shows("6/6")));
@@ -337,7 +376,7 @@ public class MultiplayTests
     [Fact]
     public void ANewerMusicCacheSendsTheJoinerToThePatch()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,").Send("foldername:11"))
         {
             run.Answer("music.getCache", "{ \"Data\": { \"Uptime\": 9 } }");
@@ -354,7 +393,7 @@ public class MultiplayTests
     [Fact]
     public void QuickJoinPutsThePlayerInAFreeRoomOnce()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,"))
         {
             Assert.True(run.Until(() => Multi.Shows("Bobs")));
@@ -368,7 +407,7 @@ public class MultiplayTests
     [Fact]
     public void QuickJoinWithoutAFreeRoomSaysItFailed()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             Multi.Lobby().OnMessageClickQuickJoin();
             Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_QUICKJOINFAIL")));
@@ -379,7 +418,7 @@ public class MultiplayTests
     [Fact]
     public void LobbyChatIsSentMaskedAndTheInputRestsFiveSeconds()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
             Multi.Type(Multi.Lobby(), "m_uiCharInput", "you damn fool");
             Multi.Lobby().OnCharSummit();
@@ -403,7 +442,7 @@ public class MultiplayTests
     [Fact]
     public void WaitRoomChatShowsInTheSpeakersBox()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
@@ -418,7 +457,7 @@ public class MultiplayTests
     [Fact]
     public void TheWaitRoomSetsDifficultyNoteSpeedMirrorAndCredit()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.JoinTo(bob);
@@ -445,7 +484,7 @@ public class MultiplayTests
     [Fact]
     public void TheHostPicksTheSongForTheRoom()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby("11"))
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).WithSong(12, "beta", 3).Lobby("11"))
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
@@ -457,7 +496,7 @@ public class MultiplayTests
     [Fact]
     public void OnlyTheHostPicksTheSong()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.JoinTo(bob);
@@ -471,7 +510,7 @@ public class MultiplayTests
     [Fact]
     public void AGuestGetsReadyAndCancelsLockingTheCreditChoiceMeanwhile()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.JoinTo(bob);
@@ -494,7 +533,7 @@ public class MultiplayTests
     [Fact]
     public void TheHostStartsWithASongNotOwnedBySpendingCredit()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby("11"))
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).WithSong(12, "beta", 3).Lobby("11"))
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
@@ -515,7 +554,7 @@ public class MultiplayTests
     [Fact]
     public void ACreditErrorStopsTheStartAndFreesTheCreditChoice()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Song(12, "beta", 3).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).WithSong(12, "beta", 3).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
@@ -532,7 +571,7 @@ public class MultiplayTests
     [Fact]
     public void TheHostKicksAPlayer()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
@@ -546,7 +585,7 @@ public class MultiplayTests
     [Fact]
     public void AKickedPlayerIsBackInTheLobby()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.JoinTo(bob);
@@ -560,7 +599,7 @@ public class MultiplayTests
     [Fact]
     public void APlayersBoxOpensTheirProfile()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.Answer("user.getProfile", "{ \"Data\": { \"U_nick\": \"Bobby\", \"U_country\": \"us\", \"Gold\": 3 } }");
@@ -576,7 +615,7 @@ public class MultiplayTests
     [Fact]
     public void LeavingTheRoomAndThenMultiplayer()
     {
-        using (GameRun run = new GameRun().Song(11, "alpha", 0).Lobby())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.JoinTo(bob);
@@ -590,52 +629,64 @@ public class MultiplayTests
         }
     }
 
+    // F8 the match's lines, F9 chat in the match
     [Fact]
-    public void Explore()
+    public void TheMatchTradesScoresHpFeverAndLeaversAndEndsInTheBattleResult()
     {
-        using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (2000, 3), (3000, 6))))
+        using (GameRun run = new GameRun().MatchLobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
         {
-            string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", Song.Name);
-            Directory.CreateDirectory(dir);
-            foreach (string prefix in new[] { "", "_pre_", "_img_", "_wideimg_" })
-                File.WriteAllBytes(Path.Combine(dir, prefix + Song.Name + ".ab"), new byte[] { 1 });
-            run.Lobby("7");
-            using (Rival bob = new Rival(run, "bob", 2002))
-            {
-                run.HostWith(bob);
-                run.PickSong("Test Song");
-                Assert.True(run.Until(() => bob.Got("foldername:7,1")));
-                bob.Send("roomgameready,0");
-                Assert.True(run.Until(() => PLAYER_DATA.roomUser[1].isRoomReady));
-                Multi.Room().OnMessageClickStart();
-                Assert.True(run.Until(() => run.InScene(eScene.InGame)));
-                run.Until(() => run.Sent("musicstartready"), 20);
-                Song.Game.AutoSwitch();
-                bob.Send("musicstartready");
-                bob.Send("scoreupdate,500");
-                bob.Send("usefever");
-                bob.Send("play_miss");
-                bob.Send("chathi all");
-                run.Until(() => run.Output.Contains("S2C -> view|bob"), 20);
-                typeof(CsLoadingMusicData).GetField("m_ChattingLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Song.Game).GetType();
-                ((UILabel)typeof(CsLoadingMusicData).GetField("m_ChattingLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Song.Game)).text = "damn good";
-                Song.Game.SendChatting();
-                run.Wait(1);
-                var boxes = Song.Get<CsIngameUserBox[]>("ingameUserBox");
-                for (int i = 0; i < 2; i++) Console.WriteLine("DBG box " + i + " score=" + boxes[i].m_Text_Score.text + " chat=" + boxes[i].m_Text_Chat.text + " hp=" + boxes[i].m_HP.fillAmount + " me=" + boxes[i].m_ItsMeObj.activeSelf + " fever=" + Song.Get<UnityEngine.GameObject[]>("m_FeverMultiFx_obj")[i].activeSelf + " first=" + Song.Get<UnityEngine.GameObject>("m_MultiFirstMark").activeSelf);
-                run.Until(() => run.Sent("ingameend"), 20);
-                bob.Send("ingameend,1,1,1,0,3,NormalEnd");
-                run.Until(() => run.InScene(eScene.BattleResult), 90);
-                run.Wait(3);
-                Console.WriteLine("LABELS " + string.Join(" | ", GameRun.Labels()));
-                Console.WriteLine("DBG mp=" + SGT.Table.GetTable<UserInfoTable>().GetUserMP() + " best=" + SGT.Table.GetTable<UserMusicTable>().GetMultiBestScore(7, eDifficulty.BASIC));
-                BattleResult.instance.Click_Detail();
-                Console.WriteLine("DBG detail=" + Multi.Field<UnityEngine.GameObject>(BattleResult.instance, "m_DetailViewObj").activeSelf);
-                BattleResult.instance.Click_Exit();
-                run.Until(() => run.InScene(eScene.MultiPlay) && Multi.Room() != null, 20);
-                run.Wait(1);
-                Console.WriteLine("LABELS " + string.Join(" | ", GameRun.Labels()));
-            }
+            run.Match(bob);
+            Assert.True(run.Sent("roomgamestart, 1, 0"));
+            Assert.DoesNotContain("user.useCredit", run.Calls());
+            bob.Send("scoreupdate,500").Send("play_miss").Send("usefever");
+            Assert.True(run.Until(() => Multi.Boxes[1].m_Text_Score.text == "500" && Math.Abs(Multi.Boxes[1].m_HP.fillAmount - 0.95f) < 0.001f
+                && Song.Get<UnityEngine.GameObject[]>("m_FeverMultiFx_obj")[1].activeSelf));
+            Assert.False(Song.Get<UnityEngine.GameObject>("m_MultiFirstMark").activeSelf);
+            bob.Dispose();
+            Assert.True(run.Until(() => Multi.Boxes[1].m_DisconnectObj.activeSelf));
+            Song.Game.AutoSwitch();
+            Assert.True(run.Until(() => run.Sent("ingameend,3,0,0,0,3,NormalEnd"), 30));
+            Assert.Contains("C2S -> scoreupdate,510", run.Output);
+            Assert.True(Song.Get<UnityEngine.GameObject>("m_MultiFirstMark").activeSelf);
+            Assert.Equal(510, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(7).iMusicScore_1);
+            Assert.True(run.Until(() => run.InScene(eScene.BattleResult), 90));
+            Assert.Equal("guest1001", PLAYER_DATA.rewardUserId[0]);
+        }
+    }
+
+    [Fact]
+    public void ChatInTheMatchShowsInTheSpeakersBox()
+    {
+        using (GameRun run = new GameRun().MatchLobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.Match(bob);
+            bob.Send("chathi all");
+            Multi.Field<UILabel>(Song.Game, "m_ChattingLabel").text = "damn good";
+            Song.Game.SendChatting();
+            Assert.True(run.Until(() => Multi.Boxes[1].m_Text_Chat.text == "hi all" && Multi.Boxes[0].m_Text_Chat.text == "**** good"));
+            Assert.True(run.Sent("chat**** good"));
+        }
+    }
+
+    // O15 the battle result
+    [Fact]
+    public void TheBattleResultRanksThePlayersAddsTheRewardsAndLeadsBackToTheRoom()
+    {
+        using (GameRun run = new GameRun().MatchLobby())
+        using (Rival bob = new Rival(run, "bob", 2002))
+        {
+            run.PlayMatch(bob);
+            Assert.True(run.Until(() => Multi.Shows("+20")));
+            string[] labels = GameRun.Labels();
+            Assert.Equal(new[] { "1", "ann", "510", "3", "3", "0", "0", "0", "ann", "510", "+1", "+20", "2", "bob", "500", "3", "1", "1", "1", "0", "bob", "500", "+10", "Test Song" }, labels.Take(24));
+            Assert.Equal(27, SGT.Table.GetTable<UserInfoTable>().GetUserMP());
+            Assert.Equal(510, SGT.Table.GetTable<UserMusicTable>().GetMultiBestScore(7, eDifficulty.BASIC));
+            BattleResult.instance.Click_Detail();
+            Assert.True(Multi.Field<UnityEngine.GameObject>(BattleResult.instance, "m_DetailViewObj").activeSelf);
+            BattleResult.instance.Click_Exit();
+            Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Multi.Room() != null && Multi.Shows("[b]bob[/b]") && run.Sent("backtoroom")));
         }
     }
 }

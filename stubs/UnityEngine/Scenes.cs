@@ -4,6 +4,9 @@
 // order scene names are first seen. Stand-in only:
 //   SceneManager.sceneLoaded  (Action<Scene, LoadSceneMode>) fires after each load, for the host or
 //                             the game's scene manager to bring up the scene's objects.
+//   SceneManager.SetArrayLength("Type.field", n), SetGrouped("Type.field")  what a scene holds in a
+//                             behaviour's serialized field: an array of n blank objects, or the
+//                             object in a blank group of its own.
 using System;
 using System.Collections.Generic;
 
