@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A Champions Tour season (idx 3): day 1 (track 11, song 101) ended yesterday, day 2 (track 12,
+/// songs 102 and 103) is open for a day more; the player owns 101 and 102. The Tour scene's arrays
+/// hold the slots its scene had.
+/// </summary>
+static class Tour
+{
+    static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
+
+    static string Scores(int music, int basic)
+    {
+        return "\"" + music + "\": { \"My_score\": { \"difficulty1\": { \"Score\": " + basic + ", \"Medal\": 3 }, \"difficulty2\": { \"Score\": 0, \"Medal\": 0 }, \"difficulty3\": { \"Score\": 0, \"Medal\": 0 } } }";
+    }
+
+    static string Track(int idx, string music, long start, long end, int open)
+    {
+        return "{ \"Idx\": " + idx + ", \"Music_idx\": \"" + music + "\", \"Open_flg\": " + open + ", \"My_rank\": " + (idx - 9) + ", \"Difficulty1\": 1, \"Difficulty2\": 1, \"Difficulty3\": 0, \"Start_time\": " + start + ", \"End_time\": " + end + " }";
+    }
+
+    /// <summary>The tour.tourMain answer: the season began <paramref name="begun"/> seconds ago.</summary>
+    public static string Main(string mode = "REAL", long begun = 2 * 86400)
+    {
+        long start = Now - begun;
+        return "{ \"Data\": { \"Mode\": \"" + mode + "\", \"Idx\": 3, \"Title\": \"Spring\", \"Utc\": 9, \"Start_time\": " + start + ", \"End_time\": " + (start + 7 * 86400) + ", \"Server_time\": " + Now + ", "
+            + "\"Tour_track\": [ " + Track(11, "101", start, start + 86400, 0) + ", " + Track(12, "102,103", start + 86400, start + 3 * 86400, 1) + " ], "
+            + "\"Track_rank\": { " + Scores(101, 700) + ", " + Scores(102, 450) + ", " + Scores(103, 0) + " }, "
+            + "\"Tour_rank\": { \"My_rank\": { \"Rank\": 5, \"Score\": 12345, \"Medal\": [ 1, 2, 3, 4, 5 ] }, "
+            + "\"Top_rank\": [ { \"Rank\": 2, \"Score\": 88888, \"U_id\": \"bee2\", \"U_nick\": \"\", \"U_country\": \"us\" }, { \"Rank\": 1, \"Score\": 99999, \"U_id\": \"ace1\", \"U_nick\": \"Ace\", \"U_country\": \"kr\" } ] } } }";
+    }
+
+    public static GameRun Song(this GameRun run, int idx, string title)
+    {
+        run.Rows("Music", "INSERT INTO \"Music\" (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType) VALUES ("
+            + idx + ", 2, 5, 8, 1, 'Free', 1, 1, 'song" + idx + "', 'one_track', 'midi', 'Single');");
+        return run.Rows("MusicInfo", "INSERT INTO \"EN\" VALUES (" + idx + ", '" + title + "', 'Artist " + idx + "', '', '', '');");
+    }
+
+    /// <summary>The song's bundles as a download leaves them on the device.</summary>
+    public static GameRun OnDevice(this GameRun run, int idx)
+    {
+        string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + idx);
+        Directory.CreateDirectory(dir);
+        foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
+            File.WriteAllBytes(Path.Combine(dir, part + "song" + idx + ".ab"), new byte[] { 1 });
+        return run;
+    }
+
+    public static GameRun Text(this GameRun run, eSystemStringType id, string en)
+    {
+        return run.Rows("SystemString", "INSERT INTO \"SystemString\" (i_StringID, s_EN) VALUES (" + (int)id + ", '" + en + "');");
+    }
+
+    /// <summary>Signs in a registered player, reaches the main menu and enters the tour with this tour.tourMain answer.</summary>
+    public static GameRun Enter(this GameRun run, string main = null)
+    {
+        run.SignInAnswers(registered: true).Song(101, "Alpha").Song(102, "Bravo").Song(103, "Charlie").OnDevice(101).OnDevice(102);
+        run.Rows("DefaultSetting", "INSERT INTO \"DefaultSetting\" (i_Index, s_TourIntroMovieURL, s_TourBGMovieURL) VALUES (0, 'tour_intro', 'empty');");
+        string movie = Path.Combine(run.Folder, "persistent", "AssetBundles", "movie", "tour_intro.mp4");
+        Directory.CreateDirectory(Path.GetDirectoryName(movie));
+        File.WriteAllBytes(movie, new byte[125000]);
+        string login = Path.Combine(run.ServerData, "api", "user.userLogin.json");
+        File.WriteAllText(login, File.ReadAllText(login).Replace("\"Score\": {}", "\"Score\": { \"101\": { \"Purchase_type\": 1 }, \"102\": { \"Purchase_type\": 1 } }"));
+        run.Text(eSystemStringType.ZenvaLor_13000033, "DAY {0}").Text(eSystemStringType.Tour_CODE_Main_DayEnd, "Closed").Text(eSystemStringType.Tour_POPUP_Data_NOTOUR, "No tour now");
+        run.Text(eSystemStringType.Tour_POPUP_Rule_Title, "Tour rules").Text(eSystemStringType.Tour_POPUP_Rule_Desc, "Play the songs of each day");
+        run.Answer("tour.tourMain", main ?? Main());
+        run.Start();
+        Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        foreach (string f in new[] { "MainPage_MainStage.m_totalRank", "MainPage_MainStage.m_finalResultRank", "TsUIItemTourMainController.m_finalResultRank", "UIMedalController.m_medal5", "UIMedalController.m_medalCount5" })
+            UnityEngine.SceneManagement.SceneManager.SetArrayLength(f.TrimEnd('5'), f.EndsWith("5") ? 5 : 3);
+        SGT.Scene.RunOutGameToTour();
+        Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
+        run.Run(0.5f);
+        return run;
+    }
+
+    public static MainPage_MainStage Stage { get { return GameRun.Find<MainPage_MainStage>(); } }
+
+    public static string Dump(GameRun run) { return run.Output + "\nCALLS " + string.Join(",", run.Calls()) + "\nLABELS " + string.Join(" | ", GameRun.Labels()); }
+}
+
+/// <summary>The Champions Tour (group N).</summary>
+public class TourTests
+{
+    static string[] Clocks() { return GameRun.Labels().Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\d\d:\d\d:\d\d$")).ToArray(); }
+
+    [Fact]
+    public void EnteringTheTourPlaysTheIntroAndShowsTheSeason()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            Assert.Contains("tour.tourMain", run.Calls());
+            TsUITourIntroManager intro = GameRun.Find<TsUITourIntroManager>();
+            Assert.True(run.RunUntil(() => intro.m_cMediaPlayerCtrl.GetDuration() == 1000));
+            Assert.True(run.RunUntil(() => !SGT.UITour.IsActivePanel(ePanelTour.Intro), 5));
+            string[] labels = GameRun.Labels();
+            Assert.Contains("Spring", labels);
+            Assert.Contains(labels, l => l.EndsWith("(UTC+9)"));
+            Assert.Contains("DAY 2", labels);
+            Assert.Contains("Ace", labels);
+            Assert.Contains("99,999", labels);
+            Assert.Contains("bee2", labels);
+            Assert.Contains("5TH", labels);
+            Assert.Contains("12,345", labels);
+            Assert.Contains("Charlie", labels);
+            string clock = Clocks()[0];
+            System.Threading.Thread.Sleep(1100);
+            run.Run(1);
+            Assert.NotEqual(clock, Clocks()[0]);
+        }
+    }
+
+    [Fact]
+    public void ASeasonAboutToBeginCountsDownAndOpensWithTheServerTime()
+    {
+        using (GameRun run = new GameRun().Enter(Tour.Main(begun: -2)))
+        {
+            Assert.Contains("[b]Spring[/b]", GameRun.Labels());
+            Assert.Null(Tour.Stage);
+            System.Threading.Thread.Sleep(2500);
+            run.Run(1);
+            Assert.NotNull(Tour.Stage);
+            Assert.DoesNotContain("[b]Spring[/b]", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void NoTourOrAnErrorIsToldAndLeadsBackToTheMenu()
+    {
+        using (GameRun run = new GameRun().Enter(Tour.Main("WAIT")))
+        {
+            Assert.Contains("No tour now", GameRun.Labels());
+            GameRun.Find<TsUIOutGamePopupManager_Ok>().OnUIEventOK();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.Answer("tour.tourMain", "{ \"Error\": { \"Code\": 7, \"Errmsg\": \"Tour closed for upkeep\" } }");
+            SGT.Scene.RunOutGameToTour();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Tour closed for upkeep")));
+            GameRun.Find<TsUIOutGamePopupManager_Ok>().OnUIEventOK();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        }
+    }
+
+    [Fact]
+    public void BrowsingTheDaysShowsEachDaysStateRankAndScore()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            Tour.Stage.OnMessageSongLeft();
+            string[] labels = GameRun.Labels();
+            Console.WriteLine(Tour.Dump(run));
+            Assert.Contains("DAY 1", labels);
+            Assert.Contains("Closed", labels);
+            Assert.Contains("2ND", labels);
+            Tour.Stage.OnMessageSongLeft();
+            Assert.Contains("DAY 1", GameRun.Labels());
+            Tour.Stage.OnMessageSongRight();
+            Assert.Contains("DAY 2", GameRun.Labels());
+            Assert.Contains("3RD", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void TheHelpShowsTheRulesAndTheBackKeyClosesItBeforeLeaving()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            GameRun.Find<TsUIOutGameTourManager>().OnPopupHelp();
+            Assert.Contains("Tour rules", GameRun.Labels());
+            Assert.Contains("Play the songs of each day", GameRun.Labels());
+            GameRun.Find<TsUITourPopupManager_TourHelp>().OnClick();
+            run.Run(0.5f);
+            Assert.DoesNotContain("Tour rules", GameRun.Labels());
+            GameRun.Find<TsUIOutGameTourManager>().OnPopupHelp();
+            Input.PressKey(KeyCode.Escape);
+            run.Run(0.5f);
+            Assert.DoesNotContain("Tour rules", GameRun.Labels());
+            Assert.True(run.InScene(eScene.Tour));
+            Input.PressKey(KeyCode.Escape);
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            SGT.Scene.RunOutGameToTour();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
+            run.Run(0.5f);
+            GameRun.Find<TsUIOutGameTourManager>().OnMessageClose();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        }
+    }
+}
