@@ -66,7 +66,7 @@ static class Tour
         File.WriteAllBytes(movie, new byte[125000]);
         string login = Path.Combine(run.ServerData, "api", "user.userLogin.json");
         File.WriteAllText(login, File.ReadAllText(login).Replace("\"Score\": {}", "\"Score\": { \"101\": { \"Purchase_type\": 1 }, \"102\": { \"Purchase_type\": 1 } }"));
-        run.Text(eSystemStringType.ZenvaLor_13000033, "DAY {0}").Text(eSystemStringType.Tour_CODE_Main_DayEnd, "Closed").Text(eSystemStringType.Tour_POPUP_Data_NOTOUR, "No tour now");
+        run.Text(eSystemStringType.ZenvaLor_13000033, "DAY {0}").Text(eSystemStringType.Tour_CODE_Main_DayEnd, "Closed").Text(eSystemStringType.Tour_POPUP_Data_NOTOUR, "No tour now").Text(eSystemStringType.ZenvaLor_13000210, "TOUR RANKING");
         run.Text(eSystemStringType.Tour_POPUP_Rule_Title, "Tour rules").Text(eSystemStringType.Tour_POPUP_Rule_Desc, "Play the songs of each day");
         run.Answer("tour.tourMain", main ?? Main());
         run.Start();
@@ -78,6 +78,21 @@ static class Tour
         run.Run(0.5f);
         return run;
     }
+
+    /// <summary>A tour.getTourRank answer: these players from this rank on, and mine.</summary>
+    public static string Ranks(int from, params string[] nicks)
+    {
+        return "{ \"Data\": { \"My_rank\": { \"Rank\": 5, \"Score\": 12345 }, \"Rank\": [ " + string.Join(", ", nicks.Select((n, i) => "{ \"Rank\": " + (from + i) + ", \"Score\": " + (9000 - i) + ", \"U_id\": \"" + n + "\", \"U_nick\": \"" + n + "\", \"U_country\": \"jp\", \"U_avatar\": 1 }")) + " ] } }";
+    }
+
+    public static CUIListView List(string field)
+    {
+        var popup = GameRun.Find<TsUITourPopupManager_TourCommonRanking>();
+        return popup == null ? null : (CUIListView)typeof(TsUITourPopupManager_TourCommonRanking).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup);
+    }
+
+    /// <summary>The texts of the ranking popup's row.</summary>
+    public static string[] Row(int index) { CUIListView list = List("m_listViewRankingList"); return list == null ? new string[0] : Lists.Row(list, index); }
 
     public static MainPage_MainStage Stage { get { return GameRun.Find<MainPage_MainStage>(); } }
 
@@ -187,6 +202,60 @@ public class TourTests
             run.Run(0.5f);
             GameRun.Find<TsUIOutGameTourManager>().OnMessageClose();
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        }
+    }
+
+    [Fact]
+    public void TheTotalAndDailyRankingsOpenPagedOneRequestAtATime()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            run.Answer("tour.getTourRank", "[ " + Tour.Ranks(1, "Ace", "Bee") + ", " + Tour.Ranks(3, "Cat") + ", { \"Error\": { \"Code\": 4, \"Errmsg\": \"Ranking busy\" } }, " + Tour.Ranks(1, "Dan") + " ]");
+            TsUIOutGameTourManager tour = GameRun.Find<TsUIOutGameTourManager>();
+            tour.OnMessageClickRankTotal();
+            tour.OnMessageClickRankTotal();
+            Assert.True(run.RunUntil(() => Tour.Row(1).Contains("Bee")));
+            Assert.Single(run.Calls(), c => c == "tour.getTourRank");
+            Assert.Equal("tour", run.Received<tour.getTourRank>("tour.getTourRank").Data.Mode);
+            Assert.Contains("[b]5TH[/b]", GameRun.Labels());
+            Assert.Contains("TOUR RANKING", GameRun.Labels());
+            run.Run(0.5f);
+            Lists.DragToEnd(Tour.List("m_listViewRankingList"));
+            Assert.True(run.RunUntil(() => Tour.Row(2).Contains("Cat")));
+            Assert.Equal(3, run.Received<tour.getTourRank>("tour.getTourRank").Data.Start_limit);
+            GameRun.Find<TsUITourPopupManager_TourCommonRanking>().OnUIEventCancel();
+            run.Run(0.5f);
+
+            Tour.Stage.OnMessageTotalRank();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Ranking busy")));
+            Tour.Stage.OnMessageTotalRank();
+            run.Run(0.5f);
+            Assert.Equal(3, run.Calls().Count(c => c == "tour.getTourRank"));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+            Tour.Stage.OnMessageTotalRank();
+            Assert.True(run.RunUntil(() => Tour.Row(0).Contains("Dan")));
+            Assert.Contains("CHAMPIONS TOUR Spring DAY2 RANK", GameRun.Labels());
+            Assert.Equal(12, run.Received<tour.getTourRank>("tour.getTourRank").Data.Track_idx);
+            Assert.Equal("track", run.Received<tour.getTourRank>("tour.getTourRank").Data.Mode);
+        }
+    }
+
+    [Fact]
+    public void AFinishedSeasonRanksItsToursAndThePastOnes()
+    {
+        using (GameRun run = new GameRun().Enter(Tour.Main(begun: 8 * 86400)))
+        {
+            run.Answer("tour.getTourList", "{ \"Data\": [ { \"Tour_idx\": 2, \"Title\": \"Winter\" }, { \"Tour_idx\": 3, \"Title\": \"Spring\" } ] }");
+            run.Answer("tour.getTourRank", "[ " + Tour.Ranks(1, "Ace") + ", " + Tour.Ranks(1, "Old") + " ]");
+            Assert.DoesNotContain("DAY 2", GameRun.Labels());
+            Tour.Stage.OnMessageTotalRank();
+            Assert.True(run.RunUntil(() => Tour.Row(0).Contains("Ace")));
+            Assert.Equal(new[] { "tour.getTourList", "tour.getTourRank" }, run.Calls().Skip(run.Calls().Length - 2));
+            GameRun.Find<TsUITourPopupManager_TourCommonRanking>().OnMessageClickPopupList();
+            Tour.List("m_listViewTourList").GetItem(1).GetComponent<TsUIItemTourListController>().OnClick();
+            Assert.True(run.RunUntil(() => Tour.Row(0).Contains("Old")));
+            Assert.Equal(2, run.Received<tour.getTourRank>("tour.getTourRank").Data.Tour_idx);
+            Assert.Contains("Winter", GameRun.Labels());
         }
     }
 }
