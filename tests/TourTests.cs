@@ -51,11 +51,6 @@ static class Tour
         return run;
     }
 
-    public static GameRun Text(this GameRun run, eSystemStringType id, string en)
-    {
-        return run.Rows("SystemString", "INSERT INTO \"SystemString\" (i_StringID, s_EN) VALUES (" + (int)id + ", '" + en + "');");
-    }
-
     /// <summary>Signs in a registered player, reaches the main menu and enters the tour with this tour.tourMain answer.</summary>
     public static GameRun Enter(this GameRun run, string main = null)
     {
