@@ -130,6 +130,9 @@ public class TsUIItemTourMainController : MonoBehaviour
 
         if (null != c)
         {
+            // Rows the list view makes after InitListCtrl are bound here.
+            c.DelegateMessage = OnMessageItem;
+            if (!m_listController.Contains(c)) m_listController.Add(c);
             c.SetItemInfo(m_listMusicItemTourList[index].m_iMusicIndex);
             c.SetMusicInfo(m_listMusicItemTourList[index]);
         }

@@ -48,6 +48,7 @@ static class Tour
         Directory.CreateDirectory(dir);
         foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
             File.WriteAllBytes(Path.Combine(dir, part + "song" + idx + ".ab"), new byte[] { 1 });
+        File.WriteAllText(Path.Combine(dir, "version"), "1");
         return run;
     }
 
@@ -88,6 +89,20 @@ static class Tour
 
     /// <summary>The texts of the ranking popup's row.</summary>
     public static string[] Row(int index) { CUIListView list = List("m_listViewRankingList"); return list == null ? new string[0] : Lists.Row(list, index); }
+
+    /// <summary>Taps the song's tile on the tour page.</summary>
+    public static void Tap(int music)
+    {
+        TsUIItemTourController tile = UnityEngine.Object.FindObjectsOfType(typeof(TsUIItemTourController)).Cast<TsUIItemTourController>().First(t => t.Index == music && t.gameObject.activeInHierarchy);
+        tile.OnMessageClick(tile.gameObject);
+    }
+
+    /// <summary>The tour's song popup while it is open.</summary>
+    public static TsUITourPopupManager_SelectMusic Song()
+    {
+        var popup = SGT.UITour.PopupInstance<TsUITourPopupManager_SelectMusic>(TsUITourPopupManager.eOutGamePopup.SelectMusic);
+        return popup.gameObject.activeInHierarchy ? popup : null;
+    }
 
     public static MainPage_MainStage Stage { get { return GameRun.Find<MainPage_MainStage>(); } }
 
@@ -251,6 +266,30 @@ public class TourTests
             Assert.True(run.RunUntil(() => Tour.Row(0).Contains("Old")));
             Assert.Equal(2, run.Received<tour.getTourRank>("tour.getTourRank").Data.Tour_idx);
             Assert.Contains("Winter", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void PickingAPlayableSongChecksItsPlaysAndShowsMyScore()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            run.Answer("tour.playCheck", "[ { \"Error\": { \"Code\": 3, \"Errmsg\": \"Day closed\" } }, { \"Data\": { \"Basic\": 1, \"Pro\": 0, \"Legend\": 0, \"Extra\": 0 } } ]");
+            Tour.Tap(102);
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Day closed")));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+            Tour.Tap(102);
+            Tour.Tap(102);
+            Assert.True(run.RunUntil(() => Tour.Song() != null));
+            Console.WriteLine(Tour.Dump(run));
+            Assert.Equal(2, run.Calls().Count(c => c == "tour.playCheck"));
+            tour.playCheck check = run.Received<tour.playCheck>("tour.playCheck");
+            Assert.Equal(new[] { 3, 12, 102 }, new[] { check.Data.Tour_idx, check.Data.Track_idx, check.Data.Music_idx });
+            Assert.Contains("Bravo", GameRun.Labels());
+            Assert.Contains("450", GameRun.Labels());
+            Assert.False(Tour.Song().GetComponentsInChildren<UIButton>().Single(b => b.name == "m_btn_TourPlay").isEnabled);
+            Tour.Song().OnUIEvent_Select_Pro(true);
+            Assert.True(Tour.Song().GetComponentsInChildren<UIButton>().Single(b => b.name == "m_btn_TourPlay").isEnabled);
         }
     }
 }
