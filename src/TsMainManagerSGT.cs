@@ -38,6 +38,7 @@ public class TsMainManagerSGT : TsMonoSingleton<TsMainManagerSGT>
 		// One frame so the managers' Start (settings, version check) runs before Splash reads them.
 		yield return null;
 
+		SGT.Global.InitAllSettings();
 		SGT.Scene.MoveScene(eScene.Main, eScene.Splash, false);
 	}
 
