@@ -57,10 +57,9 @@ public class CoreAsync : TsMonoSingleton<CoreAsync>
 
 	public void SetUp(Del callback)
 	{
-		// The connect runs on a worker thread, so the callback is assigned after the thread starts
-		// and may still be unset when SetupSocket reaches it.
-		SetupSocketOnThread();
+		// The connect runs on a worker thread, which calls the callback when it is done.
 		Callback = callback;
+		SetupSocketOnThread();
 	}
 
 	void Update()
