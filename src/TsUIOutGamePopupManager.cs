@@ -122,6 +122,7 @@ public class TsUIOutGamePopupManager : MonoBehaviour
 	public TsUIOutGamePopupManager_UserProfile			m_TsUIOutGamePopupManager_UserProfile;
 	public TsUIOutGamePopupManager_Collection_PurchaseParts		m_cTsUIOutGamePopupManager_CollectionPurchaseParts;
 	public TsUIOutGamePopupManager_ReleaseExtraPattern	m_TsUIOutGamePopupManager_ReleaseExtraPattern;
+	public TsUIOutGamePopupManager_Ranking				m_cTsUIOutGamePopupManager_Ranking;
 	public TsUIOutGamePopupManager_EventMode_Main		m_CTsUIOutGamePopupManager_EventMode_Main;
 	public TsUIOutGamePopupManager_EventMode_Ranking	m_CTsUIOutGamePopupManager_EventMode_Ranking;
 	public TsUIOutGamePopupManager_EventMode_Rewards	m_CTsUIOutGamePopupManager_EventMode_Rewards;
@@ -238,6 +239,7 @@ public class TsUIOutGamePopupManager : MonoBehaviour
 		m_dicOutGamePopupList.Add(eOutGamePopup.UserProfile, m_TsUIOutGamePopupManager_UserProfile);
 		m_dicOutGamePopupList.Add(eOutGamePopup.Collection_PurcahseParts, m_cTsUIOutGamePopupManager_CollectionPurchaseParts);
 		m_dicOutGamePopupList.Add(eOutGamePopup.Release_ExtraPattern, m_TsUIOutGamePopupManager_ReleaseExtraPattern);
+		m_dicOutGamePopupList.Add(eOutGamePopup.Ranking, m_cTsUIOutGamePopupManager_Ranking);
 		m_dicOutGamePopupList.Add(eOutGamePopup.EventMode_Rewards, m_CTsUIOutGamePopupManager_EventMode_Rewards);
 		m_dicOutGamePopupList.Add(eOutGamePopup.EventMode_Ranking, m_CTsUIOutGamePopupManager_EventMode_Ranking);
 		m_dicOutGamePopupList.Add(eOutGamePopup.EventMode_Main, m_CTsUIOutGamePopupManager_EventMode_Main);
