@@ -57,9 +57,10 @@ public class CoreAsync : TsMonoSingleton<CoreAsync>
 
 	public void SetUp(Del callback)
 	{
-		// The connect runs on a worker thread, which calls the callback when it is done.
-		Callback = callback;
+		// The connect runs on a worker thread, so the callback is assigned after the thread starts
+		// and may still be unset when SetupSocket reaches it.
 		SetupSocketOnThread();
+		Callback = callback;
 	}
 
 	void Update()
