@@ -16,7 +16,7 @@ public static class Songs
         return run.Rows("MusicInfo", $"INSERT INTO EN VALUES ({idx}, '{title}', 'Artist {idx}', '', '', '');");
     }
 
-    /// <summary>The account's songs as user.userLogin gives them ("index": purchase type, or a full userScore), and its bookmarks.</summary>
+    /// <summary>The account's songs as user.userLogin gives them (Score entries), its bookmarks and GP.</summary>
     public static GameRun Owned(this GameRun run, string scores, string bookmarks = "", int gp = 500)
     {
         return run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": ""Gu"", ""U_country"": ""jp"",
@@ -38,13 +38,13 @@ public static class Songs
     }
 
     /// <summary>The file server's asset bundle index and the song's files with their manifests.</summary>
-    public static GameRun SongFiles(this GameRun run, string name, string manifest = "v1")
+    public static GameRun SongFiles(this GameRun run, string name)
     {
         run.CdnFile("AssetBundles/Windows/Windows", Bundle("AssetBundleManifest"));
         foreach (string part in s_arrParts)
         {
             string path = $"AssetBundles/Windows/music/{name}/{part}{name}.ab";
-            run.CdnFile(path, Bundle(part + name + (part == "_pre_" ? ".wav" : ".png"))).CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes(manifest));
+            run.CdnFile(path, Bundle(part + name + (part == "_pre_" ? ".wav" : ".png"))).CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes("v1"));
         }
         return run.CdnFile($"AssetBundles/Windows/music/{name}/_bga_{name}.mp4", new byte[64]);
     }
