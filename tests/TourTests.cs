@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -67,12 +68,51 @@ static class Tour
         run.Answer("tour.tourMain", main ?? Main());
         run.Start();
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-        foreach (string f in new[] { "MainPage_MainStage.m_totalRank", "MainPage_MainStage.m_finalResultRank", "TsUIItemTourMainController.m_finalResultRank", "UIMedalController.m_medal5", "UIMedalController.m_medalCount5" })
-            UnityEngine.SceneManagement.SceneManager.SetArrayLength(f.TrimEnd('5'), f.EndsWith("5") ? 5 : 3);
+        return run.Reenter();
+    }
+
+    /// <summary>Enters the tour from the main menu.</summary>
+    public static GameRun Reenter(this GameRun run)
+    {
         SGT.Scene.RunOutGameToTour();
         Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
+        SceneSlots();
         run.Run(0.5f);
         return run;
+    }
+
+    static object Field(object owner, string name) { return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner); }
+    static void Field(object owner, string name, object value) { owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value); }
+
+    /// <summary>Objects of the scene in slots of their own (each in a holder, as a medal or a podium place is).</summary>
+    static T[] Slots<T>(Component owner, int count) where T : Component
+    {
+        return Enumerable.Range(0, count).Select(i =>
+        {
+            GameObject holder = new GameObject("slot" + i);
+            holder.transform.SetParent(owner.transform, false);
+            GameObject go = new GameObject(typeof(T).Name + i);
+            go.transform.SetParent(holder.transform, false);
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
+        }).ToArray();
+    }
+
+    /// <summary>
+    /// The Tour scene's arrays as its scene holds them: the three podium places of the main stage and
+    /// of the final-ranking page (in the page prefab), and the five medals of my tour line.
+    /// </summary>
+    static void SceneSlots()
+    {
+        MainPage_MainStage stage = (MainPage_MainStage)Field(SGT.UITour.m_cTTsUIOutGameTourManager, "m_uiMainStage");
+        Field(stage, "m_totalRank", Slots<TsUIItemTourRankingController>(stage, 3));
+        Field(stage, "m_finalResultRank", Slots<TsUIItemTourRankingController>(stage, 3));
+        UIMedalController medals = (UIMedalController)Field(Field(stage, "m_tourInfo"), "m_uiMedalContoller");
+        Field(medals, "m_medal", Slots<Transform>(medals, 5).Select(t => t.gameObject).ToArray());
+        Field(medals, "m_medalCount", Slots<UILabel>(medals, 5));
+        GameObject page = ((CUIListView)Field(stage, "m_listViewMusicList")).m_pfItem;
+        page.SetActive(false);
+        TsUIItemTourMainController prefab = page.AddComponent<TsUIItemTourMainController>();
+        Field(prefab, "m_finalResultRank", Slots<TsUIItemTourRankingController>(prefab, 3));
     }
 
     /// <summary>A tour.getTourRank answer: these players from this rank on, and mine.</summary>
@@ -177,7 +217,6 @@ public class TourTests
         {
             Tour.Stage.OnMessageSongLeft();
             string[] labels = GameRun.Labels();
-            Console.WriteLine(Tour.Dump(run));
             Assert.Contains("DAY 1", labels);
             Assert.Contains("Closed", labels);
             Assert.Contains("2ND", labels);
@@ -207,9 +246,7 @@ public class TourTests
             Assert.True(run.InScene(eScene.Tour));
             Input.PressKey(KeyCode.Escape);
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-            SGT.Scene.RunOutGameToTour();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
-            run.Run(0.5f);
+            run.Reenter();
             GameRun.Find<TsUIOutGameTourManager>().OnMessageClose();
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
         }
@@ -281,7 +318,6 @@ public class TourTests
             Tour.Tap(102);
             Tour.Tap(102);
             Assert.True(run.RunUntil(() => Tour.Song() != null));
-            Console.WriteLine(Tour.Dump(run));
             Assert.Equal(2, run.Calls().Count(c => c == "tour.playCheck"));
             tour.playCheck check = run.Received<tour.playCheck>("tour.playCheck");
             Assert.Equal(new[] { 3, 12, 102 }, new[] { check.Data.Tour_idx, check.Data.Track_idx, check.Data.Music_idx });

@@ -597,19 +597,11 @@ namespace UnityEngine
 				foreach (FieldInfo f in Fields(mb.GetType()))
 				{
 					if (f.GetValue(mb) != null) continue;
-					object v = f.FieldType.IsArray && UnityEngine.SceneManagement.SceneManager.s_dicArrayLength.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int n)
-						? MakeArray(f.FieldType.GetElementType(), mb.gameObject, f.Name, n) : Make(f.FieldType, mb.gameObject, f.Name);
+					object v = Make(f.FieldType, mb.gameObject, f.Name);
 					if (v != null) f.SetValue(mb, v);
 				}
 			}
 			finally { s_lstChain.RemoveAt(s_lstChain.Count - 1); }
-		}
-
-		static Array MakeArray(Type t, GameObject owner, string name, int n)
-		{
-			Array a = Array.CreateInstance(t, n);
-			for (int i = 0; i < n; i++) a.SetValue(Make(t, owner, name + i), i);
-			return a;
 		}
 
 		static object Make(Type t, GameObject owner, string name)
@@ -621,11 +613,8 @@ namespace UnityEngine
 			s_iCount++;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				// Each sits in a blank holder of its own, as a scene's widget sits in its group.
-				GameObject holder = new GameObject(name, owner.m_bAsset) { m_bPlaceholder = true };
-				holder.transform.SetParent(owner.transform, false);
 				GameObject go = new GameObject(name, owner.m_bAsset) { m_bPlaceholder = true };
-				go.transform.SetParent(holder.transform, false);
+				go.transform.SetParent(owner.transform, false);
 				if (t == typeof(GameObject)) return go;
 				return go.AddComponent(t);
 			}

@@ -34,10 +34,6 @@ namespace UnityEngine.SceneManagement
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-		internal static readonly Dictionary<string, int> s_dicArrayLength = new Dictionary<string, int>();
-		/// <summary>Host entry: the scene's serialized array "Type.field" holds that many blank objects.</summary>
-		public static void SetArrayLength(string field, int length) { s_dicArrayLength[field] = length; }
-
 		static int Index(string name)
 		{
 			int i = s_lstNames.IndexOf(name);
