@@ -7,8 +7,8 @@ using Xunit;
 
 /// <summary>
 /// A Champions Tour season (idx 3): day 1 (track 11, song 101) ended yesterday, day 2 (track 12,
-/// songs 102 and 103) is open for a day more; the player owns 101 and 102. The Tour scene's arrays
-/// hold the slots its scene had.
+/// songs 102 and 103) is open for a day more; the player owns 101 and 102 and has them on the device,
+/// 103 is on the file server. The Tour scene's arrays hold the slots its scene had.
 /// </summary>
 static class Tour
 {
@@ -35,34 +35,15 @@ static class Tour
             + "\"Top_rank\": [ { \"Rank\": 2, \"Score\": 88888, \"U_id\": \"bee2\", \"U_nick\": \"\", \"U_country\": \"us\" }, { \"Rank\": 1, \"Score\": 99999, \"U_id\": \"ace1\", \"U_nick\": \"Ace\", \"U_country\": \"kr\" } ] } } }";
     }
 
-    public static GameRun Song(this GameRun run, int idx, string title)
-    {
-        run.Rows("Music", "INSERT INTO \"Music\" (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType) VALUES ("
-            + idx + ", 2, 5, 8, 1, 'Free', 1, 1, 'song" + idx + "', 'one_track', 'midi', 'Single');");
-        return run.Rows("MusicInfo", "INSERT INTO \"EN\" VALUES (" + idx + ", '" + title + "', 'Artist " + idx + "', '', '', '');");
-    }
-
-    /// <summary>The song's bundles as a download leaves them on the device.</summary>
-    public static GameRun OnDevice(this GameRun run, int idx)
-    {
-        string dir = Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + idx);
-        Directory.CreateDirectory(dir);
-        foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
-            File.WriteAllBytes(Path.Combine(dir, part + "song" + idx + ".ab"), new byte[] { 1 });
-        File.WriteAllText(Path.Combine(dir, "version"), "1");
-        return run;
-    }
-
     /// <summary>Signs in a registered player, reaches the main menu and enters the tour with this tour.tourMain answer.</summary>
     public static GameRun Enter(this GameRun run, string main = null)
     {
-        run.SignInAnswers(registered: true).Song(101, "Alpha").Song(102, "Bravo").Song(103, "Charlie").OnDevice(101).OnDevice(102);
+        run.SignInAnswers(registered: true).Owned(Songs.Score(101, 1) + ", " + Songs.Score(102, 1));
+        run.Song(101, "song101", "Alpha", "Free").Song(102, "song102", "Bravo", "Free").Song(103, "song103", "Charlie", "Free").OnDevice("song101").OnDevice("song102").SongFiles("song103");
         run.Rows("DefaultSetting", "INSERT INTO \"DefaultSetting\" (i_Index, s_TourIntroMovieURL, s_TourBGMovieURL) VALUES (0, 'tour_intro', 'empty');");
         string movie = Path.Combine(run.Folder, "persistent", "AssetBundles", "movie", "tour_intro.mp4");
         Directory.CreateDirectory(Path.GetDirectoryName(movie));
         File.WriteAllBytes(movie, new byte[125000]);
-        string login = Path.Combine(run.ServerData, "api", "user.userLogin.json");
-        File.WriteAllText(login, File.ReadAllText(login).Replace("\"Score\": {}", "\"Score\": { \"101\": { \"Purchase_type\": 1 }, \"102\": { \"Purchase_type\": 1 } }"));
         run.Text(eSystemStringType.ZenvaLor_13000033, "DAY {0}").Text(eSystemStringType.Tour_CODE_Main_DayEnd, "Closed").Text(eSystemStringType.Tour_POPUP_Data_NOTOUR, "No tour now").Text(eSystemStringType.ZenvaLor_13000210, "TOUR RANKING");
         run.Text(eSystemStringType.Tour_POPUP_Rule_Title, "Tour rules").Text(eSystemStringType.Tour_POPUP_Rule_Desc, "Play the songs of each day");
         run.Answer("tour.tourMain", main ?? Main());
@@ -326,6 +307,48 @@ public class TourTests
             Assert.False(Tour.Song().GetComponentsInChildren<UIButton>().Single(b => b.name == "m_btn_TourPlay").isEnabled);
             Tour.Song().OnUIEvent_Select_Pro(true);
             Assert.True(Tour.Song().GetComponentsInChildren<UIButton>().Single(b => b.name == "m_btn_TourPlay").isEnabled);
+        }
+    }
+
+    [Fact]
+    public void ASongNotYetMineIsRegisteredDownloadedAndThenChecked()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            run.Answer("user.buyMusic", "{ \"Error\": { \"Code\": 12, \"Errmsg\": \"already registered\" } }");
+            run.Answer("tour.playCheck", "{ \"Data\": { \"Basic\": 0, \"Pro\": 0, \"Legend\": 0, \"Extra\": 0 } }");
+            Assert.Equal(TourUtils.eStoreRequreType.RegAdAndDownload, TourUtils.IsRequireStore(103));
+            Tour.Tap(103);
+            Assert.True(run.RunUntil(() => Tour.Song() != null, 60));
+            Assert.Equal((short)eBuyType.RegMusic, run.Received<user.buyMusic>("user.buyMusic").Data.Type);
+            Assert.True(File.Exists(run.DevicePath("song103", "song103.ab")));
+            Assert.NotNull(SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(103));
+            Assert.Equal(103, run.Received<tour.playCheck>("tour.playCheck").Data.Music_idx);
+            Assert.Contains("Charlie", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void PlayingATourSongAsksTheServerThenEntersTheGameInTourMode()
+    {
+        using (GameRun run = new GameRun().Enter())
+        {
+            run.Answer("tour.playCheck", "{ \"Data\": { \"Basic\": 0, \"Pro\": 1, \"Legend\": 0, \"Extra\": 0 } }");
+            run.Answer("tour.playMusic", "[ { \"Error\": { \"Code\": 5, \"Errmsg\": \"Not enough GP\" } }, { \"Data\": { \"Gp\": 480 } } ]");
+            Tour.Tap(102);
+            Assert.True(run.RunUntil(() => Tour.Song() != null));
+            Tour.Song().OnUIEventTourPlay();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Not enough GP")));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+            Assert.True(run.InScene(eScene.Tour));
+            run.Run(1);
+            Tour.Song().OnUIEventTourPlay();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
+            tour.playMusic play = run.Received<tour.playMusic>("tour.playMusic");
+            Assert.Equal(new[] { 102, (int)eDifficulty.BASIC }, new[] { play.Data.Music_idx, play.Data.Difficulty });
+            Assert.Equal(InGameBridgeData.ePlayMode.TOUR, SGT.Global.InGameBridge.MODE);
+            Assert.Equal(102, SGT.Global.MusicItemData.m_iMusicIndex);
+            Assert.Equal(480, (int)SGT.Table.GetTable<UserInfoTable>().GetUserInfoData().iUserGP);
         }
     }
 }
