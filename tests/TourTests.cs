@@ -62,8 +62,7 @@ static class Tour
         return run;
     }
 
-    static object Field(object owner, string name) { return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner); }
-    static void Field(object owner, string name, object value) { owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value); }
+    static void Set(object owner, string name, object value) { owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value); }
 
     /// <summary>Objects of the scene in slots of their own (each in a holder, as a medal or a podium place is).</summary>
     static T[] Slots<T>(Component owner, int count) where T : Component
@@ -84,16 +83,16 @@ static class Tour
     /// </summary>
     static void SceneSlots()
     {
-        MainPage_MainStage stage = (MainPage_MainStage)Field(SGT.UITour.m_cTTsUIOutGameTourManager, "m_uiMainStage");
-        Field(stage, "m_totalRank", Slots<TsUIItemTourRankingController>(stage, 3));
-        Field(stage, "m_finalResultRank", Slots<TsUIItemTourRankingController>(stage, 3));
-        UIMedalController medals = (UIMedalController)Field(Field(stage, "m_tourInfo"), "m_uiMedalContoller");
-        Field(medals, "m_medal", Slots<Transform>(medals, 5).Select(t => t.gameObject).ToArray());
-        Field(medals, "m_medalCount", Slots<UILabel>(medals, 5));
-        GameObject page = ((CUIListView)Field(stage, "m_listViewMusicList")).m_pfItem;
+        MainPage_MainStage stage = Songs.Field<MainPage_MainStage>(SGT.UITour.m_cTTsUIOutGameTourManager, "m_uiMainStage");
+        Set(stage, "m_totalRank", Slots<TsUIItemTourRankingController>(stage, 3));
+        Set(stage, "m_finalResultRank", Slots<TsUIItemTourRankingController>(stage, 3));
+        UIMedalController medals = Songs.Field<UIMedalController>(Songs.Field<UIMyTourInfo>(stage, "m_tourInfo"), "m_uiMedalContoller");
+        Set(medals, "m_medal", Slots<Transform>(medals, 5).Select(t => t.gameObject).ToArray());
+        Set(medals, "m_medalCount", Slots<UILabel>(medals, 5));
+        GameObject page = Songs.Field<CUIListView>(stage, "m_listViewMusicList").m_pfItem;
         page.SetActive(false);
         TsUIItemTourMainController prefab = page.AddComponent<TsUIItemTourMainController>();
-        Field(prefab, "m_finalResultRank", Slots<TsUIItemTourRankingController>(prefab, 3));
+        Set(prefab, "m_finalResultRank", Slots<TsUIItemTourRankingController>(prefab, 3));
     }
 
     /// <summary>A tour.getTourRank answer: these players from this rank on, and mine.</summary>
@@ -105,7 +104,7 @@ static class Tour
     public static CUIListView List(string field)
     {
         var popup = GameRun.Find<TsUITourPopupManager_TourCommonRanking>();
-        return popup == null ? null : (CUIListView)typeof(TsUITourPopupManager_TourCommonRanking).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup);
+        return popup == null ? null : Songs.Field<CUIListView>(popup, field);
     }
 
     /// <summary>The texts of the ranking popup's row.</summary>
@@ -126,8 +125,6 @@ static class Tour
     }
 
     public static MainPage_MainStage Stage { get { return GameRun.Find<MainPage_MainStage>(); } }
-
-    public static string Dump(GameRun run) { return run.Output + "\nCALLS " + string.Join(",", run.Calls()) + "\nLABELS " + string.Join(" | ", GameRun.Labels()); }
 }
 
 /// <summary>The Champions Tour (group N).</summary>
@@ -167,6 +164,7 @@ public class TourTests
         using (GameRun run = new GameRun().Enter(Tour.Main(begun: -2)))
         {
             Assert.Contains("[b]Spring[/b]", GameRun.Labels());
+            Assert.Contains(GameRun.Labels(), l => l.StartsWith(" 00:00:0"));
             Assert.Null(Tour.Stage);
             System.Threading.Thread.Sleep(2500);
             run.Run(1);
