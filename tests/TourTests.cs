@@ -35,8 +35,8 @@ static class Tour
             + "\"Top_rank\": [ { \"Rank\": 2, \"Score\": 88888, \"U_id\": \"bee2\", \"U_nick\": \"\", \"U_country\": \"us\" }, { \"Rank\": 1, \"Score\": 99999, \"U_id\": \"ace1\", \"U_nick\": \"Ace\", \"U_country\": \"kr\" } ] } } }";
     }
 
-    /// <summary>Signs in a registered player, reaches the main menu and enters the tour with this tour.tourMain answer.</summary>
-    public static GameRun Enter(this GameRun run, string main = null)
+    /// <summary>Signs in a registered player, reaches the main menu and enters the tour of this mode that began <paramref name="begun"/> seconds ago.</summary>
+    public static GameRun Enter(this GameRun run, string mode = "REAL", long begun = 2 * 86400)
     {
         run.SignInAnswers(registered: true).Owned(Songs.Score(101, 1) + ", " + Songs.Score(102, 1));
         run.Song(101, "song101", "Alpha", "Free").Song(102, "song102", "Bravo", "Free").Song(103, "song103", "Charlie", "Free").OnDevice("song101").OnDevice("song102").SongFiles("song103");
@@ -46,10 +46,9 @@ static class Tour
         File.WriteAllBytes(movie, new byte[125000]);
         run.Text(eSystemStringType.ZenvaLor_13000033, "DAY {0}").Text(eSystemStringType.Tour_CODE_Main_DayEnd, "Closed").Text(eSystemStringType.Tour_POPUP_Data_NOTOUR, "No tour now").Text(eSystemStringType.ZenvaLor_13000210, "TOUR RANKING");
         run.Text(eSystemStringType.Tour_POPUP_Rule_Title, "Tour rules").Text(eSystemStringType.Tour_POPUP_Rule_Desc, "Play the songs of each day");
-        run.Answer("tour.tourMain", main ?? Main());
         run.Start();
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-        return run.Reenter();
+        return run.Answer("tour.tourMain", Main(mode, begun)).Reenter();
     }
 
     /// <summary>Enters the tour from the main menu.</summary>
@@ -161,7 +160,7 @@ public class TourTests
     [Fact]
     public void ASeasonAboutToBeginCountsDownAndOpensWithTheServerTime()
     {
-        using (GameRun run = new GameRun().Enter(Tour.Main(begun: -2)))
+        using (GameRun run = new GameRun().Enter(begun: -2))
         {
             Assert.Contains("[b]Spring[/b]", GameRun.Labels());
             Assert.Contains(GameRun.Labels(), l => l.StartsWith(" 00:00:0"));
@@ -176,7 +175,7 @@ public class TourTests
     [Fact]
     public void NoTourOrAnErrorIsToldAndLeadsBackToTheMenu()
     {
-        using (GameRun run = new GameRun().Enter(Tour.Main("WAIT")))
+        using (GameRun run = new GameRun().Enter("WAIT"))
         {
             Assert.Contains("No tour now", GameRun.Labels());
             GameRun.Find<TsUIOutGamePopupManager_Ok>().OnUIEventOK();
@@ -269,7 +268,7 @@ public class TourTests
     [Fact]
     public void AFinishedSeasonRanksItsToursAndThePastOnes()
     {
-        using (GameRun run = new GameRun().Enter(Tour.Main(begun: 8 * 86400)))
+        using (GameRun run = new GameRun().Enter(begun: 8 * 86400))
         {
             run.Answer("tour.getTourList", "{ \"Data\": [ { \"Tour_idx\": 2, \"Title\": \"Winter\" }, { \"Tour_idx\": 3, \"Title\": \"Spring\" } ] }");
             run.Answer("tour.getTourRank", "[ " + Tour.Ranks(1, "Ace") + ", " + Tour.Ranks(1, "Old") + " ]");
