@@ -40,6 +40,8 @@ static class Tour
     {
         run.SignInAnswers(registered: true).Owned(Songs.Score(101, 1) + ", " + Songs.Score(102, 1));
         run.Song(101, "song101", "Alpha", "Free").Song(102, "song102", "Bravo", "Free").Song(103, "song103", "Charlie", "Free").OnDevice("song101").OnDevice("song102").SongFiles("song103");
+        foreach (string song in new[] { "song101", "song102", "song103" })
+            run.CdnFile("Windows/music/" + song + "/_wideimg_" + song + ".ab", Songs.Bundle("_wideimg_" + song + ".png"));
         run.Rows("DefaultSetting", "INSERT INTO \"DefaultSetting\" (i_Index, s_TourIntroMovieURL, s_TourBGMovieURL) VALUES (0, 'tour_intro', 'empty');");
         string movie = Path.Combine(run.Folder, "persistent", "AssetBundles", "movie", "tour_intro.mp4");
         Directory.CreateDirectory(Path.GetDirectoryName(movie));
