@@ -100,7 +100,6 @@ public sealed class GameRun : IDisposable
     static void FreshProcess()
     {
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-        typeof(PLAYER_DATA).TypeInitializer.Invoke(null, null);
         foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
     }
 

@@ -148,7 +148,8 @@ public static class Song
 		MusicReviewPoint rp = null;
 		TsMusicItemData item = new TsMusicItemData(ref md, ref mi, ref rp, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(Index));
 		item.m_eDifficulty = eDifficulty.BASIC;
-		SGT.Global.UseChallengeMission = false;
+		SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.SINGLE;
+		PLAYER_DATA.isMultiMode = PLAYER_DATA.isSingleRetryGame = SGT.Global.UseChallengeMission = false;
 		beforePlay?.Invoke();
 		SGT.Global.MusicItemData = item;
 		SGT.Global.MyUserInfoData = SGT.Table.GetTable<UserInfoTable>().GetUserInfoData();
@@ -253,7 +254,7 @@ public class PlayTests
 			Assert.Equal(ms, Song.Ms);
 			Assert.False(Song.Game.audio.isPlaying);
 			Song.Game.GamePauseButton();
-			run.Run(1);
+			run.Run(1.5f);
 			Assert.NotNull(GameObject.Find("InGame_321Count_2"));
 			Song.Game.GamePauseButton();
 			Assert.True(Song.Get<GameObject>("PausePopUp") == null);
@@ -332,6 +333,8 @@ public class PlayTests
 			Assert.InRange(Song.Judged[3], 20, 22);
 			Assert.True(Song.Get<bool>("gameOver") && !Song.Game.audio.isPlaying);
 			Assert.Contains(SGT.Table.GetTable<ScoreDataTable>().DicScoreDataTable.Values, d => d.eGamePlayType == ePlayType.GameOver);
+			Song.Game.GamePauseButton();
+			Assert.True(Song.Get<GameObject>("PausePopUp") == null);
 			int ms = Song.Ms;
 			Song.Game.GameOveringButton(1);
 			run.Run(3.5f);
@@ -359,8 +362,12 @@ public class PlayTests
 		using (GameRun run = Song.Add(new GameRun(), Song.Run(10), best: 1000))
 		{
 			Song.Rival(run, 500);
-			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 2260 } }");
-			Song.Clear(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			run.Answer("user.updateScore", @"[ { ""Error"": { ""Code"": 5, ""Errmsg"": ""busy"" } }, { ""Data"": { ""U_gold"": 2260 } } ]");
+			Song.Start(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			Song.Game.AutoSwitch();
+			Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+			Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 			Assert.True(PLAYER_DATA.missionCompleted);
 			Assert.Equal((0, 1760), ((int)PLAYER_DATA.grade, (int)PLAYER_DATA.getGp));
 			user.scoreDataList clear = run.Received<user.updateScore>("user.updateScore").Data.Score_list.Single(d => d.Play_type == (short)ePlayType.GameClear);
