@@ -120,17 +120,10 @@ public static class Song
 		File(run, "Resources/avatar/face1.png", "");
 	}
 
-	/// <summary>Plays with the rival's challenge on, as the song popup turns it on.</summary>
-	public static void Challenge()
-	{
-		SGT.Global.UseChallengeMission = true;
-		SGT.Global.ChallengeMission = SGT.Table.GetTable<ChallengeMissionListTable>().GetRandomChallengeMissionData(eDifficulty.BASIC, Index);
-	}
-
 	/// <summary>Plays the song through on auto-play up to its result.</summary>
-	public static void Clear(GameRun run, Action beforePlay = null)
+	public static void Clear(GameRun run, Action beforePlay = null, bool challenge = false, bool credit = false)
 	{
-		Start(run, beforePlay);
+		Start(run, beforePlay, challenge: challenge, credit: credit);
 		Game.AutoSwitch();
 		Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 	}
@@ -138,8 +131,12 @@ public static class Song
 	/// <summary>The common BGA movie (10 s) in the downloaded files.</summary>
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
-	/// <summary>Signs in and goes from the main menu into the song, as a song row and its popup's play do; runs until it is loaded.</summary>
-	public static void Start(GameRun run, Action beforePlay = null)
+	/// <summary>
+	/// Signs in, opens the song's popup from the main menu as its song row does and plays BASIC (with a
+	/// credit: the server's answer is given), the popup's toggles as asked; beforePlay runs just before
+	/// the tap (where a tour's song popup sets the tour mode). Runs until the song is loaded.
+	/// </summary>
+	public static void Start(GameRun run, Action beforePlay = null, bool mirror = false, bool challenge = false, bool credit = false)
 	{
 		run.Start();
 		Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
@@ -147,13 +144,19 @@ public static class Song
 		MusicInfoData mi = SGT.Table.GetTable<MusicInfoTable>().GetMusicInfoData(SGT.Global.Language, Index);
 		MusicReviewPoint rp = null;
 		TsMusicItemData item = new TsMusicItemData(ref md, ref mi, ref rp, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(Index));
-		item.m_eDifficulty = eDifficulty.BASIC;
-		SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.SINGLE;
-		PLAYER_DATA.isMultiMode = PLAYER_DATA.isSingleRetryGame = SGT.Global.UseChallengeMission = false;
-		beforePlay?.Invoke();
 		SGT.Global.MusicItemData = item;
 		SGT.Global.MyUserInfoData = SGT.Table.GetTable<UserInfoTable>().GetUserInfoData();
-		SGT.Scene.RunOutGameToInGame();
+		SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.SelectMusic, ref item, () => { });
+		run.Run(1);
+		TsUIOutGamePopupManager_SelectMusic popup = GameRun.Find<TsUIOutGamePopupManager_SelectMusic>();
+		popup.OnUIEvent_Select_Basic(true);
+		popup.OnUIEventToggleMirror(mirror);
+		popup.OnUIEventToggleChallenge(challenge);
+		popup.OnUIEventToggleCredit(credit);
+		run.Run(1);
+		beforePlay?.Invoke();
+		if (credit) { run.Answer("user.useCredit", @"{ ""Data"": { ""U_credit"": 4 } }"); popup.OnUIEventPlay_UseCredit(); }
+		else popup.OnUIEventPlay();
 		Assert.True(run.RunUntil(() => Game != null && Get<bool>("musicDataLoadingCompleted")));
 	}
 
@@ -210,7 +213,7 @@ public class PlayTests
 	{
 		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (1500, 1), (2000, 2), (2500, 3))))
 		{
-			Song.Start(run, () => SGT.Global.UseMirror = true);
+			Song.Start(run, mirror: true);
 			Assert.True(run.RunUntil(() => Song.Ms > 500));
 			Assert.InRange(Song.Game.audio.time - Song.Get<float>("gameTime") - Song.Get<int>("mobileSync") / 1000f, -0.05f, 0.05f);
 			GameObject note = Song.Get<GameObject[][]>("whiteNoteTran")[6][0];
@@ -363,7 +366,7 @@ public class PlayTests
 		{
 			Song.Rival(run, 500);
 			run.Answer("user.updateScore", @"[ { ""Error"": { ""Code"": 5, ""Errmsg"": ""busy"" } }, { ""Data"": { ""U_gold"": 2260 } } ]");
-			Song.Start(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			Song.Start(run, challenge: true, credit: true);
 			Song.Game.AutoSwitch();
 			Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
 			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();

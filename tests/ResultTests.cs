@@ -22,7 +22,7 @@ public class ResultTests
 		{
 			Song.Rival(run, 500);
 			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 588, ""U_ep"": 1250, ""Event_flg"": 1 } }");
-			Song.Clear(run, Song.Challenge);
+			Song.Clear(run, challenge: true);
 			run.Run(1.5f);
 			string[] labels = GameRun.Labels();
 			Assert.Contains("[b]1700", labels);
@@ -92,7 +92,7 @@ public class ResultTests
 		{
 			Song.Rival(run, 500);
 			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 2260 } }");
-			Song.Clear(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			Song.Clear(run, challenge: true, credit: true);
 			Assert.Equal(1760, (int)PLAYER_DATA.getGp);
 			Result.Click_Retry();
 			Assert.True(run.RunUntil(() => run.InScene(eScene.InGame) && Song.Get<bool>("musicDataLoadingCompleted")));
