@@ -104,20 +104,20 @@ public class ResultTests
 	}
 
 	[Fact]
-	public void ATourResultIsSentToTheTourRetriedAfterAnErrorAndLeadsBackToTheTour()
+	public void ATourResultIsSentToTheTourRetriedAfterAnErrorOrLeftBackToTheTour()
 	{
 		using (GameRun run = Song.Add(new GameRun(), Song.Run(3)))
 		{
-			run.Answer("tour.endPlayMusic", @"[ { ""Error"": { ""Code"": 7, ""Errmsg"": ""tour busy"" } }, { ""Data"": { ""Code"": 0 } } ]");
+			run.Answer("tour.endPlayMusic", @"{ ""Error"": { ""Code"": 7, ""Errmsg"": ""tour busy"" } }");
 			Song.Clear(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
 			Assert.True(run.RunUntil(() => GameRun.Labels().Contains("tour busy")));
 			Assert.False(Shown("btn1_Retry"));
 			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
-			Assert.True(run.RunUntil(() => run.Calls().Count(c => c == "tour.endPlayMusic") == 2));
+			Assert.True(run.RunUntil(() => run.Calls().Count(c => c == "tour.endPlayMusic") == 2 && GameRun.Labels().Contains("tour busy")));
 			tour.endPlayMusicDataInfo sent = run.Received<tour.endPlayMusic>("tour.endPlayMusic").Data;
 			Assert.Equal((510, (short)1, (short)TsApiServerSGT.eTour_GameClear.Clear), (sent.Score, sent.Medal, sent.Over_flg));
 			run.Run(1);
-			Result.Click_List();
+			GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
 			Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
 		}
 	}
