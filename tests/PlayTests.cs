@@ -132,23 +132,13 @@ public static class Song
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
 	/// <summary>
-	/// Signs in, opens the song's popup from the main menu as its song row does and plays BASIC (with a
+	/// Signs in, opens the song's popup from its My Songs row and plays BASIC (with a
 	/// credit: the server's answer is given), the popup's toggles as asked; beforePlay runs just before
 	/// the tap (where a tour's song popup sets the tour mode). Runs until the song is loaded.
 	/// </summary>
 	public static void Start(GameRun run, Action beforePlay = null, bool mirror = false, bool challenge = false, bool credit = false)
 	{
-		run.Start();
-		Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-		MusicData md = SGT.Table.GetTable<MusicTable>().GetMusicData(Index);
-		MusicInfoData mi = SGT.Table.GetTable<MusicInfoTable>().GetMusicInfoData(SGT.Global.Language, Index);
-		MusicReviewPoint rp = null;
-		TsMusicItemData item = new TsMusicItemData(ref md, ref mi, ref rp, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(Index));
-		SGT.Global.MusicItemData = item;
-		SGT.Global.MyUserInfoData = SGT.Table.GetTable<UserInfoTable>().GetUserInfoData();
-		SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.SelectMusic, ref item, () => { });
-		run.Run(1);
-		TsUIOutGamePopupManager_SelectMusic popup = GameRun.Find<TsUIOutGamePopupManager_SelectMusic>();
+		TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Test Song");
 		popup.OnUIEvent_Select_Basic(true);
 		popup.OnUIEventToggleMirror(mirror);
 		popup.OnUIEventToggleChallenge(challenge);
