@@ -96,8 +96,7 @@ public static class Song
 		run.Rows("Music", "INSERT INTO Music (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_Difficulty_4, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, s_CDNPath, s_BGAPath, s_MusicTrackType, s_NoteFileType, s_ProductType, i_BGAOpacity) VALUES ("
 			+ Index + ", 3, 6, 9, 0, 1, 'Free', 0, '" + Name + "', '', 'one_track', 'midi', 'Single', 150);");
 		run.Rows("MusicInfo", "INSERT INTO EN (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + Index + ", 'Test Song', 'Tester');");
-		run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": ""Me"", ""U_country"": ""jp"",
-			""U_gold"": 500, ""U_cp"": 20, ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 }, ""Score"": { """ + Index + @""": { ""Score1"": " + best + @", ""Purchase_type"": 1 } }, ""Bookmark"": [] } }");
+		run.Owned("\"" + Index + "\": { \"Score1\": " + best + ", \"Purchase_type\": 1 }");
 		run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 500 } }");
 		string bundles = Path.Combine(run.Folder, "StreamingAssets", "AssetBundles", "Windows", "music", Name);
 		Zip(Path.Combine(bundles, Name + ".ab"), (Name + ".wav", Wav(12)), (Name + "_1.xml", Encoding.UTF8.GetBytes(chart)));

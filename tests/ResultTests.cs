@@ -36,7 +36,7 @@ public class ResultTests
 			AudioSource preview = GameObject.Find("BGM_AudioSource").GetComponent<AudioSource>();
 			Assert.True(preview.isPlaying && preview.clip.name == "_pre_" + Song.Name);
 			Assert.True(run.RunUntil(() => Shown("EndingWin_IfUserWin")));
-			Assert.Contains("Me", GameRun.Labels());
+			Assert.Contains("Gu", GameRun.Labels());
 			Result.Click_ResultWinner();
 			Assert.False(Shown("EndingWin_IfUserWin"));
 		}
