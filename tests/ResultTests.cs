@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +6,6 @@ using Xunit;
 public class ResultTests
 {
 	static CsResultScene Result { get { return GameRun.Find<CsResultScene>(); } }
-
-	static T Get<T>(string field)
-	{
-		return (T)typeof(CsResultScene).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Result);
-	}
 
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
@@ -32,7 +26,7 @@ public class ResultTests
 			Assert.Contains("Test Song", labels);
 			Assert.Equal("allcombomedal", GameObject.Find("UiSprite_Medal").GetComponent<UISprite>().spriteName);
 			Assert.True(Shown("Obj_newrecord") && Shown("Obj_allperfectPlusLight") && Shown("VersusClearBonus"));
-			Assert.True(Get<GameObject>("existEventRewardObj").activeSelf);
+			Assert.True(Songs.Field<GameObject>(Result, "existEventRewardObj").activeSelf);
 			AudioSource preview = GameObject.Find("BGM_AudioSource").GetComponent<AudioSource>();
 			Assert.True(preview.isPlaying && preview.clip.name == "_pre_" + Song.Name);
 			Assert.True(run.RunUntil(() => Shown("EndingWin_IfUserWin")));
