@@ -101,6 +101,7 @@ public sealed class GameRun : IDisposable
     static void FreshProcess()
     {
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
         foreach (Type t in typeof(SGT).Assembly.GetTypes().Select(t => t.BaseType).Where(b => b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
             t.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
     }
