@@ -25,20 +25,25 @@ static class Tour
     }
 
     /// <summary>The tour.tourMain answer: the season began <paramref name="begun"/> seconds ago.</summary>
-    public static string Main(string mode = "REAL", long begun = 2 * 86400)
+    public static string Main(string mode, long begun, int extra)
     {
         long start = Now - begun;
+        string more = extra > 0 ? "," + extra : "";
         return "{ \"Data\": { \"Mode\": \"" + mode + "\", \"Idx\": 3, \"Title\": \"Spring\", \"Utc\": 9, \"Start_time\": " + start + ", \"End_time\": " + (start + 7 * 86400) + ", \"Server_time\": " + Now + ", "
-            + "\"Tour_track\": [ " + Track(11, "101", start, start + 86400, 0) + ", " + Track(12, "102,103", start + 86400, start + 3 * 86400, 1) + " ], "
-            + "\"Track_rank\": { " + Scores(101, 700) + ", " + Scores(102, 450) + ", " + Scores(103, 0) + " }, "
+            + "\"Tour_track\": [ " + Track(11, "101", start, start + 86400, 0) + ", " + Track(12, "102,103" + more, start + 86400, start + 3 * 86400, 1) + " ], "
+            + "\"Track_rank\": { " + Scores(101, 700) + ", " + Scores(102, 450) + ", " + Scores(103, 0) + (extra > 0 ? ", " + Scores(extra, 0) : "") + " }, "
             + "\"Tour_rank\": { \"My_rank\": { \"Rank\": 5, \"Score\": 12345, \"Medal\": [ 1, 2, 3, 4, 5 ] }, "
             + "\"Top_rank\": [ { \"Rank\": 2, \"Score\": 88888, \"U_id\": \"bee2\", \"U_nick\": \"\", \"U_country\": \"us\" }, { \"Rank\": 1, \"Score\": 99999, \"U_id\": \"ace1\", \"U_nick\": \"Ace\", \"U_country\": \"kr\" } ] } } }";
     }
 
-    /// <summary>Signs in a registered player, reaches the main menu and enters the tour of this mode that began <paramref name="begun"/> seconds ago.</summary>
-    public static GameRun Enter(this GameRun run, string mode = "REAL", long begun = 2 * 86400)
+    /// <summary>
+    /// Signs in a registered player, reaches the main menu and enters the tour of this mode that began
+    /// <paramref name="begun"/> seconds ago; an extra song already added (signed in) is owned and played on day 2.
+    /// </summary>
+    public static GameRun Enter(this GameRun run, string mode = "REAL", long begun = 2 * 86400, int extra = 0)
     {
-        run.SignInAnswers(registered: true).Owned(Songs.Score(101, 1) + ", " + Songs.Score(102, 1));
+        if (extra == 0) run.SignInAnswers(registered: true);
+        run.Owned(Songs.Score(101, 1) + ", " + Songs.Score(102, 1) + (extra > 0 ? ", " + Songs.Score(extra, 1) : ""));
         run.Song(101, "song101", "Alpha", "Free").Song(102, "song102", "Bravo", "Free").Song(103, "song103", "Charlie", "Free").OnDevice("song101").OnDevice("song102").SongFiles("song103");
         foreach (string song in new[] { "song101", "song102", "song103" })
             run.CdnFile("Windows/music/" + song + "/_wideimg_" + song + ".ab", Songs.Bundle("_wideimg_" + song + ".png"));
@@ -50,7 +55,7 @@ static class Tour
         run.Text(eSystemStringType.Tour_POPUP_Rule_Title, "Tour rules").Text(eSystemStringType.Tour_POPUP_Rule_Desc, "Play the songs of each day");
         run.Start();
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-        return run.Answer("tour.tourMain", Main(mode, begun)).Reenter();
+        return run.Answer("tour.tourMain", Main(mode, begun, extra)).Reenter();
     }
 
     /// <summary>Enters the tour from the main menu.</summary>
@@ -59,6 +64,7 @@ static class Tour
         SGT.Scene.RunOutGameToTour();
         Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
         SceneSlots();
+        Assert.True(run.RunUntil(() => SGT.API.TourMainReturn != null || SGT.UITour.IsActiveAnyPopup()));
         run.Run(0.5f);
         return run;
     }
@@ -328,13 +334,14 @@ public class TourTests
     }
 
     [Fact]
-    public void PlayingATourSongAsksTheServerThenEntersTheGameInTourMode()
+    public void PlayingATourSongAsksTheServerThenPlaysAndSendsTheResultToTheTour()
     {
-        using (GameRun run = new GameRun().Enter())
+        using (GameRun run = Song.Add(new GameRun(), Song.Run(3)).Enter(extra: Song.Index))
         {
             run.Answer("tour.playCheck", "{ \"Data\": { \"Basic\": 0, \"Pro\": 1, \"Legend\": 0, \"Extra\": 0 } }");
             run.Answer("tour.playMusic", "[ { \"Error\": { \"Code\": 5, \"Errmsg\": \"Not enough GP\" } }, { \"Data\": { \"Gp\": 480 } } ]");
-            Tour.Tap(102);
+            run.Answer("tour.endPlayMusic", "{ \"Data\": { \"Code\": 0 } }");
+            Tour.Tap(Song.Index);
             Assert.True(run.RunUntil(() => Tour.Song() != null));
             Tour.Song().OnUIEventTourPlay();
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Not enough GP")));
@@ -342,12 +349,18 @@ public class TourTests
             Assert.True(run.InScene(eScene.Tour));
             run.Run(1);
             Tour.Song().OnUIEventTourPlay();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
+            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame) && Song.Get<bool>("musicDataLoadingCompleted")));
             tour.playMusic play = run.Received<tour.playMusic>("tour.playMusic");
-            Assert.Equal(new[] { 102, (int)eDifficulty.BASIC }, new[] { play.Data.Music_idx, play.Data.Difficulty });
+            Assert.Equal(new[] { Song.Index, (int)eDifficulty.BASIC }, new[] { play.Data.Music_idx, play.Data.Difficulty });
             Assert.Equal(InGameBridgeData.ePlayMode.TOUR, SGT.Global.InGameBridge.MODE);
-            Assert.Equal(102, SGT.Global.MusicItemData.m_iMusicIndex);
             Assert.Equal(480, (int)SGT.Table.GetTable<UserInfoTable>().GetUserInfoData().iUserGP);
+            Song.Game.AutoSwitch();
+            Assert.True(run.RunUntil(() => run.Calls().Contains("tour.endPlayMusic")));
+            Assert.Equal(510, run.Received<tour.endPlayMusic>("tour.endPlayMusic").Data.Score);
+            run.Run(1);
+            GameRun.Find<CsResultScene>().Click_List();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
+            Assert.DoesNotContain("user.updateScore", run.Calls());
         }
     }
 }
