@@ -168,12 +168,12 @@ public class TourTests
     [Fact]
     public void ASeasonAboutToBeginCountsDownAndOpensWithTheServerTime()
     {
-        using (GameRun run = new GameRun().Enter(begun: -2))
+        using (GameRun run = new GameRun().Enter(begun: -3))
         {
             Assert.Contains("[b]Spring[/b]", GameRun.Labels());
             Assert.Contains(GameRun.Labels(), l => l.StartsWith(" 00:00:0"));
             Assert.Null(Tour.Stage);
-            System.Threading.Thread.Sleep(2500);
+            System.Threading.Thread.Sleep(3500);
             run.Run(1);
             Assert.NotNull(Tour.Stage);
             Assert.DoesNotContain("[b]Spring[/b]", GameRun.Labels());
