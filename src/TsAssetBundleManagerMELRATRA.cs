@@ -53,6 +53,8 @@ public class TsAssetBundleManagerSGT : TsMonoSingleton<TsAssetBundleManagerSGT>
             yield break;
         }
 
+        InitializeSourceURL();
+
         // A loaded manifest means bundles are already initialized, so the whole server step is
         // skipped.
         if (AssetBundleManager.AssetBundleManifestObject != null)

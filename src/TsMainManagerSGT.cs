@@ -32,6 +32,8 @@ public class TsMainManagerSGT : TsMonoSingleton<TsMainManagerSGT>
 		{
 			DontDestroyOnLoad(cManager.transform.root);
 		}
+		// The Main scene's setting: songs and art come as asset bundles from the file server.
+		SGT.Global.ResourceLoadType = eResourceLoadType.Server_AssetBundle;
 
 		// One frame so the managers' Start (settings, version check) runs before Splash reads them.
 		yield return null;

@@ -5,7 +5,7 @@
 // its members read from the data folder: api/<namespace>.<call>.json holds the answer's members
 // as JSON (usually just "Data"; "Error" and "Maintenance" may be given too). A JSON array there is
 // a sequence of answers, one per call, the last one repeating. A GET under /cdn/ serves the data
-// folder's cdn/ files.
+// folder's cdn/ files (a HEAD there gives the file's length).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,7 +79,7 @@ public class ApiServer
             try
             {
                 string path = Uri.UnescapeDataString(request[1].Split('?')[0]);
-                if (request[0] == "GET" && path.StartsWith("/cdn/"))
+                if ((request[0] == "GET" || request[0] == "HEAD") && path.StartsWith("/cdn/"))
                 {
                     string file = Path.GetFullPath(Path.Combine(m_strDataPath, path.TrimStart('/')));
                     answer = file.StartsWith(Path.GetFullPath(m_strDataPath)) && File.Exists(file) ? File.ReadAllBytes(file) : null;
@@ -99,7 +99,7 @@ public class ApiServer
             byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n",
                 status, status == 200 ? "OK" : "Error", answer.Length));
             stream.Write(head, 0, head.Length);
-            stream.Write(answer, 0, answer.Length);
+            if (request[0] != "HEAD") stream.Write(answer, 0, answer.Length);
         }
     }
 
