@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using Xunit;
+
+/// <summary>Data of the store's tests: songs, their bundles, a package and a store notice.</summary>
+static class Shop
+{
+    /// <summary>A downloadable song of the bundled tables, sold by its buy type.</summary>
+    public static GameRun Song(this GameRun run, int idx, string title, string buy, int price = 0, int version = 1)
+    {
+        string cdn = "song" + idx;
+        run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, '{buy}', 1, {price}, {version}, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
+        return run.Rows("MusicInfo", $"INSERT INTO \"EN\" VALUES ({idx}, '{title}', 'Artist {idx}', '', '', 'About {title}');");
+    }
+
+    /// <summary>A package (store type 100) of these songs, and the store notice that features it.</summary>
+    public static GameRun Package(this GameRun run, string title, int price, params int[] songs)
+    {
+        string list = string.Join(", ", songs.Select((s, i) => $"\"{i}\": {{ \"Music_idx\": {s} }}"));
+        run.Answer("main.newStoreList", $"{{ \"Data\": {{ \"0\": {{ \"Store_idx\": 0, \"Store_type\": 100, \"Buy_type\": 2, \"Price\": {price}, \"Prev_price\": {price}, \"Title\": \"{title}\", \"Sub_title\": \"{songs.Length} songs\", \"Img_url\": \"pack7\", " +
+            $"\"Store_list\": {{ {list} }}, \"Product_data\": {{ \"Product_id\": 7007, \"Main_desc\": \"All of {title}\" }} }} }} }}");
+        return run.Answer("store.storeNotice", "{ \"Data\": [ { \"Main_desc\": \"Big sale\", \"Sub_desc\": \"This week only\", \"Product_id_aos\": 7, \"Product_id_ios\": 7, \"Front_img_url\": \"front\", \"Back_img_url\": \"back\" } ] }");
+    }
+
+    /// <summary>A bundle: a zip of named assets.</summary>
+    public static byte[] Zip(params string[] names)
+    {
+        var m = new System.IO.MemoryStream();
+        using (var z = new System.IO.Compression.ZipArchive(m, System.IO.Compression.ZipArchiveMode.Create))
+            foreach (string n in names)
+                using (var w = z.CreateEntry(n).Open()) w.Write(Wav, 0, Wav.Length);
+        return m.ToArray();
+    }
+
+    static readonly byte[] Wav = Convert.FromBase64String("UklGRiQAAABXQVZFZm10IBAAAAABAAEAQB8AAIA+AAACABAAZGF0YQAAAAA=");
+
+    /// <summary>The song's four bundles (chart, preview, cover, wide cover) and their manifests where the store downloads them.</summary>
+    public static GameRun Bundles(this GameRun run, int idx, string manifest = "v1")
+    {
+        string cdn = "song" + idx;
+        foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
+        {
+            string path = $"AssetBundles/Windows/music/{cdn}/{part}{cdn}.ab";
+            run.CdnFile(path, Zip(part + cdn + (part == "_pre_" ? ".wav" : ".bytes")));
+            run.CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes(manifest));
+        }
+        return run.CdnFile($"Windows/music/{cdn}/_pre_{cdn}.ab", Zip($"_pre_{cdn}.wav"));
+    }
+
+    /// <summary>Reaches the main menu as a registered player.</summary>
+    public static GameRun ToMenu(this GameRun run)
+    {
+        run.SignInAnswers(registered: true).Start();
+        Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+        run.Run(1);
+        return run;
+    }
+
+    public static string Dump(GameRun run) { return run.Output + "\nCALLS " + string.Join(",", run.Calls()) + "\nLABELS " + string.Join("|", GameRun.Labels()); }
+}
+
+public class StoreTests
+{
+    static GameRun Shop1() { return new GameRun().Song(501, "Blue Sky", "CP", 30).Bundles(501).Song(502, "Red Moon", "GP", 40).Bundles(502).Package("Summer Pack", 50, 501, 502); }
+
+    /// <summary>Opens the store's package tab and taps the package: its detail lists the songs.</summary>
+    static void OpenPackage(GameRun run, string title)
+    {
+        SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Package);
+        Assert.True(run.RunUntil(() => GameRun.Labels().Contains(title)));
+        GameRun.TapLabel(title, "OnClick");
+        run.Run(1);
+    }
+
+    /// <summary>Opens a song's store detail from the package's song list.</summary>
+    static TsUIOutGamePopupManager_StoreMusic_Detail Detail(GameRun run, string song)
+    {
+        GameRun.TapLabel(song, "OnUIEventShowDetail");
+        run.Run(1);
+        return GameRun.Find<TsUIOutGamePopupManager_StoreMusic_Detail>();
+    }
+
+    static TsUIOutGamePopupManager Popups { get { return SGT.UIOutGame.m_cTsUIOutGamePopupManager; } }
+
+    static bool Shown(UnityEngine.GameObject go) { return go.activeInHierarchy; }
+
+    static UserMusicData Owned(int idx) { return SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(idx); }
+
+    [Fact]
+    public void SongDetailShowsTheSongAndPlaysItsPreview()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.Contains("About Blue Sky", GameRun.Labels());
+            Assert.True(Shown(detail.m_goButtonBuy_CP));
+            Assert.Equal("30", detail.m_labelBuyPrice_CP.text);
+
+            detail.OnUIEventPlayPreListening();
+            Assert.True(run.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.AudioSource)).Cast<UnityEngine.AudioSource>()
+                .Any(a => a.isPlaying && a.clip != null && a.clip.name == "_pre_song501")));
+            Assert.True(Shown(detail.m_goButton_PausePreListening));
+        }
+    }
+
+    [Fact]
+    public void AFreeSongIsRegisteredForADayAndDownloaded()
+    {
+        using (GameRun run = new GameRun().Song(503, "Free Bird", "Free").Bundles(503).Package("Free Pack", 0, 503).ToMenu())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"Music\": { \"503\": { \"Music_idx\": 503 } } } }");
+            OpenPackage(run, "Free Pack");
+            var detail = Detail(run, "Free Bird");
+            detail.OnUIEvent_Free();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay_AD)));
+            var buy = run.Received<user.buyMusic>("user.buyMusic").Data;
+            Assert.Equal(new[] { (int)eBuyType.RegMusic, 503, (int)ePurchaseType.Limit }, new int[] { buy.Type, buy.Idx, buy.Purchase_type });
+            Assert.Equal(ePurchaseType.Limit, Owned(503).purchaseType);
+            Assert.True(SGT.File.ExistsMusicAllType("song503"));
+        }
+    }
+
+    [Fact]
+    public void ASongBoughtWithGPIsDownloadedAndThePriceIsTaken()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 460, \"U_cp\": 20, \"Music\": { \"502\": { \"Music_idx\": 502 } } } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Red Moon");
+            Assert.Equal("40", detail.m_labelBuyPrice_GP.text);
+            detail.OnUIEvent_Buy_GP();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.Equal((int)ePurchaseType.Infinite, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
+            Assert.Equal(ePurchaseType.Infinite, Owned(502).purchaseType);
+            Assert.Equal(460, SGT.Table.GetTable<UserInfoTable>().GetUserGP());
+            Assert.True(SGT.File.ExistsMusicAllType("song502"));
+        }
+    }
+
+    [Fact]
+    public void ASongBoughtWithCPAsksFirstAndIsDownloaded()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"Music\": { \"501\": { \"Music_idx\": 501 } } } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            detail.OnUIEvent_Buy_IAP();
+            run.Run(1);
+            Assert.DoesNotContain("user.buyMusic", run.Calls());
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.Equal((int)ePurchaseType.Purchased, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
+            Assert.Equal(ePurchaseType.Purchased, Owned(501).purchaseType);
+            Assert.Equal(0, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
+        }
+    }
+}
