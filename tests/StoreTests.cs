@@ -9,7 +9,7 @@ static class Shop
     public static GameRun Song(this GameRun run, int idx, string title, string buy, int price = 0, int version = 1)
     {
         string cdn = "song" + idx;
-        run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, '{buy}', 1, {price}, {version}, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
+        run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, 1, '{buy}', 1, {price}, {version}, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
         return run.Rows("MusicInfo", $"INSERT INTO \"EN\" VALUES ({idx}, '{title}', 'Artist {idx}', '', '', 'About {title}');");
     }
 
@@ -47,10 +47,23 @@ static class Shop
         return run.CdnFile($"Windows/music/{cdn}/_pre_{cdn}.ab", Zip($"_pre_{cdn}.wav"));
     }
 
-    /// <summary>Reaches the main menu as a registered player.</summary>
-    public static GameRun ToMenu(this GameRun run)
+    /// <summary>The song's bundles already on the device, as a download leaves them.</summary>
+    public static GameRun OnDevice(this GameRun run, int idx, int version = 1)
     {
-        run.SignInAnswers(registered: true).Start();
+        string dir = System.IO.Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + idx);
+        System.IO.Directory.CreateDirectory(dir);
+        foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(dir, part + "song" + idx + ".ab"), Zip(part + "song" + idx + ".bytes"));
+        return run;
+    }
+
+    /// <summary>Reaches the main menu as a registered player who owns these songs (music index: purchase type).</summary>
+    public static GameRun ToMenu(this GameRun run, string owned = "")
+    {
+        run.SignInAnswers(registered: true);
+        string login = System.IO.Path.Combine(run.ServerData, "api", "user.userLogin.json");
+        System.IO.File.WriteAllText(login, System.IO.File.ReadAllText(login).Replace("\"Score\": {}", "\"Score\": {" + owned + "}"));
+        run.Start();
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
         run.Run(1);
         return run;
@@ -85,6 +98,36 @@ public class StoreTests
     static bool Shown(UnityEngine.GameObject go) { return go.activeInHierarchy; }
 
     static UserMusicData Owned(int idx) { return SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(idx); }
+
+    [Fact]
+    public void AnOwnedSongIsDownloadedFromTheStore()
+    {
+        using (GameRun run = Shop1().ToMenu("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
+        {
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.True(Shown(detail.m_goButtonDownload));
+            detail.OnUIEvent_Download();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.True(SGT.File.ExistsMusicAllType("song501"));
+            Assert.Equal(1, SGT.File.LoadMusicVersion("song501"));
+            Assert.DoesNotContain("user.buyMusic", run.Calls());
+        }
+    }
+
+    [Fact]
+    public void PromoLinksAreLogged()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            OpenPackage(run, "Summer Pack");
+            Detail(run, "Blue Sky").OnUIEventOpenURL_Slot1();
+            Assert.True(run.RunUntil(() => run.Calls().Contains("user.MoreGamesLog")));
+            run.Run(1);
+            Assert.Equal(576, run.Received<user.MoreGamesLog>("user.MoreGamesLog").Data.App_id);
+            Assert.Contains("OpenURL: https://store.example/apps/details?id=com.example.game.rhythmq", run.Output);
+        }
+    }
 
     [Fact]
     public void SongDetailShowsTheSongAndPlaysItsPreview()
