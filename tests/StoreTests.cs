@@ -99,6 +99,97 @@ public class StoreTests
 
     static UserMusicData Owned(int idx) { return SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(idx); }
 
+    static TsUIOutGameStoreManager_Package_Detail PackageDetail() { return GameRun.Find<TsUIOutGameStoreManager_Package_Detail>(); }
+
+    [Fact]
+    public void PackagesAreListedByPackageAndBySong()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            OpenPackage(run, "Summer Pack");
+            Assert.Equal("[b]Summer Pack[/b]", PackageDetail().m_labelTitle.text);
+            Assert.Contains("Red Moon", GameRun.Labels());
+            PackageDetail().OnUIEventClose();
+            run.Run(1);
+            Assert.Null(PackageDetail());
+
+            GameRun.Find<TsUIStoreTab_Package>().OnMessageViewType();
+            run.Run(1);
+            var rows = UnityEngine.Object.FindObjectsOfType(typeof(TsUIStorePackageItem)).Cast<TsUIStorePackageItem>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+            Assert.Equal(2, rows.Length);
+            Assert.Contains("Blue Sky", GameRun.Labels());
+            Assert.Contains("Red Moon", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void APackageIsBoughtAfterTheOwnershipCheckAndConfirm()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 0 } }");
+            run.Answer("user.buyPackage", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"U_credit\": 5, \"Music_data\": [ { \"Music_idx\": 501 }, { \"Music_idx\": 502 } ] } }");
+            OpenPackage(run, "Summer Pack");
+            PackageDetail().OnUIEventBuyPackage();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.gameObject)));
+            Assert.Equal("7007", run.Received<user.checkBuyProduct>("user.checkBuyProduct").Data.Product_id);
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(PackageDetail().m_goButton_DownloadAll)));
+            Assert.Equal(7007, run.Received<user.buyPackage>("user.buyPackage").Data.Product_id);
+            MusicTable music = SGT.Table.GetTable<MusicTable>();
+            Assert.True(music.GetMusicData(501).bMySongNewStatus && music.GetMusicData(502).bMySongNewStatus);
+            Assert.Equal(ePurchaseType.Purchased, Owned(502).purchaseType);
+            Assert.Equal(0, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
+        }
+    }
+
+    [Fact]
+    public void APackageWithoutEnoughCPOffersTheCPStore()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 0 } }");
+            run.Answer("user.buyPackage", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
+            OpenPackage(run, "Summer Pack");
+            PackageDetail().OnUIEventBuyPackage();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.gameObject)));
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
+            Assert.Contains("Not enough CP", GameRun.Labels());
+            Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null));
+            Assert.Null(PackageDetail());
+        }
+    }
+
+    [Fact]
+    public void AnOwnedPackageIsRegisteredWithoutBuying()
+    {
+        using (GameRun run = Shop1().ToMenu())
+        {
+            run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 1 } }");
+            OpenPackage(run, "Summer Pack");
+            PackageDetail().OnUIEventBuyPackage();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_Ok_Store.gameObject)));
+            Popups.m_cTsUIOutGamePopupManager_Ok_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(PackageDetail().m_goButton_DownloadAll)));
+            Assert.DoesNotContain("user.buyPackage", run.Calls());
+            Assert.Equal(ePurchaseType.Purchased, Owned(501).purchaseType);
+        }
+    }
+
+    [Fact]
+    public void AllSongsOfAnOwnedPackageAreDownloaded()
+    {
+        using (GameRun run = Shop1().ToMenu("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }, \"502\": { \"Music_idx\": 502, \"Purchase_type\": 2 }"))
+        {
+            OpenPackage(run, "Summer Pack");
+            PackageDetail().OnUIEventDownloadAll();
+            Assert.True(run.RunUntil(() => Shown(PackageDetail().m_goButton_DownloadedAll), 60));
+            Assert.True(SGT.File.ExistsMusicAllType("song501") && SGT.File.ExistsMusicAllType("song502"));
+        }
+    }
+
     [Fact]
     public void AnOwnedSongIsDownloadedFromTheStore()
     {
