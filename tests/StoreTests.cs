@@ -190,6 +190,49 @@ public class StoreTests
         }
     }
 
+    static GameRun Avatars(GameRun run)
+    {
+        run.Rows("AvatarList", "INSERT INTO \"AvatarList\" VALUES (5, 1, 250, 0, 0, 'avatar_5', 0);");
+        return run.Answer("user.buyAvatar", "{ \"Data\": { \"Avatar_idx\": 5, \"U_gold\": 250, \"U_cp\": 20 } }");
+    }
+
+    [Fact]
+    public void AnAvatarIsBoughtAndShown()
+    {
+        using (GameRun run = Avatars(new GameRun()).ToMenu())
+        {
+            SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Avatar);
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("250")));
+            GameRun.TapLabel("250", "OnClick");
+            run.Run(1);
+            var purchase = Popups.m_cTsUIOutGamePopupManager_PurchaseAvatar;
+            Assert.True(Shown(purchase.gameObject));
+            purchase.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_GetAvatar.gameObject)));
+            Assert.Equal(5, run.Received<user.buyAvatar>("user.buyAvatar").Data.Idx);
+            Assert.True(SGT.Table.GetTable<UserAvatarTable>().ContainsKey(5));
+            Assert.Equal("250", GameRun.Find<TsUIOutGameStoreManager2>().GetComponentsInChildren<UILabel>().First(l => l.name == "m_lableGPCount").text);
+        }
+    }
+
+    [Fact]
+    public void AnAvatarIsNotBoughtOffline()
+    {
+        using (GameRun run = Avatars(new GameRun()).ToMenu())
+        {
+            SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Avatar);
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("250")));
+            GameRun.TapLabel("250", "OnClick");
+            run.Run(1);
+            UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.NotReachable;
+            Popups.m_cTsUIOutGamePopupManager_PurchaseAvatar.OnUIEventOK();
+            run.Run(1);
+            Assert.True(Shown(Popups.m_cTsUIOutGamePopupManager_Ok.gameObject));
+            Assert.Contains("Store_5000019", GameRun.Labels());
+            Assert.DoesNotContain("user.buyAvatar", run.Calls());
+        }
+    }
+
     [Fact]
     public void AnOwnedSongIsDownloadedFromTheStore()
     {
