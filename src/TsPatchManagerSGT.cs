@@ -1208,8 +1208,8 @@ public class TsPatchManagerSGT : TsMonoSingleton<TsPatchManagerSGT>
 		Debug.LogFormat("[{0}][ReqItemList]", this);
 
 		m_eState_ItemList = eAPIState.None;
-		// Requests the store list of the CP type only.
-		SGT.API.ReqItemStoreList(TsApiServerSGT.eStoreListType.CP, OnRecvItemList, OnError_ItemList);
+		// The CP list first, then the CREDIT list that the store's credit tab reads.
+		SGT.API.ReqItemStoreList(TsApiServerSGT.eStoreListType.CP, r => SGT.API.ReqItemStoreList(TsApiServerSGT.eStoreListType.CREDIT, OnRecvItemList, OnError_ItemList), OnError_ItemList);
 	}
 
 	void OnRecvItemList(store.itemStoreListReturn response)

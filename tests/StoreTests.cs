@@ -47,6 +47,13 @@ static class Shop
         return run.CdnFile($"Windows/music/{cdn}/_pre_{cdn}.ab", Zip($"_pre_{cdn}.wav"));
     }
 
+    /// <summary>The item lists the patch step asks for: the CP products, then the credit products (bought with CP and MP).</summary>
+    public static GameRun Items(this GameRun run)
+    {
+        return run.Answer("store.itemStoreList", "[ { \"Data\": [ { \"Idx\": 11, \"Item_type\": 2, \"Buy_type\": 0, \"Item_value\": 100, \"Price\": 1.99, \"Title_en\": \"100 CP\", \"Aos_pp_product_id\": \"cp100\", \"Ios_pp_product_id\": \"cp100\" } ] }, " +
+            "{ \"Data\": [ { \"Idx\": 21, \"Item_type\": 5, \"Buy_type\": 2, \"Item_value\": 10, \"Price\": 3, \"Title_en\": \"Ten Credits\" }, { \"Idx\": 22, \"Item_type\": 5, \"Buy_type\": 3, \"Item_value\": 5, \"Price\": 50, \"Title_en\": \"Five Credits\" } ] } ]");
+    }
+
     /// <summary>The song's bundles already on the device, as a download leaves them.</summary>
     public static GameRun OnDevice(this GameRun run, int idx, int version = 1)
     {
@@ -230,6 +237,43 @@ public class StoreTests
             Assert.True(Shown(Popups.m_cTsUIOutGamePopupManager_Ok.gameObject));
             Assert.Contains("Store_5000019", GameRun.Labels());
             Assert.DoesNotContain("user.buyAvatar", run.Calls());
+        }
+    }
+
+    [Fact]
+    public void CreditsAreBoughtWithCP()
+    {
+        using (GameRun run = new GameRun().Items().ToMenu())
+        {
+            run.Answer("user.buyItem", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 17, \"U_credit\": 15 } }");
+            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_Credit();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Ten Credits")));
+            Assert.Contains("Five Credits", GameRun.Labels());
+            Assert.Equal((short)TsApiServerSGT.eStoreListType.CREDIT, run.Received<store.itemStoreList>("store.itemStoreList").Data.Store_type);
+            GameRun.TapLabel("Ten Credits", "OnClick");
+            run.Run(1);
+            Popups.m_cTsUIOutGamePopupManager_PurchaseItem.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_Ok_Store.gameObject)));
+            Assert.Equal(21, run.Received<user.buyItem>("user.buyItem").Data.Idx);
+            Assert.Equal(15, SGT.Table.GetTable<UserInfoTable>().GetUserCredit());
+            Assert.Contains("15", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void CreditsWithoutEnoughCPOfferTheCPStore()
+    {
+        using (GameRun run = new GameRun().Items().ToMenu())
+        {
+            run.Answer("user.buyItem", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
+            SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Credit);
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Ten Credits")));
+            GameRun.TapLabel("Ten Credits", "OnClick");
+            run.Run(1);
+            Popups.m_cTsUIOutGamePopupManager_PurchaseItem.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
+            Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null && GameRun.Labels().Contains("100 CP")));
         }
     }
 
