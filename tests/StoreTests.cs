@@ -50,7 +50,7 @@ static class Shop
     /// <summary>The item lists the patch step asks for: the CP products, then the credit products (bought with CP and MP).</summary>
     public static GameRun Items(this GameRun run)
     {
-        return run.Answer("store.itemStoreList", "[ { \"Data\": [ { \"Idx\": 11, \"Item_type\": 2, \"Buy_type\": 0, \"Item_value\": 100, \"Price\": 1.99, \"Title_en\": \"100 CP\", \"Aos_pp_product_id\": \"cp100\", \"Ios_pp_product_id\": \"cp100\" } ] }, " +
+        return run.Answer("store.itemStoreList", "[ { \"Data\": [ { \"Idx\": 1, \"Item_type\": 2, \"Buy_type\": 0, \"Item_value\": 100, \"Price\": 1.99, \"Title_en\": \"100 CP\", \"Aos_pp_product_id\": \"cp100\", \"Ios_pp_product_id\": \"cp100\" } ] }, " +
             "{ \"Data\": [ { \"Idx\": 21, \"Item_type\": 5, \"Buy_type\": 2, \"Item_value\": 10, \"Price\": 3, \"Title_en\": \"Ten Credits\" }, { \"Idx\": 22, \"Item_type\": 5, \"Buy_type\": 3, \"Item_value\": 5, \"Price\": 50, \"Title_en\": \"Five Credits\" } ] } ]");
     }
 
@@ -274,6 +274,23 @@ public class StoreTests
             Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
             Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null && GameRun.Labels().Contains("100 CP")));
+        }
+    }
+
+    [Fact]
+    public void CPBoughtWithMoneyIsRefusedByThePaymentService()
+    {
+        using (GameRun run = new GameRun().Items().ToMenu())
+        {
+            run.Answer("user.getDiamondBonus", "{ \"Data\": { \"Bonus1\": 10 } }");
+            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("+10")));
+            GameRun.TapLabel("100 CP", "OnClick");
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_Ok_Store.gameObject)));
+            Assert.Contains("Store_Purchase_Failed", GameRun.Labels());
+            Assert.True(run.RunUntil(() => run.Calls().Count(c => c == "user.getDiamondBonus") == 2));
+            Assert.DoesNotContain("user.itemPurchase", run.Calls());
+            Assert.Equal(20, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
         }
     }
 
