@@ -295,6 +295,21 @@ public class StoreTests
     }
 
     [Fact]
+    public void AnUnfinishedCPPurchaseIsFinishedAfterLogin()
+    {
+        using (GameRun run = new GameRun().Items().ToMenu())
+        {
+            run.Answer("user.getUnpaidUserCpList", "{ \"Data\": [ { \"OrderId\": \"ord-8\", \"ProductId\": \"1\" }, { \"OrderId\": \"ord-9\", \"ProductId\": \"1\" } ] }");
+            run.Answer("user.itemPurchase", "{ \"Data\": { \"Item_type\": 2, \"Item_value\": 100 } }");
+            Assert.DoesNotContain("user.getUnpaidUserCpList", run.Calls());
+            Assert.True(run.RunUntil(() => run.Calls().Contains("user.itemPurchase"), 15));
+            run.Run(1);
+            Assert.Equal("ord-9", run.Received<user.itemPurchase>("user.itemPurchase").Data.Developer_payload);
+            Assert.Equal(120, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
+        }
+    }
+
+    [Fact]
     public void AnOwnedSongIsDownloadedFromTheStore()
     {
         using (GameRun run = Shop1().ToMenu("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
