@@ -6,7 +6,7 @@ using Xunit;
 static class Shop
 {
     /// <summary>A downloadable song of the bundled tables, sold by its buy type.</summary>
-    public static GameRun Song(this GameRun run, int idx, string title, string buy, int price = 0, int version = 1)
+    public static GameRun StoreSong(this GameRun run, int idx, string title, string buy, int price = 0, int version = 1)
     {
         string cdn = "song" + idx;
         run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, 1, '{buy}', 1, {price}, {version}, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
@@ -14,7 +14,7 @@ static class Shop
     }
 
     /// <summary>A package (store type 100) of these songs, and the store notice that features it.</summary>
-    public static GameRun Package(this GameRun run, string title, int price, params int[] songs)
+    public static GameRun StorePackage(this GameRun run, string title, int price, params int[] songs)
     {
         string list = string.Join(", ", songs.Select((s, i) => $"\"{i}\": {{ \"Music_idx\": {s} }}"));
         run.Answer("main.newStoreList", $"{{ \"Data\": {{ \"0\": {{ \"Store_idx\": 0, \"Store_type\": 100, \"Buy_type\": 2, \"Price\": {price}, \"Prev_price\": {price}, \"Title\": \"{title}\", \"Sub_title\": \"{songs.Length} songs\", \"Img_url\": \"pack7\", " +
@@ -35,7 +35,7 @@ static class Shop
     static readonly byte[] Wav = Convert.FromBase64String("UklGRiQAAABXQVZFZm10IBAAAAABAAEAQB8AAIA+AAACABAAZGF0YQAAAAA=");
 
     /// <summary>The song's four bundles (chart, preview, cover, wide cover) and their manifests where the store downloads them.</summary>
-    public static GameRun Bundles(this GameRun run, int idx, string manifest = "v1")
+    public static GameRun StoreFiles(this GameRun run, int idx, string manifest = "v1")
     {
         string cdn = "song" + idx;
         foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
@@ -44,18 +44,20 @@ static class Shop
             run.CdnFile(path, Zip(part + cdn + (part == "_pre_" ? ".wav" : ".bytes")));
             run.CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes(manifest));
         }
+        run.CdnFile("AssetBundles/Windows/Windows", Zip("AssetBundleManifest"));
         return run.CdnFile($"Windows/music/{cdn}/_pre_{cdn}.ab", Zip($"_pre_{cdn}.wav"));
     }
 
-    /// <summary>The item lists the patch step asks for: the CP products, then the credit products (bought with CP and MP).</summary>
-    public static GameRun Items(this GameRun run)
+    /// <summary>The item lists the patch step asks for: the CP products (the first with a bonus), then the credit products (bought with CP and MP).</summary>
+    public static GameRun StoreItems(this GameRun run)
     {
+        run.Answer("user.getDiamondBonus", "{ \"Data\": { \"Bonus1\": 10 } }");
         return run.Answer("store.itemStoreList", "[ { \"Data\": [ { \"Idx\": 1, \"Item_type\": 2, \"Buy_type\": 0, \"Item_value\": 100, \"Price\": 1.99, \"Title_en\": \"100 CP\", \"Aos_pp_product_id\": \"cp100\", \"Ios_pp_product_id\": \"cp100\" } ] }, " +
             "{ \"Data\": [ { \"Idx\": 21, \"Item_type\": 5, \"Buy_type\": 2, \"Item_value\": 10, \"Price\": 3, \"Title_en\": \"Ten Credits\" }, { \"Idx\": 22, \"Item_type\": 5, \"Buy_type\": 3, \"Item_value\": 5, \"Price\": 50, \"Title_en\": \"Five Credits\" } ] } ]");
     }
 
     /// <summary>The song's bundles already on the device, as a download leaves them.</summary>
-    public static GameRun OnDevice(this GameRun run, int idx, int version = 1)
+    public static GameRun StoreFilesOnDevice(this GameRun run, int idx)
     {
         string dir = System.IO.Path.Combine(run.Folder, "persistent", "AssetBundles", "music", "song" + idx);
         System.IO.Directory.CreateDirectory(dir);
@@ -65,7 +67,7 @@ static class Shop
     }
 
     /// <summary>Reaches the main menu as a registered player who owns these songs (music index: purchase type).</summary>
-    public static GameRun ToMenu(this GameRun run, string owned = "")
+    public static GameRun ToStore(this GameRun run, string owned = "")
     {
         run.SignInAnswers(registered: true);
         string login = System.IO.Path.Combine(run.ServerData, "api", "user.userLogin.json");
@@ -76,12 +78,11 @@ static class Shop
         return run;
     }
 
-    public static string Dump(GameRun run) { return run.Output + "\nCALLS " + string.Join(",", run.Calls()) + "\nLABELS " + string.Join("|", GameRun.Labels()); }
 }
 
 public class StoreTests
 {
-    static GameRun Shop1() { return new GameRun().Song(501, "Blue Sky", "CP", 30).Bundles(501).Song(502, "Red Moon", "GP", 40).Bundles(502).Package("Summer Pack", 50, 501, 502); }
+    static GameRun Shop1() { return new GameRun().StoreSong(501, "Blue Sky", "CP", 30).StoreFiles(501).StoreSong(502, "Red Moon", "GP", 40).StoreFiles(502).StorePackage("Summer Pack", 50, 501, 502); }
 
     /// <summary>Opens the store's package tab and taps the package: its detail lists the songs.</summary>
     static void OpenPackage(GameRun run, string title)
@@ -111,7 +112,7 @@ public class StoreTests
     [Fact]
     public void PackagesAreListedByPackageAndBySong()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             OpenPackage(run, "Summer Pack");
             Assert.Equal("[b]Summer Pack[/b]", PackageDetail().m_labelTitle.text);
@@ -132,7 +133,7 @@ public class StoreTests
     [Fact]
     public void APackageIsBoughtAfterTheOwnershipCheckAndConfirm()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 0 } }");
             run.Answer("user.buyPackage", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"U_credit\": 5, \"Music_data\": [ { \"Music_idx\": 501 }, { \"Music_idx\": 502 } ] } }");
@@ -153,7 +154,7 @@ public class StoreTests
     [Fact]
     public void APackageWithoutEnoughCPOffersTheCPStore()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 0 } }");
             run.Answer("user.buyPackage", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
@@ -172,7 +173,7 @@ public class StoreTests
     [Fact]
     public void AnOwnedPackageIsRegisteredWithoutBuying()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             run.Answer("user.checkBuyProduct", "{ \"Data\": { \"Is_owner\": 1 } }");
             OpenPackage(run, "Summer Pack");
@@ -188,7 +189,7 @@ public class StoreTests
     [Fact]
     public void AllSongsOfAnOwnedPackageAreDownloaded()
     {
-        using (GameRun run = Shop1().ToMenu("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }, \"502\": { \"Music_idx\": 502, \"Purchase_type\": 2 }"))
+        using (GameRun run = Shop1().ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }, \"502\": { \"Music_idx\": 502, \"Purchase_type\": 2 }"))
         {
             OpenPackage(run, "Summer Pack");
             PackageDetail().OnUIEventDownloadAll();
@@ -206,7 +207,7 @@ public class StoreTests
     [Fact]
     public void AnAvatarIsBoughtAndShown()
     {
-        using (GameRun run = Avatars(new GameRun()).ToMenu())
+        using (GameRun run = Avatars(new GameRun()).ToStore())
         {
             SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Avatar);
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("250")));
@@ -225,7 +226,7 @@ public class StoreTests
     [Fact]
     public void AnAvatarIsNotBoughtOffline()
     {
-        using (GameRun run = Avatars(new GameRun()).ToMenu())
+        using (GameRun run = Avatars(new GameRun()).ToStore())
         {
             SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Avatar);
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("250")));
@@ -243,7 +244,7 @@ public class StoreTests
     [Fact]
     public void CreditsAreBoughtWithCP()
     {
-        using (GameRun run = new GameRun().Items().ToMenu())
+        using (GameRun run = new GameRun().StoreItems().ToStore())
         {
             run.Answer("user.buyItem", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 17, \"U_credit\": 15 } }");
             GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_Credit();
@@ -263,7 +264,7 @@ public class StoreTests
     [Fact]
     public void CreditsWithoutEnoughCPOfferTheCPStore()
     {
-        using (GameRun run = new GameRun().Items().ToMenu())
+        using (GameRun run = new GameRun().StoreItems().ToStore())
         {
             run.Answer("user.buyItem", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
             SGT.UIOutGame.OpenStore(TsUIOutGameStoreManager2.eMenu.Credit);
@@ -280,9 +281,8 @@ public class StoreTests
     [Fact]
     public void CPBoughtWithMoneyIsRefusedByThePaymentService()
     {
-        using (GameRun run = new GameRun().Items().ToMenu())
+        using (GameRun run = new GameRun().StoreItems().ToStore())
         {
-            run.Answer("user.getDiamondBonus", "{ \"Data\": { \"Bonus1\": 10 } }");
             GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("+10")));
             GameRun.TapLabel("100 CP", "OnClick");
@@ -297,7 +297,7 @@ public class StoreTests
     [Fact]
     public void AnUnfinishedCPPurchaseIsFinishedAfterLogin()
     {
-        using (GameRun run = new GameRun().Items().ToMenu())
+        using (GameRun run = new GameRun().StoreItems().ToStore())
         {
             run.Answer("user.getUnpaidUserCpList", "{ \"Data\": [ { \"OrderId\": \"ord-8\", \"ProductId\": \"1\" }, { \"OrderId\": \"ord-9\", \"ProductId\": \"1\" } ] }");
             run.Answer("user.itemPurchase", "{ \"Data\": { \"Item_type\": 2, \"Item_value\": 100 } }");
@@ -312,7 +312,7 @@ public class StoreTests
     [Fact]
     public void AnOwnedSongIsDownloadedFromTheStore()
     {
-        using (GameRun run = Shop1().ToMenu("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
+        using (GameRun run = Shop1().ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
         {
             OpenPackage(run, "Summer Pack");
             var detail = Detail(run, "Blue Sky");
@@ -326,9 +326,31 @@ public class StoreTests
     }
 
     [Fact]
+    public void ABoughtSongIsPlayedStraightFromTheStore()
+    {
+        using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
+        {
+            // The My Songs rows carry the song row behaviour, as the scene's row prefab does.
+            UnityEngine.GameObject row = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong.m_listViewMusicList_MySongs.m_pfItem;
+            row.SetActive(false);
+            row.AddComponent<TsUIMusicItemController>();
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.True(Shown(detail.m_goButtonPlay));
+            detail.OnUIEvent_Play();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_SelectMusic>() != null));
+            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
+            Assert.Equal(TsUIOutGameBaseManager.eMenu.MySongs, SGT.Global.eCurrentOutGameMenu);
+            GameRun.Find<TsUIOutGamePopupManager_SelectMusic>().OnUIEventPlay();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
+            Assert.Equal(501, SGT.Global.MusicItemData.m_iMusicIndex);
+        }
+    }
+
+    [Fact]
     public void PromoLinksAreLogged()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             OpenPackage(run, "Summer Pack");
             Detail(run, "Blue Sky").OnUIEventOpenURL_Slot1();
@@ -342,7 +364,7 @@ public class StoreTests
     [Fact]
     public void SongDetailShowsTheSongAndPlaysItsPreview()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             OpenPackage(run, "Summer Pack");
             var detail = Detail(run, "Blue Sky");
@@ -360,7 +382,7 @@ public class StoreTests
     [Fact]
     public void AFreeSongIsRegisteredForADayAndDownloaded()
     {
-        using (GameRun run = new GameRun().Song(503, "Free Bird", "Free").Bundles(503).Package("Free Pack", 0, 503).ToMenu())
+        using (GameRun run = new GameRun().StoreSong(503, "Free Bird", "Free").StoreFiles(503).StorePackage("Free Pack", 0, 503).ToStore())
         {
             run.Answer("user.buyMusic", "{ \"Data\": { \"Music\": { \"503\": { \"Music_idx\": 503 } } } }");
             OpenPackage(run, "Free Pack");
@@ -377,7 +399,7 @@ public class StoreTests
     [Fact]
     public void ASongBoughtWithGPIsDownloadedAndThePriceIsTaken()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 460, \"U_cp\": 20, \"Music\": { \"502\": { \"Music_idx\": 502 } } } }");
             OpenPackage(run, "Summer Pack");
@@ -395,7 +417,7 @@ public class StoreTests
     [Fact]
     public void ASongBoughtWithCPAsksFirstAndIsDownloaded()
     {
-        using (GameRun run = Shop1().ToMenu())
+        using (GameRun run = Shop1().ToStore())
         {
             run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"Music\": { \"501\": { \"Music_idx\": 501 } } } }");
             OpenPackage(run, "Summer Pack");

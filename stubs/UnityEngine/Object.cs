@@ -171,9 +171,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_lstComps) if (!c.m_bDead && type.IsInstanceOfType(c)) return c;
-			// A placeholder stands for a scene object whose content is unknown: the behaviour the game
-			// asks it for (or its collider) is the one the scene's object carried, so it is added on first request.
-			if (m_bPlaceholder && !m_bDead && (typeof(MonoBehaviour).IsAssignableFrom(type) || typeof(Collider).IsAssignableFrom(type)) && !type.IsAbstract && !type.ContainsGenericParameters)
+			// A placeholder stands for a scene object whose content is unknown: the component the game
+			// asks it for is the one the scene's object carried, so it is added on first request.
+			if (m_bPlaceholder && !m_bDead && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
 				return AddComponent(type);
 			return null;
 		}
