@@ -110,6 +110,84 @@ public class StoreTests
     static TsUIOutGameStoreManager_Package_Detail PackageDetail() { return GameRun.Find<TsUIOutGameStoreManager_Package_Detail>(); }
 
     [Fact]
+    public void TheStoreOpensOnTheAskedTabWithTheMusicFadedOut()
+    {
+        using (GameRun run = new GameRun().StoreItems().ToStore())
+        {
+            float volume = SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM);
+            Assert.True(volume > 0f);
+            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null));
+            Assert.Equal(new[] { "main.newStoreList", "store.storeNotice", "user.getDiamondBonus" }, run.Calls().SkipWhile(c => c != "main.newStoreList"));
+            run.Run(1);
+            Assert.Equal(0f, SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM));
+
+            TsUIOutGameStoreManager2 store = GameRun.Find<TsUIOutGameStoreManager2>();
+            store.OnUIEventAvatar(true);
+            Assert.NotNull(GameRun.Find<TsUIStoreTab_Avatar>());
+            Assert.Null(GameRun.Find<TsUIStoreTab_CP>());
+            store.OnUIEventClose();
+            run.Run(1);
+            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
+            Assert.Equal(volume, SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM));
+        }
+    }
+
+    [Fact]
+    public void TheStoreStaysShutOffline()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Start(online: false);
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
+            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.Run(1);
+            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
+            run.Run(1);
+            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
+        }
+    }
+
+    [Fact]
+    public void TheStoreHomeFeaturesThePackageOfAStoreNotice()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            SGT.UIOutGame.OpenStore();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Big sale")));
+            Assert.Contains("This week only", GameRun.Labels());
+            Assert.Contains("Summer Pack", GameRun.Labels());
+            GameRun.Find<TsUIStoreTab_Home>().OnMessageDetail();
+            run.Run(1);
+            Assert.Equal("[b]Summer Pack[/b]", PackageDetail().m_labelTitle.text);
+            Assert.Contains("All of Summer Pack", GameRun.Labels());
+            Assert.Contains("Blue Sky", GameRun.Labels());
+        }
+    }
+
+    [Fact]
+    public void ASongWithoutEnoughCPShowsTheServerMessage()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            run.Answer("user.buyMusic", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            detail.OnUIEvent_Buy_CP();
+            run.Run(1);
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
+            Assert.Contains("Not enough CP", GameRun.Labels());
+            Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
+            run.Run(1);
+            Assert.False(Shown(detail.gameObject));
+            Assert.Null(Owned(501));
+        }
+    }
+
+    [Fact]
     public void PackagesAreListedByPackageAndBySong()
     {
         using (GameRun run = Shop1().ToStore())
