@@ -117,7 +117,7 @@ public class StoreTests
             float volume = SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM);
             Assert.True(volume > 0f);
             GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null));
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null && GameRun.Find<TsUIStoreTab_Home>() == null));
             Assert.Equal(new[] { "main.newStoreList", "store.storeNotice", "user.getDiamondBonus" }, run.Calls().SkipWhile(c => c != "main.newStoreList"));
             run.Run(1);
             Assert.Equal(0f, SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM));
