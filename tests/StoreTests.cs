@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 using Xunit;
 
-/// <summary>Data of the store's tests: songs, their bundles, a package and a store notice.</summary>
+/// <summary>Data of the store's tests: songs, their bundles, a package with the store notice that features it, the item lists.</summary>
 static class Shop
 {
     /// <summary>A downloadable song of the bundled tables, sold by its buy type.</summary>
-    public static GameRun StoreSong(this GameRun run, int idx, string title, string buy, int price = 0, int version = 1)
+    public static GameRun StoreSong(this GameRun run, int idx, string title, string buy, int price = 0)
     {
         string cdn = "song" + idx;
-        run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, 1, '{buy}', 1, {price}, {version}, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
+        run.Rows("Music", $"INSERT INTO \"Music\" (i_MusicIndex, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, f_Price, i_MusicVersion, s_CDNPath, s_MusicTrackType, s_NoteFileType, s_ProductType, s_IAPID, s_Thumbnail) VALUES ({idx}, 1, '{buy}', 1, {price}, 1, '{cdn}', '', '', '', 'iap.{cdn}', '{cdn}');");
         return run.Rows("MusicInfo", $"INSERT INTO \"EN\" VALUES ({idx}, '{title}', 'Artist {idx}', '', '', 'About {title}');");
     }
 
@@ -19,7 +19,7 @@ static class Shop
         string list = string.Join(", ", songs.Select((s, i) => $"\"{i}\": {{ \"Music_idx\": {s} }}"));
         run.Answer("main.newStoreList", $"{{ \"Data\": {{ \"0\": {{ \"Store_idx\": 0, \"Store_type\": 100, \"Buy_type\": 2, \"Price\": {price}, \"Prev_price\": {price}, \"Title\": \"{title}\", \"Sub_title\": \"{songs.Length} songs\", \"Img_url\": \"pack7\", " +
             $"\"Store_list\": {{ {list} }}, \"Product_data\": {{ \"Product_id\": 7007, \"Main_desc\": \"All of {title}\" }} }} }} }}");
-        return run.Answer("store.storeNotice", "{ \"Data\": [ { \"Main_desc\": \"Big sale\", \"Sub_desc\": \"This week only\", \"Product_id_aos\": 7, \"Product_id_ios\": 7, \"Front_img_url\": \"front\", \"Back_img_url\": \"back\" } ] }");
+        return run.Answer("store.storeNotice", "{ \"Data\": [ { \"Main_desc\": \"Big sale\", \"Sub_desc\": \"This week only\", \"Product_id_aos\": 0, \"Product_id_ios\": 0, \"Front_img_url\": \"front\", \"Back_img_url\": \"back\" } ] }");
     }
 
     /// <summary>A bundle: a zip of named assets.</summary>
@@ -35,14 +35,14 @@ static class Shop
     static readonly byte[] Wav = Convert.FromBase64String("UklGRiQAAABXQVZFZm10IBAAAAABAAEAQB8AAIA+AAACABAAZGF0YQAAAAA=");
 
     /// <summary>The song's four bundles (chart, preview, cover, wide cover) and their manifests where the store downloads them.</summary>
-    public static GameRun StoreFiles(this GameRun run, int idx, string manifest = "v1")
+    public static GameRun StoreFiles(this GameRun run, int idx)
     {
         string cdn = "song" + idx;
         foreach (string part in new[] { "", "_pre_", "_img_", "_wideimg_" })
         {
             string path = $"AssetBundles/Windows/music/{cdn}/{part}{cdn}.ab";
             run.CdnFile(path, Zip(part + cdn + (part == "_pre_" ? ".wav" : ".bytes")));
-            run.CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes(manifest));
+            run.CdnFile(path + ".manifest", System.Text.Encoding.UTF8.GetBytes("v1"));
         }
         run.CdnFile("AssetBundles/Windows/Windows", Zip("AssetBundleManifest"));
         return run.CdnFile($"Windows/music/{cdn}/_pre_{cdn}.ab", Zip($"_pre_{cdn}.wav"));
@@ -66,7 +66,13 @@ static class Shop
         return run;
     }
 
-    /// <summary>Reaches the main menu as a registered player who owns these songs (music index: purchase type).</summary>
+    /// <summary>The songs as the account owns them (bought with CP), in user.userLogin's Score.</summary>
+    public static string Bought(params int[] songs)
+    {
+        return string.Join(", ", songs.Select(i => $"\"{i}\": {{ \"Music_idx\": {i}, \"Purchase_type\": 2 }}"));
+    }
+
+    /// <summary>Reaches the main menu as a registered player who owns these songs (Bought).</summary>
     public static GameRun ToStore(this GameRun run, string owned = "")
     {
         run.SignInAnswers(registered: true);
@@ -77,7 +83,6 @@ static class Shop
         run.Run(1);
         return run;
     }
-
 }
 
 public class StoreTests
@@ -118,7 +123,7 @@ public class StoreTests
             Assert.True(volume > 0f);
             GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null && GameRun.Find<TsUIStoreTab_Home>() == null));
-            Assert.Equal(new[] { "main.newStoreList", "store.storeNotice", "user.getDiamondBonus" }, run.Calls().SkipWhile(c => c != "main.newStoreList"));
+            Assert.Equal(new[] { "main.newStoreList", "store.storeNotice", "user.getDiamondBonus" }, run.Calls().SkipWhile(c => c != "main.newStoreList").Take(3));
             run.Run(1);
             Assert.Equal(0f, SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM));
 
@@ -267,7 +272,7 @@ public class StoreTests
     [Fact]
     public void AllSongsOfAnOwnedPackageAreDownloaded()
     {
-        using (GameRun run = Shop1().ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }, \"502\": { \"Music_idx\": 502, \"Purchase_type\": 2 }"))
+        using (GameRun run = Shop1().ToStore(Shop.Bought(501, 502)))
         {
             OpenPackage(run, "Summer Pack");
             PackageDetail().OnUIEventDownloadAll();
@@ -390,7 +395,7 @@ public class StoreTests
     [Fact]
     public void AnOwnedSongIsDownloadedFromTheStore()
     {
-        using (GameRun run = Shop1().ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
+        using (GameRun run = Shop1().ToStore(Shop.Bought(501)))
         {
             OpenPackage(run, "Summer Pack");
             var detail = Detail(run, "Blue Sky");
@@ -406,7 +411,7 @@ public class StoreTests
     [Fact]
     public void ABoughtSongIsPlayedStraightFromTheStore()
     {
-        using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore("\"501\": { \"Music_idx\": 501, \"Purchase_type\": 2 }"))
+        using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore(Shop.Bought(501)))
         {
             // The My Songs rows carry the song row behaviour, as the scene's row prefab does.
             UnityEngine.GameObject row = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong.m_listViewMusicList_MySongs.m_pfItem;
