@@ -171,9 +171,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_lstComps) if (!c.m_bDead && type.IsInstanceOfType(c)) return c;
-			// A placeholder stands for a scene object whose content is unknown: the component the game
+			// A placeholder stands for a scene object whose content is unknown: the behaviour the game
 			// asks it for is the one the scene's object carried, so it is added on first request.
-			if (m_bPlaceholder && !m_bDead && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
+			if (m_bPlaceholder && !m_bDead && (typeof(MonoBehaviour).IsAssignableFrom(type) || typeof(Collider).IsAssignableFrom(type)) && !type.IsAbstract && !type.ContainsGenericParameters)
 				return AddComponent(type);
 			return null;
 		}
@@ -704,5 +704,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute { internal Type m_tType; public RequireComponent(Type requiredComponent) { m_tType = requiredComponent; } }
+	/// <summary>The script execution order: behaviours of a lower order get Start, Update and LateUpdate first.</summary>
+	[AttributeUsage(AttributeTargets.Class)] public sealed class DefaultExecutionOrder : Attribute { public int order { get; } public DefaultExecutionOrder(int order) { this.order = order; } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }
