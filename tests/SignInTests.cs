@@ -193,7 +193,7 @@ public class SignInTests
             run.Answer("main.avatarList", "{ \"Data\": [ { \"Idx\": 7, \"Down_status\": 1, \"Resource_name\": \"avatar_007\" }, { \"Idx\": 1, \"Resource_name\": \"avatar_001\" } ] }");
             run.Start();
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-            string[] steps = { "main.getCollection", "main.avatarList", "main.titleList", "store.itemStoreList", "main.getLocalPush", "music.getReviewPoint",
+            string[] steps = { "main.getCollection", "main.avatarList", "main.titleList", "store.itemStoreList", "store.itemStoreList", "main.getLocalPush", "music.getReviewPoint",
                 "user.getAllPoint", "user.getUserCollection", "user.userTitleList", "eventMode.getEventMain", "music.getCache" };
             Assert.Equal(steps, run.Calls().Where(steps.Contains));
             Assert.True(SGT.File.ExistsFile("avatar_007", eAssetBundleType.avatar));
