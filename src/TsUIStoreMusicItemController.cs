@@ -2,13 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// One song cell of the store lists and of a package's song list: cover, title, artist and an
-/// owned mark. A tap opens the song's detail popup; after a purchase there the store is refreshed
-/// and the owner hears about it through OnMessage.
+/// owned mark. A tap opens the song's detail popup; after a purchase there the store is refreshed.
+/// When the detail offers the CP store (a purchase refused for lack of CP), the owner hears
+/// "GOSTORE" through OnMessage.
 /// </summary>
 public class TsUIStoreMusicItemController : MonoBehaviour
 {
-	public const string MSG_PURCHASED = "purchased";
-
 	public UITexture	m_textureAlbum = null;
 	public UILabel		m_labelTitle = null;
 	public UILabel		m_labelMusician = null;
@@ -54,10 +53,13 @@ public class TsUIStoreMusicItemController : MonoBehaviour
 	void OnOK()
 	{
 		SGT.UIOutGame.RefreshStore(ref m_cMusicItemData);
+	}
 
+	void OnGoStore()
+	{
 		if (null != OnMessage)
 		{
-			OnMessage(MSG_PURCHASED);
+			OnMessage(TsUIOutGameStoreManager2.DETAIL_MESSAGE_GOSTORE);
 		}
 	}
 
@@ -67,6 +69,6 @@ public class TsUIStoreMusicItemController : MonoBehaviour
 			return;
 
 		SGT.Sound.PlayOneShotSoundEffect(eSoundID.SoundEffect_btn_common);
-		SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.StoreMusic_Detail, ref m_cMusicItemData, OnOK, null, null);
+		SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.StoreMusic_Detail, ref m_cMusicItemData, OnOK, null, OnGoStore);
 	}
 }

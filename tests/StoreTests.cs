@@ -173,9 +173,9 @@ public class StoreTests
     }
 
     [Fact]
-    public void ASongWithoutEnoughCPShowsTheServerMessage()
+    public void ASongWithoutEnoughCPOffersTheCPStore()
     {
-        using (GameRun run = Shop1().ToStore())
+        using (GameRun run = Shop1().StoreItems().ToStore())
         {
             run.Answer("user.buyMusic", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
             OpenPackage(run, "Summer Pack");
@@ -186,8 +186,8 @@ public class StoreTests
             Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
             Assert.Contains("Not enough CP", GameRun.Labels());
             Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
-            run.Run(1);
-            Assert.False(Shown(detail.gameObject));
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("100 CP") && !Shown(detail.gameObject)));
+            Assert.Null(PackageDetail());
             Assert.Null(Owned(501));
         }
     }
