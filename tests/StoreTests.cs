@@ -173,26 +173,6 @@ public class StoreTests
     }
 
     [Fact]
-    public void ASongWithoutEnoughCPOffersTheCPStore()
-    {
-        using (GameRun run = Shop1().StoreItems().ToStore())
-        {
-            run.Answer("user.buyMusic", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Blue Sky");
-            detail.OnUIEvent_Buy_CP();
-            run.Run(1);
-            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
-            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
-            Assert.Contains("Not enough CP", GameRun.Labels());
-            Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
-            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("100 CP") && !Shown(detail.gameObject)));
-            Assert.Null(PackageDetail());
-            Assert.Null(Owned(501));
-        }
-    }
-
-    [Fact]
     public void PackagesAreListedByPackageAndBySong()
     {
         using (GameRun run = Shop1().ToStore())
@@ -278,6 +258,150 @@ public class StoreTests
             PackageDetail().OnUIEventDownloadAll();
             Assert.True(run.RunUntil(() => Shown(PackageDetail().m_goButton_DownloadedAll), 60));
             Assert.True(SGT.File.ExistsMusicAllType("song501") && SGT.File.ExistsMusicAllType("song502"));
+        }
+    }
+
+    [Fact]
+    public void SongDetailShowsTheSongAndPlaysItsPreview()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.Contains("About Blue Sky", GameRun.Labels());
+            Assert.True(Shown(detail.m_goButtonBuy_CP));
+            Assert.Equal("30", detail.m_labelBuyPrice_CP.text);
+
+            detail.OnUIEventPlayPreListening();
+            Assert.True(run.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.AudioSource)).Cast<UnityEngine.AudioSource>()
+                .Any(a => a.isPlaying && a.clip != null && a.clip.name == "_pre_song501")));
+            Assert.True(Shown(detail.m_goButton_PausePreListening));
+        }
+    }
+
+    [Fact]
+    public void AFreeSongIsRegisteredForADayAndDownloaded()
+    {
+        using (GameRun run = new GameRun().StoreSong(503, "Free Bird", "Free").StoreFiles(503).StorePackage("Free Pack", 0, 503).ToStore())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"Music\": { \"503\": { \"Music_idx\": 503 } } } }");
+            OpenPackage(run, "Free Pack");
+            var detail = Detail(run, "Free Bird");
+            detail.OnUIEvent_Free();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay_AD)));
+            var buy = run.Received<user.buyMusic>("user.buyMusic").Data;
+            Assert.Equal(new[] { (int)eBuyType.RegMusic, 503, (int)ePurchaseType.Limit }, new int[] { buy.Type, buy.Idx, buy.Purchase_type });
+            Assert.Equal(ePurchaseType.Limit, Owned(503).purchaseType);
+            Assert.True(SGT.File.ExistsMusicAllType("song503"));
+        }
+    }
+
+    [Fact]
+    public void ASongBoughtWithGPIsDownloadedAndThePriceIsTaken()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 460, \"U_cp\": 20, \"Music\": { \"502\": { \"Music_idx\": 502 } } } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Red Moon");
+            Assert.Equal("40", detail.m_labelBuyPrice_GP.text);
+            detail.OnUIEvent_Buy_GP();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.Equal((int)ePurchaseType.Infinite, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
+            Assert.Equal(ePurchaseType.Infinite, Owned(502).purchaseType);
+            Assert.Equal(460, SGT.Table.GetTable<UserInfoTable>().GetUserGP());
+            Assert.True(SGT.File.ExistsMusicAllType("song502"));
+        }
+    }
+
+    [Fact]
+    public void ASongBoughtWithCPAsksFirstAndIsDownloaded()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"Music\": { \"501\": { \"Music_idx\": 501 } } } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            detail.OnUIEvent_Buy_IAP();
+            run.Run(1);
+            Assert.DoesNotContain("user.buyMusic", run.Calls());
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.Equal((int)ePurchaseType.Purchased, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
+            Assert.Equal(ePurchaseType.Purchased, Owned(501).purchaseType);
+            Assert.Equal(0, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
+        }
+    }
+
+    [Fact]
+    public void ASongWithoutEnoughCPOffersTheCPStore()
+    {
+        using (GameRun run = Shop1().StoreItems().ToStore())
+        {
+            run.Answer("user.buyMusic", "{ \"Error\": { \"Code\": 11, \"Errmsg\": \"Not enough CP\" } }");
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            detail.OnUIEvent_Buy_CP();
+            run.Run(1);
+            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => Shown(Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.gameObject)));
+            Assert.Contains("Not enough CP", GameRun.Labels());
+            Popups.m_cTsUIOutGamePopupManager_CancelPurchase_Store.OnUIEventOK();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("100 CP") && !Shown(detail.gameObject)));
+            Assert.Null(PackageDetail());
+            Assert.Null(Owned(501));
+        }
+    }
+
+    [Fact]
+    public void AnOwnedSongIsDownloadedFromTheStore()
+    {
+        using (GameRun run = Shop1().ToStore(Shop.Bought(501)))
+        {
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.True(Shown(detail.m_goButtonDownload));
+            detail.OnUIEvent_Download();
+            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
+            Assert.True(SGT.File.ExistsMusicAllType("song501"));
+            Assert.Equal(1, SGT.File.LoadMusicVersion("song501"));
+            Assert.DoesNotContain("user.buyMusic", run.Calls());
+        }
+    }
+
+    [Fact]
+    public void ABoughtSongIsPlayedStraightFromTheStore()
+    {
+        using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore(Shop.Bought(501)))
+        {
+            // The My Songs rows carry the song row behaviour, as the scene's row prefab does.
+            UnityEngine.GameObject row = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong.m_listViewMusicList_MySongs.m_pfItem;
+            row.SetActive(false);
+            row.AddComponent<TsUIMusicItemController>();
+            OpenPackage(run, "Summer Pack");
+            var detail = Detail(run, "Blue Sky");
+            Assert.True(Shown(detail.m_goButtonPlay));
+            detail.OnUIEvent_Play();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_SelectMusic>() != null));
+            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
+            Assert.Equal(TsUIOutGameBaseManager.eMenu.MySongs, SGT.Global.eCurrentOutGameMenu);
+            GameRun.Find<TsUIOutGamePopupManager_SelectMusic>().OnUIEventPlay();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
+            Assert.Equal(501, SGT.Global.MusicItemData.m_iMusicIndex);
+        }
+    }
+
+    [Fact]
+    public void PromoLinksAreLogged()
+    {
+        using (GameRun run = Shop1().ToStore())
+        {
+            OpenPackage(run, "Summer Pack");
+            Detail(run, "Blue Sky").OnUIEventOpenURL_Slot1();
+            Assert.True(run.RunUntil(() => run.Calls().Contains("user.MoreGamesLog")));
+            run.Run(1);
+            Assert.Equal(576, run.Received<user.MoreGamesLog>("user.MoreGamesLog").Data.App_id);
+            Assert.Contains("OpenURL: https://store.example/apps/details?id=com.example.game.rhythmq", run.Output);
         }
     }
 
@@ -389,130 +513,6 @@ public class StoreTests
             run.Run(1);
             Assert.Equal("ord-9", run.Received<user.itemPurchase>("user.itemPurchase").Data.Developer_payload);
             Assert.Equal(120, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
-        }
-    }
-
-    [Fact]
-    public void AnOwnedSongIsDownloadedFromTheStore()
-    {
-        using (GameRun run = Shop1().ToStore(Shop.Bought(501)))
-        {
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Blue Sky");
-            Assert.True(Shown(detail.m_goButtonDownload));
-            detail.OnUIEvent_Download();
-            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
-            Assert.True(SGT.File.ExistsMusicAllType("song501"));
-            Assert.Equal(1, SGT.File.LoadMusicVersion("song501"));
-            Assert.DoesNotContain("user.buyMusic", run.Calls());
-        }
-    }
-
-    [Fact]
-    public void ABoughtSongIsPlayedStraightFromTheStore()
-    {
-        using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore(Shop.Bought(501)))
-        {
-            // The My Songs rows carry the song row behaviour, as the scene's row prefab does.
-            UnityEngine.GameObject row = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong.m_listViewMusicList_MySongs.m_pfItem;
-            row.SetActive(false);
-            row.AddComponent<TsUIMusicItemController>();
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Blue Sky");
-            Assert.True(Shown(detail.m_goButtonPlay));
-            detail.OnUIEvent_Play();
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_SelectMusic>() != null));
-            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
-            Assert.Equal(TsUIOutGameBaseManager.eMenu.MySongs, SGT.Global.eCurrentOutGameMenu);
-            GameRun.Find<TsUIOutGamePopupManager_SelectMusic>().OnUIEventPlay();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
-            Assert.Equal(501, SGT.Global.MusicItemData.m_iMusicIndex);
-        }
-    }
-
-    [Fact]
-    public void PromoLinksAreLogged()
-    {
-        using (GameRun run = Shop1().ToStore())
-        {
-            OpenPackage(run, "Summer Pack");
-            Detail(run, "Blue Sky").OnUIEventOpenURL_Slot1();
-            Assert.True(run.RunUntil(() => run.Calls().Contains("user.MoreGamesLog")));
-            run.Run(1);
-            Assert.Equal(576, run.Received<user.MoreGamesLog>("user.MoreGamesLog").Data.App_id);
-            Assert.Contains("OpenURL: https://store.example/apps/details?id=com.example.game.rhythmq", run.Output);
-        }
-    }
-
-    [Fact]
-    public void SongDetailShowsTheSongAndPlaysItsPreview()
-    {
-        using (GameRun run = Shop1().ToStore())
-        {
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Blue Sky");
-            Assert.Contains("About Blue Sky", GameRun.Labels());
-            Assert.True(Shown(detail.m_goButtonBuy_CP));
-            Assert.Equal("30", detail.m_labelBuyPrice_CP.text);
-
-            detail.OnUIEventPlayPreListening();
-            Assert.True(run.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.AudioSource)).Cast<UnityEngine.AudioSource>()
-                .Any(a => a.isPlaying && a.clip != null && a.clip.name == "_pre_song501")));
-            Assert.True(Shown(detail.m_goButton_PausePreListening));
-        }
-    }
-
-    [Fact]
-    public void AFreeSongIsRegisteredForADayAndDownloaded()
-    {
-        using (GameRun run = new GameRun().StoreSong(503, "Free Bird", "Free").StoreFiles(503).StorePackage("Free Pack", 0, 503).ToStore())
-        {
-            run.Answer("user.buyMusic", "{ \"Data\": { \"Music\": { \"503\": { \"Music_idx\": 503 } } } }");
-            OpenPackage(run, "Free Pack");
-            var detail = Detail(run, "Free Bird");
-            detail.OnUIEvent_Free();
-            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay_AD)));
-            var buy = run.Received<user.buyMusic>("user.buyMusic").Data;
-            Assert.Equal(new[] { (int)eBuyType.RegMusic, 503, (int)ePurchaseType.Limit }, new int[] { buy.Type, buy.Idx, buy.Purchase_type });
-            Assert.Equal(ePurchaseType.Limit, Owned(503).purchaseType);
-            Assert.True(SGT.File.ExistsMusicAllType("song503"));
-        }
-    }
-
-    [Fact]
-    public void ASongBoughtWithGPIsDownloadedAndThePriceIsTaken()
-    {
-        using (GameRun run = Shop1().ToStore())
-        {
-            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 460, \"U_cp\": 20, \"Music\": { \"502\": { \"Music_idx\": 502 } } } }");
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Red Moon");
-            Assert.Equal("40", detail.m_labelBuyPrice_GP.text);
-            detail.OnUIEvent_Buy_GP();
-            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
-            Assert.Equal((int)ePurchaseType.Infinite, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
-            Assert.Equal(ePurchaseType.Infinite, Owned(502).purchaseType);
-            Assert.Equal(460, SGT.Table.GetTable<UserInfoTable>().GetUserGP());
-            Assert.True(SGT.File.ExistsMusicAllType("song502"));
-        }
-    }
-
-    [Fact]
-    public void ASongBoughtWithCPAsksFirstAndIsDownloaded()
-    {
-        using (GameRun run = Shop1().ToStore())
-        {
-            run.Answer("user.buyMusic", "{ \"Data\": { \"U_gold\": 500, \"U_cp\": 0, \"Music\": { \"501\": { \"Music_idx\": 501 } } } }");
-            OpenPackage(run, "Summer Pack");
-            var detail = Detail(run, "Blue Sky");
-            detail.OnUIEvent_Buy_IAP();
-            run.Run(1);
-            Assert.DoesNotContain("user.buyMusic", run.Calls());
-            Popups.m_cTsUIOutGamePopupManager_OkCancel_Store.OnUIEventOK();
-            Assert.True(run.RunUntil(() => Shown(detail.m_goButtonPlay)));
-            Assert.Equal((int)ePurchaseType.Purchased, run.Received<user.buyMusic>("user.buyMusic").Data.Purchase_type);
-            Assert.Equal(ePurchaseType.Purchased, Owned(501).purchaseType);
-            Assert.Equal(0, SGT.Table.GetTable<UserInfoTable>().GetUserCP());
         }
     }
 }
