@@ -25,7 +25,7 @@ static class Tour
     }
 
     /// <summary>The tour.tourMain answer: the season began <paramref name="begun"/> seconds ago.</summary>
-    public static string Main(string mode, long begun, int extra)
+    static string Main(string mode, long begun, int extra)
     {
         long start = Now - begun;
         string more = extra > 0 ? "," + extra : "";
