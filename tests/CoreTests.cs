@@ -60,11 +60,7 @@ public class CoreTests
             Assert.Equal(7200000L, SGT.Table.GetTable<LocalPushTable>().GetTimeForMilliSeconds(1001));
 
             run.Stop();
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.StartOffline();
             Assert.Equal(7200000L, SGT.Table.GetTable<LocalPushTable>().GetTimeForMilliSeconds(1001));
         }
     }

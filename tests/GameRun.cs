@@ -97,6 +97,17 @@ public sealed class GameRun : IDisposable
         return this;
     }
 
+    /// <summary>Starts without a server: the sign-in fails, the user cancels the retry and plays offline.</summary>
+    public GameRun StartOffline()
+    {
+        Start(online: false);
+        Assert.True(RunUntil(() => Find<TsUIMessageBoxManager>() != null));
+        Find<TsUIMessageBoxManager>().OnUIEventCancel();
+        Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
+        Assert.True(RunUntil(() => InScene(eScene.OutGame)));
+        return this;
+    }
+
     /// <summary>Statics the game keeps for the life of its process: a new run starts without them.</summary>
     static void FreshProcess()
     {

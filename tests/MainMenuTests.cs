@@ -115,11 +115,7 @@ public class MainMenuTests
     {
         using (GameRun run = new GameRun())
         {
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.StartOffline();
             GameRun.Find<TsUINoticeItemController>().OnUIEventGoToSelectMode();
             GameRun.Find<TsUIOutGamePopupManager_OkCancel>().OnUIEventOK();
             Assert.True(run.RunUntil(() => run.InScene(eScene.SelectMode)));

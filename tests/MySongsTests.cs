@@ -166,11 +166,7 @@ public class MySongsTests
             Assert.False(Songs.Shown(list.Row("Charlie").m_goSelected));
 
             run.Stop();
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.StartOffline();
             Assert.Equal(new[] { "Alpha", "store" }, run.OpenMySongs().m_listViewMusicList_MySongs.Titles());
         }
     }

@@ -142,11 +142,7 @@ public class SignInTests
     {
         using (GameRun run = new GameRun())
         {
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.StartOffline();
             run.Run(1);
             TsUIOutGameMyInfomationController info = GameRun.Find<TsUIOutGameMyInfomationController>();
             info.OnUIEventOpenStore_CP();

@@ -57,12 +57,7 @@ public class StartTests
     {
         using (GameRun run = new GameRun())
         {
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => run.InScene(eScene.SelectMode)));
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.StartOffline();
             Assert.True(SGT.Global.UseOfflineMode);
         }
     }

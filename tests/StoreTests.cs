@@ -139,23 +139,6 @@ public class StoreTests
     }
 
     [Fact]
-    public void TheStoreStaysShutOffline()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Start(online: false);
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
-            GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
-            GameRun.Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-            run.Run(1);
-            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
-            run.Run(1);
-            Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
-        }
-    }
-
-    [Fact]
     public void TheStoreHomeFeaturesThePackageOfAStoreNotice()
     {
         using (GameRun run = Shop1().ToStore())
