@@ -97,14 +97,25 @@ public sealed class GameRun : IDisposable
         return this;
     }
 
+    /// <summary>Starts without a server: the sign-in fails, the user cancels the retry and plays offline.</summary>
+    public GameRun StartOffline()
+    {
+        Start(online: false);
+        Assert.True(RunUntil(() => Find<TsUIMessageBoxManager>() != null));
+        Find<TsUIMessageBoxManager>().OnUIEventCancel();
+        Find<TsUISelectModeManagerSGT>().OnUIEventPlay_Offline();
+        Assert.True(RunUntil(() => InScene(eScene.OutGame)));
+        return this;
+    }
+
     /// <summary>Statics the game keeps for the life of its process: a new run starts without them.</summary>
     static void FreshProcess()
     {
         ((System.Collections.IDictionary)typeof(TsNetworkManagerSGT).GetField("m_ReqTime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
         foreach (Type t in typeof(SGT).Assembly.GetTypes().Select(t => t.BaseType).Where(b => b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(TsMonoSingleton<>)))
             t.GetField("m_bApplicationQuit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         Rerun(typeof(PLAYER_DATA));
-        foreach (FieldInfo f in typeof(AssetBundles.AssetBundleManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.GetValue(null) is System.Collections.IDictionary d) d.Clear(); else if (!f.IsInitOnly) f.SetValue(null, null);
     }
 
     /// <summary>Runs a type's static initializer again (reflection's Invoke only makes sure it has run).</summary>

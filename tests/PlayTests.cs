@@ -96,8 +96,7 @@ public static class Song
 		run.Rows("Music", "INSERT INTO Music (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_Difficulty_4, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, s_CDNPath, s_BGAPath, s_MusicTrackType, s_NoteFileType, s_ProductType, i_BGAOpacity) VALUES ("
 			+ Index + ", 3, 6, 9, 0, 1, 'Free', 0, '" + Name + "', '', 'one_track', 'midi', 'Single', 150);");
 		run.Rows("MusicInfo", "INSERT INTO EN (i_MusicIndex, s_MusicTitle, s_Artist) VALUES (" + Index + ", 'Test Song', 'Tester');");
-		run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_name"": ""Guest"", ""U_nick"": ""Me"", ""U_country"": ""jp"",
-			""U_gold"": 500, ""U_cp"": 20, ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 }, ""Score"": { """ + Index + @""": { ""Score1"": " + best + @", ""Purchase_type"": 1 } }, ""Bookmark"": [] } }");
+		run.Owned("\"" + Index + "\": { \"Score1\": " + best + ", \"Purchase_type\": 1 }");
 		run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 500 } }");
 		string bundles = Path.Combine(run.Folder, "StreamingAssets", "AssetBundles", "Windows", "music", Name);
 		Zip(Path.Combine(bundles, Name + ".ab"), (Name + ".wav", Wav(12)), (Name + "_1.xml", Encoding.UTF8.GetBytes(chart)));
@@ -120,17 +119,10 @@ public static class Song
 		File(run, "Resources/avatar/face1.png", "");
 	}
 
-	/// <summary>Plays with the rival's challenge on, as the song popup turns it on.</summary>
-	public static void Challenge()
-	{
-		SGT.Global.UseChallengeMission = true;
-		SGT.Global.ChallengeMission = SGT.Table.GetTable<ChallengeMissionListTable>().GetRandomChallengeMissionData(eDifficulty.BASIC, Index);
-	}
-
 	/// <summary>Plays the song through on auto-play up to its result.</summary>
-	public static void Clear(GameRun run, Action beforePlay = null)
+	public static void Clear(GameRun run, Action beforePlay = null, bool challenge = false, bool credit = false)
 	{
-		Start(run, beforePlay);
+		Start(run, beforePlay, challenge: challenge, credit: credit);
 		Game.AutoSwitch();
 		Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 	}
@@ -138,21 +130,22 @@ public static class Song
 	/// <summary>The common BGA movie (10 s) in the downloaded files.</summary>
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
-	/// <summary>Signs in and goes from the main menu into the song, as a song row and its popup's play do; runs until it is loaded.</summary>
-	public static void Start(GameRun run, Action beforePlay = null)
+	/// <summary>
+	/// Signs in, opens the song's popup from its My Songs row and plays BASIC (with a
+	/// credit: the server's answer is given), the popup's toggles as asked; beforePlay runs just before
+	/// the tap (where a tour's song popup sets the tour mode). Runs until the song is loaded.
+	/// </summary>
+	public static void Start(GameRun run, Action beforePlay = null, bool mirror = false, bool challenge = false, bool credit = false)
 	{
-		run.Start();
-		Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-		MusicData md = SGT.Table.GetTable<MusicTable>().GetMusicData(Index);
-		MusicInfoData mi = SGT.Table.GetTable<MusicInfoTable>().GetMusicInfoData(SGT.Global.Language, Index);
-		MusicReviewPoint rp = null;
-		TsMusicItemData item = new TsMusicItemData(ref md, ref mi, ref rp, SGT.Table.GetTable<UserMusicTable>().GetUserMusicData(Index));
-		item.m_eDifficulty = eDifficulty.BASIC;
-		SGT.Global.UseChallengeMission = false;
+		TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Test Song");
+		popup.OnUIEvent_Select_Basic(true);
+		popup.OnUIEventToggleMirror(mirror);
+		popup.OnUIEventToggleChallenge(challenge);
+		popup.OnUIEventToggleCredit(credit);
+		run.Run(1);
 		beforePlay?.Invoke();
-		SGT.Global.MusicItemData = item;
-		SGT.Global.MyUserInfoData = SGT.Table.GetTable<UserInfoTable>().GetUserInfoData();
-		SGT.Scene.RunOutGameToInGame();
+		if (credit) { run.Answer("user.useCredit", @"{ ""Data"": { ""U_credit"": 4 } }"); popup.OnUIEventPlay_UseCredit(); }
+		else popup.OnUIEventPlay();
 		Assert.True(run.RunUntil(() => Game != null && Get<bool>("musicDataLoadingCompleted")));
 	}
 
@@ -209,7 +202,7 @@ public class PlayTests
 	{
 		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (1500, 1), (2000, 2), (2500, 3))))
 		{
-			Song.Start(run, () => SGT.Global.UseMirror = true);
+			Song.Start(run, mirror: true);
 			Assert.True(run.RunUntil(() => Song.Ms > 500));
 			Assert.InRange(Song.Game.audio.time - Song.Get<float>("gameTime") - Song.Get<int>("mobileSync") / 1000f, -0.05f, 0.05f);
 			GameObject note = Song.Get<GameObject[][]>("whiteNoteTran")[6][0];
@@ -253,7 +246,7 @@ public class PlayTests
 			Assert.Equal(ms, Song.Ms);
 			Assert.False(Song.Game.audio.isPlaying);
 			Song.Game.GamePauseButton();
-			run.Run(1);
+			run.Run(1.5f);
 			Assert.NotNull(GameObject.Find("InGame_321Count_2"));
 			Song.Game.GamePauseButton();
 			Assert.True(Song.Get<GameObject>("PausePopUp") == null);
@@ -332,6 +325,8 @@ public class PlayTests
 			Assert.InRange(Song.Judged[3], 20, 22);
 			Assert.True(Song.Get<bool>("gameOver") && !Song.Game.audio.isPlaying);
 			Assert.Contains(SGT.Table.GetTable<ScoreDataTable>().DicScoreDataTable.Values, d => d.eGamePlayType == ePlayType.GameOver);
+			Song.Game.GamePauseButton();
+			Assert.True(Song.Get<GameObject>("PausePopUp") == null);
 			int ms = Song.Ms;
 			Song.Game.GameOveringButton(1);
 			run.Run(3.5f);
@@ -359,8 +354,12 @@ public class PlayTests
 		using (GameRun run = Song.Add(new GameRun(), Song.Run(10), best: 1000))
 		{
 			Song.Rival(run, 500);
-			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 2260 } }");
-			Song.Clear(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			run.Answer("user.updateScore", @"[ { ""Error"": { ""Code"": 5, ""Errmsg"": ""busy"" } }, { ""Data"": { ""U_gold"": 2260 } } ]");
+			Song.Start(run, challenge: true, credit: true);
+			Song.Game.AutoSwitch();
+			Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));
+			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
+			Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 			Assert.True(PLAYER_DATA.missionCompleted);
 			Assert.Equal((0, 1760), ((int)PLAYER_DATA.grade, (int)PLAYER_DATA.getGp));
 			user.scoreDataList clear = run.Received<user.updateScore>("user.updateScore").Data.Score_list.Single(d => d.Play_type == (short)ePlayType.GameClear);

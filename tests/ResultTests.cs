@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +6,6 @@ using Xunit;
 public class ResultTests
 {
 	static CsResultScene Result { get { return GameRun.Find<CsResultScene>(); } }
-
-	static T Get<T>(string field)
-	{
-		return (T)typeof(CsResultScene).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Result);
-	}
 
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
@@ -22,7 +16,7 @@ public class ResultTests
 		{
 			Song.Rival(run, 500);
 			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 588, ""U_ep"": 1250, ""Event_flg"": 1 } }");
-			Song.Clear(run, Song.Challenge);
+			Song.Clear(run, challenge: true);
 			run.Run(1.5f);
 			string[] labels = GameRun.Labels();
 			Assert.Contains("[b]1700", labels);
@@ -32,11 +26,11 @@ public class ResultTests
 			Assert.Contains("Test Song", labels);
 			Assert.Equal("allcombomedal", GameObject.Find("UiSprite_Medal").GetComponent<UISprite>().spriteName);
 			Assert.True(Shown("Obj_newrecord") && Shown("Obj_allperfectPlusLight") && Shown("VersusClearBonus"));
-			Assert.True(Get<GameObject>("existEventRewardObj").activeSelf);
+			Assert.True(Songs.Field<GameObject>(Result, "existEventRewardObj").activeSelf);
 			AudioSource preview = GameObject.Find("BGM_AudioSource").GetComponent<AudioSource>();
 			Assert.True(preview.isPlaying && preview.clip.name == "_pre_" + Song.Name);
 			Assert.True(run.RunUntil(() => Shown("EndingWin_IfUserWin")));
-			Assert.Contains("Me", GameRun.Labels());
+			Assert.Contains("Gu", GameRun.Labels());
 			Result.Click_ResultWinner();
 			Assert.False(Shown("EndingWin_IfUserWin"));
 		}
@@ -92,7 +86,7 @@ public class ResultTests
 		{
 			Song.Rival(run, 500);
 			run.Answer("user.updateScore", @"{ ""Data"": { ""U_gold"": 2260 } }");
-			Song.Clear(run, () => { Song.Challenge(); SGT.Global.InGameBridge.UseCredit_InGame_Single = true; });
+			Song.Clear(run, challenge: true, credit: true);
 			Assert.Equal(1760, (int)PLAYER_DATA.getGp);
 			Result.Click_Retry();
 			Assert.True(run.RunUntil(() => run.InScene(eScene.InGame) && Song.Get<bool>("musicDataLoadingCompleted")));
@@ -104,20 +98,20 @@ public class ResultTests
 	}
 
 	[Fact]
-	public void ATourResultIsSentToTheTourRetriedAfterAnErrorAndLeadsBackToTheTour()
+	public void ATourResultIsSentToTheTourRetriedAfterAnErrorOrLeftBackToTheTour()
 	{
 		using (GameRun run = Song.Add(new GameRun(), Song.Run(3)))
 		{
-			run.Answer("tour.endPlayMusic", @"[ { ""Error"": { ""Code"": 7, ""Errmsg"": ""tour busy"" } }, { ""Data"": { ""Code"": 0 } } ]");
+			run.Answer("tour.endPlayMusic", @"{ ""Error"": { ""Code"": 7, ""Errmsg"": ""tour busy"" } }");
 			Song.Clear(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
 			Assert.True(run.RunUntil(() => GameRun.Labels().Contains("tour busy")));
 			Assert.False(Shown("btn1_Retry"));
 			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
-			Assert.True(run.RunUntil(() => run.Calls().Count(c => c == "tour.endPlayMusic") == 2));
+			Assert.True(run.RunUntil(() => run.Calls().Count(c => c == "tour.endPlayMusic") == 2 && GameRun.Labels().Contains("tour busy")));
 			tour.endPlayMusicDataInfo sent = run.Received<tour.endPlayMusic>("tour.endPlayMusic").Data;
 			Assert.Equal((510, (short)1, (short)TsApiServerSGT.eTour_GameClear.Clear), (sent.Score, sent.Medal, sent.Over_flg));
 			run.Run(1);
-			Result.Click_List();
+			GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
 			Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
 		}
 	}
