@@ -239,7 +239,7 @@ public class MultiplayTests
     }
 
     [Fact]
-    public void AccessAsksForTheMissingSongsFirst()
+    public void AccessAsksToDownloadTheMissingSongsFirst()
     {
         using (GameRun run = new GameRun().WithSong(11, "alpha", 0, missing: true).Access())
         {

@@ -619,7 +619,7 @@ namespace UnityEngine
 		static Array MakeArray(Type t, GameObject owner, string name, int n)
 		{
 			Array a = Array.CreateInstance(t, n);
-			for (int i = 0; i < n; i++) a.SetValue(Make(t, owner, name + i), i);
+			for (int i = 0; i < n; i++) a.SetValue(Make(t, owner, name + " (" + i + ")"), i);
 			return a;
 		}
 
