@@ -90,7 +90,7 @@ public class MainMenuTests
             var banners = main.m_UIGrid.GetChildList();
             System.Func<int> shown = () => banners.IndexOf(main.m_UICenterOnChild.centeredObject.transform);
             Assert.Equal(3, banners.Count);
-            Assert.Equal("n1", banners[0].GetComponent<TsUINoticeItemController>().m_textureNotice_Online.mainTexture.name);
+            Assert.True(run.RunUntil(() => banners[0].GetComponent<TsUINoticeItemController>().m_textureNotice_Online.mainTexture?.name == "n1"));
             main.OnUIEventNext();
             Assert.Equal(1, shown());
             main.OnUIEventPrev();
@@ -171,7 +171,7 @@ public class MainMenuTests
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_EventMode_Ranking>()?.OnGetItemCount() == 3));
             TsUIOutGamePopupManager_EventMode_Ranking ranking = GameRun.Find<TsUIOutGamePopupManager_EventMode_Ranking>();
             ranking.OnUIEventClick_Top100();
-            Assert.Equal(2, ranking.OnGetItemCount());
+            Assert.True(run.RunUntil(() => ranking.OnGetItemCount() == 2));
             eventMode.getEventRank[] asked;
             lock (run.Api.Received) asked = run.Api.Received.Where(kv => kv.Key == "eventMode.getEventRank").Select(kv => (eventMode.getEventRank)kv.Value).ToArray();
             Assert.Equal(new long[] { 10, 50, 1, 100 }, asked.SelectMany(r => new[] { r.Data.Start_rank, r.Data.End_rank }));
