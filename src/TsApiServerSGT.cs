@@ -243,8 +243,9 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 
         // 에러코드 공통화
         common.errorRetCode ret = (common.errorRetCode)ansType.GetProperty("Error").GetGetMethod().Invoke(ans, null);
-        // A Code of 0 means success; any other value goes through the common handling first and
-        // then to the caller's error handler.
+        // A Code of 0 means success; any other value goes through the common handling first, and
+        // the codes it handles (900, 999, 1000) stop there; the others go on to the caller's error
+        // handler.
         if (ret.Code == 0)
         {
             ansHandler(req, ans);
