@@ -52,12 +52,20 @@ public class ApiServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }) { IsBackground = true }.Start();
     }
 
     public void Stop() { m_cListener.Stop(); }
 
     void Serve(TcpClient client)
+    {
+        try { Respond(client); }
+        catch (IOException) { }
+        catch (ObjectDisposedException) { }
+    }
+
+    void Respond(TcpClient client)
     {
         using (client)
         using (NetworkStream stream = client.GetStream())

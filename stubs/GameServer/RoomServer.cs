@@ -71,6 +71,7 @@ public class RoomServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }) { IsBackground = true }.Start();
     }
 
@@ -100,7 +101,8 @@ public class RoomServer
                 {
                     if (!m_listClient.Contains(c))
                         break;
-                    Handle(c, line);
+                    try { Handle(c, line); }
+                    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("[room] bad line: " + line); }
                 }
             }
         }
