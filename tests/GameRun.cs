@@ -22,10 +22,13 @@ public sealed class GameRun : IDisposable
     public RoomServer Room { get; private set; }
     public readonly List<string> Log = new List<string>();
     readonly StringWriter m_cOut = new StringWriter();
+    /// <summary>The servers' threads print too: writes and reads of the output take its lock.</summary>
+    readonly TextWriter m_cSyncOut;
     readonly TextWriter m_cConsole = Console.Out;
 
     public GameRun(string folder = null)
     {
+        m_cSyncOut = TextWriter.Synchronized(m_cOut);
         Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(Folder, "server", "api"));
         Directory.CreateDirectory(Path.Combine(Folder, "rows"));
@@ -91,8 +94,8 @@ public sealed class GameRun : IDisposable
         Application.SetPaths(Path.Combine(Folder, "persistent"), Path.Combine(Folder, "data"), Path.Combine(Folder, "StreamingAssets"));
         Resources.SetFolder(Path.Combine(Folder, "Resources"));
         BuildTables(Path.Combine(Folder, "data", "TapSonic", "Table"), Path.Combine(Folder, "rows"));
-        m_cOut.GetStringBuilder().Clear();
-        Console.SetOut(m_cOut);
+        lock (m_cSyncOut) m_cOut.GetStringBuilder().Clear();
+        Console.SetOut(m_cSyncOut);
         new GameObject("Main").AddComponent<TsMainManagerSGT>();
         return this;
     }
@@ -207,7 +210,7 @@ public sealed class GameRun : IDisposable
     }
 
     /// <summary>What the game printed in this run so far.</summary>
-    public string Output { get { return m_cOut.ToString(); } }
+    public string Output { get { lock (m_cSyncOut) return m_cOut.ToString(); } }
 
     /// <summary>Ends this run as the device is switched off: objects go, prefs are saved, servers stop.</summary>
     public void Stop()

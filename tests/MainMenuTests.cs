@@ -117,6 +117,7 @@ public class MainMenuTests
         {
             run.StartOffline();
             GameRun.Find<TsUINoticeItemController>().OnUIEventGoToSelectMode();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_OkCancel>() != null));
             GameRun.Find<TsUIOutGamePopupManager_OkCancel>().OnUIEventOK();
             Assert.True(run.RunUntil(() => run.InScene(eScene.SelectMode)));
         }
