@@ -1,34 +1,14 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Scene flow over eScene: each RunXToY loads scene Y (the Unity scene named after the eScene value).
-/// Scene files hold no objects here, so once a scene is loaded the components that drive it
-/// (m_dicSceneDriver) are brought up on new objects. One load runs at a time; a move asked for during
-/// a load follows it (the last one asked wins). The loading panel stays up in InGame until its data
-/// is loaded.
+/// Scene flow over eScene: each RunXToY loads scene Y (the Unity scene named after the eScene value),
+/// whose objects bring the scene up. One load runs at a time; a move asked for during a load follows
+/// it (the last one asked wins). The loading panel stays up in InGame until its data is loaded.
 /// </summary>
 public class TsSceneManagerSGT : TsMonoSingleton<TsSceneManagerSGT>
 {
-	private static readonly Dictionary<eScene, Type[]> m_dicSceneDriver = new Dictionary<eScene, Type[]>
-	{
-		{ eScene.Splash,		new Type[] { typeof(TsUISplashManagerSGT) } },
-		{ eScene.SelectMode,	new Type[] { typeof(TsUISelectModeManagerSGT) } },
-		{ eScene.SelectAccount,	new Type[] { typeof(TsUISelectAccountManagerSGT) } },
-		{ eScene.Title,			new Type[] { typeof(TsUITitleManagerSGT) } },
-		{ eScene.SelectCountry,	new Type[] { typeof(TsUISelectCountryManagerSGT) } },
-		{ eScene.Patch,			new Type[] { typeof(TsUIPatchManagerSGT), typeof(TsPatchManagerSGT) } },
-		{ eScene.OutGame,		new Type[] { typeof(TsUIOutGameManagerSGT) } },
-		{ eScene.Tour,			new Type[] { typeof(TsUITourManagerSGT) } },
-		{ eScene.MultiPlay,		new Type[] { typeof(TsUIMatchManagerSGT) } },
-		{ eScene.InGame,		new Type[] { typeof(CsLoadingMusicData) } },
-		{ eScene.Result,		new Type[] { typeof(CsResultScene) } },
-		{ eScene.BattleResult,	new Type[] { typeof(BattleResult) } },
-	};
-
 	/// <summary>
 	/// The scene the flow is in: the scene being left while a load runs, the loaded one after it.
 	/// </summary>
@@ -44,10 +24,12 @@ public class TsSceneManagerSGT : TsMonoSingleton<TsSceneManagerSGT>
 	public override void OnInitialize()
 	{
 		SetDontDestroy();
+		SceneManager.sceneLoaded += OnSceneLoaded;
 	}
 
 	public override void OnFinalize()
 	{
+		SceneManager.sceneLoaded -= OnSceneLoaded;
 	}
 
 	/// <summary>
@@ -80,38 +62,44 @@ public class TsSceneManagerSGT : TsMonoSingleton<TsSceneManagerSGT>
 		m_eCurrentScene = _eFrom;
 		TsMonoSingleton<TsUILoadingManagerSGT>.Instance.ActivateLoading(true);
 
+		// The new scene counts as loaded from the moment its objects wake.
 		AsyncOperation cOperation = SceneManager.LoadSceneAsync(_eTo.ToString());
-		while (!cOperation.isDone)
+		cOperation.allowSceneActivation = false;
+		while (cOperation.progress < 0.9f)
 		{
 			yield return null;
 		}
 
 		m_eLoadedCurrentScene = _eTo;
+		cOperation.allowSceneActivation = true;
+	}
 
-		Type[] arrDriver;
-		if (m_dicSceneDriver.TryGetValue(_eTo, out arrDriver))
+	/// <summary>
+	/// The new scene's objects are awake: the flow is in it before they start, and a move asked for
+	/// while it loaded follows.
+	/// </summary>
+	private void OnSceneLoaded(Scene _cScene, LoadSceneMode _eMode)
+	{
+		if (false == m_bRunSceneLoading || _cScene.name != m_eLoadedCurrentScene.ToString())
 		{
-			foreach (Type cType in arrDriver)
-			{
-				new GameObject(cType.Name).AddComponent(cType);
-			}
+			return;
 		}
 
 		TsUILoadingManagerSGT cLoading = TsMonoSingleton<TsUILoadingManagerSGT>.Instance;
 		cLoading.OnCompleteLoadScene();
-		if (eScene.InGame != _eTo)
+		if (eScene.InGame != m_eLoadedCurrentScene)
 		{
 			cLoading.ActivateLoading(false);
 		}
 
-		m_eCurrentScene = _eTo;
+		m_eCurrentScene = m_eLoadedCurrentScene;
 		m_bRunSceneLoading = false;
 
 		if (eScene.None != m_eReservedScene)
 		{
 			eScene eNext = m_eReservedScene;
 			m_eReservedScene = eScene.None;
-			MoveScene(_eTo, eNext, false);
+			MoveScene(m_eCurrentScene, eNext, false);
 		}
 	}
 

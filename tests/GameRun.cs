@@ -92,7 +92,8 @@ public sealed class GameRun : IDisposable
         Environment.SetEnvironmentVariable("GAME_ROUTING_URL", online ? Api.BaseURL : "http://127.0.0.1:9");
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         Application.SetPaths(Path.Combine(Folder, "persistent"), Path.Combine(Folder, "data"), Path.Combine(Folder, "StreamingAssets"));
-        Resources.SetFolder(Path.Combine(Folder, "Resources"));
+        UnityEngine.SceneManagement.SceneManager.SetFolder(Path.Combine(AppContext.BaseDirectory, "Scenes"));
+        Resources.SetFolder(Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(Folder, "Resources"));
         BuildTables(Path.Combine(Folder, "data", "TapSonic", "Table"), Path.Combine(Folder, "rows"));
         lock (m_cSyncOut) m_cOut.GetStringBuilder().Clear();
         Console.SetOut(m_cSyncOut);

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Another player on the room server: a plain socket speaking the client's lines.</summary>
@@ -33,38 +32,6 @@ sealed class Rival : IDisposable
 /// <summary>The player's way into multiplayer, its screens and songs.</summary>
 static class Multi
 {
-    static Multi()
-    {
-        // The scene's rows: six room cards a lobby page, two state marks a card, six player boxes, six fever effects.
-        SceneManager.SetArrayLength("TsUIItemRooms.m_uiRooms", 6);
-        SceneManager.SetArrayLength("TsUIItemMatchRoom.m_goState", 2);
-        SceneManager.SetArrayLength("TsUIMultiPlayPopupManager_WaitRoom.m_uiUserBox", 6);
-        SceneManager.SetArrayLength("CsLoadingMusicData.m_FeverMultiFx_obj", 6);
-        SceneManager.SetArrayLength("CsLoadingMusicData.m_FeverMultiFx_ani", 6);
-        // Widgets in groups that the screens hide: the EXTRA tab, a chat row's avatar, a room card's number.
-        SceneManager.SetGrouped("TsUIMultiPlayPopupManager_WaitRoom.m_toggleExtra");
-        SceneManager.SetGrouped("TsUIChatItem.m_uiAvatar");
-        SceneManager.SetGrouped("TsUIItemMatchRoom.m_lbRoomNumber");
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name != "BattleResult")
-                return;
-            // The battle result's rows, which it finds by name.
-            new UnityEngine.GameObject("BGM_AudioSource", typeof(UnityEngine.AudioSource));
-            for (int i = 0; i < 6; i++)
-            {
-                foreach (string n in "num nickname score maxcombo perfectPlus perfect good miss".Split(' '))
-                    new UnityEngine.GameObject("FindDetailSlot (" + i + ")text_" + n, typeof(UILabel));
-                foreach (string n in new[] { "Find_NickName (", "Find_Score (", "Find_Eventpoint_count(", "Find_Multipoint_count(" })
-                    new UnityEngine.GameObject(n + i + ")", typeof(UILabel));
-                foreach (string n in new[] { "Find_Avatar (", "Find_avatar_big(" })
-                    new UnityEngine.GameObject(n + i + ")", typeof(UITexture));
-                foreach (string n in new[] { "Find_User_On(", "Find_User_Off(", "Find_ME(" })
-                    new UnityEngine.GameObject(n + i + ")");
-            }
-        };
-    }
-
     /// <summary>Frames with a little real time each, for the room server's answers.</summary>
     public static bool Until(this GameRun run, Func<bool> condition, float seconds = 10f)
     {

@@ -8,15 +8,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A song to play: its catalogue rows, the player's record of it, its PlayData bundle that ships with
-/// the game (a WAV and the chart), the game's prefabs, and the named objects of the InGame and Result
-/// scenes that the scripts find by name.
+/// A song to play: its catalogue rows, the player's record of it and its PlayData bundle that ships
+/// with the game (a WAV and the chart).
 /// </summary>
 public static class Song
 {
 	public const int Index = 7;
 	public const string Name = "s7";
-	static bool s_bHooked;
 
 	/// <summary>Taps at these times (ms) on these lanes (0..6); the chart ends at 4 s.</summary>
 	public static string Chart(params (int ms, int lane)[] notes)
@@ -55,37 +53,6 @@ public static class Song
 		System.IO.File.WriteAllText(file, text);
 	}
 
-	static void Obj(string name, params Type[] components) { new GameObject(name, components); }
-
-	static void SceneObjects(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
-	{
-		if (scene.name == "InGame")
-		{
-			for (int i = 0; i < 13; i++) Obj("Line_Normal_Flare (" + i + ")", typeof(CsNativeFlare));
-			for (int i = 0; i < 10; i++)
-			{
-				for (int j = 0; j < 5; j++) Obj("cb_" + j + "(" + i + ")", typeof(SpriteRenderer));
-				if (i > 6) continue;
-				Obj("Line_Normal_Flare_Mini (" + i + ")", typeof(CsNativeFlare));
-				Obj("LineFlareSprite (" + i + ")", typeof(SpriteRenderer), typeof(Animator));
-				for (int j = 1; j < 6; j++) Obj("Jansang_" + (i + 1) + j);
-				if (i < 5) { Obj("Left_Circle (" + i + ")", typeof(SpriteRenderer)); Obj("Right_Circle (" + i + ")", typeof(SpriteRenderer)); }
-			}
-			for (int i = 0; i < 8; i++) Obj("NoteLine_" + i);
-			Obj("SpecialGuide_1"); Obj("SpecialGuide_2");
-		}
-		else if (scene.name == "Result")
-		{
-			foreach (string n in "Label_Gp_Count Label_PerfectPlus_count Label_Perfect_Count Label_Good_Count Label_Miss_Count Label_Maxcombo_Count Label_Score Label_MusicTitle Label_Difficulty UILabel_CheerUp_zh".Split(' '))
-				Obj(n, typeof(UILabel));
-			foreach (string n in "BGM_AudioSource FX_Source_1_Clear FX_Source_2_HalfAlphaWindow FX_Source_3_MedalFx FX_Source_4_MissionBonus FX_Source_5_Winner".Split(' '))
-				Obj(n, typeof(AudioSource));
-			foreach (string n in "Obj_newrecord VersusClearBonus Obj_allcomboLight Obj_allperfectPlusLight GetGP_Place btn1_Retry BattleResult_Place".Split(' '))
-				Obj(n);
-			Obj("UiSprite_Medal", typeof(UISprite));
-		}
-	}
-
 	/// <summary>
 	/// The song in the catalogue and owned (best score on BASIC from the login answer), its PlayData
 	/// bundle with the game (a 12 s WAV and the BASIC chart) and its preview.
@@ -101,12 +68,6 @@ public static class Song
 		string bundles = Path.Combine(run.Folder, "StreamingAssets", "AssetBundles", "Windows", "music", Name);
 		Zip(Path.Combine(bundles, Name + ".ab"), (Name + ".wav", Wav(12)), (Name + "_1.xml", Encoding.UTF8.GetBytes(chart)));
 		Zip(Path.Combine(bundles, "_pre_" + Name + ".ab"), ("_pre_" + Name + ".wav", Wav(3)));
-		foreach (string p in "WhiteNote YellowNote SpecialNote LongNote LongNoteDot LongNoteLine InGame_PausePopUp InGame_PausePopUp_TOUR InGame_GameOverPopUp".Split(' '))
-			File(run, "Resources/Player/Prefab/" + p + ".prefab", "");
-		File(run, "Resources/Player/Prefab/InGame_GameOverPopUp_TOUR.prefab", "TsInGameGameOverSender");
-		File(run, "Resources/Player/Prefab/InGame_321Count.prefab", "InGame_321Count_3:\nInGame_321Count_2:\nInGame_321Count_1:");
-		File(run, "Resources/Result/Prefab/VSBattle_Winner.prefab", "EndingWin_Flag:UITexture\nEndingWin_Avatar:UITexture\nEndingWin_Name:UILabel\nEndingWin_IfUserWin:");
-		if (!s_bHooked) { s_bHooked = true; UnityEngine.SceneManagement.SceneManager.sceneLoaded += SceneObjects; }
 		return run;
 	}
 

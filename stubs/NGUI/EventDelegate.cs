@@ -18,6 +18,8 @@ public class EventDelegate
 
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
+	/// <summary>The object a scene passes to the method (the inspector's parameter), if it takes one.</summary>
+	[SerializeField] internal UnityEngine.Object m_cArgument;
 	public bool oneShot;
 	[NonSerialized] Callback mCallback;
 
@@ -44,9 +46,11 @@ public class EventDelegate
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 		for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
 		{
-			MethodInfo mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			MethodInfo mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null,
+				m_cArgument == null ? Type.EmptyTypes : new[] { m_cArgument.GetType() }, null);
 			if (mi == null) continue;
-			if (mi.ReturnType == typeof(void)) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mi);
+			if (m_cArgument != null) mCallback = () => mi.Invoke(mTarget, new object[] { m_cArgument });
+			else if (mi.ReturnType == typeof(void)) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mi);
 			else mCallback = () => mi.Invoke(mTarget, null);
 			mCallback();
 			return true;

@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine's assets: Texture, Texture2D, RenderTexture, Material, Shader,
 // TextAsset, Resources, AssetBundle, Caching. Stand-in only:
-//   Resources.SetFolder(string path)  the folder Resources.Load reads ("a/b" is a file a/b.<ext>).
+//   Resources.SetFolder(params string[] paths)  the folders Resources.Load reads ("a/b" is a file
+//                                     a/b.<ext>): the game's own, then the data's.
 // Asset files become assets by extension or by the type asked for: a TextAsset holds the bytes, a
 // texture is blank with the image header's size, an AudioClip takes its length from the header, and
-// a ".prefab" is a text file of lines "Type" or "child/path:Type" naming the components of a prefab.
+// a ".prefab" is a text file of scene content lines (SceneContent) naming what a prefab holds.
 // An AssetBundle is a zip of such named files.
 using System;
 using System.Collections.Generic;
@@ -106,11 +107,11 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static string s_strFolder;
+		static string[] s_arrFolder = new string[0];
 		static readonly Dictionary<(string, Type), Object> s_dicCache = new Dictionary<(string, Type), Object>();
 
-		/// <summary>Stand-in only: the folder Resources.Load reads.</summary>
-		public static void SetFolder(string path) { s_strFolder = path; s_dicCache.Clear(); }
+		/// <summary>Stand-in only: the folders Resources.Load reads, the first that has the file winning.</summary>
+		public static void SetFolder(params string[] paths) { s_arrFolder = paths; s_dicCache.Clear(); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -130,17 +131,20 @@ namespace UnityEngine
 
 		static string Locate(string path, Type type)
 		{
-			if (s_strFolder == null || string.IsNullOrEmpty(path)) return null;
-			string full = Path.Combine(s_strFolder, path.Replace('\\', '/'));
-			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
-			if (!Directory.Exists(dir)) return null;
+			if (string.IsNullOrEmpty(path)) return null;
 			string any = null;
-			foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+			foreach (string folder in s_arrFolder)
 			{
-				if (Path.GetFileNameWithoutExtension(f) != stem) continue;
-				Type t = AssetFiles.ByExtension(Path.GetExtension(f));
-				if (type == typeof(Object) || type.IsAssignableFrom(t) || (t == typeof(GameObject) && typeof(Component).IsAssignableFrom(type))) return f;
-				if (type == typeof(TextAsset)) any = f;
+				string full = Path.Combine(folder, path.Replace('\\', '/'));
+				string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+				if (!Directory.Exists(dir)) continue;
+				foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+				{
+					if (Path.GetFileNameWithoutExtension(f) != stem) continue;
+					Type t = AssetFiles.ByExtension(Path.GetExtension(f));
+					if (type == typeof(Object) || type.IsAssignableFrom(t) || (t == typeof(GameObject) && typeof(Component).IsAssignableFrom(type))) return f;
+					if (type == typeof(TextAsset) && any == null) any = f;
+				}
 			}
 			return any;
 		}
@@ -251,38 +255,8 @@ namespace UnityEngine
 		static GameObject Prefab(string name, byte[] data)
 		{
 			GameObject root = new GameObject(name, true);
-			foreach (string raw in Encoding.UTF8.GetString(data).Split('\n'))
-			{
-				string line = raw.Trim().TrimStart('\uFEFF');
-				if (line.Length == 0 || line.StartsWith("#")) continue;
-				int c = line.LastIndexOf(':');
-				GameObject go = root;
-				foreach (string part in (c < 0 ? "" : line.Substring(0, c)).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-				{
-					Transform t = go.transform.Find(part);
-					if (t == null)
-					{
-						GameObject n = new GameObject(part, true);
-						n.transform.SetParent(go.transform, false);
-						t = n.transform;
-					}
-					go = t.gameObject;
-				}
-				string type = line.Substring(c + 1).Trim();
-				if (type.Length == 0) continue;
-				Type tt = FindType(type);
-				if (tt != null && typeof(Component).IsAssignableFrom(tt)) go.AddComponent(tt);
-				else Debug.LogWarning("Prefab " + name + ": no component type " + type);
-			}
+			SceneContent.Build(root, SceneContent.Parse(Encoding.UTF8.GetString(data)), true, false);
 			return root;
-		}
-
-		static Type FindType(string name)
-		{
-			if (s_dicTypes.TryGetValue(name, out Type t)) return t;
-			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				if ((t = a.GetType(name) ?? a.GetType("UnityEngine." + name)) != null) break;
-			return s_dicTypes[name] = t;
 		}
 
 		/// <summary>Width and height from a PNG, JPEG, GIF or BMP header; (0, 0) when unknown.</summary>

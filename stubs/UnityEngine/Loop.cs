@@ -111,6 +111,7 @@ namespace UnityEngine
 			s_lstBehaviours.Clear();
 			Coroutine.s_lstAll.Clear();
 			Invocation.s_lstAll.Clear();
+			SceneManagement.SceneManager.Reset();
 			Time.Advance(float.NaN);
 			Quit = s_bQuitRequested = false;
 		}
@@ -171,8 +172,9 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool m_bDone = true;
+		internal float m_fProgress;
 		public bool isDone { get { return m_bDone; } }
-		public float progress { get { return m_bDone ? 1f : 0f; } }
+		public float progress { get { return m_bDone ? 1f : m_fProgress; } }
 		public bool allowSceneActivation { get; set; } = true;
 		public int priority { get; set; }
 	}

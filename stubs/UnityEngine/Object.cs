@@ -81,8 +81,10 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> s_lstAll = new List<GameObject>();
 		internal readonly List<Component> m_lstComps = new List<Component>();
-		internal bool m_bActiveSelf = true, m_bKeep, m_bAsset, m_bPlaceholder;
+		internal bool m_bActiveSelf = true, m_bKeep, m_bAsset, m_bPlaceholder, m_bContent;
 		internal int m_iScene;
+		/// <summary>Field values of the scene content, set when their component is added.</summary>
+		internal readonly List<SceneContent.Preset> m_lstPreset = new List<SceneContent.Preset>();
 		Transform m_cTransform;
 
 		public GameObject() : this("New Game Object") { }
@@ -135,6 +137,8 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (r.m_tType != null && GetComponent(r.m_tType) == null) AddComponent(r.m_tType);
 			Component c = AddRaw(type);
+			foreach (SceneContent.Preset p in m_lstPreset.ToArray())
+				if (c != null && p.m_tType.IsInstanceOfType(c)) { m_lstPreset.Remove(p); SceneContent.Set(c, p.m_cLine, p.m_cRoot); }
 			if (c is MonoBehaviour mb)
 			{
 				bool nested = Placeholders.Filling;
@@ -168,9 +172,16 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type)
+		/// <summary>The object's own component of that type, none added.</summary>
+		internal Component Own(Type type)
 		{
 			foreach (Component c in m_lstComps) if (!c.m_bDead && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+		public Component GetComponent(Type type)
+		{
+			Component own = Own(type);
+			if (own != null) return own;
 			// A placeholder stands for a scene object whose content is unknown: the component the game
 			// asks it for is the one the scene's object carried, so it is added on first request.
 			if (m_bPlaceholder && !m_bDead && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
@@ -531,16 +542,19 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Plays the scene loader: a new component's null serialized references (public or [SerializeField]
-	/// fields) get blank objects before its Awake. Components and GameObjects become new child objects,
-	/// engine assets blank ones, strings empty, arrays and lists empty. Abstract and interface types stay
-	/// null. Bounded by depth and count; a type already being filled is not nested again. A placeholder
-	/// object adds a behaviour the game asks it for (GetComponent), as the scene's object had it.
+	/// fields) get objects before its Awake. First what the scene content says the behaviour's object
+	/// holds is built (SceneContent); a field is then bound to the content object named after it (an
+	/// array to those named "field (0)", "field (1)"...). Otherwise components and GameObjects become
+	/// new blank child objects, engine assets blank ones, strings empty, arrays and lists empty.
+	/// Abstract and interface types stay null. Bounded by depth and count; a type already being filled
+	/// is not nested again. A placeholder object adds a behaviour the game asks it for (GetComponent),
+	/// as the scene's object had it.
 	/// </summary>
 	internal static class Placeholders
 	{
 		const int MaxDepth = 6, MaxCount = 2000;
 		static readonly List<Type> s_lstChain = new List<Type>();
-		static int s_iCount;
+		static int s_iCount, s_iScope;
 		static readonly Dictionary<Type, FieldInfo[]> s_dicFields = new Dictionary<Type, FieldInfo[]>();
 
 		internal static bool Serialized(FieldInfo f)
@@ -571,8 +585,11 @@ namespace UnityEngine
 		}
 
 		static readonly List<MonoBehaviour> s_lstDeferred = new List<MonoBehaviour>();
-		internal static bool Filling { get { return s_lstChain.Count > 0; } }
+		internal static bool Filling { get { return s_lstChain.Count > 0 || s_iScope > 0; } }
 		internal static void Defer(MonoBehaviour mb) { s_lstDeferred.Add(mb); }
+		/// <summary>A scene's objects are all made before any of them wakes.</summary>
+		internal static void Begin() { s_iScope++; }
+		internal static void End() { if (--s_iScope == 0) WakeDeferred(); }
 
 		/// <summary>
 		/// The scene's objects wake owner first: a placeholder's behaviour gets Awake/OnEnable after the
@@ -594,32 +611,44 @@ namespace UnityEngine
 			s_lstChain.Add(mb.GetType());
 			try
 			{
+				SceneContent.BuildObject(mb);
 				foreach (FieldInfo f in Fields(mb.GetType()))
 				{
+					Type e = f.FieldType.IsArray && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()) ? f.FieldType.GetElementType() : null;
 					// A sized array's empty slots: the scene held an object in each.
-					if (f.GetValue(mb) is Array a && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+					if (e != null && f.GetValue(mb) is Array a)
 						for (int i = 0; i < a.Length; i++)
-							if (a.GetValue(i) == null) a.SetValue(Make(f.FieldType.GetElementType(), mb.gameObject, f.Name + " (" + i + ")"), i);
+							if (a.GetValue(i) == null) a.SetValue(Bound(mb, e, f.Name + " (" + i + ")") ?? Make(e, mb.gameObject, f.Name + " (" + i + ")"), i);
 					if (f.GetValue(mb) != null) continue;
-					string key = f.DeclaringType.Name + "." + f.Name;
-					GameObject owner = mb.gameObject;
-					if (SceneManagement.SceneManager.s_setGrouped.Contains(key))
-					{
-						owner = new GameObject(f.Name + " group", owner.m_bAsset) { m_bPlaceholder = true };
-						owner.transform.SetParent(mb.transform, false);
-					}
-					object v = f.FieldType.IsArray && SceneManagement.SceneManager.s_dicArrayLength.TryGetValue(key, out int n)
-						? MakeArray(f.FieldType.GetElementType(), owner, f.Name, n) : Make(f.FieldType, owner, f.Name);
+					object v = e != null ? BoundArray(mb, e, f.Name) : Bound(mb, f.FieldType, f.Name);
+					if (v == null) v = Make(f.FieldType, mb.gameObject, f.Name);
 					if (v != null) f.SetValue(mb, v);
 				}
 			}
 			finally { s_lstChain.RemoveAt(s_lstChain.Count - 1); }
 		}
 
-		static Array MakeArray(Type t, GameObject owner, string name, int n)
+		/// <summary>The scene content's object of that name under the behaviour's object, nearest first.</summary>
+		static object Bound(MonoBehaviour mb, Type t, string name)
 		{
-			Array a = Array.CreateInstance(t, n);
-			for (int i = 0; i < n; i++) a.SetValue(Make(t, owner, name + " (" + i + ")"), i);
+			if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return null;
+			Queue<Transform> q = new Queue<Transform>(mb.transform.m_lstChildren);
+			while (q.Count > 0)
+			{
+				GameObject go = q.Dequeue().m_cGameObject;
+				if (!go.m_bContent) continue;
+				if (go.name == name) return t == typeof(GameObject) ? go : go.GetComponent(t) ?? go.AddComponent(t);
+				foreach (Transform c in go.transform.m_lstChildren) q.Enqueue(c);
+			}
+			return null;
+		}
+		static Array BoundArray(MonoBehaviour mb, Type t, string name)
+		{
+			List<object> l = new List<object>();
+			for (object o; (o = Bound(mb, t, name + " (" + l.Count + ")")) != null; ) l.Add(o);
+			if (l.Count == 0) return null;
+			Array a = Array.CreateInstance(t, l.Count);
+			for (int i = 0; i < l.Count; i++) a.SetValue(l[i], i);
 			return a;
 		}
 

@@ -1,12 +1,9 @@
-// Stand-in for the Unity engine's scene manager. Scenes have no content: loading one (not additive)
-// destroys the root objects not kept by DontDestroyOnLoad; unloading one destroys the roots made
-// while it was active. Loads take effect at the end of the frame. Build indexes are given in the
-// order scene names are first seen. Stand-in only:
-//   SceneManager.sceneLoaded  (Action<Scene, LoadSceneMode>) fires after each load, for the host or
-//                             the game's scene manager to bring up the scene's objects.
-//   SceneManager.SetArrayLength("Type.field", n), SetGrouped("Type.field")  what a scene holds in a
-//                             behaviour's serialized field: an array of n blank objects, or the
-//                             object in a blank group of its own.
+// Stand-in for the Unity engine's scene manager. Loading a scene (not additive) destroys the root
+// objects not kept by DontDestroyOnLoad, then brings up the scene's own objects from its content file
+// (SceneContent); unloading one destroys the roots made while it was active. Loads take effect at the
+// end of the frame; one whose allowSceneActivation is off waits at progress 0.9. Build indexes are
+// given in the order scene names are first seen. Stand-in only:
+//   SceneManager.SetFolder(string path)  the folder of the game's scene content files.
 using System;
 using System.Collections.Generic;
 
@@ -37,12 +34,8 @@ namespace UnityEngine.SceneManagement
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-		internal static readonly Dictionary<string, int> s_dicArrayLength = new Dictionary<string, int>();
-		internal static readonly HashSet<string> s_setGrouped = new HashSet<string>();
-		/// <summary>Host entry: the scene's serialized array "Type.field" holds that many blank objects.</summary>
-		public static void SetArrayLength(string field, int length) { s_dicArrayLength[field] = length; }
-		/// <summary>Host entry: the scene's object of "Type.field" sits in a blank group of its own.</summary>
-		public static void SetGrouped(string field) { s_setGrouped.Add(field); }
+		/// <summary>Stand-in only: the folder of the game's scene content (SceneContent).</summary>
+		public static void SetFolder(string path) { SceneContent.SetFolder(path); }
 
 		static int Index(string name)
 		{
@@ -87,11 +80,14 @@ namespace UnityEngine.SceneManagement
 		public static bool UnloadScene(string sceneName) { return UnloadScene(s_lstNames.IndexOf(sceneName)); }
 		public static AsyncOperation UnloadSceneAsync(string sceneName) { UnloadScene(sceneName); return new AsyncOperation(); }
 
+		internal static void Reset() { s_lstPending.Clear(); }
+
 		internal static void RunPending()
 		{
 			while (s_lstPending.Count > 0)
 			{
 				(int i, LoadSceneMode mode, AsyncOperation op) = s_lstPending[0];
+				if (!op.allowSceneActivation) { op.m_fProgress = 0.9f; return; }
 				s_lstPending.RemoveAt(0);
 				if (mode == LoadSceneMode.Single)
 				{
@@ -101,6 +97,7 @@ namespace UnityEngine.SceneManagement
 					s_iActive = i;
 				}
 				if (!s_lstLoaded.Contains(i)) s_lstLoaded.Add(i);
+				SceneContent.BuildScene(s_lstNames[i]);
 				op.m_bDone = true;
 				try { sceneLoaded?.Invoke(new Scene { m_iIndex = i }, mode); }
 				catch (Exception e) { Debug.LogException(e); }
