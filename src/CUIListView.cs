@@ -31,36 +31,17 @@ public class CUIListView : MonoBehaviour
 	/// </summary>
 	public bool Truncate { get; set; }
 
-	public UIScrollView ScrollView { get { Join(); return m_scrollView; } }
-	public UIPanel Panel { get { return ScrollView.panel; } }
+	public UIScrollView ScrollView { get { return m_scrollView; } }
+	public UIPanel Panel { get { return m_scrollView.panel; } }
 
 	List<CListViewItem> m_listItem = new List<CListViewItem>();
 	bool m_bInitialized = false;
-
-	/// <summary>
-	/// The row grid is the scroll view's own object: owners reach its centre-on-child through either. An
-	/// owner may use the list before it wakes, so each entry joins them first.
-	/// </summary>
-	void Awake()
-	{
-		Join();
-	}
-
-	void Join()
-	{
-		if (null != m_scItemList && null != m_scrollView && m_scrollView.gameObject != m_scItemList.gameObject)
-		{
-			UIScrollView cScrollView = m_scItemList.GetComponent<UIScrollView>();
-			m_scrollView = (null != cScrollView) ? cScrollView : m_scItemList.gameObject.AddComponent<UIScrollView>();
-		}
-	}
 
 	/// <summary>
 	/// Hooks the scroll view's notifications once, lays the rows out and scrolls back to the start.
 	/// </summary>
 	public void Init()
 	{
-		Join();
 		if (false == m_bInitialized && null != m_scrollView)
 		{
 			m_scrollView.onDragStarted += delegate { if (null != onDragStarted) onDragStarted(); };

@@ -23,8 +23,6 @@ public class TsUIOutGameBaseManager : MonoBehaviour
 	[SerializeField] UIToggle m_toggleCollection = null;
 	[SerializeField] UIToggle m_toggleMultiPlay = null;
 	[SerializeField] TsUIOutGameMyInfomationController m_cMyInfomationController = null;
-	/// <summary>The mailbox button's new-mail badge, which checks the post time when it is shown.</summary>
-	[SerializeField] TsUIPostChecker m_cPostChecker = null;
 
 	eMenu m_eCurrentMenu = eMenu.Main;
 

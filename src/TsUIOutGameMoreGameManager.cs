@@ -5,7 +5,6 @@ using System.Collections.Generic;
 /// Builds the more-games card list from server data plus one fixed local card, keeps the navigator
 /// dots in step with the centred card, and lowers the main BGM while open.
 /// </summary>
-[RequireComponent(typeof(TsUIPopupInOutAction))]
 public class TsUIOutGameMoreGameManager : MonoBehaviour {
 	public delegate void OnValueChangeScrollBarDelegate( float _fValue );
 	public static event OnValueChangeScrollBarDelegate OnValueChangeScrollBarEvent = null;

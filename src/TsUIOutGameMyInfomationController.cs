@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 //-------------------------------------------------------------------------------------------------
 // 나의정보 Controller
 
-// The bar carries the next-credit countdown of its credit tooltip.
-[RequireComponent(typeof(TsUIOutGameToastCreditController))]
 public class TsUIOutGameMyInfomationController : MonoBehaviour
 {
 	//---------------------------------------------------------------------

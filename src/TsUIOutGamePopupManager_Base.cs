@@ -7,7 +7,6 @@ using AnimationOrTween;
 /// Shared base for out-game popups. Callbacks are stored by the SetPopup overloads and run once by
 /// the button handlers.
 /// </summary>
-[RequireComponent(typeof(TsUIPopupInOutAction))]
 public class TsUIOutGamePopupManager_Base : MonoBehaviour
 {
     protected System.Action m_onOK;

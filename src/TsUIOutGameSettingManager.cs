@@ -6,7 +6,6 @@ using user;
 using ZenvaLorSDK;
 
 
-[RequireComponent(typeof(TsUIPopupInOutAction))]
 public class TsUIOutGameSettingManager : TSUIOutGameBase
 {
 	public UIScrollView				m_scrollView_Settings;

@@ -3,7 +3,6 @@ using UnityEngine;
 /// <summary>
 /// 팝업 종류 별 베이스 스크립트.
 /// </summary>
-[RequireComponent(typeof(TsUIPopupInOutAction))]
 public class TsUISelectCountryPopupManager_Base : MonoBehaviour
 {
 	/// <summary> 팝업 종류 콜백 함수. </summary>
