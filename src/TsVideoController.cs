@@ -91,7 +91,7 @@ public class TsVideoController : MonoBehaviour
         m_mediaPlayerCtrl.OnEnd = new MediaPlayerCtrl.VideoEnd(OnEnd);
 
 		// Wait polls once per frame until the player leaves NOT_READY, then hides the object and
-		// reports BGAOffMode if loading ended in ERROR.
+		// reports NoBGAMode if loading ended in ERROR.
 		StartCoroutine(Wait());
     }
 
@@ -190,7 +190,7 @@ public class TsVideoController : MonoBehaviour
 	{
 		if ( OnMessage != null )
 		{
-			OnMessage( on ? MoviePlayer.eCurrentState.BGAOnMode : MoviePlayer.eCurrentState.BGAOffMode );
+			OnMessage( on ? MoviePlayer.eCurrentState.BGAMode : MoviePlayer.eCurrentState.NoBGAMode );
 		}
 	}
 }

@@ -230,7 +230,7 @@ public class TsVideoManagerSGT : TsMonoSingleton<TsVideoManagerSGT>
 			if ( !on )
 			{
 				// Switching BGA off stops the clip and deactivates it first, then reports
-				// BGAOffMode to the registered callback.
+				// NoBGAMode to the registered callback.
 				StopMovie(type);
 			}
 			container.m_movieControler.BGAMode( on );

@@ -76,16 +76,10 @@ public static class Songs
         return run;
     }
 
-    /// <summary>Opens the My Songs tab; its rows carry the song row behaviour the scene's row prefab has.</summary>
+    /// <summary>Opens the My Songs tab.</summary>
     public static TsUIOutGameMainManager_MySongs OpenMySongs(this GameRun run)
     {
         TsUIOutGameMainManager_MySongs songs = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong;
-        foreach (CUIListView view in new[] { songs.m_listViewMusicList_MySongs, songs.m_listViewMusicList_Favorite })
-        {
-            if (view.m_pfItem.GetComponent("TsUIMusicItemController") != null) continue;
-            view.m_pfItem.SetActive(false);
-            view.m_pfItem.AddComponent<TsUIMusicItemController>();
-        }
         GameRun.Find<TsUIOutGameBaseManager>().OnUIEventToggleMySongs(true);
         run.Run(1);
         return songs;
@@ -126,6 +120,13 @@ public static class Songs
     {
         AudioSource source = Field<AudioSource>(SGT.Sound, "m_asPreListening");
         return source != null && source.isPlaying ? source.clip : null;
+    }
+
+    /// <summary>Whether the video player of that movie type (TsVideoManagerSGT.eMovieType) is shown with a video loaded.</summary>
+    public static bool Playing(string movieType)
+    {
+        return Object.FindObjectsOfType(typeof(MediaPlayerCtrl)).Cast<MediaPlayerCtrl>()
+            .Any(p => p.transform.parent.name == movieType && p.GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.READY);
     }
 
     /// <summary>The text of the open Ok / OkCancel popup.</summary>
@@ -187,8 +188,7 @@ public class MySongsTests
         using (GameRun run = Catalogue())
         {
             TsUIOutGameMainManager_MySongs songs = run.ToMenu().OpenMySongs();
-            TsUIMusicSortController sort = new GameObject("Sort").AddComponent<TsUIMusicSortController>();
-            sort.transform.SetParent(songs.transform, false);
+            TsUIMusicSortController sort = songs.GetComponentInChildren<TsUIMusicSortController>();
 
             sort.OnUIEventChangeSort();
             Assert.Equal("DOWNLOAD", sort.m_labelSortType.text);
@@ -236,6 +236,7 @@ public class MySongsTests
             Assert.Contains("Alpha", popup.m_labelTitle.text);
             Assert.Same(Songs.Field<TsMusicItemData>(popup, "m_cMusicItemData"), SGT.Global.MusicItemData);
             Assert.True(run.RunUntil(() => Songs.Preview()?.name == "_pre_song101"));
+            Assert.True(run.RunUntil(() => Songs.Playing("OutGame_MusicSelectBG")));
             Assert.False(Songs.Shown(popup.m_goDownloadBGA));
             Assert.True(Songs.Shown(popup.m_goButton_Credit_Play));
         }

@@ -60,13 +60,8 @@ public class SettingsTests
         using (run)
         {
             TsUIOutGameSettingManager s = Open(run);
-            GameObject go = new GameObject("title");
-            go.transform.SetParent(s.transform, false);
-            UILabel label = go.AddComponent<UILabel>();
-            go.SetActive(false);
-            go.AddComponent<TsUILocalize>().m_eString = eSystemStringType.Common_Exit;
+            UILabel label = s.transform.Find("Close/Label").GetComponent<UILabel>();
             s.OnUIEventSelectLanguage("中文");
-            go.SetActive(true);
             Assert.Equal("退出", label.text);
             s.OnUIEventSelectLanguage("English");
             Assert.Equal("Exit", label.text);
@@ -78,9 +73,13 @@ public class SettingsTests
     [Fact]
     public void PlayAndDisplayOptionsAreSavedAndApplied()
     {
-        using (GameRun run = new GameRun().SignInAnswers(registered: true))
+        GameRun run = new GameRun().SignInAnswers(registered: true);
+        Directory.CreateDirectory(Path.Combine(run.Folder, "StreamingAssets", "common", "outgame"));
+        File.WriteAllBytes(Path.Combine(run.Folder, "StreamingAssets", "common", "outgame", "mainback.mp4"), new byte[1250]);
+        using (run)
         {
             TsUIOutGameSettingManager s = Open(run);
+            Assert.True(run.RunUntil(() => Songs.Playing("OutGame_BG")));
             s.OnUIEventToggleJudgementGuide(false);
             s.OnUIEventToggleHigherJudgementLine(true);
             s.OnUIEventToggleCymbalsGuide(false);
@@ -94,10 +93,13 @@ public class SettingsTests
             Assert.False(SGT.Data.Load_UseBGA());
             Assert.True(SGT.Data.Load_UseSimplizedInGameUI());
             Assert.False(SGT.Data.Load_UseOutGameBGA());
+            Assert.False(Songs.Playing("OutGame_BG"));
             Assert.True(SGT.Data.Load_UseAutoRotationLock());
             Assert.False(Screen.autorotateToLandscapeLeft);
             s.OnUIEventToggleAutoRotationLock(false);
             Assert.True(Screen.autorotateToLandscapeLeft);
+            s.OnUIEventToggleOutGameBGA(true);
+            Assert.True(run.RunUntil(() => Songs.Playing("OutGame_BG")));
         }
     }
 
@@ -148,13 +150,7 @@ public class SettingsTests
             s.OnUIEventHelp();
             Assert.True(run.RunUntil(() => run.Output.Contains("OpenURL: https://shcc.qiyukf.com/client")));
 
-            GameObject go = new GameObject("email");
-            go.transform.SetParent(s.transform, false);
-            UILabel label = go.AddComponent<UILabel>();
-            label.width = 400;
-            label.height = 16;
-            label.text = "[url=help@example.com]help@example.com[/url]";
-            go.AddComponent<EmailSenderURLOnClick>();
+            GameObject go = s.m_goHelp.transform.Find("Email").gameObject;
             UICamera.lastWorldPosition = go.transform.position;
             go.SendMessage("OnClick");
             Assert.Contains("OpenURL: mailto:help@example.com?subject=", run.Output);
@@ -266,13 +262,11 @@ public class SettingsTests
             && r.GetComponentsInChildren<UILabel>().Any(l => l.text == "[b]" + title + "[/b]"));
     }
 
-    /// <summary>Opens Edit My Songs; as in the scene, the video rows carry their behaviour and sit in the panel's scroll view.</summary>
+    /// <summary>Opens Edit My Songs.</summary>
     static TsUIOutGameEditBGAManager EditMySongs(GameRun run)
     {
         TsUIOutGameSettingManager settings = Open(run);
         TsUIOutGameEditBGAManager videos = SGT.UIOutGame.m_cTsUIOutGameEditMySongsManager.m_cTsUIOutGameEditBGAManager;
-        videos.m_listViewMusicList.m_pfItem.AddComponent<TsUIEditBGAItemController>();
-        videos.m_scEditMusicList = videos.m_listViewMusicList.ScrollView;
         settings.OnUIEventEditMySongs();
         Assert.True(run.RunUntil(() => MenuRun.Shows("Song 7") && Object.FindObjectsOfType(typeof(TsUIEditBGAItemController)).Length > 1));
         return videos;

@@ -357,10 +357,6 @@ public class StoreTests
     {
         using (GameRun run = Shop1().StoreFilesOnDevice(501).ToStore(Shop.Bought(501)))
         {
-            // The My Songs rows carry the song row behaviour, as the scene's row prefab does.
-            UnityEngine.GameObject row = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_MySong.m_listViewMusicList_MySongs.m_pfItem;
-            row.SetActive(false);
-            row.AddComponent<TsUIMusicItemController>();
             OpenPackage(run, "Summer Pack");
             var detail = Detail(run, "Blue Sky");
             Assert.True(Shown(detail.m_goButtonPlay));
