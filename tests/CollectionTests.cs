@@ -17,25 +17,12 @@ public class CollectionTests
 			.Answer("user.getProfileMusic", @"[ { ""Data"": [ { ""Music_idx"": 101, ""Single_score"": 900 }, { ""Music_idx"": 102, ""Single_score"": 800 } ] }, { ""Data"": [ { ""Music_idx"": 103, ""Single_score"": 700 } ] } ]");
 	}
 
-	/// <summary>
-	/// Reaches the main menu and opens the collection tab. The scene's collection screen is put together first:
-	/// each tab object carries its script and each toggle, off at the start, reports to the screen when it changes.
-	/// </summary>
+	/// <summary>Reaches the main menu and opens the collection tab.</summary>
 	static TsUIOutGameMainManager_Collection Open(GameRun run)
 	{
 		if (run.Api == null) run.Start();
 		Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
 		TsUIOutGameMainManager_Collection c = SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_Collection;
-		c.transform.Find("m_goTabPlayInfo").GetComponent<TsUITabCollectionPlayInfo>();
-		c.transform.Find("m_goTabTitle").GetComponent<TsUITabCollectionTitle>();
-		c.transform.Find("m_goTabSpecial").GetComponent<TsUITabCollectionSpecial>();
-		c.transform.Find("m_goTabPAvatar").GetComponent<TsUITabCollectionAvatar>();
-		foreach (string name in new[] { "m_togglePlayInfo", "m_toggleTitle", "m_toggleSpecial", "m_toggleAvatar" })
-		{
-			UIToggle t = c.transform.Find(name).GetComponent<UIToggle>();
-			t.Set(false, false);
-			t.onChange.Add(new EventDelegate(() => c.OnMessageToggle(t)));
-		}
 		GameRun.Find<TsUIOutGameBaseManager>().OnUIEventToggleCollection(true);
 		run.Run(1);
 		return c;

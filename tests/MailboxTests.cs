@@ -47,8 +47,8 @@ public class MailboxTests
         return Object.FindObjectsOfType(typeof(TsUIItemPostController)).Cast<TsUIItemPostController>().First(r => r.gameObject.activeInHierarchy && r.Index == index);
     }
 
-    /// <summary>Taps a row's button; the scene names the buttons detail, receive and delete.</summary>
-    static void Tap(int index, string button) { Row(index).OnMessageBtnClick(new GameObject(button)); }
+    /// <summary>Taps a row's button: detail, receive or delete.</summary>
+    static void Tap(int index, string button) { Row(index).OnMessageBtnClick(Row(index).transform.Find(button).gameObject); }
 
     static UserInfoTable User { get { return SGT.Table.GetTable<UserInfoTable>(); } }
 
@@ -157,7 +157,7 @@ public class MailboxTests
             Assert.Equal(1, run.Received<post.providePost>("post.providePost").Data.Type);
             Assert.Equal(800, User.GetUserGP());
             Assert.Equal(27, User.GetUserCP());
-            Assert.True(Row(0).transform.Find("m_goBtnDelete").gameObject.activeSelf);
+            Assert.True(Row(0).transform.Find("delete").gameObject.activeSelf);
         }
     }
 

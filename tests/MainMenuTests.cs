@@ -259,7 +259,7 @@ public class MainMenuTests
             }
             ui.OpenBlog();
             Assert.Contains("OpenURL: " + tabs.BlogURL, run.Output);
-            Assert.Equal(new[] { "rank.getRankMain", "multi.getServerList", "main.newStoreList", "store.storeNotice", "post.getPost", "main.moreGames" },
+            Assert.Equal(new[] { "rank.getRankMain", "user.getProfile", "multi.getServerList", "main.newStoreList", "store.storeNotice", "post.getPost", "main.moreGames" },
                 run.Calls().SkipWhile(c => c != "rank.getRankMain").Where(c => c != "user.getUnpaidUserCpList"));
         }
     }

@@ -17,12 +17,6 @@ public class MoreGamesTests
                 ""2"": { ""App_id"": 8, ""Material_type"": ""img"", ""Thumbnail_url"": """ + cdn + @"banner.png"", ""Link_url_aos"": ""https://games.example/piano"" } } }");
             run.Answer("user.MoreGamesLog", "{ \"Data\": {} }");
             TsUIOutGameMoreGameManager page = SGT.UIOutGame.m_cUIOutGameMoreGameManager;
-            for (int i = 1; i <= 4; i++)
-            {
-                GameObject card = new GameObject("card_" + i);
-                card.transform.SetParent(page.m_gridMoreGameList.transform, false);
-                page.m_listUIMoreGameItemControllerList.Add(card.AddComponent<TsUIMoreGameItemController>());
-            }
             GameRun.Find<TsUIOutGameBaseManager>().OnUIEventMoreGames();
             Assert.True(run.RunUntil(() => SGT.UIOutGame.IsActivePanel(ePanelOutGame.MoreGames)));
             TsUIMoreGameItemController[] cards = page.m_listUIMoreGameItemControllerList.ToArray();

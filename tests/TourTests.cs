@@ -63,43 +63,9 @@ static class Tour
     {
         SGT.Scene.RunOutGameToTour();
         Assert.True(run.RunUntil(() => run.InScene(eScene.Tour)));
-        SceneSlots();
         Assert.True(run.RunUntil(() => SGT.API.TourMainReturn != null || SGT.UITour.IsActiveAnyPopup()));
         run.Run(0.5f);
         return run;
-    }
-
-    static void Set(object owner, string name, object value) { owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value); }
-
-    /// <summary>Objects of the scene in slots of their own (each in a holder, as a medal or a podium place is).</summary>
-    static T[] Slots<T>(Component owner, int count) where T : Component
-    {
-        return Enumerable.Range(0, count).Select(i =>
-        {
-            GameObject holder = new GameObject("slot" + i);
-            holder.transform.SetParent(owner.transform, false);
-            GameObject go = new GameObject(typeof(T).Name + i);
-            go.transform.SetParent(holder.transform, false);
-            return go.GetComponent<T>() ?? go.AddComponent<T>();
-        }).ToArray();
-    }
-
-    /// <summary>
-    /// The Tour scene's arrays as its scene holds them: the three podium places of the main stage and
-    /// of the final-ranking page (in the page prefab), and the five medals of my tour line.
-    /// </summary>
-    static void SceneSlots()
-    {
-        MainPage_MainStage stage = Songs.Field<MainPage_MainStage>(SGT.UITour.m_cTTsUIOutGameTourManager, "m_uiMainStage");
-        Set(stage, "m_totalRank", Slots<TsUIItemTourRankingController>(stage, 3));
-        Set(stage, "m_finalResultRank", Slots<TsUIItemTourRankingController>(stage, 3));
-        UIMedalController medals = Songs.Field<UIMedalController>(Songs.Field<UIMyTourInfo>(stage, "m_tourInfo"), "m_uiMedalContoller");
-        Set(medals, "m_medal", Slots<Transform>(medals, 5).Select(t => t.gameObject).ToArray());
-        Set(medals, "m_medalCount", Slots<UILabel>(medals, 5));
-        GameObject page = Songs.Field<CUIListView>(stage, "m_listViewMusicList").m_pfItem;
-        page.SetActive(false);
-        TsUIItemTourMainController prefab = page.AddComponent<TsUIItemTourMainController>();
-        Set(prefab, "m_finalResultRank", Slots<TsUIItemTourRankingController>(prefab, 3));
     }
 
     /// <summary>A tour.getTourRank answer: these players from this rank on, and mine.</summary>
