@@ -73,7 +73,7 @@ public class CoreTests
             run.Answer("main.getLocalPush", @"{ ""Data"": [ { ""I_LocalPushID"": 1001, ""S_LocalPushRegisterType"": 1, ""I_TimeForSeconds"": 60,
                 ""S_JsonMessage_en"": ""come back"", ""S_JsonMessage_cn"": """", ""S_JsonMessage_jp"": """" } ] }");
             AtMainMenu(run);
-            EngineLoop.Pause(true);
+            Player.Pause(true);
             Assert.Contains("[LocalPush] 1001 at " + DateTime.Now.AddSeconds(60).ToString("yyyy-MM-dd HH:mm"), run.Output);
         }
     }
@@ -84,14 +84,14 @@ public class CoreTests
         using (GameRun run = new GameRun().SignInAnswers())
         {
             AtMainMenu(run);
-            EngineLoop.Pause(true);
-            EngineLoop.Step(170f);
-            EngineLoop.Pause(false);
+            Player.Pause(true);
+            Player.Frame(170f);
+            Player.Pause(false);
             run.Run(2);
             Assert.DoesNotContain("user.hibernationLog", run.Calls());
-            EngineLoop.Pause(true);
-            EngineLoop.Step(181f);
-            EngineLoop.Pause(false);
+            Player.Pause(true);
+            Player.Frame(181f);
+            Player.Pause(false);
             Assert.True(run.RunUntil(() => Array.IndexOf(run.Calls(), "user.hibernationLog") >= 0, 5));
         }
     }
@@ -173,11 +173,11 @@ public class CoreTests
             Assert.Contains("[b]AB12CD[/b]", GameRun.Labels());
             GameRun.Find<TsUIOutGamePopupManager_Migration>().OnUIEventSendEmail();
             TsUIOutGamePopupManager_Migration_SendEmail send = GameRun.Find<TsUIOutGamePopupManager_Migration_SendEmail>();
-            send.m_inputEmail.value = "not-an-address";
+            Player.Set(send.m_inputEmail.gameObject, "not-an-address");
             send.OnUIEventSendEmail();
             run.Run(1);
             Assert.DoesNotContain("user.transferUser", run.Calls());
-            send.m_inputEmail.value = "player@example.com";
+            Player.Set(send.m_inputEmail.gameObject, "player@example.com");
             send.OnUIEventSendEmail();
             Assert.True(run.RunUntil(() => run.Received<user.transferUser>("user.transferUser") != null));
         }

@@ -158,7 +158,7 @@ public sealed class GameRun : IDisposable
         for (float t = 0; t < seconds; t += Frame)
         {
             if (condition()) return true;
-            EngineLoop.Step(Frame);
+            Player.Frame(Frame);
         }
         return condition();
     }

@@ -67,7 +67,7 @@ public class MainMenuTests
             try
             {
                 run.Start();
-                new GameObject("Test").AddComponent<TestBase>().Login();
+                ((TestBase)Player.Add("TestBase")).Login();
                 Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
                 Assert.True(SGT.UIOutGame.m_cUIOutGameMainManager.m_TsUIOutGameMainManager_Main.gameObject.activeInHierarchy);
                 Assert.Equal(ePanelOutGame.Main, SGT.UIOutGame.CurrentMode);
@@ -211,11 +211,11 @@ public class MainMenuTests
             run.Rows("SystemString", Menu.Text(eSystemStringType.Common_Exit, "Quit the game?"));
             Menu.Enter(run);
             Assert.NotNull(GameRun.Find<TsUIOutGamePopupManager_Notice>());
-            Input.PressKey(KeyCode.Escape);
+            Player.Key("Escape");
             run.Run(1);
             Assert.Null(GameRun.Find<TsUIOutGamePopupManager_Notice>());
             Assert.False(Menu.Shows("Quit the game?"));
-            Input.PressKey(KeyCode.Escape);
+            Player.Key("Escape");
             run.Run(1);
             Assert.True(Menu.Shows("Quit the game?"));
             GameRun.Find<TsUIOutGamePopupManager_OkCancel>().OnUIEventOK();

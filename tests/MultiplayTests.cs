@@ -124,7 +124,7 @@ static class Multi
     /// <summary>Types into a screen's input field.</summary>
     public static void Type(UnityEngine.Component screen, string field, string text)
     {
-        ((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).value = text;
+        Player.Set(((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).gameObject, text);
     }
 
     public static T Field<T>(object screen, string field)

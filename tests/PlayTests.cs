@@ -124,8 +124,8 @@ public static class Song
 	public static void Tap(int lane)
 	{
 		float x = new[] { 0.23f, 0.32f, 0.41f, 0.5f, 0.59f, 0.68f, 0.77f }[lane];
-		Input.SetTouches(new Touch { position = new Vector2(x * Screen.width, 0.1f * Screen.height), phase = TouchPhase.Began });
-		EngineLoop.Step(GameRun.Frame);
+		Player.Touch(x, 0.1f);
+		Player.Frame(GameRun.Frame);
 	}
 
 	/// <summary>Taps the lane once the note at ms is at most early ms ahead.</summary>
@@ -214,8 +214,8 @@ public class PlayTests
 			Assert.True(run.RunUntil(() => !Song.Get<bool>("nowPause")));
 			Assert.True(Song.Game.audio.isPlaying);
 			run.Run(1.5f);
-			EngineLoop.Pause(true);
-			EngineLoop.Pause(false);
+			Player.Pause(true);
+			Player.Pause(false);
 			ms = Song.Ms;
 			run.Run(1);
 			Assert.Equal(ms, Song.Ms);

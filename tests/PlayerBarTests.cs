@@ -22,7 +22,7 @@ public class PlayerBarTests
     {
         GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventChangeNickname();
         TsUIOutGamePopupManager_ChangeNickname popup = GameRun.Find<TsUIOutGamePopupManager_ChangeNickname>();
-        popup.m_inputChangeNickname.value = nickname;
+        Player.Set(popup.m_inputChangeNickname.gameObject, nickname);
         popup.OnUIEventOK_String();
     }
 
@@ -94,7 +94,7 @@ public class PlayerBarTests
             TsUIOutGamePopupManager_UserProfile profile = OpenProfile(run);
             profile.OnUIEventChangeNickname();
             TsUIOutGamePopupManager_ChangeNickname popup = GameRun.Find<TsUIOutGamePopupManager_ChangeNickname>();
-            popup.m_inputChangeNickname.value = "Neo";
+            Player.Set(popup.m_inputChangeNickname.gameObject, "Neo");
             popup.OnUIEventOK_String();
             Assert.True(Menu.Shows("Use this nickname?"));
             GameRun.Find<TsUIOutGamePopupManager_OkCancel>().OnUIEventOK();

@@ -12,19 +12,8 @@ public static class Lists
 		return row == null ? new string[0] : row.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
 	}
 
-	/// <summary>Lays the list out top to bottom as its scene does and drags its content up past the last row.</summary>
-	public static void DragToEnd(CUIListView list)
-	{
-		list.ScrollView.movement = UIScrollView.Movement.Vertical;
-		list.m_scItemList.arrangement = UIGrid.Arrangement.Vertical;
-		list.m_scItemList.Reposition();
-		GameObject row = list.GetItem(0);
-		row.GetComponent<UIDragScrollView>().scrollView = list.ScrollView;
-		UICamera.currentTouch = new UICamera.MouseOrTouch { delta = new Vector2(0f, 10000f) };
-		row.SendMessage("OnPress", true);
-		row.SendMessage("OnDrag", UICamera.currentTouch.delta);
-		row.SendMessage("OnPress", false);
-	}
+	/// <summary>Drags the list's content up past the last row.</summary>
+	public static void DragToEnd(CUIListView list) { Player.Drag(list.GetItem(0), 0f, 10000f); }
 }
 
 /// <summary>The ranking tab: the overview and the nation, local, individual and masters rankings.</summary>

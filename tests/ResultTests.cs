@@ -65,7 +65,7 @@ public class ResultTests
 			run.Answer("user.musicPointReview", @"[ { ""Error"": { ""Code"": 5, ""Errmsg"": ""busy"" } }, { ""Data"": {} } ]");
 			Song.Clear(run);
 			run.Run(1);
-			Result.m_sliderUserDifficulty.value = 0.55f;
+			Player.Set(Result.m_sliderUserDifficulty.gameObject, "0.55");
 			Result.OnUIEventValueChangeUserDifficulty(0.55f);
 			Assert.Contains("[b]3.5[/b]", GameRun.Labels());
 			Result.Click_List();

@@ -323,10 +323,6 @@ public class SelectMusicTests
             run.Answer("rank.getTotalMusicRank", @"{ ""Data"": [ { ""Music_idx"": 201, ""My_rank_list"": [ { ""Rank"": 7, ""Score"": 1000, ""Lowrank"": 9 } ],
                 ""Total_rank_list"": [ { ""Rank"": 1, ""Id"": ""a1"", ""Nick"": ""Ace"", ""Country"": ""jp"", ""Score"": 990000 }, { ""Rank"": 2, ""Id"": ""b2"", ""Nick"": """", ""Country"": ""us"", ""Score"": 980000 } ] } ] }");
             run.ToMenu();
-            // The popup's four board markers (basic, pro, legend, total) are objects of the scene.
-            TsUIOutGamePopupManager_Ranking ranking = SGT.UIOutGame.m_cTsUIOutGamePopupManager.m_cTsUIOutGamePopupManager_Ranking;
-            ranking.GetType().GetField("m_goRankingType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(ranking, Enumerable.Range(0, 4).Select(i => new UnityEngine.GameObject("type" + i)).ToArray());
             run.OpenSong("Foxtrot").OnUIEventRanking();
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("[b]Ace[/b]")));
             Assert.Contains("[b]b2[/b]", GameRun.Labels());

@@ -220,9 +220,9 @@ public class SettingsTests
             Open(run).OnUIEventUseCoupon();
             TsUIOutGamePopupManager_Coupon coupon = MenuRun.Popups.m_cTsUIOutGamePopupManager_Coupon;
             Assert.True(coupon.gameObject.activeSelf);
-            coupon.m_inputCoupon.value = "  ";
+            Player.Set(coupon.m_inputCoupon.gameObject, "  ");
             coupon.OnUIEventUseCoupon();
-            coupon.m_inputCoupon.value = "SPRING24";
+            Player.Set(coupon.m_inputCoupon.gameObject, "SPRING24");
             coupon.OnUIEventUseCoupon();
             Assert.True(run.RunUntil(() => !coupon.gameObject.activeSelf));
             Assert.Single(run.Calls(), c => c == "user.useCoupon");

@@ -192,11 +192,11 @@ public class TourTests
             run.Run(0.5f);
             Assert.DoesNotContain("Tour rules", GameRun.Labels());
             GameRun.Find<TsUIOutGameTourManager>().OnPopupHelp();
-            Input.PressKey(KeyCode.Escape);
+            Player.Key("Escape");
             run.Run(0.5f);
             Assert.DoesNotContain("Tour rules", GameRun.Labels());
             Assert.True(run.InScene(eScene.Tour));
-            Input.PressKey(KeyCode.Escape);
+            Player.Key("Escape");
             Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
             run.Reenter();
             GameRun.Find<TsUIOutGameTourManager>().OnMessageClose();

@@ -142,9 +142,10 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb)
 			{
 				bool nested = Placeholders.Filling;
+				int mark = Placeholders.Mark;
 				if (nested) Placeholders.Defer(mb);
 				Placeholders.Fill(mb);
-				if (!nested) { mb.Sync(); Placeholders.WakeDeferred(); }
+				if (!nested) { mb.Sync(); Placeholders.WakeDeferred(mark); }
 			}
 			return c;
 		}
@@ -554,7 +555,7 @@ namespace UnityEngine
 	{
 		const int MaxDepth = 6, MaxCount = 2000;
 		static readonly List<Type> s_lstChain = new List<Type>();
-		static int s_iCount, s_iScope;
+		static int s_iCount;
 		static readonly Dictionary<Type, FieldInfo[]> s_dicFields = new Dictionary<Type, FieldInfo[]>();
 
 		internal static bool Serialized(FieldInfo f)
@@ -585,22 +586,27 @@ namespace UnityEngine
 		}
 
 		static readonly List<MonoBehaviour> s_lstDeferred = new List<MonoBehaviour>();
-		internal static bool Filling { get { return s_lstChain.Count > 0 || s_iScope > 0; } }
+		static readonly Stack<int> s_stkScope = new Stack<int>();
+		internal static bool Filling { get { return s_lstChain.Count > 0 || s_stkScope.Count > 0; } }
 		internal static void Defer(MonoBehaviour mb) { s_lstDeferred.Add(mb); }
+		/// <summary>Where the behaviours deferred from now on start in the waiting list.</summary>
+		internal static int Mark { get { return s_lstDeferred.Count; } }
 		/// <summary>A scene's objects are all made before any of them wakes.</summary>
-		internal static void Begin() { s_iScope++; }
-		internal static void End() { if (--s_iScope == 0) WakeDeferred(); }
+		internal static void Begin() { s_stkScope.Push(Mark); }
+		internal static void End() { WakeDeferred(s_stkScope.Pop()); }
 
 		/// <summary>
 		/// The scene's objects wake owner first: a placeholder's behaviour gets Awake/OnEnable after the
 		/// component that holds it, so an owner that hides its children (popups) does so before they wake.
+		/// Only those deferred since the mark wake: an object made while others wait (a singleton made
+		/// in an Awake) does not wake them before their owner has finished.
 		/// </summary>
-		internal static void WakeDeferred()
+		internal static void WakeDeferred(int mark)
 		{
-			while (s_lstDeferred.Count > 0)
+			while (s_lstDeferred.Count > mark)
 			{
-				MonoBehaviour mb = s_lstDeferred[0];
-				s_lstDeferred.RemoveAt(0);
+				MonoBehaviour mb = s_lstDeferred[mark];
+				s_lstDeferred.RemoveAt(mark);
 				mb.Sync();
 			}
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's WWW and WWWForm: http(s) GET and form POST over HttpClient, and
-// file:// reads, done in the background so isDone turns true while frames run. Other schemes
-// (jar:file:// included) end with an error.
+// file:// reads, done in the background so isDone turns true while frames run, never in the frame
+// the request was made. Other schemes (jar:file:// included) end with an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,8 @@ namespace UnityEngine
 		static readonly AutoResetEvent s_evDone = new AutoResetEvent(false);
 
 		readonly CancellationTokenSource m_cts = new CancellationTokenSource();
-		volatile bool m_bDone;
+		readonly int m_iFrame = Time.frameCount;
+		volatile bool m_bFetched;
 		byte[] m_aBytes;
 		string m_strError;
 		long m_lGot, m_lTotal = -1;
@@ -87,26 +88,29 @@ namespace UnityEngine
 			}
 			finally
 			{
-				m_bDone = true;
+				m_bFetched = true;
 				Interlocked.Decrement(ref s_iPending);
 				s_evDone.Set();
 			}
 		}
 
+		/// <summary>Fetched, and not in the frame the request was made.</summary>
+		bool Done { get { return m_bFetched && Time.frameCount > m_iFrame; } }
+
 		public string url { get; private set; }
-		public bool isDone { get { return m_bDone; } }
-		public override bool keepWaiting { get { return !m_bDone; } }
-		public float progress { get { return m_bDone ? 1f : m_lTotal > 0 ? Math.Min(0.99f, (float)Interlocked.Read(ref m_lGot) / m_lTotal) : 0f; } }
+		public bool isDone { get { return Done; } }
+		public override bool keepWaiting { get { return !Done; } }
+		public float progress { get { return Done ? 1f : m_lTotal > 0 ? Math.Min(0.99f, (float)Interlocked.Read(ref m_lGot) / m_lTotal) : 0f; } }
 		public int bytesDownloaded { get { return (int)Interlocked.Read(ref m_lGot); } }
-		public string error { get { return m_bDone ? m_strError : null; } }
-		public byte[] bytes { get { return m_bDone && m_aBytes != null ? m_aBytes : new byte[0]; } }
-		public string text { get { return m_bDone && m_aBytes != null ? Encoding.UTF8.GetString(m_aBytes).TrimStart('\uFEFF') : ""; } }
+		public string error { get { return Done ? m_strError : null; } }
+		public byte[] bytes { get { return Done && m_aBytes != null ? m_aBytes : new byte[0]; } }
+		public string text { get { return Done && m_aBytes != null ? Encoding.UTF8.GetString(m_aBytes).TrimStart('\uFEFF') : ""; } }
 
 		public Texture2D texture
 		{
 			get
 			{
-				if (!m_bDone) return null;
+				if (!Done) return null;
 				if (m_cTexture == null) { m_cTexture = new Texture2D(8, 8); m_cTexture.LoadImage(m_aBytes); }
 				return m_cTexture;
 			}
@@ -116,7 +120,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_bDone || m_strError != null) return null;
+				if (!Done || m_strError != null) return null;
 				if (!m_bBundleMade) { m_bBundleMade = true; m_cBundle = AssetBundle.FromBytes(m_aBytes, url); }
 				return m_cBundle;
 			}
@@ -130,7 +134,7 @@ namespace UnityEngine
 			return new AudioClip { name = Path.GetFileNameWithoutExtension(url), m_cSource = this };
 		}
 
-		public void Dispose() { if (!m_bDone) m_cts.Cancel(); }
+		public void Dispose() { if (!Done) m_cts.Cancel(); }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
