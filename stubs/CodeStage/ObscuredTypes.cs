@@ -40,7 +40,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override bool Equals(object obj) { return obj is ObscuredFloat o && Equals(o); }
 		public override int GetHashCode() { return Value.GetHashCode(); }
 		public override string ToString() { return Value.ToString(); }
-		public string ToString(string format) { return Value.ToString(format); }
 		public string ToString(string format, IFormatProvider provider) { return Value.ToString(format, provider); }
 	}
 

@@ -11,7 +11,6 @@ namespace Crosstales.BWF.Model
 	[Flags]
 	public enum ManagerMask
 	{
-		None = 0,
 		BadWord = 1,
 	}
 }

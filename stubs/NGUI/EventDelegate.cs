@@ -1,14 +1,12 @@
-// Stand-in for the NGUI widget kit: EventDelegate, BetterList, RealTime (unscaled time) and the AnimationOrTween enums.
+// Stand-in for the NGUI widget kit: EventDelegate, BetterList, RealTime (unscaled time) and the imported-only
+// namespace AnimationOrTween.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-namespace AnimationOrTween
-{
-	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
-}
+namespace AnimationOrTween { internal static class AnimationOrTweenMarker { } }
 
 /// <summary>A callback kept in the event lists of widgets: a delegate, or a behaviour and a method name found by reflection.</summary>
 [Serializable]
@@ -23,7 +21,6 @@ public class EventDelegate
 	public bool oneShot;
 	[NonSerialized] Callback mCallback;
 
-	public EventDelegate() { }
 	public EventDelegate(Callback call) { Set(call); }
 	public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
@@ -59,8 +56,6 @@ public class EventDelegate
 		return false;
 	}
 
-	public void Clear() { mTarget = null; mMethodName = null; mCallback = null; }
-
 	public override bool Equals(object obj)
 	{
 		if (obj == null) return !isValid;
@@ -89,23 +84,6 @@ public class EventDelegate
 		}
 	}
 
-	public static bool IsValid(List<EventDelegate> list)
-	{
-		if (list != null) foreach (EventDelegate d in list) if (d != null && d.isValid) return true;
-		return false;
-	}
-
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		EventDelegate d = new EventDelegate(callback);
-		list.Clear();
-		list.Add(d);
-		return d;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del) { if (list == null) return; list.Clear(); list.Add(del); }
-
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
@@ -116,46 +94,16 @@ public class EventDelegate
 		list.Add(ed);
 		return ed;
 	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null || ev == null) return;
-		foreach (EventDelegate d in list) if (d != null && d.Equals(ev)) return;
-		EventDelegate copy = new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mCallback = ev.mCallback, oneShot = oneShot };
-		list.Add(copy);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i) if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-		return false;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i) if (list[i] != null && list[i].Equals(ev)) { list.RemoveAt(i); return true; }
-		return false;
-	}
 }
 
 /// <summary>NGUI's growable list.</summary>
 public class BetterList<T> : IEnumerable<T>
 {
 	readonly List<T> mList = new List<T>();
-	public int size { get { return mList.Count; } }
-	public T this[int i] { get { return mList[i]; } set { mList[i] = value; } }
 	public void Add(T item) { mList.Add(item); }
 	public bool Remove(T item) { return mList.Remove(item); }
-	public void RemoveAt(int index) { mList.RemoveAt(index); }
 	public bool Contains(T item) { return mList.Contains(item); }
-	public int IndexOf(T item) { return mList.IndexOf(item); }
-	public void Clear() { mList.Clear(); }
 	public T[] ToArray() { return mList.ToArray(); }
-	public void Sort(Comparison<T> comparer) { mList.Sort(comparer); }
 	public IEnumerator<T> GetEnumerator() { return mList.GetEnumerator(); }
 	IEnumerator IEnumerable.GetEnumerator() { return mList.GetEnumerator(); }
 }

@@ -8,13 +8,10 @@ public static class NGUITools
 	/// <summary>Volume for UI sounds; kept, though sound output is silent.</summary>
 	public static float soundVolume = 1f;
 
-	public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch) { return null; }
 
 	/// <summary>The colour as the shader wants it; the project renders in gamma space, so unchanged.</summary>
 	public static Color GammaToLinearSpace(Color c) { return c; }
-
-	public static T FindInParents<T>(GameObject go) where T : Component { return go != null ? FindInParents<T>(go.transform) : null; }
 
 	/// <summary>The first T on the transform or one of its parents.</summary>
 	public static T FindInParents<T>(Transform trans) where T : Component
@@ -25,42 +22,6 @@ public static class NGUITools
 			if (comp != null) return comp;
 		}
 		return null;
-	}
-
-	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
-	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-	public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
-
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject("GameObject");
-		if (parent != null) Attach(go.transform, parent.transform);
-		return go;
-	}
-
-	/// <summary>Instantiates a prefab under the parent with a reset local transform.</summary>
-	public static GameObject AddChild(GameObject parent, GameObject prefab)
-	{
-		GameObject go = UnityEngine.Object.Instantiate<GameObject>(prefab);
-		if (go != null && parent != null) Attach(go.transform, parent.transform);
-		return go;
-	}
-
-	static void Attach(Transform t, Transform parent)
-	{
-		t.parent = parent;
-		t.localPosition = Vector3.zero;
-		t.localRotation = Quaternion.identity;
-		t.localScale = Vector3.one;
-	}
-
-	/// <summary>Detaches a game object from its parent at once, then destroys it.</summary>
-	public static void Destroy(UnityEngine.Object obj)
-	{
-		if (obj == null) return;
-		GameObject go = obj as GameObject;
-		if (go != null) go.transform.parent = null;
-		UnityEngine.Object.Destroy(obj);
 	}
 }
 
@@ -80,10 +41,6 @@ public class UISpriteAnimation : MonoBehaviour
 
 	public int frames { get { return mSpriteNames.Count; } }
 	public int frameIndex { get { return mIndex; } set { mIndex = value; } }
-	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
-	public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
-	public bool loop { get { return mLoop; } set { mLoop = value; } }
-	public bool isPlaying { get { return mActive; } }
 
 	protected virtual void Start() { RebuildSpriteList(); }
 
@@ -113,7 +70,4 @@ public class UISpriteAnimation : MonoBehaviour
 			if (sd != null && (string.IsNullOrEmpty(mPrefix) || sd.name.StartsWith(mPrefix, StringComparison.Ordinal))) mSpriteNames.Add(sd.name);
 		mSpriteNames.Sort(StringComparer.Ordinal);
 	}
-
-	public void Play() { mActive = true; }
-	public void Pause() { mActive = false; }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI widget kit: buttons, toggles, progress bars/sliders, inputs, popup lists, UIPlaySound, UIEventListener, UICamera.
+// Stand-in for the NGUI widget kit: buttons, toggles, progress bars/sliders, inputs, popup lists, UIPlaySound, UICamera.
 // Input arrives only as messages a host sends (OnClick, OnPress(bool), OnDrag(Vector2)) or as property sets.
 using System;
 using System.Collections.Generic;
@@ -13,14 +13,11 @@ public class UIButtonColor : MonoBehaviour
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
 	[NonSerialized] protected State mState = State.Normal;
 	[NonSerialized] protected Color mDefaultColor = Color.white;
 	[NonSerialized] protected UIWidget mWidget;
 	[NonSerialized] protected bool mInitDone;
 
-	public State state { get { return mState; } set { SetState(value, false); } }
-	public Color defaultColor { get { Init(); return mDefaultColor; } set { Init(); mDefaultColor = value; } }
 	public virtual bool isEnabled { get { return enabled; } set { if (enabled != value) { enabled = value; SetState(value ? State.Normal : State.Disabled, false); } } }
 
 	protected void Init()
@@ -110,12 +107,6 @@ public class UIToggle : MonoBehaviour
 		set { if (group == 0 || value || optionCanBeNone || !this.value) Set(value); }
 	}
 
-	public static UIToggle GetActiveToggle(int group)
-	{
-		foreach (UIToggle t in list) if (t != null && t.group == group && t.mIsActive) return t;
-		return null;
-	}
-
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
 	void OnClick() { if (enabled) value = !value; }
@@ -172,7 +163,7 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar { }
 
-/// <summary>A text field. A host types by setting value and submits with Submit().</summary>
+/// <summary>A text field. A host types by setting value.</summary>
 public class UIInput : MonoBehaviour
 {
 	public static UIInput current;
@@ -180,12 +171,10 @@ public class UIInput : MonoBehaviour
 
 	public UILabel label;
 	public int characterLimit;
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] protected string mValue = "";
 	[SerializeField] protected string mDefaultText = "";
 
-	public string defaultText { get { return mDefaultText; } set { mDefaultText = value; UpdateLabel(); } }
 	public string text { get { return value; } set { this.value = value; } }
 
 	public string value
@@ -214,16 +203,6 @@ public class UIInput : MonoBehaviour
 	}
 
 	void UpdateLabel() { if (label != null) label.text = string.IsNullOrEmpty(mValue) && selection != this ? mDefaultText : mValue; }
-
-	public void Submit()
-	{
-		if (current != null) return;
-		current = this;
-		try { EventDelegate.Execute(onSubmit); }
-		finally { current = null; }
-	}
-
-	public void RemoveFocus() { isSelected = false; }
 }
 
 /// <summary>A drop-down choice; a host picks an item by setting value.</summary>
@@ -249,12 +228,9 @@ public class UIPopupList : MonoBehaviour
 		}
 	}
 
-	public object data { get { int i = items.IndexOf(mSelectedItem); return i >= 0 && i < itemData.Count ? itemData[i] : null; } }
-
 	public void Clear() { items.Clear(); itemData.Clear(); }
 	public void AddItem(string text) { AddItem(text, null); }
 	public void AddItem(string text, object data) { items.Add(text); itemData.Add(data); }
-	public void RemoveItem(string text) { int i = items.IndexOf(text); if (i < 0) return; items.RemoveAt(i); itemData.RemoveAt(i); }
 }
 
 /// <summary>Plays a clip on a UI event; silent here.</summary>
@@ -267,54 +243,14 @@ public class UIPlaySound : MonoBehaviour
 	public void Play() { NGUITools.PlaySound(audioClip, volume, pitch); }
 }
 
-/// <summary>Forwards the UI messages a host sends to an object into delegates.</summary>
-public class UIEventListener : MonoBehaviour
-{
-	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
-
-	public object parameter;
-	public VoidDelegate onClick;
-	public BoolDelegate onPress;
-	public BoolDelegate onSelect;
-	public VectorDelegate onDrag;
-
-	void OnClick() { if (onClick != null) onClick(gameObject); }
-	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
-	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-
-	public static UIEventListener Get(GameObject go)
-	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if (listener == null) listener = go.AddComponent<UIEventListener>();
-		return listener;
-	}
-}
-
 /// <summary>The touch state of the UI. Nothing is raycast: a host fills these before sending a message.</summary>
 public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos, lastPos, delta, totalDelta;
-		public GameObject current, pressed, dragged;
+		public Vector2 delta;
 	}
 
-	public static UICamera current;
 	public static MouseOrTouch currentTouch;
-	public static int currentTouchID = -100;
 	public static Vector3 lastWorldPosition;
-	public static Vector2 lastTouchPosition;
-	public static GameObject hoveredObject;
-	public static GameObject selectedObject;
-
-	/// <summary>Sends a UI message (OnClick, OnPress, OnDrag…) to an object, as a touch would.</summary>
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (go == null || !go.activeInHierarchy) return;
-		if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
-		else go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-	}
 }

@@ -9,12 +9,9 @@ using UnityEngine;
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
 	public delegate void OnDragNotification();
 
 	public Movement movement = Movement.Horizontal;
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public bool restrictWithinPanel = true;
 	public Vector2 customMovement = new Vector2(1f, 0f);
 	public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 	public OnDragNotification onDragStarted;
@@ -32,7 +29,6 @@ public class UIScrollView : MonoBehaviour
 			return mPanel;
 		}
 	}
-	public bool isDragging { get { return mPressed && mDragStarted; } }
 	public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); } }
 	public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); } }
 	/// <summary>Bounds of the content's widgets in the scroll view's space.</summary>
@@ -44,12 +40,6 @@ public class UIScrollView : MonoBehaviour
 		transform.localPosition = new Vector3(p.x + relative.x, p.y + relative.y, p.z + relative.z);
 		Vector2 co = panel.clipOffset;
 		panel.clipOffset = new Vector2(co.x - relative.x, co.y - relative.y);
-	}
-
-	public void MoveAbsolute(Vector3 absolute)
-	{
-		Vector3 a = NGUIMath.WorldToLocal(transform, absolute), b = NGUIMath.WorldToLocal(transform, Vector3.zero);
-		MoveRelative(new Vector3(a.x - b.x, a.y - b.y, a.z - b.z));
 	}
 
 	/// <summary>Scrolls so that the content pivot's corner is in view.</summary>
@@ -81,14 +71,10 @@ public class UIScrollView : MonoBehaviour
 		panel.clipOffset = new Vector2(clip.x - cr.x, clip.y - cr.y);
 	}
 
-	public bool RestrictWithinBounds(bool instant) { return RestrictWithinBounds(instant, true, true); }
-
-	public bool RestrictWithinBounds(bool instant, bool horizontal, bool vertical)
+	public bool RestrictWithinBounds(bool instant)
 	{
 		Bounds b = bounds;
 		Vector3 c = panel.CalculateConstrainOffset(b.min, b.max);
-		if (!horizontal) c.x = 0f;
-		if (!vertical) c.y = 0f;
 		if (c.x * c.x + c.y * c.y <= 0.1f) return false;
 		MoveRelative(c);
 		return true;
@@ -103,16 +89,8 @@ public class UIScrollView : MonoBehaviour
 		mPressed = false;
 		bool dragged = mDragStarted;
 		mDragStarted = false;
-		if (centerOnChild != null && centerOnChild.enabled)
-		{
-			if (dragged && onDragFinished != null) onDragFinished();
-			centerOnChild.Recenter();
-		}
-		else
-		{
-			if (dragged && restrictWithinPanel && panel.clipping != UIPanel.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
-			if (dragged && onDragFinished != null) onDragFinished();
-		}
+		if (dragged && onDragFinished != null) onDragFinished();
+		if (centerOnChild != null && centerOnChild.enabled) centerOnChild.Recenter();
 		mStopPending = true;
 	}
 
@@ -196,8 +174,6 @@ public class UIGrid : MonoBehaviour
 		return index >= 0 && index < list.Count ? list[index] : null;
 	}
 
-	public int GetIndex(Transform trans) { return GetChildList().IndexOf(trans); }
-
 	public static int SortByName(Transform a, Transform b) { return string.Compare(a.name, b.name); }
 	public static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
 	public static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
@@ -248,7 +224,6 @@ public class UICenterOnChild : MonoBehaviour
 {
 	public delegate void OnCenterCallback(GameObject centeredObject);
 
-	public float springStrength = 8f;
 	public OnCenterCallback onCenter;
 	public Action onFinished;
 	[NonSerialized] UIScrollView mScrollView;

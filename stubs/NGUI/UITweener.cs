@@ -19,7 +19,6 @@ public abstract class UITweener : MonoBehaviour
 	public bool ignoreTimeScale = true;
 	public float delay;
 	public float duration = 1f;
-	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	[NonSerialized] bool mStarted;
 	[NonSerialized] float mStartTime, mDuration, mFactor;
@@ -34,8 +33,6 @@ public abstract class UITweener : MonoBehaviour
 			return mAmountPerDelta;
 		}
 	}
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp(value, 0f, 1f); } }
-	public AnimationOrTween.Direction direction { get { return amountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; } }
 
 	protected virtual void Start() { DoUpdate(); }
 	protected virtual void Update() { DoUpdate(); }
@@ -108,8 +105,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
-	public void Toggle() { if (mFactor > 0f) mAmountPerDelta = -amountPerDelta; else mAmountPerDelta = Math.Abs(amountPerDelta); enabled = true; }
 
 	/// <summary>Back to the start of the current direction, sampled there; the delay counts again.</summary>
 	public void ResetToBeginning()
@@ -134,10 +129,7 @@ public abstract class UITweener : MonoBehaviour
 		enabled = false;
 	}
 
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-	public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
 	public virtual void SetStartToCurrentValue() { }
 	public virtual void SetEndToCurrentValue() { }
@@ -181,14 +173,6 @@ public class TweenAlpha : UITweener
 	protected override void OnUpdate(float factor, bool isFinished) { value = Lerp(from, to, factor); }
 	public override void SetStartToCurrentValue() { from = value; }
 	public override void SetEndToCurrentValue() { to = value; }
-
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha, float delay = 0f)
-	{
-		TweenAlpha comp = Begin<TweenAlpha>(go, duration, delay);
-		comp.from = comp.value;
-		comp.to = alpha;
-		return Finish(comp, duration);
-	}
 }
 
 /// <summary>Tweens the colour of the widget on the object.</summary>
@@ -204,14 +188,6 @@ public class TweenColor : UITweener
 	protected override void OnUpdate(float f, bool isFinished) { value = new Color(Lerp(from.r, to.r, f), Lerp(from.g, to.g, f), Lerp(from.b, to.b, f), Lerp(from.a, to.a, f)); }
 	public override void SetStartToCurrentValue() { from = value; }
 	public override void SetEndToCurrentValue() { to = value; }
-
-	public static TweenColor Begin(GameObject go, float duration, Color color)
-	{
-		TweenColor comp = Begin<TweenColor>(go, duration);
-		comp.from = comp.value;
-		comp.to = color;
-		return Finish(comp, duration);
-	}
 }
 
 /// <summary>Tweens the local position.</summary>
@@ -225,14 +201,6 @@ public class TweenPosition : UITweener
 	protected override void OnUpdate(float factor, bool isFinished) { value = Lerp(from, to, factor); }
 	public override void SetStartToCurrentValue() { from = value; }
 	public override void SetEndToCurrentValue() { to = value; }
-
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition comp = Begin<TweenPosition>(go, duration);
-		comp.from = comp.value;
-		comp.to = pos;
-		return Finish(comp, duration);
-	}
 }
 
 /// <summary>Tweens the local rotation through Euler angles.</summary>
@@ -259,14 +227,6 @@ public class TweenScale : UITweener
 	protected override void OnUpdate(float factor, bool isFinished) { value = Lerp(from, to, factor); }
 	public override void SetStartToCurrentValue() { from = value; }
 	public override void SetEndToCurrentValue() { to = value; }
-
-	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-	{
-		TweenScale comp = Begin<TweenScale>(go, duration);
-		comp.from = comp.value;
-		comp.to = scale;
-		return Finish(comp, duration);
-	}
 }
 
 /// <summary>Tweens a widget's width.</summary>

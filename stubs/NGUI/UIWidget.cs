@@ -20,20 +20,17 @@ public class UIWidget : UIRect
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
 	[SerializeField] protected int mWidth = 100;
 	[SerializeField] protected int mHeight = 100;
-	[SerializeField] protected int mDepth;
 	[SerializeField] protected Material mMat;
 	public OnPostFillCallback onPostFill;
 	[NonSerialized] public bool mChanged = true;
 
 	public Color color { get { return mColor; } set { mColor = value; MarkAsChanged(); } }
 	public override float alpha { get { return mColor.a; } set { mColor.a = value; MarkAsChanged(); } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public virtual int minWidth { get { return 2; } }
 	public virtual int minHeight { get { return 2; } }
 	public int width { get { return mWidth; } set { SetDimensions(value, mHeight); } }
 	public int height { get { return mHeight; } set { SetDimensions(mWidth, value); } }
 	public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
-	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
 	/// <summary>Changing the pivot moves the transform so the widget keeps its place.</summary>
 	public Pivot pivot
@@ -103,7 +100,6 @@ public abstract class UIBasicSprite : UIWidget
 
 	public Flip flip { get { return mFlip; } set { mFlip = value; MarkAsChanged(); } }
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp(value, 0f, 1f); MarkAsChanged(); } }
-	public bool invert { get { return mInvert; } set { mInvert = value; MarkAsChanged(); } }
 	protected Color drawingColor { get { return mColor; } }
 }
 
@@ -198,9 +194,7 @@ public class UILabel : UIWidget
 	[SerializeField] bool mEncoding = true;
 
 	public string text { get { return mText; } set { if (mText != value) { mText = value ?? ""; ProcessText(); } } }
-	public int fontSize { get { return mFontSize; } set { mFontSize = Mathf.Max(value, 1); ProcessText(); } }
 	public Overflow overflowMethod { get { return mOverflow; } set { if (mOverflow != value) { mOverflow = value; ProcessText(); } } }
-	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; ProcessText(); } }
 	public Vector2 printedSize { get { Vector2 size; Layout(out size); return size; } }
 
 	struct Glyph { public int line; public float x0, x1; public string url; }
@@ -266,17 +260,11 @@ public class UILabel : UIWidget
 /// <summary>A clipping area; scroll views move its clip offset.</summary>
 public class UIPanel : UIRect
 {
-	public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
-
 	[SerializeField] float mAlpha = 1f;
-	[SerializeField] int mDepth;
-	[SerializeField] Clipping mClipping = Clipping.None;
 	[SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 
 	public override float alpha { get { return mAlpha; } set { mAlpha = value; } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
-	public Clipping clipping { get { return mClipping; } set { mClipping = value; } }
 	public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
 	public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
 	/// <summary>Clip region in local space: (centre x, centre y, width, height), offset included.</summary>
@@ -293,7 +281,7 @@ public class UIPanel : UIRect
 
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Left = 1, Center, Right }
 
 	static readonly Regex mSymbol = new Regex(@"\G\[(?:[0-9a-fA-F]{6}(?:[0-9a-fA-F]{2})?|-|/?[bisuc]|/?su[bp]|url=([^\]]*)|/url)\]");
 
@@ -305,19 +293,6 @@ public static class NGUIText
 		if (m.Groups[1].Success) url = m.Groups[1].Value;
 		else if (m.Value == "[/url]") url = null;
 		return m.Length;
-	}
-
-	public static string StripSymbols(string text)
-	{
-		if (text == null) return null;
-		string url = null;
-		System.Text.StringBuilder sb = new System.Text.StringBuilder();
-		for (int i = 0; i < text.Length; ++i)
-		{
-			int len = text[i] == '[' ? ParseSymbol(text, i, ref url) : 0;
-			if (len > 0) i += len - 1; else sb.Append(text[i]);
-		}
-		return sb.ToString();
 	}
 }
 
