@@ -25,8 +25,7 @@ public class SQLiteDB
 }
 
 /// <summary>
-/// One statement. Values are bound by parameter name ("@name", ":name" or "$name") before the
-/// first Step; Step runs the statement and moves to the next row, false after the last.
+/// One statement. Step runs the statement and moves to the next row, false after the last.
 /// </summary>
 public class SQLiteQuery
 {
@@ -37,11 +36,6 @@ public class SQLiteQuery
 	{
 		m_cCommand = db.m_cConnection.CreateCommand();
 		m_cCommand.CommandText = sql;
-	}
-
-	public void Bind(string name, object value)
-	{
-		m_cCommand.Parameters.AddWithValue(name, value ?? DBNull.Value);
 	}
 
 	public bool Step()

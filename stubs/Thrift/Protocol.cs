@@ -8,7 +8,6 @@ namespace Thrift
 {
     public class TException : Exception
     {
-        public TException() { }
         public TException(string message) : base(message) { }
     }
 }
@@ -23,7 +22,7 @@ namespace Thrift.Protocol
 
     public enum TType : byte
     {
-        Stop = 0, Void = 1, Bool = 2, Byte = 3, Double = 4, I16 = 6, I32 = 8, I64 = 10,
+        Stop = 0, Bool = 2, Byte = 3, Double = 4, I16 = 6, I32 = 8, I64 = 10,
         String = 11, Struct = 12, Map = 13, Set = 14, List = 15
     }
 
@@ -58,7 +57,7 @@ namespace Thrift.Protocol
 
     public class TProtocolException : TException
     {
-        public const int INVALID_DATA = 1, NEGATIVE_SIZE = 2, SIZE_LIMIT = 3, BAD_VERSION = 4, DEPTH_LIMIT = 6;
+        public const int INVALID_DATA = 1, NEGATIVE_SIZE = 2, DEPTH_LIMIT = 6;
         public int Type { get; }
         public TProtocolException(int type, string message) : base(message) { Type = type; }
     }
@@ -70,8 +69,6 @@ namespace Thrift.Protocol
         protected TTransport trans;
 
         protected TProtocol(TTransport trans) { this.trans = trans; }
-
-        public TTransport Transport { get { return trans; } }
 
         public void IncrementRecursionDepth()
         {

@@ -8,15 +8,9 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(); }
-		public FieldType Get<FieldType>(string fieldName) { return Answer<FieldType>(); }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Answer<FieldType>(); }
-		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }
 		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
 	}
@@ -31,7 +25,5 @@ namespace UnityEngine
 		public static IntPtr FindClass(string name) { return IntPtr.Zero; }
 		public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
 		public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
-		public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
-		public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
 	}
 }
