@@ -8,24 +8,23 @@
 // PlayerPrefs live in PlayerPrefs.txt under persistentDataPath, written by Save and at quit.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40 }
+	public enum DeviceType { Desktop = 3 }
+	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
+	public enum FullScreenMovieControlMode { CancelOnInput = 2 }
+	public enum FullScreenMovieScalingMode { AspectFill = 2 }
+	public enum TouchPhase { Began, Moved, Stationary }
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Backspace = 8, Escape = 27,
+		A = 97, B, C, E = 101, F, M = 109, N, P = 112, Q, S = 115, V = 118, W, X, Z = 122,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
@@ -53,35 +52,31 @@ namespace UnityEngine
 		public static string version { get; set; } = "1.0";
 		public static string unityVersion { get; set; } = "2018.4.36f1";
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 		public static void Quit() { EngineLoop.RequestQuit(); }
 	}
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> s_dic;
+		static Dictionary<string, string> s_dic;
 
 		static string File { get { return Application.persistentDataPath == null ? null : Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
 		internal static void Reload() { s_dic = null; }
-		static Dictionary<string, object> Prefs
+		static Dictionary<string, string> Prefs
 		{
 			get
 			{
 				if (s_dic != null) return s_dic;
-				s_dic = new Dictionary<string, object>();
+				s_dic = new Dictionary<string, string>();
 				string f = File;
 				if (f == null || !System.IO.File.Exists(f)) return s_dic;
 				foreach (string line in System.IO.File.ReadAllLines(f, Encoding.UTF8))
 				{
 					string[] p = line.Split('\t');
 					if (p.Length != 3) continue;
-					string k = Uri.UnescapeDataString(p[1]), v = Uri.UnescapeDataString(p[2]);
-					s_dic[k] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+					s_dic[Uri.UnescapeDataString(p[1])] = Uri.UnescapeDataString(p[2]);
 				}
 				return s_dic;
 			}
@@ -92,22 +87,13 @@ namespace UnityEngine
 			string f = File;
 			if (f == null || s_dic == null) return;
 			StringBuilder sb = new StringBuilder();
-			foreach (KeyValuePair<string, object> kv in s_dic)
-			{
-				string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is IFormattable x ? x.ToString(null, CultureInfo.InvariantCulture) : (string)kv.Value;
-				sb.Append(t).Append('\t').Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(Uri.EscapeDataString(v)).Append('\n');
-			}
+			foreach (KeyValuePair<string, string> kv in s_dic)
+				sb.Append("s\t").Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(Uri.EscapeDataString(kv.Value)).Append('\n');
 			Directory.CreateDirectory(Path.GetDirectoryName(f));
 			System.IO.File.WriteAllText(f, sb.ToString(), Encoding.UTF8);
 		}
 
-		static T Get<T>(string key, T def) { return Prefs.TryGetValue(key, out object v) && v is T t ? t : def; }
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static void SetInt(string key, int value) { Prefs[key] = value; }
-		public static void SetFloat(string key, float value) { Prefs[key] = value; }
+		public static string GetString(string key, string defaultValue = "") { return Prefs.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Prefs[key] = value ?? ""; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); }
@@ -148,21 +134,15 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
 		public static void Assert(bool condition) { if (!condition) Write("Assertion failed", ""); }
-		public static void Assert(bool condition, object message) { if (!condition) Write("Assertion failed: ", message); }
 		public static void Assert(bool condition, string message) { if (!condition) Write("Assertion failed: ", message); }
 		public static void AssertFormat(bool condition, string format, params object[] args) { if (!condition) Write("Assertion failed: ", string.Format(format, args)); }
-		public static bool isDebugBuild { get { return true; } }
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -183,18 +163,12 @@ namespace UnityEngine
 		public static int touchCount { get { return s_aTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])s_aTouches.Clone(); } }
 		public static Touch GetTouch(int index) { return s_aTouches[index]; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool multiTouchEnabled { get; set; } = true;
 	}
 
 	public static class Screen
 	{
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
-		public static float dpi { get { return 160f; } }
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; }

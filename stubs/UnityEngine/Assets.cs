@@ -14,24 +14,17 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum RenderTextureFormat { Default = 7 }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		internal Texture2D() : this(8, 8) { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public bool LoadImage(byte[] data)
 		{
 			(int w, int h) = AssetFiles.ImageSize(data);
@@ -39,25 +32,16 @@ namespace UnityEngine
 			width = w; height = h;
 			return true;
 		}
-		static Texture2D s_white, s_black;
-		public static Texture2D whiteTexture { get { return s_white ?? (s_white = new Texture2D(4, 4) { name = "white" }); } }
-		public static Texture2D blackTexture { get { return s_black ?? (s_black = new Texture2D(4, 4) { name = "black" }); } }
 	}
 
 	public class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer); }
-		public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
 		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 
-	public sealed class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name) { return name.GetHashCode(); }
-	}
+	public sealed class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -67,29 +51,20 @@ namespace UnityEngine
 		public Material(Material source) { shader = source.shader; name = source.name; renderQueue = source.renderQueue; foreach (KeyValuePair<string, object> kv in source.m_dic) m_dic[kv.Key] = kv.Value; }
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = -1;
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get; set; }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		T Get<T>(string n, T def) { return m_dic.TryGetValue(n, out object v) && v is T t ? t : def; }
 		public void SetColor(string name, Color value) { m_dic[name] = value; }
-		public Color GetColor(string name) { return Get(name, Color.white); }
 		public void SetFloat(string name, float value) { m_dic[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
-		public void SetInt(string name, int value) { m_dic[name] = (float)value; }
-		public void SetVector(string name, Vector4 value) { m_dic[name] = value; }
 		public void SetTexture(string name, Texture value) { m_dic[name] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
-		public bool HasProperty(string name) { return m_dic.ContainsKey(name); }
 	}
 
 	public class TextAsset : Object
 	{
 		byte[] m_aBytes;
-		public TextAsset() : this(new byte[0]) { }
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
 		internal TextAsset(byte[] bytes) { m_aBytes = bytes; }
-		public byte[] bytes { get { return m_aBytes; } }
 		public string text { get { return Encoding.UTF8.GetString(m_aBytes).TrimStart('\uFEFF'); } }
 		public override string ToString() { return text; }
 	}
@@ -102,7 +77,6 @@ namespace UnityEngine
 	public class AssetBundleRequest : AsyncOperation
 	{
 		public Object asset { get; internal set; }
-		public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
 	}
 
 	public static class Resources
@@ -125,8 +99,6 @@ namespace UnityEngine
 			if (o != null) s_dicCache[key] = o;
 			return o;
 		}
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type) }; }
 
 		static string Locate(string path, Type type)
@@ -150,7 +122,6 @@ namespace UnityEngine
 		}
 
 		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjects(type, true, false); }
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 		public static void UnloadAsset(Object assetToUnload)
 		{
@@ -187,11 +158,8 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? FromBytes(File.ReadAllBytes(path), path) : null; }
-		public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary, "memory"); }
 
 		public string[] GetAllAssetNames() { return new List<string>(m_dic.Keys).ToArray(); }
-		public bool Contains(string name) { return Entry(name) != null; }
 
 		string Entry(string name)
 		{
@@ -201,14 +169,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
 		public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
 		public Object LoadAsset(string name, Type type)
 		{
 			string k = Entry(name);
 			return k == null ? null : AssetFiles.Make(type, Path.GetFileNameWithoutExtension(k), m_dic[k], Path.GetExtension(k));
 		}
-		public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = LoadAsset(name, type) }; }
 		public void Unload(bool unloadAllLoadedObjects) { m_dic.Clear(); m_bDead = true; }
@@ -223,8 +189,6 @@ namespace UnityEngine
 	/// <summary>Turns file bytes into assets, by the type asked for or else by the file's extension.</summary>
 	internal static class AssetFiles
 	{
-		static readonly Dictionary<string, Type> s_dicTypes = new Dictionary<string, Type>();
-
 		internal static Type ByExtension(string ext)
 		{
 			switch (ext.ToLowerInvariant())
