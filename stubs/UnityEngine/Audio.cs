@@ -6,8 +6,8 @@ using System.Text;
 namespace UnityEngine
 {
 	public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed, Unloading }
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
-	public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, MPEG = 13, OGGVORBIS = 14, WAV = 20 }
+	public enum AudioRolloffMode { Linear = 1 }
+	public enum AudioType { UNKNOWN = 0, MPEG = 13, OGGVORBIS = 14 }
 
 	public sealed class AudioClip : Object
 	{
@@ -18,10 +18,7 @@ namespace UnityEngine
 		public float length { get { Resolve(); return m_fLength; } }
 		public int frequency { get; private set; } = 44100;
 		public int channels { get; private set; } = 2;
-		public int samples { get { return (int)(length * frequency); } }
 		public AudioDataLoadState loadState { get { Resolve(); return m_cSource != null ? AudioDataLoadState.Loading : m_eState; } }
-		public bool LoadAudioData() { return loadState == AudioDataLoadState.Loaded; }
-		public bool UnloadAudioData() { return true; }
 
 		/// <summary>A clip from file bytes: WAV (RIFF), Ogg Vorbis or MPEG headers give the length.</summary>
 		internal static AudioClip FromBytes(string name, byte[] d)
@@ -116,15 +113,11 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public float spatialBlend { get; set; }
 		public float spread { get; set; }
-		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public int priority { get; set; } = 128;
 		public AudioRolloffMode rolloffMode { get; set; }
-		public bool ignoreListenerPause { get; set; }
 
 		/// <summary>Playing ends at the clip's end unless looping.</summary>
 		public bool isPlaying { get { Settle(); return m_bPlaying; } }
@@ -157,7 +150,6 @@ namespace UnityEngine
 			m_bPaused = false;
 			m_fStartTime = Time.time;
 		}
-		public void Play(ulong delay) { Play(); }
 		public void Pause()
 		{
 			if (!isPlaying) return;
@@ -173,15 +165,9 @@ namespace UnityEngine
 			m_fStartTime = Time.time;
 		}
 		public void Stop() { m_bPlaying = m_bPaused = false; m_fOffset = 0f; }
-		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
-	public sealed class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
-	}
+	public sealed class AudioListener : Behaviour { }
 }

@@ -10,13 +10,6 @@ namespace UnityEngine
 	{
 		public float depth { get; set; }
 		public float fieldOfView { get; set; } = 60f;
-		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; }
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; }
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public RenderTexture targetTexture { get; set; }
 		public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
 		public static Camera main
@@ -28,8 +21,6 @@ namespace UnityEngine
 				return go.AddComponent<Camera>();
 			}
 		}
-		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
 	}
 
 	public class Renderer : Component
@@ -37,8 +28,6 @@ namespace UnityEngine
 		Material m_cShared;
 		bool m_bOwn;
 		public bool enabled { get; set; } = true;
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public Material sharedMaterial { get { return m_cShared; } set { m_cShared = value; m_bOwn = false; } }
 		public Material material
 		{
@@ -49,52 +38,39 @@ namespace UnityEngine
 			}
 			set { m_cShared = value; m_bOwn = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
 	public class Collider : Component { public bool enabled { get; set; } = true; }
 	public class BoxCollider : Collider
 	{
 		public Vector3 size { get; set; } = Vector3.one;
-		public Vector3 center { get; set; }
 	}
 
 	public sealed class RectTransform : Transform
 	{
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 	}
 
 	public sealed class ParticleSystem : Component
 	{
 		public struct Particle
 		{
-			public Vector3 position { get; set; }
 			public Vector3 velocity { get; set; }
 		}
 		public float playbackSpeed { get; set; } = 1f;
 		public int maxParticles { get; set; } = 1000;
 		public float startSpeed { get; set; } = 5f;
-		public bool isPlaying { get; private set; }
 		public int GetParticles(Particle[] particles) { return 0; }
 		public void SetParticles(Particle[] particles, int size) { }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Clear() { }
 	}
 
-	public sealed class AnimationClip : Object { public float length { get; set; } }
-	public sealed class AnimationState { public float time { get; set; } public float speed { get; set; } = 1f; }
+	public sealed class AnimationClip : Object { }
+	public sealed class AnimationState { public float time { get; set; } }
 
 	public sealed class Animation : Behaviour
 	{
@@ -109,8 +85,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public void Play(string stateName) { }
-		public void Play(string stateName, int layer) { }
-		public void Play(string stateName, int layer, float normalizedTime) { }
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { }
 		public void Rebind() { }
 	}
