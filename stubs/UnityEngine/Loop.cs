@@ -176,7 +176,6 @@ namespace UnityEngine
 		public bool isDone { get { return m_bDone; } }
 		public float progress { get { return m_bDone ? 1f : m_fProgress; } }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	/// <summary>A running coroutine: a stack of enumerators (nested IEnumerator yields) and what it waits for.</summary>
@@ -185,7 +184,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_lstAll = new List<Coroutine>();
 		internal MonoBehaviour m_cOwner;
 		internal string m_strName;
-		internal IEnumerator m_eRoot;
 		readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		object m_oWait;
 		int m_iFrame;
@@ -203,7 +201,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { m_cOwner = owner, m_strName = name, m_eRoot = routine };
+			Coroutine co = new Coroutine { m_cOwner = owner, m_strName = name };
 			co.m_stack.Push(routine);
 			s_lstAll.Add(co);
 			co.Advance();
@@ -286,10 +284,6 @@ namespace UnityEngine
 		internal static void Cancel(MonoBehaviour owner, string name)
 		{
 			foreach (Invocation i in s_lstAll) if (i.m_cOwner == owner && (name == null || i.m_strName == name)) i.m_bCancelled = true;
-		}
-		internal static bool Has(MonoBehaviour owner, string name)
-		{
-			return s_lstAll.Exists(i => !i.m_bCancelled && i.m_cOwner == owner && i.m_strName == name);
 		}
 		internal static void Run()
 		{

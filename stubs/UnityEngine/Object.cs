@@ -18,7 +18,6 @@ namespace UnityEngine
 		string m_strName;
 
 		public virtual string name { get { return m_strName; } set { m_strName = value; } }
-		public int GetInstanceID() { return m_iId; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_iId; }
 		public override bool Equals(object o) { return o is Object x ? this == x : o == null && m_bDead; }
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!Gone(obj)) EngineLoop.QueueDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { if (!Gone(obj)) obj.DestroyNow(); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -52,7 +50,6 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
 		public static Object[] FindObjectsOfType(Type type) { return FindObjects(type, false, false); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 
 		internal static Object[] FindObjects(Type type, bool inactive, bool first)
 		{
@@ -87,9 +84,7 @@ namespace UnityEngine
 		internal readonly List<SceneContent.Preset> m_lstPreset = new List<SceneContent.Preset>();
 		Transform m_cTransform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false) { foreach (Type t in components) AddComponent(t); }
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -115,8 +110,6 @@ namespace UnityEngine
 		}
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool CompareTag(string t) { return tag == t; }
-		public bool isStatic { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -195,27 +188,15 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return Collect<T>(false, false, true); }
-		public Component[] GetComponents(Type type) { return Array.ConvertAll(Collect<object>(false, false, true, type), o => (Component)o); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { T[] a = Collect<T>(true, includeInactive, false); return a.Length > 0 ? a[0] : default(T); }
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, true); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, true); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Array.ConvertAll(Collect<object>(true, includeInactive, true, type), o => (Component)o); }
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_cTransform; t != null; t = t.m_cParent)
-			{
-				if (!t.m_cGameObject.activeInHierarchy) continue;
-				T c = t.m_cGameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
-		T[] Collect<T>(bool deep, bool inactive, bool all, Type type = null)
+		T[] Collect<T>(bool deep, bool inactive, bool all)
 		{
 			List<T> l = new List<T>();
-			Walk(this, type ?? typeof(T), deep, inactive, all, l);
+			Walk(this, typeof(T), deep, inactive, all, l);
 			return l.ToArray();
 		}
 		static void Walk<T>(GameObject go, Type type, bool deep, bool inactive, bool all, List<T> l)
@@ -254,9 +235,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
-		public void BroadcastMessage(string methodName) { Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Messages.Broadcast(this, methodName, null, false, options); }
-		public void BroadcastMessage(string methodName, object parameter) { Messages.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Messages.Broadcast(this, methodName, parameter, true, options); }
 
 		internal override void DestroyNow()
@@ -278,28 +257,19 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_cGameObject; } }
 		public Transform transform { get { return m_cGameObject?.transform; } }
 		public override string name { get { return m_cGameObject?.name; } set { if (m_cGameObject != null) m_cGameObject.name = value; } }
-		public string tag { get { return m_cGameObject.tag; } set { m_cGameObject.tag = value; } }
 		public bool CompareTag(string t) { return m_cGameObject.tag == t; }
 
 		public Component GetComponent(Type type) { return m_cGameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_cGameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return m_cGameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return m_cGameObject.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return m_cGameObject.GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return m_cGameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return m_cGameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_cGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_cGameObject.GetComponentsInChildren(type, includeInactive); }
-		public T GetComponentInParent<T>() { return m_cGameObject.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { m_cGameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_cGameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value) { m_cGameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_cGameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { m_cGameObject.BroadcastMessage(methodName); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_cGameObject.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter) { m_cGameObject.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_cGameObject.BroadcastMessage(methodName, parameter, options); }
 
 		internal override void DestroyNow()
 		{
@@ -367,7 +337,6 @@ namespace UnityEngine
 			return Coroutine.Begin(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(string methodName) { Coroutine.Stop(c => c.m_cOwner == this && c.m_strName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(c => c.m_cOwner == this && c.m_eRoot == routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) Coroutine.Stop(c => c == routine); }
 		public void StopAllCoroutines() { Coroutine.Stop(c => c.m_cOwner == this); }
 
@@ -375,9 +344,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Invocation.Add(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Invocation.Cancel(this, null); }
 		public void CancelInvoke(string methodName) { Invocation.Cancel(this, methodName); }
-		public bool IsInvoking(string methodName) { return Invocation.Has(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -401,7 +367,6 @@ namespace UnityEngine
 			get { return m_cParent == null ? m_qRot : m_cParent.rotation * m_qRot; }
 			set { m_qRot = m_cParent == null ? value : Quaternion.Inverse(m_cParent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_cParent == null ? m_vScale : Vector3.Scale(m_cParent.lossyScale, m_vScale); } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -409,10 +374,7 @@ namespace UnityEngine
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { m_qRot = m_qRot * Quaternion.Euler(xAngle, yAngle, zAngle); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
-		public void Translate(Vector3 v) { position = position + rotation * v; }
 
 		public Transform parent { get { return m_cParent; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -457,18 +419,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
-		public int GetSiblingIndex() { return m_cParent == null ? 0 : m_cParent.m_lstChildren.IndexOf(this); }
-		public void SetSiblingIndex(int i)
-		{
-			if (m_cParent == null) return;
-			List<Transform> l = m_cParent.m_lstChildren;
-			l.Remove(this);
-			l.Insert(Math.Max(0, Math.Min(i, l.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (Transform t in m_lstChildren.ToArray()) t.SetParent(null); }
 		public IEnumerator GetEnumerator() { return m_lstChildren.ToArray().GetEnumerator(); }
 	}
 

@@ -16,13 +16,6 @@ namespace UnityEngine.SceneManagement
 		internal int m_iIndex;
 		public int buildIndex { get { return m_iIndex; } }
 		public string name { get { return m_iIndex < 0 ? null : SceneManager.s_lstNames[m_iIndex]; } }
-		public bool isLoaded { get { return SceneManager.s_lstLoaded.Contains(m_iIndex); } }
-		public bool IsValid() { return m_iIndex >= 0; }
-		public GameObject[] GetRootGameObjects()
-		{
-			int i = m_iIndex;
-			return GameObject.s_lstAll.FindAll(g => g.transform.parent == null && g.m_iScene == i).ToArray();
-		}
 	}
 
 	public static class SceneManager
@@ -44,7 +37,6 @@ namespace UnityEngine.SceneManagement
 			return i;
 		}
 
-		public static int sceneCount { get { return s_lstLoaded.Count; } }
 		public static Scene GetActiveScene() { return new Scene { m_iIndex = s_iActive }; }
 		public static Scene GetSceneByName(string name)
 		{
@@ -59,7 +51,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
@@ -77,8 +68,6 @@ namespace UnityEngine.SceneManagement
 			if (s_iActive == sceneBuildIndex) s_iActive = s_lstLoaded[0];
 			return true;
 		}
-		public static bool UnloadScene(string sceneName) { return UnloadScene(s_lstNames.IndexOf(sceneName)); }
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { UnloadScene(sceneName); return new AsyncOperation(); }
 
 		internal static void Reset() { s_lstPending.Clear(); }
 

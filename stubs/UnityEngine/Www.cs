@@ -16,8 +16,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> m_lstFields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { m_lstFields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(m_lstFields).ReadAsByteArrayAsync().Result; } }
 	}
 
 	public class WWW : CustomYieldInstruction, IDisposable
@@ -123,8 +121,6 @@ namespace UnityEngine
 		}
 
 		public AudioClip GetAudioClip() { return GetAudioClip(true, false, AudioType.UNKNOWN); }
-		public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false, AudioType.UNKNOWN); }
-		public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
 		{
 			return new AudioClip { name = Path.GetFileNameWithoutExtension(url), m_cSource = this };
@@ -133,8 +129,6 @@ namespace UnityEngine
 		public void Dispose() { if (!m_bDone) m_cts.Cancel(); }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 	}
 }
