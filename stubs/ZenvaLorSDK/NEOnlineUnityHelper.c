@@ -19,44 +19,15 @@ static void call_void(const char *name, int argc, const char **argv) { free(call
 #define NUM(buf, v) char buf[16]; snprintf(buf, sizeof buf, "%d", v)
 
 EXPORT void exit(void *ctx, const char *go, const char *listener) { call_void("exit", ARGS(go, listener)); }
-EXPORT void onCreate_listener(void *ctx, const char *go, const char *listener) { call_void("onCreate_listener", ARGS(go, listener)); }
 EXPORT void login(void *ctx, const char *customParams) { call_void("login", ARGS(customParams)); }
 EXPORT void logout(void *ctx, const char *customParams) { call_void("logout", ARGS(customParams)); }
 EXPORT void setLoginListener(void *ctx, const char *go, const char *listener) { call_void("setLoginListener", ARGS(go, listener)); }
 EXPORT void setRoleData(void *ctx, const char *roleId, const char *roleName, const char *roleLevel, const char *zoneId, const char *zoneName) { call_void("setRoleData", ARGS(roleId, roleName, roleLevel, zoneId, zoneName)); }
 EXPORT void setData(void *ctx, const char *key, const char *value) { call_void("setData", ARGS(key, value)); }
-EXPORT void extend(void *ctx, const char *data, const char *go, const char *listener) { call_void("extend", ARGS(data, go, listener)); }
 EXPORT char *getData(void *ctx, const char *key, const char *value) { return call("getData", ARGS(key, value)); }
-EXPORT char *getSdkVersion(void *ctx) { return call("getSdkVersion", 0, 0); }
-
-EXPORT int isMusicEnabled(void *ctx)
-{
-	char *r = call("isMusicEnabled", 0, 0);
-	int on = r && r[0] == '1';
-	free(r);
-	return on;
-}
-
-EXPORT void charge(void *ctx, const char *go, const char *itemName, int unitPrice, int count, const char *callBackInfo, const char *callBackUrl, const char *listener)
-{
-	NUM(p, unitPrice); NUM(c, count);
-	call_void("charge", ARGS(go, itemName, p, c, callBackInfo, callBackUrl, listener));
-}
-
-EXPORT void pay(void *ctx, const char *go, int unitPrice, const char *unitName, int count, const char *callBackInfo, const char *callBackUrl, const char *listener)
-{
-	NUM(p, unitPrice); NUM(c, count);
-	call_void("pay", ARGS(go, p, unitName, c, callBackInfo, callBackUrl, listener));
-}
 
 EXPORT void purchase(void *ctx, const char *go, int unitPrice, const char *productId, const char *currencyType, const char *unitName, int count, const char *callBackInfo, const char *callBackUrl, const char *listener)
 {
 	NUM(p, unitPrice); NUM(c, count);
 	call_void("purchase", ARGS(go, p, productId, currencyType, unitName, c, callBackInfo, callBackUrl, listener));
-}
-
-EXPORT void payExtend(void *ctx, const char *go, int unitPrice, const char *unitName, const char *itemCode, const char *remain, int count, const char *callBackInfo, const char *callBackUrl, const char *listener)
-{
-	NUM(p, unitPrice); NUM(c, count);
-	call_void("payExtend", ARGS(go, p, unitName, itemCode, remain, c, callBackInfo, callBackUrl, listener));
 }

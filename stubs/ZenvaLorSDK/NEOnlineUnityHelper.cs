@@ -28,7 +28,6 @@ namespace ZenvaLorSDK
 			public string m_strId, m_strName, m_strToken;
 		}
 
-		const string SDK_VERSION = "1.0.0";
 		const string PAY_REFUSED = "errorCode=3. error message=payment is not available";
 
 		static string s_strLoginObject, s_strLoginMethod;
@@ -131,10 +130,7 @@ namespace ZenvaLorSDK
 				case "exit":
 					Send(args[0], args[1], new Hashtable { { "result", "1" }, { "data", "" } });
 					return null;
-				case "pay":
-				case "charge":
 				case "purchase":
-				case "payExtend":
 					Send(args[0], args[args.Length - 1], new Hashtable { { "result", "1" }, { "data", PAY_REFUSED } });
 					return null;
 				case "setData":
@@ -145,10 +141,6 @@ namespace ZenvaLorSDK
 						string value;
 						return s_dicData.TryGetValue(args[0], out value) ? value : args[1];
 					}
-				case "isMusicEnabled":
-					return "1";
-				case "getSdkVersion":
-					return SDK_VERSION;
 			}
 			Debug.Log("NEOnlineUnityHelper: " + name + "(" + string.Join(", ", args) + ")");
 			return null;
