@@ -22,7 +22,7 @@ public enum eMusicLoadType
 {
     //Local
     Default,
-    //Server
+    //Fetched from the server (the name Server below is Default)
     Download,
 
     Success,
@@ -1329,8 +1329,8 @@ public enum eRankingType
 }
 
 /// <summary>
-/// The values are fixed codes with gaps (2 is unused, then 1000 and 9999), so they must be compared
-/// by value, not used as indexes.
+/// The values are fixed codes with gaps (0 to 9 without 2, then 1000 and 9999, and -1 for unset), so
+/// they must be compared by value, not used as indexes.
 /// </summary>
 public enum eGoodsBuyType
 {

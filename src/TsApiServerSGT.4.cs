@@ -343,8 +343,8 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 		m_OnErrorNELogin = _onError;
 		m_bUseOpenPopup_NELogin = _bUseOpenPopup;
 
-		// The success and error handlers ignore the message and data, so only the outcome reaches
-		// the caller.
+		// The success handler keeps the answer and reads from it the account this one conflicts
+		// with; the error handler ignores the message and data, so only the failure reaches the caller.
 		TsMonoSingleton<ZenvaLorSDK.ZenvaLorController>.Instance.Login(new ZenvaLorSDK.ZenvaLorController.NEEventHandler(
 			(msg, cData) =>
 			{

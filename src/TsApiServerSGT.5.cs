@@ -244,7 +244,8 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
     }
 
     /// <summary>
-    /// The popup flag defaults to false here, unlike the other requests, which require it.
+    /// The popup flag defaults to false here, as in ReqCheckPurchased; the other requests either
+    /// require it or default it to true.
     /// </summary>
     public void ReqUpdateNickName(string _strNickName, Action<user.updateNickNameReturn> onRecv, Action<common.errorRetCode, bool> onError, bool _isOpenPopup = false)
     {
