@@ -3,14 +3,11 @@
 /// </summary>
 public class TsEventRankingItemData
 {
-	public int		m_iRank;
-	public bool		m_bMine;
-	public eventMode.getEventRankRetDataInfo m_cEventRankRetDataInfo;
-
+	/// <summary>
+	/// The arguments are what the event ranking popup passes; no row reads the server row, the
+	/// country or the player's rank yet, so none is kept.
+	/// </summary>
 	public TsEventRankingItemData(eventMode.getEventRankRetDataInfo _cEventRankRetDataInfo, ref CountryTable _cCountryTable, long _lMyRank)
 	{
-		m_cEventRankRetDataInfo	= _cEventRankRetDataInfo;
-		m_iRank					= _cEventRankRetDataInfo.Rank;
-		m_bMine					= (_lMyRank == m_iRank);
 	}
 }

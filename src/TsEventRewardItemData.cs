@@ -3,16 +3,15 @@
 /// </summary>
 public class TsEventRewardItemData
 {
-	public eventMode.eventRewardListData		m_cEventRewardListData		= null;
-	public eventMode.eventRankRewardListData	m_cEventRankRewardListData	= null;
-
+	/// <summary>
+	/// The argument is what the event rewards popup passes; no row reads the reward yet, so it is
+	/// not kept.
+	/// </summary>
 	public TsEventRewardItemData(eventMode.eventRewardListData _cEventRewardListData)
 	{
-		m_cEventRewardListData = _cEventRewardListData;
 	}
 
 	public TsEventRewardItemData(eventMode.eventRankRewardListData _cEventRankRewardListData)
 	{
-		m_cEventRankRewardListData = _cEventRankRewardListData;
 	}
 }

@@ -38,20 +38,10 @@ public class TsMusicItemData
 		RequiredLevel,
 	}
 
-	/// <summary>
-	/// Older names of the load types: both mean a song shipped with the application.
-	/// </summary>
-	public static class eMusicLoadType
-	{
-		public const global::eMusicLoadType Asset			= global::eMusicLoadType.Default;
-		public const global::eMusicLoadType Local_Resource	= global::eMusicLoadType.Default;
-	}
-
 	public eType					m_eType				= eType.Music;
 	public eButtonType				m_eButtonType		= eButtonType.Playable;
 
 	public int						m_iMusicIndex		= 0;
-	public int						m_iAlbumIndex		= 0;
 	public string					m_strMusicName		= string.Empty;
 	public string					m_strMusicPath		= string.Empty;
 	public string					m_strThumbnail		= string.Empty;
@@ -93,7 +83,7 @@ public class TsMusicItemData
 	public float					m_fIAPPrice			= 0f;
 	public string					m_strUICurrency		= string.Empty;
 
-	public global::eMusicLoadType	m_eMusicLoadType	= global::eMusicLoadType.Default;
+	public eMusicLoadType			m_eMusicLoadType	= eMusicLoadType.Default;
 	public eNoteFileType			m_eNoteFileType		= eNoteFileType.midi;
 	public eMusicTrackType			m_eMusicTrackType	= eMusicTrackType.one_track;
 	public int						m_iMusicVersion		= 0;
@@ -210,7 +200,6 @@ public class TsMusicItemData
 		m_eButtonType		= eButtonType.Playable;
 
 		m_iMusicIndex		= _cMusicData.iMusicIndex;
-		m_iAlbumIndex		= _cMusicData.iAlbumIndex;
 		SetMusicPath(ref _cMusicData);
 		m_strThumbnail		= _cMusicData.strCDNPath;
 
@@ -299,7 +288,7 @@ public class TsMusicItemData
 	public void CheckNeedUpdate()
 	{
 		m_bNeedUpdate = false;
-		if (true == m_bHasMusicFile && global::eMusicLoadType.Download == m_eMusicLoadType && false == string.IsNullOrEmpty(m_strMusicName))
+		if (true == m_bHasMusicFile && eMusicLoadType.Download == m_eMusicLoadType && false == string.IsNullOrEmpty(m_strMusicName))
 		{
 			m_bNeedUpdate = (SGT.File.LoadMusicVersion(m_strMusicName) < m_iMusicVersion);
 		}

@@ -18,8 +18,6 @@ public class TsUISelectAccountPopupManager : MonoBehaviour
 		// 계정 선택.
 		SelectAccount, 
 		SelectAccount_Confirm, 
-
-		Max, 
 	}
 
 	/// <summary> 팝업 - 계정 선택. </summary>
