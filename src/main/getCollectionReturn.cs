@@ -220,7 +220,7 @@ namespace main {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Error: ");
-        __sb.Append(Error);
+        __sb.Append(Error== null ? "<null>" : Error.ToString());
       }
       if (Mode != null && __isset.mode) {
         if(!__first) { __sb.Append(", "); }
@@ -244,7 +244,7 @@ namespace main {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Maintenance: ");
-        __sb.Append(Maintenance);
+        __sb.Append(Maintenance== null ? "<null>" : Maintenance.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -144,7 +144,7 @@ namespace multi {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("User_data: ");
-        __sb.Append(User_data);
+        __sb.Append(User_data== null ? "<null>" : User_data.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

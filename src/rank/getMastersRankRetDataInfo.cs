@@ -198,7 +198,7 @@ namespace rank {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("My_rank: ");
-        __sb.Append(My_rank);
+        __sb.Append(My_rank== null ? "<null>" : My_rank.ToString());
       }
       if (Rank_list != null && __isset.rank_list) {
         if(!__first) { __sb.Append(", "); }

@@ -200,19 +200,19 @@ namespace rank {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Masters_rank: ");
-        __sb.Append(Masters_rank);
+        __sb.Append(Masters_rank== null ? "<null>" : Masters_rank.ToString());
       }
       if (My_country_rank != null && __isset.my_country_rank) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("My_country_rank: ");
-        __sb.Append(My_country_rank);
+        __sb.Append(My_country_rank== null ? "<null>" : My_country_rank.ToString());
       }
       if (Total_country_my_rank != null && __isset.total_country_my_rank) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Total_country_my_rank: ");
-        __sb.Append(Total_country_my_rank);
+        __sb.Append(Total_country_my_rank== null ? "<null>" : Total_country_my_rank.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -138,7 +138,7 @@ namespace tour {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("My_rank: ");
-        __sb.Append(My_rank);
+        __sb.Append(My_rank== null ? "<null>" : My_rank.ToString());
       }
       if (Rank != null && __isset.rank) {
         if(!__first) { __sb.Append(", "); }

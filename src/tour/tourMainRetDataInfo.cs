@@ -411,7 +411,7 @@ namespace tour {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Tour_rank: ");
-        __sb.Append(Tour_rank);
+        __sb.Append(Tour_rank== null ? "<null>" : Tour_rank.ToString());
       }
       if (Tour_track != null && __isset.tour_track) {
         if(!__first) { __sb.Append(", "); }

@@ -147,7 +147,7 @@ namespace user {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("User: ");
-        __sb.Append(User);
+        __sb.Append(User== null ? "<null>" : User.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -126,7 +126,7 @@ namespace user {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Data: ");
-        __sb.Append(Data);
+        __sb.Append(Data== null ? "<null>" : Data.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -203,7 +203,7 @@ namespace user {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Error: ");
-        __sb.Append(Error);
+        __sb.Append(Error== null ? "<null>" : Error.ToString());
       }
       if (Mode != null && __isset.mode) {
         if(!__first) { __sb.Append(", "); }
@@ -221,13 +221,13 @@ namespace user {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Data: ");
-        __sb.Append(Data);
+        __sb.Append(Data== null ? "<null>" : Data.ToString());
       }
       if (Maintenance != null && __isset.maintenance) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Maintenance: ");
-        __sb.Append(Maintenance);
+        __sb.Append(Maintenance== null ? "<null>" : Maintenance.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -153,7 +153,7 @@ namespace user {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Data: ");
-        __sb.Append(Data);
+        __sb.Append(Data== null ? "<null>" : Data.ToString());
       }
       if (Sub_mode != null && __isset.sub_mode) {
         if(!__first) { __sb.Append(", "); }
