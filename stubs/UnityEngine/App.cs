@@ -20,7 +20,7 @@ namespace UnityEngine
 	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 	public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 	public enum FullScreenMovieScalingMode { AspectFill = 2 }
-	public enum TouchPhase { Began, Moved, Stationary }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public enum KeyCode
 	{
 		Backspace = 8, Escape = 27,
