@@ -122,12 +122,12 @@ public class CollectionTests
 		using (GameRun run = Answers().Answer("user.updateAvatar", @"{ ""Error"": { ""Code"": 5, ""Errmsg"": ""failed"" } }"))
 		{
 			TsUIOutGameMainManager_Collection c = OpenAvatars(run);
-			Application.internetReachability = NetworkReachability.NotReachable;
+			Player.Network(false);
 			GameRun.Find<TsUIOutGamePopupManager_ChangeAvatar>().OnUIEventOK();
 			Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Store_5000019")));
 			Assert.DoesNotContain("user.updateAvatar", run.Calls());
 
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Player.Network(true);
 			GameRun.Find<TsUIOutGamePopupManager_Ok>().OnUIEventOK();
 			TapAvatar(run, c);
 			GameRun.Find<TsUIOutGamePopupManager_ChangeAvatar>().OnUIEventOK();

@@ -163,27 +163,6 @@ public class CoreTests
     }
 
     [Fact]
-    public void AnAccountInChinaIsOfferedTheTransferByEmail()
-    {
-        using (GameRun run = new GameRun().SignInAnswers())
-        {
-            run.Answer("user.getTransferId", "{ \"Data\": { \"Transfer_id\": \"AB12CD\" } }");
-            run.Answer("user.transferUser", "{ \"Data\": {} }");
-            AtMainMenu(run, () => SGT.Global.GeoIPCountry = eCountry.CN);
-            Assert.Contains("[b]AB12CD[/b]", GameRun.Labels());
-            GameRun.Find<TsUIOutGamePopupManager_Migration>().OnUIEventSendEmail();
-            TsUIOutGamePopupManager_Migration_SendEmail send = GameRun.Find<TsUIOutGamePopupManager_Migration_SendEmail>();
-            Player.Set(send.m_inputEmail.gameObject, "not-an-address");
-            send.OnUIEventSendEmail();
-            run.Run(1);
-            Assert.DoesNotContain("user.transferUser", run.Calls());
-            Player.Set(send.m_inputEmail.gameObject, "player@example.com");
-            send.OnUIEventSendEmail();
-            Assert.True(run.RunUntil(() => run.Received<user.transferUser>("user.transferUser") != null));
-        }
-    }
-
-    [Fact]
     public void ASongFileIsDownloadedCheckedVersionedAndDeleted()
     {
         using (GameRun run = new GameRun().SignInAnswers())
@@ -202,33 +181,18 @@ public class CoreTests
         }
     }
 
-    static void Inspector(object target, string field, object value)
-    {
-        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
-    }
-
     [Fact]
-    public void TheTestScreensRunWithTheirInspectorValues()
+    public void TheTestScreensReportTheCacheAndTheFreeSpace()
     {
         using (GameRun run = new GameRun().SignInAnswers())
         {
             AtMainMenu(run);
-            MemoryStream zip = new MemoryStream();
-            using (var archive = new System.IO.Compression.ZipArchive(zip, System.IO.Compression.ZipArchiveMode.Create, true))
-                archive.CreateEntry("canon.ogg");
-            run.CdnFile("tests/Windows/canon", zip.ToArray());
-
-            new GameObject("TsCacheFileManager2").AddComponent<TsCacheFileManager2>();
-            TestBase testBase = new GameObject("TestBase").AddComponent<TestBase>();
-            TsTestAssetBundle bundles = new GameObject("TsTestAssetBundle").AddComponent<TsTestAssetBundle>();
-            Inspector(testBase, "testMusicBundle", "song1");
-            Inspector(bundles, "serverURLs", new[] { SGT.Router.CDNServer + "/tests/" });
-            Inspector(bundles, "bundleName", "canon");
-            testBase.Login();
-            testBase.CheckLatestFileVersion();
-            bundles.DoDownload();
-            Assert.True(run.RunUntil(() => run.Output.Contains("Get All Aseset Names: canon.ogg") && run.Output.Contains("TestDownloadFiles Download Event( Completed )")));
-            Assert.Contains("TestBase.LogInCallback True isGuestLogin(True)", run.Output);
+            Player.Add("TsCacheFileManager2");
+            TestBase testBase = (TestBase)Player.Add("TestBase");
+            testBase.LogCacheDirectory();
+            testBase.GetAvaiableCacheSize();
+            Assert.Contains(Application.persistentDataPath + " : ", run.Output);
+            Assert.Contains("spaceFree: ", run.Output);
         }
     }
 

@@ -31,7 +31,7 @@ public sealed class GameRun : IDisposable
         m_cSyncOut = TextWriter.Synchronized(m_cOut);
         Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(Folder, "server", "api"));
-        Directory.CreateDirectory(Path.Combine(Folder, "rows"));
+        Directory.CreateDirectory(Path.Combine(Folder, "tables"));
     }
 
     public string ServerData { get { return Path.Combine(Folder, "server"); } }
@@ -46,7 +46,7 @@ public sealed class GameRun : IDisposable
     /// <summary>Rows of a bundled table (INSERT statements), used when its file is built.</summary>
     public GameRun Rows(string table, string sql)
     {
-        File.AppendAllText(Path.Combine(Folder, "rows", table + ".sql"), sql + "\n");
+        File.AppendAllText(Path.Combine(Folder, "tables", table + ".sql"), sql + "\n");
         return this;
     }
 
@@ -89,15 +89,10 @@ public sealed class GameRun : IDisposable
             Room = new RoomServer(0);
             Room.Start();
         }
-        Environment.SetEnvironmentVariable("GAME_ROUTING_URL", online ? Api.BaseURL : "http://127.0.0.1:9");
-        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        Application.SetPaths(Path.Combine(Folder, "persistent"), Path.Combine(Folder, "data"), Path.Combine(Folder, "StreamingAssets"));
-        UnityEngine.SceneManagement.SceneManager.SetFolder(Path.Combine(AppContext.BaseDirectory, "Scenes"));
-        Resources.SetFolder(Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(Folder, "Resources"));
-        BuildTables(Path.Combine(Folder, "data", "TapSonic", "Table"), Path.Combine(Folder, "rows"));
+        Player.Network(online);
         lock (m_cSyncOut) m_cOut.GetStringBuilder().Clear();
         Console.SetOut(m_cSyncOut);
-        new GameObject("Main").AddComponent<TsMainManagerSGT>();
+        Player.Boot(online ? Api.BaseURL : "http://127.0.0.1:9", Folder, Folder);
         return this;
     }
 
@@ -130,26 +125,6 @@ public sealed class GameRun : IDisposable
         il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
         il.Emit(System.Reflection.Emit.OpCodes.Ret);
         init.Invoke(null, null);
-    }
-
-    static void BuildTables(string tableFolder, string rowsFolder)
-    {
-        Directory.CreateDirectory(tableFolder);
-        foreach (string schema in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Tables"), "*.sql"))
-        {
-            string name = Path.GetFileNameWithoutExtension(schema);
-            string db = Path.Combine(tableFolder, name + ".db");
-            if (File.Exists(db)) continue;
-            string rows = Path.Combine(rowsFolder, name + ".sql");
-            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + db))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = File.ReadAllText(schema) + (File.Exists(rows) ? File.ReadAllText(rows) : "");
-                command.ExecuteNonQuery();
-            }
-        }
-        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
     }
 
     /// <summary>Runs frames until the condition holds; false if game time runs out first.</summary>

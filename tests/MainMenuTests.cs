@@ -63,7 +63,7 @@ public class MainMenuTests
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
             run.Rows("SystemString", Menu.Text(eSystemStringType.Network_Recommend_Login_PlayGame, "Log in to keep your records"));
-            Application.platform = RuntimePlatform.Android;
+            System.Environment.SetEnvironmentVariable("GAME_PLATFORM", "Android");
             try
             {
                 run.Start();
@@ -74,7 +74,7 @@ public class MainMenuTests
                 Assert.True(Menu.Shows("Log in to keep your records"));
                 Assert.True(SGT.Data.Load_NotifyGuestLogin());
             }
-            finally { Application.platform = RuntimePlatform.WindowsPlayer; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_PLATFORM", "WindowsPlayer"); }
         }
     }
 
@@ -259,8 +259,9 @@ public class MainMenuTests
             }
             ui.OpenBlog();
             Assert.Contains("OpenURL: " + tabs.BlogURL, run.Output);
-            Assert.Equal(new[] { "rank.getRankMain", "user.getProfile", "multi.getServerList", "main.newStoreList", "store.storeNotice", "post.getPost", "main.moreGames" },
-                run.Calls().SkipWhile(c => c != "rank.getRankMain").Where(c => c != "user.getUnpaidUserCpList"));
+            // Requests of screens opened one after another may reach the server in either order.
+            Assert.Equal(new[] { "main.moreGames", "main.newStoreList", "multi.getServerList", "post.getPost", "rank.getRankMain", "store.storeNotice", "user.getProfile" },
+                run.Calls().SkipWhile(c => c != "rank.getRankMain").Where(c => c != "user.getUnpaidUserCpList").OrderBy(c => c, System.StringComparer.Ordinal));
         }
     }
 }

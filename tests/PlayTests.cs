@@ -81,9 +81,9 @@ public static class Song
 	}
 
 	/// <summary>Plays the song through on auto-play up to its result.</summary>
-	public static void Clear(GameRun run, Action beforePlay = null, bool challenge = false, bool credit = false)
+	public static void Clear(GameRun run, bool challenge = false, bool credit = false)
 	{
-		Start(run, beforePlay, challenge: challenge, credit: credit);
+		Start(run, challenge: challenge, credit: credit);
 		Game.AutoSwitch();
 		Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 	}
@@ -92,19 +92,18 @@ public static class Song
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
 	/// <summary>
-	/// Signs in, opens the song's popup from its My Songs row and plays BASIC (with a
-	/// credit: the server's answer is given), the popup's toggles as asked; beforePlay runs just before
-	/// the tap (where a tour's song popup sets the tour mode). Runs until the song is loaded.
+	/// Signs in (unless the game runs already), opens the song's popup from its My Songs row and plays
+	/// BASIC (with a credit: the server's answer is given), the popup's toggles as asked. Runs until the
+	/// song is loaded.
 	/// </summary>
-	public static void Start(GameRun run, Action beforePlay = null, bool mirror = false, bool challenge = false, bool credit = false)
+	public static void Start(GameRun run, bool mirror = false, bool challenge = false, bool credit = false)
 	{
-		TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Test Song");
+		TsUIOutGamePopupManager_SelectMusic popup = (run.Api == null ? run.ToMenu() : run).OpenSong("Test Song");
 		popup.OnUIEvent_Select_Basic(true);
 		popup.OnUIEventToggleMirror(mirror);
 		popup.OnUIEventToggleChallenge(challenge);
 		popup.OnUIEventToggleCredit(credit);
 		run.Run(1);
-		beforePlay?.Invoke();
 		if (credit) { run.Answer("user.useCredit", @"{ ""Data"": { ""U_credit"": 4 } }"); popup.OnUIEventPlay_UseCredit(); }
 		else popup.OnUIEventPlay();
 		Assert.True(run.RunUntil(() => Game != null && Get<bool>("musicDataLoadingCompleted")));
@@ -145,7 +144,13 @@ public class PlayTests
 		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (2000, 3), (3000, 6)), best: 1234))
 		{
 			Song.Bga(run);
-			Song.Start(run, () => SGT.Global.Sync_Default = 0.5f);
+			run.ToMenu();
+			SGT.UIOutGame.OnUIEventSettings();
+			run.Run(0.5f);
+			GameRun.Find<TsUIOutGameSettingManager>().OnUIEventValueChangeDefaultSync(0.5f);
+			GameRun.Find<TsUIOutGameSettingManager>().OnUIEventClose();
+			run.Run(0.5f);
+			Song.Start(run);
 			Assert.Equal(12f, Song.Game.audio.clip.length, 1);
 			Assert.Equal(4000, Song.Get<int>("finalNoteTime"));
 			Assert.Equal(3, Song.Get<int>("totalNote"));
@@ -247,9 +252,8 @@ public class PlayTests
 	[Fact]
 	public void LeavingATourSongGoesBackToTheTour()
 	{
-		using (GameRun run = Song.Add(new GameRun(), Song.Chart((3000, 3))))
+		using (GameRun run = Song.Add(new GameRun(), Song.Chart((3000, 3))).PlaySong())
 		{
-			Song.Start(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
 			Assert.True(run.RunUntil(() => Song.Game.audio.isPlaying));
 			Song.Game.GamePauseButton();
 			Song.Game.Click_List_Tour();
@@ -301,9 +305,8 @@ public class PlayTests
 	[Fact]
 	public void GameOverInATourSendsTheTourAGameOver()
 	{
-		using (GameRun run = Song.Add(new GameRun(), Song.Run(30)))
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(30)).PlaySong())
 		{
-			Song.Start(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
 			Assert.True(run.RunUntil(() => run.Calls().Contains("tour.endPlayMusic")));
 			Assert.Equal((short)TsApiServerSGT.eTour_GameClear.GameOVer, run.Received<tour.endPlayMusic>("tour.endPlayMusic").Data.Over_flg);
 		}

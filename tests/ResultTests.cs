@@ -100,10 +100,11 @@ public class ResultTests
 	[Fact]
 	public void ATourResultIsSentToTheTourRetriedAfterAnErrorOrLeftBackToTheTour()
 	{
-		using (GameRun run = Song.Add(new GameRun(), Song.Run(3)))
+		using (GameRun run = Song.Add(new GameRun(), Song.Run(3)).PlaySong())
 		{
 			run.Answer("tour.endPlayMusic", @"{ ""Error"": { ""Code"": 7, ""Errmsg"": ""tour busy"" } }");
-			Song.Clear(run, () => SGT.Global.InGameBridge.MODE = InGameBridgeData.ePlayMode.TOUR);
+			Song.Game.AutoSwitch();
+			Assert.True(run.RunUntil(() => run.InScene(eScene.Result)));
 			Assert.True(run.RunUntil(() => GameRun.Labels().Contains("tour busy")));
 			Assert.False(Shown("btn1_Retry"));
 			GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();

@@ -283,12 +283,12 @@ public class SelectMusicTests
         {
             run.CdnFile("AssetBundles/Windows/music/song201/_bga_song201.mp4", new byte[0]);
             TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Foxtrot");
-            UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.NotReachable;
+            Player.Network(false);
             popup.OnUIEventDownloadBGA();
             Assert.Contains("Network_Check_Network_Common", GameRun.Labels());
             GameRun.Find<TsUIMessageBoxManager>().OnUIEventCancel();
 
-            UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.ReachableViaLocalAreaNetwork;
+            Player.Network(true);
             run.Run(1.5f);
             popup.OnUIEventDownloadBGA();
             run.Run(1);

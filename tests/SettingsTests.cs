@@ -134,7 +134,7 @@ public class SettingsTests
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
             TsUIOutGameSettingManager s = Open(run);
-            Application.internetReachability = NetworkReachability.NotReachable;
+            Player.Network(false);
             s.OnUIEventRestoreProducts();
             Assert.True(run.RunUntil(() => MenuRun.Shows("Network_Check_Network_Common")));
             Assert.DoesNotContain("user.checkPurchased", run.Calls());

@@ -125,7 +125,7 @@ public class SignInTests
             run.Stop();
             try
             {
-                Application.version = "1.1";
+                System.Environment.SetEnvironmentVariable("GAME_VERSION", "1.1");
                 run.Start(online: false);
                 Assert.True(run.RunUntil(() => run.InScene(eScene.Splash)));
                 Assert.Equal(0, SGT.Data.Load_Uptime());
@@ -133,7 +133,7 @@ public class SignInTests
                 Assert.Equal(0.25f, SGT.Global.Sound_BGM);
                 Assert.Equal(0.25f, SGT.Sound.GetVolume(eSoundType.SoundMainBGM));
             }
-            finally { Application.version = "1.0"; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_VERSION", "1.0"); }
         }
     }
 

@@ -418,7 +418,7 @@ public class StoreTests
             Assert.True(run.RunUntil(() => GameRun.Labels().Contains("250")));
             GameRun.TapLabel("250", "OnClick");
             run.Run(1);
-            UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.NotReachable;
+            Player.Network(false);
             Popups.m_cTsUIOutGamePopupManager_PurchaseAvatar.OnUIEventOK();
             run.Run(1);
             Assert.True(Shown(Popups.m_cTsUIOutGamePopupManager_Ok.gameObject));

@@ -98,6 +98,18 @@ static class Tour
     }
 
     public static MainPage_MainStage Stage { get { return GameRun.Find<MainPage_MainStage>(); } }
+
+    /// <summary>In the tour with the play tests' song as its extra track, played from its tile until it is loaded.</summary>
+    public static GameRun PlaySong(this GameRun run)
+    {
+        run.Enter(extra: global::Song.Index);
+        run.Answer("tour.playCheck", "{ \"Data\": { \"Basic\": 0 } }").Answer("tour.playMusic", "{ \"Data\": { \"Gp\": 480 } }");
+        Tap(global::Song.Index);
+        Assert.True(run.RunUntil(() => Song() != null));
+        Song().OnUIEventTourPlay();
+        Assert.True(run.RunUntil(() => run.InScene(eScene.InGame) && global::Song.Get<bool>("musicDataLoadingCompleted")));
+        return run;
+    }
 }
 
 /// <summary>The Champions Tour (group N).</summary>

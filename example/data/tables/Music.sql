@@ -1,0 +1,1 @@
+INSERT INTO Music (i_MusicIndex, i_Difficulty_1, i_Difficulty_2, i_Difficulty_3, i_Difficulty_4, i_PurchaseLinkType, s_GoodsBuyType, i_MusicLoadType, s_CDNPath, s_BGAPath, s_MusicTrackType, s_NoteFileType, s_ProductType, i_BGAOpacity) VALUES (1, 3, 6, 9, 0, 1, 'Free', 0, 'song1', '', 'one_track', 'midi', 'Single', 150);
