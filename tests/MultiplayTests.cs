@@ -100,6 +100,9 @@ static class Multi
     {
         if (!File.Exists(Path.Combine(run.ServerData, "api", "user.userJoin.json")))
             run.SignInAnswers(registered: true);
+        // The game's default song, which a room shows until its master picks one.
+        if (run.Api == null)
+            run.WithSong(5, "song5", 0);
         run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_nick"": ""ann"", ""U_country"": ""jp"", ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 },
             ""Score"": { " + string.Join(",", owned.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(i => "\"" + i + "\": { \"Music_idx\": " + i + ", \"Purchase_type\": 2 }")) + @" }, ""Bookmark"": [] } }").Start();
         run.Answer("multi.getServerList", "{ \"Data\": { \"Channel_list\": [ " + (channel ?? "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": " + run.Room.Port + " }") + " ], \"User_data\": { \"U_mp\": 7 } } }");
@@ -246,8 +249,10 @@ public class MultiplayTests
     {
         using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         using (Rival bob = new Rival(run, "bob", 2002).Send("createroom,Bobs,").Send("foldername:11"))
-        using (Rival carl = new Rival(run, "carl", 2003).Send("createroom,Carls,"))
+        using (Rival carl = new Rival(run, "carl", 2003))
         {
+            Assert.True(run.Until(() => bob.Got("joinroom")));
+            carl.Send("createroom,Carls,");
             Assert.True(run.Until(() => Multi.Shows("Bobs") && Multi.Shows("Carls")));
             Multi.Lobby().OnMessageClickSort();
             Assert.True(run.Until(() => run.Output.Contains("S2C -> roominfo.1.0")));
@@ -331,7 +336,9 @@ public class MultiplayTests
     {
         using (GameRun run = new GameRun().WithSong(11, "alpha", 0).Lobby())
         {
-            Rival[] rivals = Enumerable.Range(0, 6).Select(i => new Rival(run, "r" + i, 3000 + i).Send(i == 0 ? "createroom,Full," : "joinroom0")).ToArray();
+            Rival host = new Rival(run, "r0", 3000).Send("createroom,Full,");
+            Assert.True(run.Until(() => host.Got("joinroom")));
+            Rival[] rivals = new[] { host }.Concat(Enumerable.Range(1, 5).Select(i => new Rival(run, "r" + i, 3000 + i).Send("joinroom0"))).ToArray();
             Assert.True(run.Until(() => Multi.Shows("6/6")));
             GameRun.TapLabel("Full", "OnClick");
             Assert.True(run.Until(() => Multi.Shows("MULTIPLAY_POPUP_QUICKJOINFAIL")));

@@ -408,8 +408,7 @@ public class RoomServer
         c.m_bReady = false;
         c.m_iHp = HpMax;
         Send(c, "joinroom," + r.m_iNumber + "," + slot + "," + r.m_strName);
-        if (r.m_strFolder.Length > 0)
-            Send(c, "foldername:" + r.m_strFolder);
+        Send(c, "foldername:" + r.m_strFolder);
         SendRoom(r, RoomState(r));
         RefreshLobby();
     }
