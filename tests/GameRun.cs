@@ -86,7 +86,7 @@ public sealed class GameRun : IDisposable
         {
             Api = new ApiServer(ServerData, 0);
             Api.Start();
-            Room = new RoomServer(0);
+            Room = new RoomServer(0, ServerData);
             Room.Start();
         }
         Player.Network(online);

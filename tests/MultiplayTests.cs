@@ -82,9 +82,11 @@ static class Multi
         Assert.True(run.Until(() => PLAYER_DATA.allUserStartReady));
     }
 
-    /// <summary>Ann's match played on auto-play to the battle result; bob scored 500.</summary>
+    /// <summary>Ann's match played on auto-play to the battle result; bob scored 500. The server gives the first place 20 multi points and 1 event point, the second 10.</summary>
     public static void PlayMatch(this GameRun run, Rival bob)
     {
+        Directory.CreateDirectory(Path.Combine(run.ServerData, "room"));
+        File.WriteAllText(Path.Combine(run.ServerData, "room", "rewards.json"), "[ { \"Multi_point\": 20, \"Event_point\": 1 }, { \"Multi_point\": 10, \"Event_point\": 0 } ]");
         run.Match(bob);
         global::Song.Game.AutoSwitch();
         bob.Send("scoreupdate,500");
@@ -637,7 +639,7 @@ public class MultiplayTests
         {
             run.Match(bob);
             bob.Send("chathi all");
-            Multi.Field<UILabel>(Song.Game, "m_ChattingLabel").text = "damn good";
+            Multi.Type(Song.Game, "m_ChattingInput", "damn good");
             Song.Game.SendChatting();
             Assert.True(run.Until(() => Multi.Boxes[1].m_Text_Chat.text == "hi all" && Multi.Boxes[0].m_Text_Chat.text == "**** good"));
             Assert.True(run.Sent("chat**** good"));

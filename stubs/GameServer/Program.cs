@@ -14,7 +14,7 @@ public static class Program
         }
         ApiServer api = new ApiServer(args[2], int.Parse(args[0]));
         api.Start();
-        RoomServer room = new RoomServer(int.Parse(args[1]));
+        RoomServer room = new RoomServer(int.Parse(args[1]), args[2]);
         room.Start();
         Console.WriteLine("[server] api " + api.BaseURL + ", room 127.0.0.1:" + room.Port);
         string line;

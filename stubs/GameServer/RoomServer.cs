@@ -1,6 +1,7 @@
 // Stand-in for the game's multiplayer room server: a TCP server on 127.0.0.1 that speaks the
 // client's text lines (CoreAsync; each line ends with "\r\n") and keeps the lobby, the rooms and
-// their matches for the connected clients in memory.
+// their matches for the connected clients in memory. The rewards of a match's places come from
+// <data folder>/room/rewards.json: [ { "Multi_point": m, "Event_point": e }, ... ], first place first.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 
 public class RoomServer
@@ -31,7 +33,7 @@ public class RoomServer
         public Room m_cRoom;
         public int m_iSlot;
         public bool m_bReady, m_bLoaded, m_bEnded;
-        public int m_iHp = HpMax, m_iScore, m_iMisses;
+        public int m_iHp = HpMax, m_iScore;
         public int[] m_arrResult = new int[5];
     }
 
@@ -49,9 +51,22 @@ public class RoomServer
     readonly List<Client> m_listClient = new List<Client>();
     readonly SortedDictionary<int, Room> m_dicRoom = new SortedDictionary<int, Room>();
 
-    public RoomServer(int port)
+    readonly string m_strData;
+
+    public RoomServer(int port, string dataFolder)
     {
         m_cListener = new TcpListener(IPAddress.Loopback, port);
+        m_strData = dataFolder;
+    }
+
+    /// <summary>The multi and event points of each place, from the data folder; none without the file.</summary>
+    List<(int, int)> Rewards()
+    {
+        string file = Path.Combine(m_strData, "room", "rewards.json");
+        if (!File.Exists(file))
+            return new List<(int, int)>();
+        using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            return doc.RootElement.EnumerateArray().Select(e => (e.GetProperty("Multi_point").GetInt32(), e.GetProperty("Event_point").GetInt32())).ToList();
     }
 
     public int Port { get { return ((IPEndPoint)m_cListener.LocalEndpoint).Port; } }
@@ -289,7 +304,7 @@ public class RoomServer
             {
                 m.m_bReady = m.m_bLoaded = m.m_bEnded = false;
                 m.m_iHp = HpMax;
-                m.m_iScore = m.m_iMisses = 0;
+                m.m_iScore = 0;
                 m.m_arrResult = new int[5];
             }
             SendRoom(r, "roomstartgame");
@@ -320,7 +335,6 @@ public class RoomServer
         {
             if (!r.m_bStarted || c.m_iHp <= 0)
                 return;
-            c.m_iMisses++;
             c.m_iHp = Math.Max(0, c.m_iHp - MissDamage);
             SendRoom(r, "hprefresh," + c.m_iSlot + "," + c.m_iHp);
             if (c.m_iHp == 0)
@@ -485,29 +499,24 @@ public class RoomServer
         }) { IsBackground = true }.Start();
     }
 
-    /// <summary>Final scores, each player's results (perfect, great, good, miss, max combo) and the
-    /// rewards by rank: multi points 10 per player ranked at or below, event points 1 per player
-    /// beaten; a player whose HP ran out gets none.</summary>
+    /// <summary>Final scores, the results each player sent (perfect, great, good, miss, max combo)
+    /// and the rewards of each place from the data folder; a player who sent no result gets none.</summary>
     void EndGame(Room r)
     {
         if (!r.m_bEnding)
             return;
         List<Client> ranked = r.Members.OrderByDescending(m => m.m_iScore).ToList();
+        List<(int, int)> rewards = Rewards();
         StringBuilder end = new StringBuilder("ingameallend");
         for (int rank = 0; rank < ranked.Count; rank++)
         {
-            Client m = ranked[rank];
-            bool alive = m.m_iHp > 0;
-            end.Append(',').Append(m.m_strId).Append(',').Append(alive ? (ranked.Count - rank) * 10 : 0)
-                .Append(',').Append(alive ? ranked.Count - rank - 1 : 0);
+            (int mp, int ep) = ranked[rank].m_bEnded && rank < rewards.Count ? rewards[rank] : (0, 0);
+            end.Append(',').Append(ranked[rank].m_strId).Append(',').Append(mp).Append(',').Append(ep);
         }
         foreach (Client m in ranked)
             SendRoom(r, "scorerefresh," + m.m_iSlot + "," + m.m_iScore);
-        foreach (Client m in ranked)
-        {
-            int[] v = m.m_bEnded ? m.m_arrResult : new int[] { 0, 0, 0, m.m_iMisses, 0 };
-            SendRoom(r, "resultinfo," + m.m_iSlot + "," + string.Join(",", v));
-        }
+        foreach (Client m in ranked.Where(m => m.m_bEnded))
+            SendRoom(r, "resultinfo," + m.m_iSlot + "," + string.Join(",", m.m_arrResult));
         SendRoom(r, end.ToString());
         r.m_bPlaying = r.m_bStarted = r.m_bEnding = false;
         foreach (Client m in ranked)
