@@ -40,11 +40,11 @@ public class CoreTests
     [Fact]
     public void SortsPutSongsWithFilesFirstThenOrderByTheKey()
     {
-        List<TsMusicItemData> list = new List<TsMusicItemData> { Song("b", false, 1), Song("c", true, 2), Song("a", true, 3) };
+        List<TsMusicItemData> list = new List<TsMusicItemData> { Song("b", false, 1), Song("c", true, 3), Song("a", true, 2) };
         list.Sort(TsSortMusicList.SortByTitle_CheckHasMusicFile_AscendingOrder);
         Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
         list.Sort(TsSortMusicList.SortByBuyTimeIndex_CheckHasMusicFile_DescendingOrder);
-        Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
+        Assert.Equal(new[] { "c", "a", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
         list.Sort(TsSortMusicList.SortByTitle_DescendingOrder);
         Assert.Equal(new[] { "c", "b", "a" }, list.ConvertAll(s => s.m_strTitle).ToArray());
     }

@@ -185,14 +185,14 @@ public class MySongsTests
     [Fact]
     public void TheSortButtonReordersTheListAndKeepsTheChoice()
     {
-        using (GameRun run = Catalogue())
+        using (GameRun run = Catalogue().Owned(string.Join(",", Songs.Score(101, 1), Songs.Score(103, 0))))
         {
             TsUIOutGameMainManager_MySongs songs = run.ToMenu().OpenMySongs();
             TsUIMusicSortController sort = songs.GetComponentInChildren<TsUIMusicSortController>();
 
             sort.OnUIEventChangeSort();
             Assert.Equal("DOWNLOAD", sort.m_labelSortType.text);
-            Assert.Equal(new[] { "Alpha", "Charlie", "store" }, songs.m_listViewMusicList_MySongs.Titles());
+            Assert.Equal(new[] { "Charlie", "Alpha", "store" }, songs.m_listViewMusicList_MySongs.Titles());
             sort.OnUIEventChangeSort();
             Assert.Equal("TITLE", sort.m_labelSortType.text);
             Assert.Equal(new[] { "Alpha", "Charlie", "store" }, songs.m_listViewMusicList_MySongs.Titles());

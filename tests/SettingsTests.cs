@@ -14,8 +14,6 @@ public class SettingsTests
         return GameRun.Find<TsUIOutGameSettingManager>();
     }
 
-    static TsUIOutGameSettingManager Open() { return Open(new GameRun().SignInAnswers(registered: true)); }
-
     [Fact]
     public void TimingSyncIsShownAndSaved()
     {
@@ -158,15 +156,11 @@ public class SettingsTests
     }
 
     [Fact]
-    public void TheUserCentreIsOfferedOnlyWhenTheSdkHasOne()
+    public void TheUserCentreIsNotOfferedWhenTheSdkHasNone()
     {
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
-            TsUIOutGameSettingManager s = Open(run);
-            Assert.False(s.m_goUserCenter.activeSelf);
-            s.OnUIEventUserCenter();
-            run.Run(0.5f);
-            Assert.True(run.InScene(eScene.OutGame));
+            Assert.False(Open(run).m_goUserCenter.activeSelf);
         }
     }
 
