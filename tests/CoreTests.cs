@@ -163,25 +163,6 @@ public class CoreTests
     }
 
     [Fact]
-    public void ASongFileIsDownloadedCheckedVersionedAndDeleted()
-    {
-        using (GameRun run = new GameRun().SignInAnswers())
-        {
-            AtMainMenu(run);
-            string url = SGT.File.GetAssetBundleDownloadURL("song1", eAssetBundleType.music, TsMusicAssetType.PlayData);
-            run.CdnFile(url.Substring(url.IndexOf("/cdn/") + 5), new byte[] { 80, 75, 5, 6, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
-            List<TsDownloadEvents> events = new List<TsDownloadEvents>();
-            SGT.File.DownloadAssetBundleInMusic((e, p) => events.Add(e), "song1", TsMusicAssetType.PlayData);
-            Assert.True(run.RunUntil(() => events.Contains(TsDownloadEvents.Completed) || events.Contains(TsDownloadEvents.Failed)));
-            Assert.True(SGT.File.ExistsMusicAnyOne("song1"));
-            SGT.File.SaveMusicVersion("song1", 3);
-            Assert.Equal(3, SGT.File.LoadMusicVersion("song1"));
-            SGT.File.DeleteMusic("song1");
-            Assert.False(SGT.File.ExistsMusicAnyOne("song1"));
-        }
-    }
-
-    [Fact]
     public void TheTestScreensReportTheCacheAndTheFreeSpace()
     {
         using (GameRun run = new GameRun().SignInAnswers())

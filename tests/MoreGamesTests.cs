@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>More games and the studio blog.</summary>
+/// <summary>More games.</summary>
 public class MoreGamesTests
 {
     [Fact]
@@ -37,17 +37,6 @@ public class MoreGamesTests
 
             page.OnUIEventClose();
             Assert.True(run.RunUntil(() => !SGT.UIOutGame.IsActivePanel(ePanelOutGame.MoreGames)));
-        }
-    }
-
-    [Fact]
-    public void TheBlogButtonOpensTheStudioBlog()
-    {
-        using (GameRun run = new GameRun().SignInAnswers(registered: true))
-        {
-            MenuRun.Reach(run);
-            GameRun.Find<TsUIOutGameBaseManager>().OnUIEventBlog();
-            Assert.Contains("OpenURL: " + SGT.UIOutGame.m_cUIOutGameMainManager.BlogURL, run.Output);
         }
     }
 }

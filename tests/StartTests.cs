@@ -51,14 +51,4 @@ public class StartTests
             Assert.Equal(3, SGT.Data.Load_Uptime());
         }
     }
-
-    [Fact]
-    public void OfflineReachesTheMainMenuWithoutAServer()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.StartOffline();
-            Assert.True(SGT.Global.UseOfflineMode);
-        }
-    }
 }

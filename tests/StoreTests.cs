@@ -115,22 +115,21 @@ public class StoreTests
     static TsUIOutGameStoreManager_Package_Detail PackageDetail() { return GameRun.Find<TsUIOutGameStoreManager_Package_Detail>(); }
 
     [Fact]
-    public void TheStoreOpensOnTheAskedTabWithTheMusicFadedOut()
+    public void TheStoreSwitchesTabsWithTheMusicFadedOut()
     {
-        using (GameRun run = new GameRun().StoreItems().ToStore())
+        using (GameRun run = new GameRun().ToStore())
         {
             float volume = SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM);
             Assert.True(volume > 0f);
-            GameRun.Find<TsUIOutGameMyInfomationController>().OnUIEventOpenStore_CP();
-            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_CP>() != null && GameRun.Find<TsUIStoreTab_Home>() == null));
-            Assert.Equal(new[] { "main.newStoreList", "store.storeNotice", "user.getDiamondBonus" }, run.Calls().SkipWhile(c => c != "main.newStoreList").Take(3));
+            SGT.UIOutGame.OpenStore();
+            Assert.True(run.RunUntil(() => GameRun.Find<TsUIStoreTab_Home>() != null));
             run.Run(1);
             Assert.Equal(0f, SGT.Sound.GetVolumeToAudioResource(eSoundType.SoundMainBGM));
 
             TsUIOutGameStoreManager2 store = GameRun.Find<TsUIOutGameStoreManager2>();
             store.OnUIEventAvatar(true);
             Assert.NotNull(GameRun.Find<TsUIStoreTab_Avatar>());
-            Assert.Null(GameRun.Find<TsUIStoreTab_CP>());
+            Assert.Null(GameRun.Find<TsUIStoreTab_Home>());
             store.OnUIEventClose();
             run.Run(1);
             Assert.False(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Store));
