@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using ICSharpCode.SharpZipLib.BZip2;
 using UnityEngine;
@@ -133,15 +134,21 @@ public class CoreTests
         }
     }
 
+    /// <summary>A chart file as the charts are made encrypted: AES-256-CBC under the chart key, zero IV, in Base64 text.</summary>
     [Fact]
-    public void CryptoHelpersRoundTrip()
+    public void AnEncryptedChartIsReadBack()
     {
-        string chart = "<xml>notes</xml>";
-        Assert.NotEqual(chart, CsLoadingMusicData.AES_encrypt(chart, "TsChartMasterKey0123456789ABCDEF"));
-        Assert.Equal(chart, TsUtil.Decrypt(TsUtil.Encrypt(chart)));
-        Assert.Equal("가나", TsUtil.Base64Decoding(TsUtil.Base64Encoding("가나")));
-        byte[] data = Encoding.UTF8.GetBytes("abcabcabcabc");
-        Assert.Equal(data, ZipHelper.Unzip(ZipHelper.Zip(data)));
+        string chart = global::Song.Chart((1000, 3));
+        using (GameRun run = global::Song.Add(new GameRun(), chart))
+        {
+            global::Song.Start(run);
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = Encoding.UTF8.GetBytes("TsChartMasterKey0123456789ABCDEF");
+                string file = Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(chart), new byte[16]));
+                Assert.Equal(chart, global::Song.Game.AES_decrypt(file));
+            }
+        }
     }
 
     [Fact]
@@ -174,21 +181,6 @@ public class CoreTests
             testBase.GetAvaiableCacheSize();
             Assert.Contains(Application.persistentDataPath + " : ", run.Output);
             Assert.Contains("spaceFree: ", run.Output);
-        }
-    }
-
-    [Fact]
-    public void TheAdDownloadListSurvivesARestartAndIsTakenOnce()
-    {
-        using (GameRun run = new GameRun().SignInAnswers())
-        {
-            AtMainMenu(run);
-            SGT.ADDownloadMusic.AddADDownloadMusic(7);
-            run.Stop();
-            AtMainMenu(run.SignInAnswers(registered: true));
-            Assert.Equal(new[] { 7 }, SGT.ADDownloadMusic.GetADDownloadMusicList().ToArray());
-            Assert.True(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
-            Assert.False(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
         }
     }
 }

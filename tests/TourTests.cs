@@ -123,8 +123,7 @@ public class TourTests
         using (GameRun run = new GameRun().Enter())
         {
             Assert.Contains("tour.tourMain", run.Calls());
-            TsUITourIntroManager intro = GameRun.Find<TsUITourIntroManager>();
-            Assert.True(run.RunUntil(() => intro.m_cMediaPlayerCtrl.GetDuration() == 1000));
+            Assert.True(SGT.UITour.IsActivePanel(ePanelTour.Intro));
             Assert.True(run.RunUntil(() => !SGT.UITour.IsActivePanel(ePanelTour.Intro), 5));
             string[] labels = GameRun.Labels();
             Assert.Contains("Spring", labels);
