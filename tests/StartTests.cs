@@ -12,6 +12,29 @@ public class StartTests
     }
 
     [Fact]
+    public void TheSplashAndTheTitleLeadOnAndATapOnEitherGoesOnAtOnce()
+    {
+        using (GameRun run = new GameRun().SignInAnswers())
+        {
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.Title)));
+            Assert.Contains("[MoveScene] Splash -> SelectMode", run.Output);
+            run.Run(0.5f);
+            TsUITitleManagerSGT title = GameRun.Find<TsUITitleManagerSGT>();
+            Assert.Matches("^[0-9]{1,2}%$", title.m_labelProgress.text);
+            title.OnUIEventGoToNextScene();
+            Assert.Equal("100%", title.m_labelProgress.text);
+            Assert.Contains("[MoveScene] Title -> SelectCountry", run.Output);
+
+            run.Stop();
+            run.Start();
+            Assert.True(run.RunUntil(() => run.InScene(eScene.Splash)));
+            GameRun.Find<TsUISplashManagerSGT>().OnUIEventGoToNextScene();
+            Assert.Contains("[MoveScene] Splash -> Title", run.Output);
+        }
+    }
+
+    [Fact]
     public void FirstRunChoosesTheCountryAndTheSecondRunSkipsIt()
     {
         using (GameRun run = new GameRun().SignInAnswers())
