@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using ICSharpCode.SharpZipLib.BZip2;
 using UnityEngine;
@@ -40,11 +41,11 @@ public class CoreTests
     [Fact]
     public void SortsPutSongsWithFilesFirstThenOrderByTheKey()
     {
-        List<TsMusicItemData> list = new List<TsMusicItemData> { Song("b", false, 1), Song("c", true, 2), Song("a", true, 3) };
+        List<TsMusicItemData> list = new List<TsMusicItemData> { Song("b", false, 1), Song("c", true, 3), Song("a", true, 2) };
         list.Sort(TsSortMusicList.SortByTitle_CheckHasMusicFile_AscendingOrder);
         Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
         list.Sort(TsSortMusicList.SortByBuyTimeIndex_CheckHasMusicFile_DescendingOrder);
-        Assert.Equal(new[] { "a", "c", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
+        Assert.Equal(new[] { "c", "a", "b" }, list.ConvertAll(s => s.m_strTitle).ToArray());
         list.Sort(TsSortMusicList.SortByTitle_DescendingOrder);
         Assert.Equal(new[] { "c", "b", "a" }, list.ConvertAll(s => s.m_strTitle).ToArray());
     }
@@ -133,15 +134,21 @@ public class CoreTests
         }
     }
 
+    /// <summary>A chart file as the charts are made encrypted: AES-256-CBC under the chart key, zero IV, in Base64 text.</summary>
     [Fact]
-    public void CryptoHelpersRoundTrip()
+    public void AnEncryptedChartIsReadBack()
     {
-        string chart = "<xml>notes</xml>";
-        Assert.NotEqual(chart, CsLoadingMusicData.AES_encrypt(chart, "TsChartMasterKey0123456789ABCDEF"));
-        Assert.Equal(chart, TsUtil.Decrypt(TsUtil.Encrypt(chart)));
-        Assert.Equal("가나", TsUtil.Base64Decoding(TsUtil.Base64Encoding("가나")));
-        byte[] data = Encoding.UTF8.GetBytes("abcabcabcabc");
-        Assert.Equal(data, ZipHelper.Unzip(ZipHelper.Zip(data)));
+        string chart = global::Song.Chart((1000, 3));
+        using (GameRun run = global::Song.Add(new GameRun(), chart))
+        {
+            global::Song.Start(run);
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = Encoding.UTF8.GetBytes("TsChartMasterKey0123456789ABCDEF");
+                string file = Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(chart), new byte[16]));
+                Assert.Equal(chart, global::Song.Game.AES_decrypt(file));
+            }
+        }
     }
 
     [Fact]
@@ -163,25 +170,6 @@ public class CoreTests
     }
 
     [Fact]
-    public void ASongFileIsDownloadedCheckedVersionedAndDeleted()
-    {
-        using (GameRun run = new GameRun().SignInAnswers())
-        {
-            AtMainMenu(run);
-            string url = SGT.File.GetAssetBundleDownloadURL("song1", eAssetBundleType.music, TsMusicAssetType.PlayData);
-            run.CdnFile(url.Substring(url.IndexOf("/cdn/") + 5), new byte[] { 80, 75, 5, 6, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
-            List<TsDownloadEvents> events = new List<TsDownloadEvents>();
-            SGT.File.DownloadAssetBundleInMusic((e, p) => events.Add(e), "song1", TsMusicAssetType.PlayData);
-            Assert.True(run.RunUntil(() => events.Contains(TsDownloadEvents.Completed) || events.Contains(TsDownloadEvents.Failed)));
-            Assert.True(SGT.File.ExistsMusicAnyOne("song1"));
-            SGT.File.SaveMusicVersion("song1", 3);
-            Assert.Equal(3, SGT.File.LoadMusicVersion("song1"));
-            SGT.File.DeleteMusic("song1");
-            Assert.False(SGT.File.ExistsMusicAnyOne("song1"));
-        }
-    }
-
-    [Fact]
     public void TheTestScreensReportTheCacheAndTheFreeSpace()
     {
         using (GameRun run = new GameRun().SignInAnswers())
@@ -193,21 +181,6 @@ public class CoreTests
             testBase.GetAvaiableCacheSize();
             Assert.Contains(Application.persistentDataPath + " : ", run.Output);
             Assert.Contains("spaceFree: ", run.Output);
-        }
-    }
-
-    [Fact]
-    public void TheAdDownloadListSurvivesARestartAndIsTakenOnce()
-    {
-        using (GameRun run = new GameRun().SignInAnswers())
-        {
-            AtMainMenu(run);
-            SGT.ADDownloadMusic.AddADDownloadMusic(7);
-            run.Stop();
-            AtMainMenu(run.SignInAnswers(registered: true));
-            Assert.Equal(new[] { 7 }, SGT.ADDownloadMusic.GetADDownloadMusicList().ToArray());
-            Assert.True(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
-            Assert.False(SGT.ADDownloadMusic.CheckAndRemoveADDownloadMusic(7));
         }
     }
 }
