@@ -92,13 +92,13 @@ public static class Song
 	public static void Bga(GameRun run) { File(run, "persistent/AssetBundles/bga/_bga_common_equalizer.mp4", new string('x', 1250)); }
 
 	/// <summary>
-	/// Signs in (unless the game runs already), opens the song's popup from its My Songs row and plays
+	/// Signs in (unless the game is at the menu already), opens the song's popup from its My Songs row and plays
 	/// BASIC (with a credit: the server's answer is given), the popup's toggles as asked. Runs until the
 	/// song is loaded.
 	/// </summary>
 	public static void Start(GameRun run, bool mirror = false, bool challenge = false, bool credit = false)
 	{
-		TsUIOutGamePopupManager_SelectMusic popup = (run.Api == null ? run.ToMenu() : run).OpenSong("Test Song");
+		TsUIOutGamePopupManager_SelectMusic popup = (run.InScene(eScene.OutGame) ? run : run.ToMenu()).OpenSong("Test Song");
 		popup.OnUIEvent_Select_Basic(true);
 		popup.OnUIEventToggleMirror(mirror);
 		popup.OnUIEventToggleChallenge(challenge);
