@@ -231,27 +231,29 @@ public class SignInTests
     [Fact]
     public void AnotherAccountsSignInWipesTheLocalDataAndAsksToQuit()
     {
-        using (GameRun run = new GameRun().SignInAnswers(registered: true))
+        using (GameRun run = Song.Add(new GameRun(), Song.Run(3)))
         {
-            run.Start();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
+            run.Answer("user.setBookmark", "{ \"Error\": { \"Code\": 5, \"Errmsg\": \"busy\" } }");
+            run.ToMenu().OpenMySongs().m_listViewMusicList_MySongs.Row("Test Song").OnUIEventClickFavorite(true);
+            Assert.True(run.RunUntil(() => run.Calls().Contains("user.setBookmark")));
+            run.Run(1);
+            Assert.True(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite));
             string strFirst = SGT.Data.Load_SNSID();
-            SGT.Data.UpdateMusicReviewPoint(3, 2, 4);
 
             run.Stop();
             try
             {
-                SystemInfo.deviceUniqueIdentifier = "another-phone";
+                System.Environment.SetEnvironmentVariable("GAME_DEVICE_ID", "another-phone");
                 run.SignInAnswers(registered: true).Start();
                 Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Common_DifferentAccount_RestartGame")));
                 Assert.NotEqual(strFirst, SGT.Data.Load_SNSID());
-                Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateMusicReviewPoint));
+                Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite));
                 Assert.False(EncryptedPlayerPrefs.HasKey("Key_Version"));
                 GameRun.Find<TsUIMessageBoxManager>().OnUIEventOK();
                 run.Run(1);
                 Assert.True(EngineLoop.Quit);
             }
-            finally { SystemInfo.deviceUniqueIdentifier = null; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_DEVICE_ID", null); }
         }
     }
 }
