@@ -151,21 +151,8 @@ public sealed class GameRun : IDisposable
         return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
     }
 
-    /// <summary>Taps the object that shows this label text: the nearest holder of the method receives it.</summary>
-    public static void TapLabel(string text, string method)
-    {
-        UILabel label = UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>()
-            .First(l => l.gameObject.activeInHierarchy && l.text.Contains(text));
-        for (Transform t = label.transform; t != null; t = t.parent)
-        {
-            if (t.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null))
-            {
-                t.gameObject.SendMessage(method);
-                return;
-            }
-        }
-        throw new InvalidOperationException("no " + method + " above " + text);
-    }
+    /// <summary>Taps the object that shows this label text, as the example's typed line does: the nearest holder of the method receives it.</summary>
+    public static void TapLabel(string text, string method) { Player.Tap(text, method, null, true); }
 
     /// <summary>The texts of the active labels.</summary>
     public static string[] Labels()
