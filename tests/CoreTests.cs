@@ -119,6 +119,7 @@ public class CoreTests
         using (GameRun run = new GameRun())
         {
             run.Start(online: false);
+            Player.Network(true);
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
             string url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;

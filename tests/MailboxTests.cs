@@ -88,6 +88,23 @@ public class MailboxTests
     }
 
     [Fact]
+    public void WithoutNetworkTheBoxAsksForItAndOpensOnceItIsBack()
+    {
+        using (GameRun run = new GameRun().SignInAnswers(registered: true).Answer("post.getPost", Posts))
+        {
+            MenuRun.Reach(run);
+            Player.Network(false);
+            Player.Tap("Post", "OnClick", null, true);
+            Assert.True(run.RunUntil(() => MenuRun.Shows("Network_Check_Network_Common")));
+            Assert.DoesNotContain("post.getPost", run.Calls());
+
+            Player.Network(true);
+            Player.Tap("TsUIMessageBoxManager", "OnUIEventOK", null, true);
+            Assert.True(run.RunUntil(() => SGT.UIOutGame.IsActivePanel(ePanelOutGame.PostBox) && MenuRun.Shows("Gift")));
+        }
+    }
+
+    [Fact]
     public void ReadingAnUnreadPostMarksItReadThenShowsItsMemo()
     {
         using (GameRun run = Box())

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: http(s) GET and form POST over HttpClient, and
 // file:// reads, done in the background so isDone turns true while frames run, never in the frame
-// the request was made. Other schemes (jar:file:// included) end with an error.
+// the request was made. While the device has no network, http(s) requests end with the error a phone
+// without network gives. Other schemes (jar:file:// included) end with an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +40,8 @@ namespace UnityEngine
 		{
 			this.url = url;
 			Interlocked.Increment(ref s_iPending);
-			Task.Run(() => Fetch(form));
+			bool offline = Application.internetReachability == NetworkReachability.NotReachable;
+			Task.Run(() => Fetch(form, offline));
 		}
 
 		/// <summary>Waits until some request ends, at most the given seconds of real time.</summary>
@@ -48,7 +50,7 @@ namespace UnityEngine
 			if (Volatile.Read(ref s_iPending) > 0 && seconds > 0f) s_evDone.WaitOne(TimeSpan.FromSeconds(Math.Min(seconds, 1f)));
 		}
 
-		async Task Fetch(WWWForm form)
+		async Task Fetch(WWWForm form, bool offline)
 		{
 			try
 			{
@@ -61,6 +63,7 @@ namespace UnityEngine
 				}
 				else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 				{
+					if (offline) throw new HttpRequestException("no network");
 					HttpRequestMessage req = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
 					if (form != null) req.Content = new FormUrlEncodedContent(form.m_lstFields);
 					using (HttpResponseMessage res = await s_client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, m_cts.Token))
