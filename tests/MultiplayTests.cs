@@ -152,9 +152,6 @@ static class Multi
     {
         Room().OnMessageClickSelectMusic();
         run.Wait(0.5f);
-        // The tab is tapped twice: the list's rows take their song on the second fill.
-        GameRun.Find<TsUIMultiPlayMySongs>().OnUIEventValueChange_MySongs(true);
-        GameRun.Find<TsUIMultiPlayMySongs>().OnUIEventValueChange_MySongs(true);
         GameRun.TapLabel(title, "OnUIEventSelectMusic");
     }
 
@@ -447,9 +444,9 @@ public class MultiplayTests
             Assert.True(run.Until(() => run.Sent("difficulty2")));
             room.OnUIEvent_AddNoteSpeed();
             Assert.True(Multi.Shows("[b]X1.1[/b]"));
-            room.OnUIEventToggleMirror(true);
+            Player.Set(Multi.Field<UIToggle>(room, "m_toggleMirror").gameObject, "true");
             Assert.True(SGT.Data.Load_UseMirror());
-            room.OnUIEventToggleUserCredit(false);
+            Player.Set(Multi.Field<UIToggle>(room, "m_toggleCredit").gameObject, "false");
             Assert.False(SGT.Global.UseCredit);
             Assert.True(Multi.Field<UnityEngine.GameObject>(room, "m_goReadyBtn_NoCredit").activeSelf);
             Assert.False(Multi.Field<UnityEngine.GameObject>(room, "m_goReadyBtn").activeSelf);

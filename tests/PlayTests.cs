@@ -100,9 +100,9 @@ public static class Song
 	{
 		TsUIOutGamePopupManager_SelectMusic popup = (run.InScene(eScene.OutGame) ? run : run.ToMenu()).OpenSong("Test Song");
 		popup.OnUIEvent_Select_Basic(true);
-		popup.OnUIEventToggleMirror(mirror);
-		popup.OnUIEventToggleChallenge(challenge);
-		popup.OnUIEventToggleCredit(credit);
+		Player.Set(popup.m_toggleMirror.gameObject, mirror.ToString());
+		Player.Set(popup.m_toggleChallenge.gameObject, challenge.ToString());
+		Player.Set(popup.m_toggleCredit.gameObject, credit.ToString());
 		run.Run(1);
 		if (credit) { run.Answer("user.useCredit", @"{ ""Data"": { ""U_credit"": 4 } }"); popup.OnUIEventPlay_UseCredit(); }
 		else popup.OnUIEventPlay();
@@ -147,7 +147,7 @@ public class PlayTests
 			run.ToMenu();
 			SGT.UIOutGame.OnUIEventSettings();
 			run.Run(0.5f);
-			GameRun.Find<TsUIOutGameSettingManager>().OnUIEventValueChangeDefaultSync(0.5f);
+			Player.Set(GameRun.Find<TsUIOutGameSettingManager>().m_sliderDefaultSync.gameObject, "0.5");
 			GameRun.Find<TsUIOutGameSettingManager>().OnUIEventClose();
 			run.Run(0.5f);
 			Song.Start(run);

@@ -66,7 +66,6 @@ public class ResultTests
 			Song.Clear(run);
 			run.Run(1);
 			Player.Set(Result.m_sliderUserDifficulty.gameObject, "0.55");
-			Result.OnUIEventValueChangeUserDifficulty(0.55f);
 			Assert.Contains("[b]3.5[/b]", GameRun.Labels());
 			Result.Click_List();
 			Assert.True(run.RunUntil(() => GameRun.Find<TsUIMessageBoxManager>() != null));

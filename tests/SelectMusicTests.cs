@@ -73,9 +73,9 @@ public class SelectMusicTests
         {
             TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Foxtrot");
             Assert.True(Songs.Shown(popup.m_goButton_Credit_Play));
-            popup.OnUIEventToggleMirror(true);
-            popup.OnUIEventToggleChallenge(false);
-            popup.OnUIEventToggleCredit(false);
+            Player.Set(popup.m_toggleMirror.gameObject, "true");
+            Player.Set(popup.m_toggleChallenge.gameObject, "false");
+            Player.Set(popup.m_toggleCredit.gameObject, "false");
             Assert.True(SGT.Data.Load_UseMirror());
             Assert.False(SGT.Data.Load_UseChallenge());
             Assert.False(SGT.Data.Load_UseCredit());
@@ -90,7 +90,7 @@ public class SelectMusicTests
         using (GameRun run = Account())
         {
             TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Foxtrot");
-            popup.OnUIEventToggleCredit(false);
+            Player.Set(popup.m_toggleCredit.gameObject, "false");
             popup.OnUIEvent_Select_Pro(true);
             popup.OnUIEventPlay();
             Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
@@ -128,7 +128,7 @@ public class SelectMusicTests
         {
             run.Answer("user.subtractUserGP", @"[ { ""Error"": { ""Code"": 3, ""Errmsg"": ""no"" } }, { ""Data"": { ""Gp"": 50 } } ]");
             TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Foxtrot");
-            popup.OnUIEventToggleCredit(false);
+            Player.Set(popup.m_toggleCredit.gameObject, "false");
             Assert.True(Songs.Shown(popup.m_goButton_Play_AD));
             Assert.Equal("[b]-100[/b]", popup.m_labelSubGP.text);
 

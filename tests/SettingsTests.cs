@@ -20,15 +20,20 @@ public class SettingsTests
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
             TsUIOutGameSettingManager s = Open(run);
-            s.OnUIEventValueChangeDefaultSync(0.7f);
-            s.OnUIEventToggleBluetooth(true);
-            s.OnUIEventValueChangeBluetoothtSync(0.3f);
+            Player.Set(s.m_sliderDefaultSync.gameObject, "0.7");
+            Player.Set(s.m_toggleBluetooth.gameObject, "true");
+            Player.Set(s.m_sliderBluetoothSync_Enable.gameObject, "0.3");
             Assert.Equal(SGT.Global.ComputeSyncDefaultUIValue(0.7f).ToString(), s.m_labelDefaultSync.text);
             Assert.Equal(SGT.Global.ComputeSyncBluetoothUIValue(0.3f).ToString(), s.m_labelBluetoothSync_Disable.text);
             Assert.Equal(0.3f, s.m_sliderBluetoothSync_Disable.value);
             Assert.Equal(0.7f, SGT.Data.Load_SyncDefault());
             Assert.True(SGT.Data.Load_UseBluetooth());
             Assert.Equal(0.3f, SGT.Data.Load_SyncBluetooth());
+
+            run.Stop();
+            s = Open(run);
+            Assert.Equal(0.7f, s.m_sliderDefaultSync.value);
+            Assert.Equal(SGT.Global.ComputeSyncDefaultUIValue(0.7f).ToString(), s.m_labelDefaultSync.text);
         }
     }
 
@@ -38,9 +43,9 @@ public class SettingsTests
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
             TsUIOutGameSettingManager s = Open(run);
-            s.OnUIEventValueChangeBGM(0.2f);
-            s.OnUIEventValueChangeFx(0.4f);
-            s.OnUIEventValueChangeGameMusic(0.6f);
+            Player.Set(s.m_sliderSoundBGM.gameObject, "0.2");
+            Player.Set(s.m_sliderSoundFx.gameObject, "0.4");
+            Player.Set(s.m_sliderSoundGameMusic.gameObject, "0.6");
             Assert.Equal(0.2f, SGT.Sound.GetVolume(eSoundType.SoundMainBGM));
             Assert.Equal(0.4f, SGT.Sound.GetVolume(eSoundType.SoundEffect));
             Assert.Equal(0.2f, SGT.Data.Load_SoundBGM());
@@ -78,13 +83,13 @@ public class SettingsTests
         {
             TsUIOutGameSettingManager s = Open(run);
             Assert.True(run.RunUntil(() => Songs.Playing("OutGame_BG")));
-            s.OnUIEventToggleJudgementGuide(false);
-            s.OnUIEventToggleHigherJudgementLine(true);
-            s.OnUIEventToggleCymbalsGuide(false);
-            s.OnUIEventToggleBGA(false);
-            s.OnUIEventToggleSimplizedInGameUI(true);
-            s.OnUIEventToggleOutGameBGA(false);
-            s.OnUIEventToggleAutoRotationLock(true);
+            Player.Set(s.m_toggleJudgementGuide.gameObject, "false");
+            Player.Set(s.m_toggleHigherJudgementLine.gameObject, "true");
+            Player.Set(s.m_toggleCymbalsGuide.gameObject, "false");
+            Player.Set(s.m_toggleBGA.gameObject, "false");
+            Player.Set(s.m_toggleSimplizedInGameUI.gameObject, "true");
+            Player.Set(s.m_toggleOutGameBGA.gameObject, "false");
+            Player.Set(s.m_toggleAutoRotationLock.gameObject, "true");
             Assert.False(SGT.Data.Load_UseJudgementGuide());
             Assert.True(SGT.Data.Load_HigherJudgementLine());
             Assert.False(SGT.Data.Load_UseCymbalsGuide());
@@ -94,9 +99,9 @@ public class SettingsTests
             Assert.False(Songs.Playing("OutGame_BG"));
             Assert.True(SGT.Data.Load_UseAutoRotationLock());
             Assert.False(Screen.autorotateToLandscapeLeft);
-            s.OnUIEventToggleAutoRotationLock(false);
+            Player.Set(s.m_toggleAutoRotationLock.gameObject, "false");
             Assert.True(Screen.autorotateToLandscapeLeft);
-            s.OnUIEventToggleOutGameBGA(true);
+            Player.Set(s.m_toggleOutGameBGA.gameObject, "true");
             Assert.True(run.RunUntil(() => Songs.Playing("OutGame_BG")));
         }
     }
@@ -170,7 +175,7 @@ public class SettingsTests
         using (GameRun run = new GameRun().SignInAnswers(registered: true))
         {
             TsUIOutGameSettingManager s = Open(run);
-            s.OnUIEventValueChangeDefaultSync(0.7f);
+            Player.Set(s.m_sliderDefaultSync.gameObject, "0.7");
             s.OnUIEventLogout_ZenvaLor();
             Assert.True(MenuRun.Shows("ZenvaLor_13000205"));
             MenuRun.Popups.m_cTsUIOutGamePopupManager_OkCancel.OnUIEventOK();

@@ -18,6 +18,8 @@ public class EventDelegate
 	[SerializeField] string mMethodName;
 	/// <summary>The object a scene passes to the method (the inspector's parameter), if it takes one.</summary>
 	[SerializeField] internal UnityEngine.Object m_cArgument;
+	/// <summary>When set, the parameter is bound to this property of the object (a toggle's or slider's value), read at each call.</summary>
+	[SerializeField] internal string m_strArgumentMember;
 	public bool oneShot;
 	[NonSerialized] Callback mCallback;
 
@@ -41,12 +43,14 @@ public class EventDelegate
 			return true;
 		}
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+		PropertyInfo bound = m_cArgument != null && m_strArgumentMember != null ? m_cArgument.GetType().GetProperty(m_strArgumentMember) : null;
 		for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
 		{
 			MethodInfo mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null,
-				m_cArgument == null ? Type.EmptyTypes : new[] { m_cArgument.GetType() }, null);
+				m_cArgument == null ? Type.EmptyTypes : new[] { bound != null ? bound.PropertyType : m_cArgument.GetType() }, null);
 			if (mi == null) continue;
-			if (m_cArgument != null) mCallback = () => mi.Invoke(mTarget, new object[] { m_cArgument });
+			if (bound != null) mCallback = () => mi.Invoke(mTarget, new[] { bound.GetValue(m_cArgument) });
+			else if (m_cArgument != null) mCallback = () => mi.Invoke(mTarget, new object[] { m_cArgument });
 			else if (mi.ReturnType == typeof(void)) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mi);
 			else mCallback = () => mi.Invoke(mTarget, null);
 			mCallback();

@@ -99,21 +99,36 @@ public class UIToggle : MonoBehaviour
 	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[NonSerialized] bool mIsActive;
-	[NonSerialized] bool mInit;
+	[NonSerialized] bool mStarted;
 
+	/// <summary>Before the toggle starts, a new value only becomes its starting state; it is told when the toggle starts.</summary>
 	public bool value
 	{
-		get { if (!mInit) { mInit = true; mIsActive = startsActive; } return mIsActive; }
-		set { if (group == 0 || value || optionCanBeNone || !this.value) Set(value); }
+		get { return mStarted ? mIsActive : startsActive; }
+		set { if (!mStarted) Set(value); else if (group == 0 || value || optionCanBeNone) Set(value); }
 	}
 
 	void OnEnable() { list.Add(this); }
 	void OnDisable() { list.Remove(this); }
 	void OnClick() { if (enabled) value = !value; }
 
+	void Start()
+	{
+		if (mStarted) return;
+		mIsActive = !startsActive;
+		mStarted = true;
+		Set(startsActive);
+	}
+
 	public void Set(bool state, bool notify = true)
 	{
-		if (value == state) return;
+		if (!mStarted)
+		{
+			mIsActive = startsActive = state;
+			if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
+			return;
+		}
+		if (mIsActive == state) return;
 		if (state && group != 0)
 		{
 			foreach (UIToggle t in list.ToArray()) if (t != this && t != null && t.group == group) t.Set(false, notify);
@@ -129,13 +144,14 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
-/// <summary>A 0..1 value (stepped when numberOfSteps > 1) that runs onChange when it changes.</summary>
+/// <summary>A 0..1 value (stepped when numberOfSteps > 1) that runs onChange when it starts and when it changes after that.</summary>
 public class UIProgressBar : MonoBehaviour
 {
 	public static UIProgressBar current;
 	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] protected float mValue = 1f;
+	[NonSerialized] bool mStarted;
 
 	public float value
 	{
@@ -147,7 +163,7 @@ public class UIProgressBar : MonoBehaviour
 	{
 		float before = value;
 		mValue = Mathf.Clamp(input, 0f, 1f);
-		if (notify && before != value) Notify();
+		if (mStarted && notify && before != value) Notify();
 	}
 
 	protected void Notify()
@@ -158,7 +174,7 @@ public class UIProgressBar : MonoBehaviour
 		finally { current = null; }
 	}
 
-	protected virtual void Start() { Notify(); }
+	protected virtual void Start() { mStarted = true; Notify(); }
 }
 
 public class UISlider : UIProgressBar { }
