@@ -177,8 +177,13 @@ public class MySongsTests
     {
         using (GameRun run = Catalogue())
         {
-            run.ToMenu().OpenMySongs().OnUIEventClick_Favorite();
-            Assert.Equal(new[] { "Charlie", "store" }, GameRun.Find<TsUIOutGameMainManager_MySongs>().m_listViewMusicList_Favorite.Titles());
+            TsUIOutGameMainManager_MySongs songs = run.ToMenu().OpenMySongs();
+            songs.OnUIEventClick_Favorite();
+            Assert.Equal(new[] { "Charlie", "store" }, songs.m_listViewMusicList_Favorite.Titles());
+            Assert.DoesNotContain(GameRun.Labels(), l => l.Contains("Alpha"));
+            Assert.Single(GameRun.Labels(), l => l.Contains("Charlie"));
+            songs.OnUIEventClick_MySongs();
+            Assert.Contains(GameRun.Labels(), l => l.Contains("Alpha"));
         }
     }
 

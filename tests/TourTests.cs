@@ -130,7 +130,7 @@ public class TourTests
             Assert.Contains(labels, l => l.EndsWith("(UTC+9)"));
             Assert.Contains("DAY 2", labels);
             Assert.Contains("Ace", labels);
-            Assert.Contains("99,999", labels);
+            Assert.DoesNotContain("99,999", labels);
             Assert.Contains("bee2", labels);
             Assert.Contains("5TH", labels);
             Assert.Contains("12,345", labels);
