@@ -266,6 +266,7 @@ public class TsPatchManagerSGT : TsMonoSingleton<TsPatchManagerSGT>
 		SetProgress(_fProgressValue + 0.05f);
 		yield return null;
 
+		SGT.Data.LoadTable_PlayerPrefs(TsDataManagerSGT.eKey.Key_ScoreDataTable);
 		yield return null;
 
 		SGT.Data.LoadTable_PlayerPrefs(TsDataManagerSGT.eKey.Key_ChallengeMissionListTable);
@@ -273,7 +274,7 @@ public class TsPatchManagerSGT : TsMonoSingleton<TsPatchManagerSGT>
 		SetProgress(_fProgressValue + 0.055f);
 		yield return null;
 
-
+		SGT.Data.LoadTable_PlayerPrefs(TsDataManagerSGT.eKey.Key_MusicReviewPointDataTable);
 		SetProgress(_fProgressValue + 0.06f);
 		yield return null;
 

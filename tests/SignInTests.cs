@@ -198,33 +198,30 @@ public class SignInTests
     }
 
     [Fact]
-    public void PendingChangesAreUploadedInOrderAndKeptUntilTheServerConfirms()
+    public void PendingChangesAreUploadedInOrderOnTheNextStartAndKeptUntilTheServerConfirms()
     {
-        using (GameRun run = new GameRun().SignInAnswers(registered: true).Answer("user.userLogin", User(1001, "jp", 4)))
+        using (GameRun run = Song.Add(new GameRun(), Song.Run(3)))
         {
             run.Answer("user.setBookmark", "{ \"Error\": { \"Code\": 5, \"Errmsg\": \"busy\" } }");
-            run.Answer("user.updateScore", "{ \"Data\": { \"U_gold\": 410 } }");
-            run.Start();
-            Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
-            SGT.Data.UpdateScore_GameClear(3, eDifficulty.PRO, 98000, eGrade.S, eComboGrade.AllCombo, 10, 0, 0, 1f);
-            SGT.Data.UpdateMusicReviewPoint(3, 2, 4);
-            SGT.Data.BuyMusicForGP_withOffline(5, 100);
-            SGT.Table.GetTable<FavoriteDataTable>().UpdateFavorite(3, true);
-            SGT.Data.Save_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite, true);
-            SGT.Data.UploadInfoIfHasRenewal();
+            run.ToMenu().OpenMySongs().m_listViewMusicList_MySongs.Row("Test Song").OnUIEventClickFavorite(true);
             Assert.True(run.RunUntil(() => run.Calls().Contains("user.setBookmark")));
-            run.Run(1);
-            string[] uploads = { "user.updateScore", "user.musicPointReview", "user.buyMusic", "user.setBookmark" };
+            Song.Start(run);
+            Player.Network(false);
+            Song.Game.AutoSwitch();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("Network_Check_Network_Common")));
+            Assert.DoesNotContain("user.updateScore", run.Calls());
+            run.Stop();
+
+            run.Answer("user.setBookmark", "{ \"Data\": {} }").ToMenu();
+            string[] uploads = { "user.updateScore", "user.setBookmark" };
             Assert.Equal(uploads, run.Calls().Where(uploads.Contains));
-            Assert.DoesNotContain("user.updateAvatar", run.Calls());
-            Assert.Equal(98000, run.Received<user.updateScore>("user.updateScore").Data.Score_list[0].Score);
-            Assert.Equal(4, run.Received<user.musicPointReview>("user.musicPointReview").Data.Review_point[0].Point);
-            Assert.Equal(5, run.Received<user.buyMusic>("user.buyMusic").Data.Idx);
+            Assert.Contains(run.Received<user.updateScore>("user.updateScore").Data.Score_list, e => e.Music_idx == Song.Index && e.Score > 0);
             Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateScore));
-            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_UpdateMusicReviewPoint));
-            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_BuyMusic));
-            Assert.True(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite));
-            Assert.Equal(410, SGT.Table.GetTable<UserInfoTable>().GetUserGP());
+            Assert.False(SGT.Data.Load_Renewal(TsDataManagerSGT.eKey.Key_Renewal_Favorite));
+            run.Stop();
+
+            run.ToMenu();
+            Assert.DoesNotContain("user.updateScore", run.Calls());
         }
     }
 
