@@ -653,11 +653,12 @@ public class MultiplayTests
             run.PlayMatch(bob);
             Assert.True(run.Until(() => Multi.Shows("+20")));
             string[] labels = GameRun.Labels();
-            Assert.Equal(new[] { "1", "ann", "510", "3", "3", "0", "0", "0", "ann", "510", "+1", "+20", "2", "bob", "500", "3", "1", "1", "1", "0", "bob", "500", "+10", "Test Song" }, labels.Take(24));
+            Assert.Equal(new[] { "ann", "510", "+1", "+20", "bob", "500", "+10", "Test Song" }, labels.Take(8));
             Assert.Equal(27, SGT.Table.GetTable<UserInfoTable>().GetUserMP());
             Assert.Equal(510, SGT.Table.GetTable<UserMusicTable>().GetMultiBestScore(7, eDifficulty.BASIC));
             BattleResult.instance.Click_Detail();
             Assert.True(Multi.Field<UnityEngine.GameObject>(BattleResult.instance, "m_DetailViewObj").activeSelf);
+            Assert.Equal(new[] { "1", "ann", "510", "3", "3", "0", "0", "0", "ann", "510", "+1", "+20", "2", "bob", "500", "3", "1", "1", "1", "0", "bob", "500", "+10", "Test Song" }, GameRun.Labels().Take(24));
             BattleResult.instance.Click_Exit();
             Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Multi.Room() != null && Multi.Shows("[b]bob[/b]") && run.Sent("backtoroom")));
         }
