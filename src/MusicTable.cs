@@ -93,6 +93,7 @@ public class MusicTable : TsBaseTable
 			cMusic.bNewStatus				= (GetIntFromSQL((eMusicDataType.i_NewStatus.ToString())) == 0) ? false : true	;
 			cMusic.iUpdateTime				= GetIntFromSQL((eMusicDataType.i_UpdateTime.ToString())) 						;
 			cMusic.iBGAOpacity				= GetIntFromSQL((eMusicDataType.i_BGAOpacity.ToString())) 						;
+			cMusic.strBGAName				= GetBGAName(cMusic.strCDNPath, cMusic.strBGAPath, cMusic.bUseMovie);
 
 			cMusic.iProductID				= GetIntFromSQL((eMusicDataType.i_ProductID.ToString())) 						;
 			cMusic.productType 				= TsUtil.StringToEnum<eProductType>(GetStrFromSQL((eMusicDataType.s_ProductType.ToString())));
@@ -173,6 +174,7 @@ public class MusicTable : TsBaseTable
 			cMusic.bNewStatus 		= pSerializer.DeserializeBool()	;
 			cMusic.iUpdateTime		= pSerializer.DeserializeInt()	;
 			cMusic.iBGAOpacity		= pSerializer.DeserializeInt()	;
+			cMusic.strBGAName		= GetBGAName(cMusic.strCDNPath, cMusic.strBGAPath, cMusic.bUseMovie);
 
 			cMusic.iProductID 		= pSerializer.DeserializeInt()	;
 			cMusic.productType 		= (eProductType)pSerializer.DeserializeInt();
@@ -339,8 +341,6 @@ public class MusicTable : TsBaseTable
 			cMusic.bNewStatus 		= (cMusicRetData.New_status == 0) ? false : true;
 			cMusic.iUpdateTime		= cMusicRetData.Update_time		;
 			cMusic.iBGAOpacity		= cMusicRetData.Bg_opacity		;
-			// strBGAName is set only on this path. Rows from the database or the blob leave it at
-			// its default.
 			cMusic.strBGAName		= GetBGAName(cMusic.strCDNPath, cMusic.strBGAPath, cMusic.bUseMovie);
 
 			if (pOldMusicTable.ContainsKey(cMusic.iMusicIndex))

@@ -210,10 +210,13 @@ public class MultiplayTests
     [Fact]
     public void AccessAsksToDownloadTheMissingSongsFirst()
     {
-        using (GameRun run = new GameRun().WithSong(11, "alpha", 0, missing: true).Access())
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0, missing: true).SongFiles("alpha").CdnFile("AssetBundles/Windows/bga/_bga_common_equalizer.mp4", new byte[64]).Access())
         {
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGamePopupManager_Confirm_DownloadAll>() != null));
             Assert.DoesNotContain("firstset", run.Output);
+            GameRun.Find<TsUIOutGamePopupManager_Confirm_DownloadAll>().OnUIEventOK();
+            Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Multi.Lobby() != null, 30));
+            Assert.True(File.Exists(run.DevicePath("alpha", "alpha.ab")));
         }
     }
 
