@@ -101,9 +101,9 @@ public class MainMenuTests
 
             banners[0].GetComponent<TsUINoticeItemController>().OnUIEventClick();
             Assert.Contains("OpenURL: https://news.example/a", run.Output);
-            banners[1].GetComponent<TsUINoticeItemController>().OnUIEventClick();
+            Player.Tap("m_pfNoticeItem(Clone)#2", "OnUIEventClick", null, true);
             Assert.True(SGT.UIOutGame.IsActivePanel(ePanelOutGame.Settings));
-            banners[2].GetComponent<TsUINoticeItemController>().OnUIEventClick();
+            Player.Tap("m_pfNoticeItem(Clone)#3", "OnUIEventClick", null, true);
             run.Run(0.1f);
             Assert.Contains("OpenURL: https://play.google.com/store/apps/details", run.Output);
             Assert.True(EngineLoop.Quit);

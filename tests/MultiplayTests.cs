@@ -642,6 +642,7 @@ public class MultiplayTests
             Multi.Type(Song.Game, "m_ChattingInput", "damn good");
             Song.Game.SendChatting();
             Assert.True(run.Until(() => Multi.Boxes[1].m_Text_Chat.text == "hi all" && Multi.Boxes[0].m_Text_Chat.text == "**** good"));
+            Assert.Contains(Player.ShownTexts(), l => l.EndsWith(": hi all"));
             Assert.True(run.Sent("chat**** good"));
         }
     }

@@ -278,7 +278,7 @@ public class MySongsTests
     {
         using (GameRun run = Catalogue())
         {
-            run.Answer("main.newStoreList", "{ \"Data\": {} }").Answer("main.storeNotice", "{ \"Data\": [] }");
+            run.Answer("main.newStoreList", "{ \"Data\": {} }");
             run.ToMenu().OpenMySongs().m_listViewMusicList_MySongs.Rows().Last().OnUIEventGoToStore();
             Assert.True(run.RunUntil(() => GameRun.Find<TsUIOutGameStoreManager2>() != null));
             Assert.Contains("main.newStoreList", run.Calls());

@@ -196,7 +196,7 @@ public class SelectMusicTests
             .Owned(Songs.Score(201, 0) + "," + Songs.Score(202, 0)).OnDevice("song201").OnDevice("song202"))
         {
             run.Answer("user.buyMusic", @"[ { ""Data"": { ""U_gold"": 500, ""U_cp"": 10, ""Music"": { ""201"": { ""Music_idx"": 201 } } } }, { ""Error"": { ""Code"": 11, ""Errmsg"": ""more CP needed"" } } ]");
-            run.Answer("main.newStoreList", "{ \"Data\": {} }").Answer("main.storeNotice", "{ \"Data\": [] }");
+            run.Answer("main.newStoreList", "{ \"Data\": {} }");
             TsUIOutGamePopupManager_SelectMusic popup = run.ToMenu().OpenSong("Foxtrot");
             popup.OnUIEventBuyCP();
             Ok<TsUIOutGamePopupManager_OkCancel>();

@@ -12,7 +12,7 @@ public class SignInTests
     /// <summary>A registered device whose sign-in names another account: the connect sequence runs before the account choice.</summary>
     static GameRun ConflictRun(int uptime = 0)
     {
-        ZenvaLorSDK.NEOnlineConflict.AccountId = "other-device";
+        System.Environment.SetEnvironmentVariable("GAME_CONFLICT_ID", "other-device");
         GameRun run = new GameRun().SignInAnswers(uptime, registered: true);
         run.Answer("user.userLogin", "[" + User(1001, "jp", 4) + ", " + User(1001, "jp", 4) + ", " + User(2002, "us", 9) + "]");
         run.Answer("user.getChoiceUser", User(2002, "us", 9));
@@ -42,7 +42,7 @@ public class SignInTests
                 run.Run(1);
                 Assert.Contains("[b]guest2002[/b]", GameRun.Labels());
             }
-            finally { ZenvaLorSDK.NEOnlineConflict.AccountId = string.Empty; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_CONFLICT_ID", null); }
         }
     }
 
@@ -66,7 +66,7 @@ public class SignInTests
                 Assert.True(run.RunUntil(() => select.m_cTsUISelectAccountPopupManager.m_goPopup_SelectAccount_Confirm.activeSelf));
                 Assert.Single(run.Calls(), "user.changeUser");
             }
-            finally { ZenvaLorSDK.NEOnlineConflict.AccountId = string.Empty; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_CONFLICT_ID", null); }
         }
     }
 
@@ -85,7 +85,7 @@ public class SignInTests
                 Assert.DoesNotContain("user.getChoiceUser", run.Calls());
                 Assert.Equal(3, SGT.Data.Load_Uptime());
             }
-            finally { ZenvaLorSDK.NEOnlineConflict.AccountId = string.Empty; }
+            finally { System.Environment.SetEnvironmentVariable("GAME_CONFLICT_ID", null); }
         }
     }
 

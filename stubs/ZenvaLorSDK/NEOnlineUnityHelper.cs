@@ -2,8 +2,8 @@
 // C trampoline libNEOnlineUnityHelper.so forwards every call to. Sign-in answers with a local guest
 // account derived from SystemInfo.deviceUniqueIdentifier; payments are always refused; setData and
 // getData keep values in memory. Answers go, on a later frame, to the listener object and method
-// as a Unity message, the way the native helper's UnitySendMessage does. Stand-in only:
-// NEOnlineConflict.AccountId (empty unless a test sets it) is answered with each sign-in as the
+// as a Unity message, the way the native helper's UnitySendMessage does. Stand-in only: the setting
+// GAME_CONFLICT_ID (an environment variable, empty when unset) is answered with each sign-in as the
 // other account this one conflicts with ("conflictid" of the user info).
 using System;
 using System.Collections;
@@ -16,11 +16,6 @@ using UnityEngine;
 
 namespace ZenvaLorSDK
 {
-	public static class NEOnlineConflict
-	{
-		public static string AccountId = string.Empty;
-	}
-
 	internal static class NEOnlineUnityHelper
 	{
 		internal struct GuestAccount
@@ -120,7 +115,7 @@ namespace ZenvaLorSDK
 				case "login":
 					{
 						GuestAccount guest = Guest;
-						Hashtable user = new Hashtable { { "id", guest.m_strId }, { "channelid", "guest" }, { "channeluserid", guest.m_strId }, { "username", guest.m_strName }, { "token", guest.m_strToken }, { "productcode", "" }, { "conflictid", NEOnlineConflict.AccountId } };
+						Hashtable user = new Hashtable { { "id", guest.m_strId }, { "channelid", "guest" }, { "channeluserid", guest.m_strId }, { "username", guest.m_strName }, { "token", guest.m_strToken }, { "productcode", "" }, { "conflictid", Environment.GetEnvironmentVariable("GAME_CONFLICT_ID") ?? string.Empty } };
 						Send(s_strLoginObject, s_strLoginMethod, new Hashtable { { "result", "1" }, { "customParams", args[0] }, { "userinfo", user } });
 						return null;
 					}
