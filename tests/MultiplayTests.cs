@@ -97,8 +97,8 @@ static class Multi
 
     public static CsIngameUserBox[] Boxes { get { return global::Song.Get<CsIngameUserBox[]>("ingameUserBox"); } }
 
-    /// <summary>Signs in as "ann" owning the listed songs, opens the MultiPlay tab and taps Access.</summary>
-    public static GameRun Access(this GameRun run, string owned = "", string channel = null)
+    /// <summary>Signs in as "ann" owning the listed songs (the favourites among them), opens the MultiPlay tab and taps Access.</summary>
+    public static GameRun Access(this GameRun run, string owned = "", string channel = null, string favourites = "")
     {
         if (!File.Exists(Path.Combine(run.ServerData, "api", "user.userJoin.json")))
             run.SignInAnswers(registered: true);
@@ -106,7 +106,7 @@ static class Multi
         if (run.Api == null)
             run.WithSong(5, "song5", 0);
         run.Answer("user.userLogin", @"{ ""Data"": { ""User"": { ""U_seq"": 1001, ""U_id"": ""guest1001"", ""U_nick"": ""ann"", ""U_country"": ""jp"", ""U_credit"": 5, ""U_level"": 1, ""U_avatar"": 1, ""U_join_type"": 4 },
-            ""Score"": { " + string.Join(",", owned.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(i => "\"" + i + "\": { \"Music_idx\": " + i + ", \"Purchase_type\": 2 }")) + @" }, ""Bookmark"": [] } }").Start();
+            ""Score"": { " + string.Join(",", owned.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(i => "\"" + i + "\": { \"Music_idx\": " + i + ", \"Purchase_type\": 2 }")) + @" }, ""Bookmark"": [" + favourites + "] } }").Start();
         run.Answer("multi.getServerList", "{ \"Data\": { \"Channel_list\": [ " + (channel ?? "{ \"Channel\": 1, \"Flg\": 0, \"Url\": \"127.0.0.1\", \"Port\": " + run.Room.Port + " }") + " ], \"User_data\": { \"U_mp\": 7 } } }");
         Assert.True(run.RunUntil(() => run.InScene(eScene.OutGame)));
         GameRun.Find<TsUIOutGameBaseManager>().OnUIEventToggleMultiPlay(true);
@@ -116,9 +116,9 @@ static class Multi
     }
 
     /// <summary>In the lobby, its first page shown.</summary>
-    public static GameRun Lobby(this GameRun run, string owned = "")
+    public static GameRun Lobby(this GameRun run, string owned = "", string favourites = "")
     {
-        run.Access(owned);
+        run.Access(owned, favourites: favourites);
         Assert.True(run.Until(() => run.InScene(eScene.MultiPlay) && Lobby() != null && run.Output.Contains("S2C -> roominfo")));
         return run;
     }
@@ -189,6 +189,13 @@ public class MultiplayTests
             Assert.Contains("multi.getServerList", run.Calls());
             Assert.Contains("[room] ?: firstset,ann,guest1001,1001,1,JP,0", run.Output);
             Assert.True(run.Until(() => Multi.Shows("Welcome to the multiplayer lobby, ann.")));
+            run.Wait(3);
+            int moves = run.Output.Split("[MoveScene]").Length;
+            Player.Key("Escape");
+            Assert.True(run.Until(() => run.InScene(eScene.OutGame) && GameRun.Find<TsUIOutGameMainManager_MultiPlay>() != null));
+            run.Run(1);
+            Assert.Equal(new[] { " MultiPlay -> OutGame" }, run.Output.Split("[MoveScene]").Skip(moves).Select(m => m.Split('\n')[0]));
+            Assert.DoesNotContain("tour.tourMain", run.Calls());
         }
     }
 
@@ -460,11 +467,19 @@ public class MultiplayTests
     [Fact]
     public void TheHostPicksTheSongForTheRoom()
     {
-        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).WithSong(12, "beta", 3).Lobby("11"))
+        using (GameRun run = new GameRun().WithSong(11, "alpha", 0).WithSong(12, "beta", 3).Lobby("11", favourites: "11"))
         using (Rival bob = new Rival(run, "bob", 2002))
         {
             run.HostWith(bob);
-            run.PickSong("Title beta");
+            Multi.Room().OnMessageClickSelectMusic();
+            run.Wait(0.5f);
+            TsUIMultiPlayMySongs songs = GameRun.Find<TsUIMultiPlayMySongs>();
+            Player.Set(songs.m_toggleFavorite.gameObject, "true");
+            Assert.True(Multi.Shows("Title alpha"));
+            Assert.Contains("[b]Artist[/b]", songs.m_goMusicList_Favorite.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text));
+            Assert.False(Multi.Shows("Title beta"));
+            Player.Set(songs.m_toggleMySongs.gameObject, "true");
+            GameRun.TapLabel("Title beta", "OnUIEventSelectMusic");
             Assert.True(run.Until(() => bob.Got("foldername:12,1") && Multi.Shows("Title beta") && GameRun.Find<TsUIMultiPlayPopupManager_SelectMusic>() == null));
         }
     }

@@ -36,14 +36,19 @@ public class PlayerBarTests
             Menu.Enter(run);
             TsUIOutGameMyInfomationController bar = GameRun.Find<TsUIOutGameMyInfomationController>();
             Assert.Equal(new[] { "[b]guest1001[/b]", "480", "25", "3" }, new[] { bar.m_labelName.text, bar.m_labelCount_GP.text, bar.m_labelCount_CP.text, bar.m_labelCount_Credit.text });
+            Assert.DoesNotContain(GameRun.Labels(), l => l.StartsWith("next"));
             bar.OnUIEventOpenToastCredit();
-            Assert.True(bar.m_goTooltip_Credit.activeSelf);
-            Assert.Matches("next 00:00:0[12]", GameRun.Find<TsUIOutGameToastCreditController>().m_labelNextCreditTime.text);
+            run.Run(0.1f);
+            Assert.Single(GameRun.Labels(), l => System.Text.RegularExpressions.Regex.IsMatch(l, "^next 00:00:0[12]$"));
+            run.Run(1);
+            Assert.Null(GameRun.Find<TsUIOutGameToastCreditController>());
+            Assert.DoesNotContain(GameRun.Labels(), l => l.StartsWith("next"));
 
             System.Threading.Thread.Sleep(2100);
             Assert.True(run.RunUntil(() => bar.m_labelCount_Credit.text == "4"));
-            run.Run(0.5f);
-            Assert.Equal("full at 5", GameRun.Find<TsUIOutGameToastCreditController>().m_labelNextCreditTime.text);
+            bar.OnUIEventOpenToastCredit();
+            run.Run(0.1f);
+            Assert.Contains("full at 5", GameRun.Labels());
             Assert.Equal(2, run.Calls().Count(c => c == "user.getAllPoint"));
         }
     }
