@@ -62,8 +62,8 @@ public class TsUIOutGameStoreManager2 : MonoBehaviour
 		Credit,
 		CP,
 		/// <summary>
-		/// TopChart and Purchased have no entry in either dictionary, so SetMenu with them throws
-		/// on lookup; only Home to CP are mapped.
+		/// TopChart and Purchased have no entry in either dictionary, so SetMenu ignores them; only
+		/// Home to CP are mapped.
 		/// </summary>
 		TopChart,
 		Purchased,
@@ -241,6 +241,11 @@ public class TsUIOutGameStoreManager2 : MonoBehaviour
 
 	private void SetMenu(eMenu _eMenu)
 	{
+		if (false == m_dicMainMenu.ContainsKey(_eMenu))
+		{
+			return;
+		}
+
 		ActivateToggle (_eMenu);
 
 		Debug.Assert (null != m_dicMainMenu);
