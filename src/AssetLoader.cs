@@ -228,7 +228,7 @@ public class AssetLoader
 		// type does nothing and never calls back.
 		if( eResourceLoadType.Resourecs == resourceLoadType )
 		{
-			SGT.Data.LoadAsync_ForceResourcesCoroutine<Texture>(string.Empty
+			SGT.Data.LoadAsync_ForceResourcesCoroutine<Texture>(strAssetName
 			                                            ,(loadedAvatarPath, _cTexture) =>
 			                                            {
 				if( false == m_dicAvatar.TryGetValue(loadedAvatarPath, out _cLoadedTexture) )
@@ -327,13 +327,19 @@ public class AssetLoader
 			return;
 		}
 
-		string _strAssetName = string.Format("{0}", "_strBannerURL");
+		string _strAssetName = string.Format("{0}", path);
 		
 		string _strBundleName = string.Format("{0}/{1}.ab", TsPath.GetPathOfPackage(), _strAssetName);
 
+		bool _bDone = false;
 		SGT.Data.LoadAsync_ForceServerAssetBundle_GetName<Texture>(_strBundleName, _strAssetName
 		                                                 ,(loadedAvatarPath, _cTexture) =>
 		                                                 {
+			if( _bDone || null == _cTexture )
+			{
+				return;
+			}
+			_bDone = true;
 			if( false == m_dicAvatar.TryGetValue(loadedAvatarPath, out _cLoadedTexture) )
 			{
 				_cLoadedTexture = new LoadedTexture();
@@ -350,10 +356,15 @@ public class AssetLoader
 		}
 		, 0);
 
-		// This starts a second load of the same path, so the callback can run twice and add two
-		// references.
+		// This also loads the path from Resources; only the first usable result calls back and
+		// adds a reference.
 		SGT.Data.LoadAsync_ForceResources<Texture>(path, (loadedAvatarPath, _cTexture) =>
 		{
+			if( _bDone || null == _cTexture )
+			{
+				return;
+			}
+			_bDone = true;
 			if( false == m_dicAvatar.TryGetValue(loadedAvatarPath, out _cLoadedTexture) )
 			{
 				_cLoadedTexture = new LoadedTexture();
