@@ -370,8 +370,8 @@ public class BadWordsTable : TsBaseTable
     public void AddBadWords_Server(string _strBadWord)
     {
         BadWordsData                cData   = new BadWordsData();
-        // Stored exactly as passed in.
-        cData.strBadWord     = _strBadWord;
+        // Lower-cased so it matches Contains(), which lower-cases the input before testing.
+        cData.strBadWord     = _strBadWord.ToLower();
 
         AddBadWordsData(cData.strBadWord, cData);
 
