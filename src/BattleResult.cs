@@ -760,8 +760,8 @@ public class BattleResult : MonoBehaviour
 		// 기념품 팝업 보여주기
 		MusicInfoData clsMusicInfoData = TsUtil.GetMusicInfoData (PLAYER_DATA.pieceMusicId[0]);
 		
-		// If no music info is found, the panel stays hidden but the entry is not removed. Nothing
-		// else shows it, and the unconfirmed-popup check keeps blocking exit.
+		// If no music info is found, the entry is removed and the next one is tried, so the
+		// unconfirmed-popup check does not keep blocking exit.
 		if(null != clsMusicInfoData)
 		{
 			MusicData clsMusicData = TsUtil.GetMusicData(PLAYER_DATA.pieceMusicId[0]);
@@ -782,6 +782,13 @@ public class BattleResult : MonoBehaviour
 			this.Piece_Label_PieceCount.text = "x" + PLAYER_DATA.pieceCnt[0];
 			this.Piece_Label_Bottom.	text = TsUtil.GetSystemString(eSystemStringType.InGame_6000019);
 
+		}
+		else
+		{
+			PLAYER_DATA.pieceMusicId.RemoveAt(0);
+			if (PLAYER_DATA.pieceCnt.Count > 0)
+				PLAYER_DATA.pieceCnt.RemoveAt(0);
+			ViewNextGetPiece();
 		}
 		this.m_bPreventDoubleClock = false;
 	}
