@@ -186,10 +186,9 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
                     {
                         if(m_listEffects[i].followRotation)
                         {
-                            // The dummy's rotation is multiplied onto the effect's current
-                            // rotation on every frame, so the effect keeps turning with the dummy
-                            // rather than copying its rotation once.
-                            m_listEffects[i].effResource.transform.rotation = m_listEffects[i].effDummy.transform.rotation * m_listEffects[i].effResource.transform.rotation;
+                            // The dummy's rotation is copied onto the effect on every frame, so
+                            // the effect keeps turning with the dummy.
+                            m_listEffects[i].effResource.transform.rotation = m_listEffects[i].effDummy.transform.rotation;
 
                          
                             m_v3YValue = m_listEffects[i].effDummy.transform.position + m_listEffects[i].positionOffset;
@@ -210,9 +209,8 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
             else if (m_listEffects[i].refObject)
             {
                 // With no dummy but a reference object, the offset and yGap are added to the
-                // effect's own position on every frame, so the effect moves by that amount each
-                // frame.
-                m_v3YValue = m_listEffects[i].effResource.transform.position + m_listEffects[i].positionOffset;
+                // reference object's position on every frame, so the effect follows that object.
+                m_v3YValue = m_listEffects[i].refObject.transform.position + m_listEffects[i].positionOffset;
                 m_v3YValue.y += m_listEffects[i].yGap;
                 m_listEffects[i].effResource.transform.position = m_v3YValue;
             }
@@ -230,9 +228,16 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
         // indexed.
         for (int i = 0; i < m_listRemove.Count; ++i)
         {
-            SGT.ObjectPool.Recycle(m_listRemove[i].effResource.transform);
+            RecycleEffect(m_listRemove[i]);
             m_listEffects.Remove(m_listRemove[i]);
         }
+    }
+
+    private void RecycleEffect(EffectInstance _cEffInstance)
+    {
+        SGT.ObjectPool.Recycle(_cEffInstance.effResource.transform);
+        if (_cEffInstance.resObject != null)
+            Destroy(_cEffInstance.resObject);
     }
 
     public void StopEffectData(GameObject pObject, string strAnimName)
@@ -262,7 +267,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         foreach (var remove in arrayRemoveEffects)
         {
-			SGT.ObjectPool.Recycle(remove.effResource.transform);
+			RecycleEffect(remove);
             m_listEffects.Remove(remove);
         }
     }
@@ -287,7 +292,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         foreach (var remove in arrayRemoveEffects)
         {
-            SGT.ObjectPool.Recycle(remove.effResource.transform);
+            RecycleEffect(remove);
             m_listEffects.Remove(remove);
         }
     }
@@ -315,8 +320,8 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         foreach (var remove in arrayRemoveEffects)
         {
-            // Looping effects found here are taken out of the list but not handed back to the
-            // pool.
+            // Looping effects found here are taken out of the list and handed back to the pool.
+            RecycleEffect(remove);
             m_listEffects.Remove(remove);
         }
     }
@@ -338,7 +343,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         foreach (var remove in arrayRemoveEffects)
         {
-			SGT.ObjectPool.Recycle(remove.effResource.transform);
+			RecycleEffect(remove);
             m_listEffects.Remove(remove);
         }
     }
@@ -363,7 +368,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         foreach (var remove in arrayRemoveEffects)
         {
-			SGT.ObjectPool.Recycle(remove.effResource.transform);
+			RecycleEffect(remove);
             m_listEffects.Remove(remove);
         }
     }
@@ -413,7 +418,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);
 
-        GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+        GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
         if (Data == null || null == EffectRes)
         {
@@ -476,7 +481,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);
 
-        GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+        GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
         if (Data == null || null == EffectRes)
         {
@@ -542,7 +547,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);      
 
-        GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+        GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
         if (Data == null || null == EffectRes)
         {
@@ -598,6 +603,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
                 Debug.Log("Effect res NULL !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!Effect res NULL" + effInstance.commonEffectType);
                 return;
             }
+            effInstance.effResource.transform.localScale = Vector3.one * effInstance.scale;
             m_listEffects.Add(effInstance);
         }
 
@@ -614,7 +620,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);      
 
-        GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+        GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
         if (Data == null || null == EffectRes)
         {
@@ -665,6 +671,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
                 Debug.Log("Effect res NULL !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!Effect res NULL" + effInstance.commonEffectType);
                 return;
             }
+            effInstance.effResource.transform.localScale = Vector3.one * effInstance.scale;
             m_listEffects.Add(effInstance);
         }
 
@@ -679,7 +686,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);      
 
-        GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+        GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
         if (Data == null || null == EffectRes)
         {
@@ -721,8 +728,8 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
         effInstance.effResource = EffectRes;        
         SetPosObj(effInstance, _bScaleRef);
         SetEffectSpeed(ref effInstance.effResource);
-        // The scale is stored after placement and is not applied to the transform here. It is used
-        // only when a delayed instance is created.
+        // The scale is stored after placement. A delayed instance takes it when it is created, and
+        // an instance without delay takes it just before it is listed.
         effInstance.scale = _fEffectScale;      
 
         if(effInstance.delayTime != 0.0f)
@@ -736,6 +743,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
                 Debug.Log("Effect res NULL !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!Effect res NULL" + effInstance.commonEffectType);
                 return;
             }
+            effInstance.effResource.transform.localScale = Vector3.one * effInstance.scale;
             m_listEffects.Add(effInstance);
         }
 
@@ -864,7 +872,7 @@ public class EffectManagerSGT : TsMonoSingleton<EffectManagerSGT>
 
         EffectData Data = TableInfo.GetEffectData(_eEffectType);
 
-		GameObject EffectRes = SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
+		GameObject EffectRes = Data == null ? null : SGT.ObjectPool.Spawn(Data.effResPath).gameObject;
 
 		if (Data != null && null != EffectRes)
         {            
