@@ -43,7 +43,7 @@ public class CsGhostNumberFont : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hides every digit but leaves pastNumber unchanged.
+	/// Hides every digit and resets pastNumber to -1.
 	/// </summary>
 	public void SetEmpty()
 	{
@@ -51,5 +51,6 @@ public class CsGhostNumberFont : MonoBehaviour {
 		{
 			number[i].localPosition = up;
 		}
+		pastNumber = -1;
 	}
 }
