@@ -438,15 +438,20 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		{
 			// MR
 			www = new WWW(SERVER_URL_music + MusicPath + MrName);
-			while(www.progress != 1.0f)
+			while(!www.isDone)
 			{
                 yield return null;
 				LoadingDownloadPercent.text = string.Format("Music Downloading {0}%", (int)(www.progress * 100));
 			}
-			// SAVE IT
-			SaveFile(targetPath, MrName, www.bytes);
-			
-			LoadingExist_MR = true;
+			if(string.IsNullOrEmpty(www.error))
+			{
+				// SAVE IT
+				SaveFile(targetPath, MrName, www.bytes);
+				
+				LoadingExist_MR = true;
+			}
+			else
+				Debug.Log("[MR FILE DOWNLOAD] ERROR: " + www.error);
 		}
 		else
 			yield return null;
@@ -473,15 +478,15 @@ public partial class CsLoadingMusicData : MonoBehaviour
 			}
 			
 			int loopCount = 0;
-			while(ac.loadState != AudioDataLoadState.Loaded)
+			while(ac != null && ac.loadState != AudioDataLoadState.Loaded && ac.loadState != AudioDataLoadState.Failed)
 			{
 				yield return null;
 				loopCount++;
 			}
-			if(ac.loadState == AudioDataLoadState.Loaded)
+			if(ac != null && ac.loadState == AudioDataLoadState.Loaded)
 				mrReady = true;
 			
-			Debug.Log(string.Format("LoadingExist_MR -> ac.isReadyToPlay : {0}", ac.loadState));
+			Debug.Log(string.Format("LoadingExist_MR -> ac.isReadyToPlay : {0}", ac != null ? ac.loadState.ToString() : "null"));
 			try 
 			{
 				audio.clip = ac;
@@ -503,14 +508,19 @@ public partial class CsLoadingMusicData : MonoBehaviour
 				Debug.Log("패턴 파일이 내부 경로에 없음");
 				LoadingDownloadPercent.text = "패턴 파일이 내부 경로에 없음 -> " + SERVER_URL_music + MusicPath + PtFileName;
 				www = new WWW(SERVER_URL_music + MusicPath + PtFileName);
-				while(www.progress != 1.0f)
+				while(!www.isDone)
 				{
                     yield return null;
 				}
+				if(string.IsNullOrEmpty(www.error))
+				{
             // SAVE IT
-				SaveFile(targetPath, PtFileName, www.bytes);
-                Debug.LogWarning("로컬에 있는 패턴 파일 사이즈 : " + File.ReadAllBytes(targetPath + PtFileName).Length);
-                LoadingExist_PT = true;
+					SaveFile(targetPath, PtFileName, www.bytes);
+	                Debug.LogWarning("로컬에 있는 패턴 파일 사이즈 : " + File.ReadAllBytes(targetPath + PtFileName).Length);
+	                LoadingExist_PT = true;
+				}
+				else
+					Debug.Log("[PT FILE DOWNLOAD] ERROR: " + www.error);
 			}
 			else
 			{
