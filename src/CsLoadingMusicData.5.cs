@@ -728,9 +728,12 @@ public partial class CsLoadingMusicData : MonoBehaviour
 		{
 			ErrorRange *= -1;
 		}
-		// The combo is raised before scoring, so the combo bonus already includes this hit, and
-		// then a miss resets it.
-		this.ComboPlus();
+		// The combo is raised before scoring on a hit, so the combo bonus already includes this
+		// hit. A miss resets it.
+		if (ErrorRange < 140)
+		{
+			this.ComboPlus();
+		}
 		if (ErrorRange < 50)
 		{
 			this.nowJudgementFrame = 0;

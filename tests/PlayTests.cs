@@ -177,6 +177,10 @@ public class PlayTests
 			Song.TapNote(run, 1500, 5, 85);
 			Song.TapNote(run, 2000, 4, 130);
 			Assert.Equal(3, Song.Get<int>("nowCombo"));
+			// A tap 150 ms early is a miss and no combo.
+			while (2500 - Song.Ms > 150) Player.Frame(0.005f);
+			Player.Touch(0.5f, 0.1f);
+			Player.Frame(0.005f);
 			Assert.True(run.RunUntil(() => Song.Ms > 2700));
 			Assert.Equal(new[] { 1, 1, 1, 1 }, Song.Judged);
 			Assert.Equal((0, 3, 310), (Song.Get<int>("nowCombo"), Song.Get<int>("maxCombo"), Song.Get<int>("score")));
