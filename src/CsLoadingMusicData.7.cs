@@ -498,7 +498,8 @@ public partial class CsLoadingMusicData : MonoBehaviour
                                 {
                                     if (noteColor[7 + k][l] == 5 || noteColor[7 + k][l] == 6)
                                     {
-                                        tempNowLFoward.Add(noteTime[7 + k][l], string.Empty + k + "," + l);
+                                        if (!tempNowLFoward.ContainsKey(noteTime[7 + k][l]))
+                                            tempNowLFoward.Add(noteTime[7 + k][l], string.Empty + k + "," + l);
                                     }
                                 }
                             }
@@ -533,7 +534,8 @@ public partial class CsLoadingMusicData : MonoBehaviour
                                 {
                                     if (noteColor[7 + k][l] == 8 || noteColor[7 + k][l] == 9)
                                     {
-                                        tempNowLBack.Add(noteTime[7 + k][l], string.Empty + k + "," + l);
+                                        if (!tempNowLBack.ContainsKey(noteTime[7 + k][l]))
+                                            tempNowLBack.Add(noteTime[7 + k][l], string.Empty + k + "," + l);
                                     }
                                 }
                             }

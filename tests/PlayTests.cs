@@ -164,6 +164,18 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void AChartWhoseLongNotesEndTogetherLoads()
+	{
+		string lane = "<note tick=\"1000\" ins=\"4\"/><note tick=\"2000\" ins=\"6\"/>";
+		string chart = Song.Chart((500, 3)).Replace("</note_list>", "<track idx=\"0\">" + lane + "</track><track idx=\"1\">" + lane + "</track></note_list>");
+		using (GameRun run = Song.Add(new GameRun(), chart))
+		{
+			Song.Start(run);
+			Assert.Equal(1000, Song.Get<int[][]>("longNoteLength")[0][0]);
+		}
+	}
+
+	[Fact]
 	public void NotesFallWithTheMusicAndTapsOnTheMirroredLanesAreJudgedByTiming()
 	{
 		using (GameRun run = Song.Add(new GameRun(), Song.Chart((1000, 0), (1500, 1), (2000, 2), (2500, 3))))
