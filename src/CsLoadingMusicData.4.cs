@@ -22,7 +22,7 @@ public partial class CsLoadingMusicData : MonoBehaviour {
 				m_VsRightTextName.text = TsUtil.GetSystemString (eSystemStringType.ZenvaLor_13000206);
 			}
 
-			if (!string.IsNullOrEmpty (SGT.Global.MyUserInfoData.strUserNickname)) {
+			if (null != SGT.Global.MyUserInfoData && !string.IsNullOrEmpty (SGT.Global.MyUserInfoData.strUserNickname)) {
 				m_VsPlayerNameLabel.text = SGT.Global.MyUserInfoData.strUserNickname;
 				m_VsLeftTextName.text = SGT.Global.MyUserInfoData.strUserNickname;
 			} else {

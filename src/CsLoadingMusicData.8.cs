@@ -827,17 +827,17 @@ public partial class CsLoadingMusicData : MonoBehaviour
 	{
 		if( TsMonoSingleton<TsGlobalManagerSGT>.Exists == false ||
 				Global.ChallengeMission == null)
-			return;
+			{ VsImageReady++; return; }
 		
 		TsUtil.LoadAsyncCountryFlag_ForceResources(Global.ChallengeMission.eCountryType, OnCompleteCountryFlagEnemy);
 	}
 	void LoadAsyncCountryFlagPlayer()
 	{
 		if( TsMonoSingleton<TsGlobalManagerSGT>.Exists == false)
-			return;
+			{ VsImageReady++; return; }
 		
 		if (null == Global.MyUserInfoData)
-			return;
+			{ VsImageReady++; return; }
 		
 		TsUtil.LoadAsyncCountryFlag_ForceResources(Global.MyUserInfoData.eCountrySymbol, OnCompleteCountryFlagPlayer);
 	}
@@ -861,15 +861,15 @@ public partial class CsLoadingMusicData : MonoBehaviour
 	{
 		if( TsMonoSingleton<TsGlobalManagerSGT>.Exists == false ||
 				Global.ChallengeMission == null)
-			return;
+			{ VsImageReady++; return; }
 		
 		AvatarListTable cAvatarListTable = Table.GetTable<AvatarListTable>();
 		if (null == cAvatarListTable)
-			return;
+			{ VsImageReady++; return; }
 		
 		AvatarListData cAvatarListData = cAvatarListTable.GetAvatarListData(Global.ChallengeMission.iAvatarIndex);
 		if (null == cAvatarListData)
-			return;
+			{ VsImageReady++; return; }
 		
 		switch (cAvatarListData.downloadType)
 		{
@@ -882,6 +882,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 			break;
 			
 		default:
+			VsImageReady++;
 			break;
 		}
 		
@@ -889,18 +890,18 @@ public partial class CsLoadingMusicData : MonoBehaviour
 	void LoadAsyncFacePlayer()
 	{
 		if( TsMonoSingleton<TsGlobalManagerSGT>.Exists == false)
-			return;
+			{ VsImageReady++; return; }
 		
 		if (null == Global.MyUserInfoData)
-			return;
+			{ VsImageReady++; return; }
 		
 		AvatarListTable cAvatarListTable = Table.GetTable<AvatarListTable>();
 		if (null == cAvatarListTable)
-			return;
+			{ VsImageReady++; return; }
 		
 		AvatarListData cAvatarListData = cAvatarListTable.GetAvatarListData((int)Global.MyUserInfoData.iAvatarIndex);
 		if (null == cAvatarListData)
-			return;
+			{ VsImageReady++; return; }
 		
 		switch (cAvatarListData.downloadType)
 		{
@@ -913,6 +914,7 @@ public partial class CsLoadingMusicData : MonoBehaviour
 			break;
 			
 		default:
+			VsImageReady++;
 			break;
 		}
 	}
