@@ -271,7 +271,10 @@ public class CsResultScene : MonoBehaviour
         {
             if (SGT.Global.InGameBridge.MODE == InGameBridgeData.ePlayMode.SINGLE)
             {
-                eventPoint = SGT.API.UpdateScoreReturn.Data.U_ep;
+                if (SGT.API.UpdateScoreReturn != null && SGT.API.UpdateScoreReturn.Data != null)
+                {
+                    eventPoint = SGT.API.UpdateScoreReturn.Data.U_ep;
+                }
 
                 if (SGT.API.UpdateScoreReturn != null && SGT.API.UpdateScoreReturn.Data != null && SGT.API.UpdateScoreReturn.Data.Event_flg == 1)
                 {
@@ -1198,6 +1201,11 @@ public class CsResultScene : MonoBehaviour
     private int GetCurrentDifficultyValue()
     {
         int iRet = 0;
+
+        if (null == m_cCurrentMusicItemData)
+        {
+            return iRet;
+        }
 
         // Any difficulty not listed here leaves the level at 0.
         switch (m_cCurrentMusicItemData.m_eDifficulty)
