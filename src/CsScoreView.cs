@@ -113,6 +113,8 @@ public class CsScoreView : MonoBehaviour {
             ComboCon[2].SetHide();
             ComboCon[3].SetHide();
             ComboCon[4].SetHide();
+            pastMaxCombo = _iValue;
+            return;
         }
         if ( pastMaxCombo == _iValue )
             return;
