@@ -170,7 +170,7 @@ public class MainPage_MainStage : MonoBehaviour
             {
                 var svrStartTime = TourUtils.ToZoneTimeTicks(m_tourTrackList[index].Start_time);
                 var svrEndTime = TourUtils.ToZoneTimeTicks(m_tourTrackList[index].End_time);
-                var PrevEndTime = (index - 1) >= 0 ? TourUtils.ToZoneTimeTicks(m_tourTrackList[(index - 1)].Start_time) : 0;
+                var PrevEndTime = (index - 1) >= 0 ? TourUtils.ToZoneTimeTicks(m_tourTrackList[(index - 1)].End_time) : 0;
 
                 var state = TourState.GetState(m_svrTime, PrevEndTime, svrStartTime, svrEndTime);
                 m_lbStateLocked.gameObject.SetActive(state == TourState.eStateOpen.LOCKED);
@@ -630,9 +630,8 @@ public class MainPage_MainStage : MonoBehaviour
                 // by SetLastPage, has no entry in m_tourTrackList and is skipped here.
                 if (index >= 0 && index < m_tourTrackList.Count)
                 {
-                    // Here the previous track's End_time is used, while SetState passes the
-                    // previous track's Start_time as its "previous end". The two can therefore
-                    // give different states for the same day.
+                    // Here the previous track's End_time is used, and SetState passes the same
+                    // End_time as its "previous end", so both give the same state for a day.
                     var prevEndTime = TourUtils.ToZoneTimeTicks(index > 0 ? m_tourTrackList[index - 1].End_time : 0);
                     var startTime = TourUtils.ToZoneTimeTicks(m_tourTrackList[index].Start_time);
                     var endTime = TourUtils.ToZoneTimeTicks(m_tourTrackList[index].End_time);
