@@ -266,7 +266,7 @@ public class MainPage_MainStage : MonoBehaviour
         {
             if (i < totalRank.Count)
             {
-                SetTotalRank(totalRank[i].Rank, TsUtil.StringToEnum<eCountry>(totalRank[i].U_country.ToUpper()), TourUtils.GetDisPlayName(totalRank[i].U_id, totalRank[i].U_nick));
+                SetTotalRank(totalRank[i].Rank, TourUtils.GetCountry(totalRank[i].U_country), TourUtils.GetDisPlayName(totalRank[i].U_id, totalRank[i].U_nick));
             }
             else
             {

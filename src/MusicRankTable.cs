@@ -155,9 +155,9 @@ public class MusicRankTable : TsBaseTable
 							musicRank.strUserID    = rankList[i].Total_rank_list[k].Id;
 							musicRank.strNickname  = rankList[i].Total_rank_list[k].Nick;
 							// Country codes are upper-cased before conversion to eCountry, because
-							// enum names are matched by exact string. A null Country would throw
-							// here.
-							musicRank.eCountryType = TsUtil.StringToEnum<eCountry>( rankList[i].Total_rank_list[k].Country.ToUpper() );
+							// enum names are matched by exact string. A null Country becomes
+							// NONE.
+							musicRank.eCountryType = (rankList[i].Total_rank_list[k].Country != null) ? TsUtil.StringToEnum<eCountry>( rankList[i].Total_rank_list[k].Country.ToUpper() ) : eCountry.NONE;
 							musicRank.iScore       = rankList[i].Total_rank_list[k].Score;
 
 							cMusicRankData.listMusicRank.Add(musicRank);
@@ -235,7 +235,7 @@ public class MusicRankTable : TsBaseTable
 							musicRank.iRank        = rankList[i].Rank_list1[k].Rank;
 							musicRank.strUserID    = rankList[i].Rank_list1[k].Id;
 							musicRank.strNickname  = rankList[i].Rank_list1[k].Nick;
-							musicRank.eCountryType = TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list1[k].Country.ToUpper() );
+							musicRank.eCountryType = (rankList[i].Rank_list1[k].Country != null) ? TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list1[k].Country.ToUpper() ) : eCountry.NONE;
 							musicRank.iScore       = rankList[i].Rank_list1[k].Score;
 
 							cMusicRankData.listMusicRank.Add(musicRank);
@@ -310,7 +310,7 @@ public class MusicRankTable : TsBaseTable
 							musicRank.iRank        = rankList[i].Rank_list2[k].Rank;
 							musicRank.strUserID    = rankList[i].Rank_list2[k].Id;
 							musicRank.strNickname  = rankList[i].Rank_list2[k].Nick;
-							musicRank.eCountryType = TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list2[k].Country.ToUpper() );
+							musicRank.eCountryType = (rankList[i].Rank_list2[k].Country != null) ? TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list2[k].Country.ToUpper() ) : eCountry.NONE;
 							musicRank.iScore       = rankList[i].Rank_list2[k].Score;
 							
 							cMusicRankData.listMusicRank.Add(musicRank);
@@ -385,7 +385,7 @@ public class MusicRankTable : TsBaseTable
 							musicRank.iRank        = rankList[i].Rank_list3[k].Rank;
 							musicRank.strUserID    = rankList[i].Rank_list3[k].Id;
 							musicRank.strNickname  = rankList[i].Rank_list3[k].Nick;
-							musicRank.eCountryType = TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list3[k].Country.ToUpper() );
+							musicRank.eCountryType = (rankList[i].Rank_list3[k].Country != null) ? TsUtil.StringToEnum<eCountry>( rankList[i].Rank_list3[k].Country.ToUpper() ) : eCountry.NONE;
 							musicRank.iScore       = rankList[i].Rank_list3[k].Score;
 							
 							cMusicRankData.listMusicRank.Add(musicRank);

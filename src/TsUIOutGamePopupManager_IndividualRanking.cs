@@ -193,7 +193,7 @@ public class TsUIOutGamePopupManager_IndividualRanking : TsUIOutGamePopupManager
 
         for(int i=0; i<list.Count; i++)
         {
-            cCountryData = cCountryTable.GetCountryData(TsUtil.StringToEnum<eCountry>(list[i].U_country.ToUpper()));
+            cCountryData = cCountryTable.GetCountryData((null != list[i].U_country) ? TsUtil.StringToEnum<eCountry>(list[i].U_country.ToUpper()) : eCountry.NONE);
 
 			if(null != cCountryData)
 			{

@@ -209,7 +209,7 @@ public class TsUIOutGamePopupManager_MastersRanking : TsUIOutGamePopupManager_Ba
 
         for (int i = 0; i < _list_Rank_list.Count; ++i)
         {
-            dataCountry = cCountryTable.GetCountryData(TsUtil.StringToEnum<eCountry>(_list_Rank_list[i].U_country.ToUpper()));
+            dataCountry = cCountryTable.GetCountryData((null != _list_Rank_list[i].U_country) ? TsUtil.StringToEnum<eCountry>(_list_Rank_list[i].U_country.ToUpper()) : eCountry.NONE);
             // Entries whose country is missing from the table are skipped one by one, so a row
             // index and the rank shown can differ from the number of rows in the list.
             if (null != dataCountry)
