@@ -84,6 +84,11 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 
 	float		m_fReservedVolume_MainBGM			= 1f;
 
+	Coroutine	m_coMainBGMFadeIn					= null;
+	Coroutine	m_coMainBGMFadeOut					= null;
+	Coroutine	m_coSubBGMFadeIn					= null;
+	Coroutine	m_coSubBGMFadeOut					= null;
+
 	public override void OnInitialize()
 	{
 		Debug.Log(this.ToString() + " # OnInitialize");
@@ -1198,17 +1203,23 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 
 		if (true == _bIsFade)
 		{
-			// This stops every coroutine on this manager, not only BGM fades: pending delayed
-			// effects, the key and miss interval timers and any preview fade are cancelled too, so
-			// a main BGM crossfade can leave the interval flags stuck true.
-			StopAllCoroutines();
+			// Only the fades started by an earlier main BGM change are stopped here; pending
+			// delayed effects, the key and miss interval timers and any preview fade keep running.
+			if (null != m_coMainBGMFadeIn)
+			{
+				StopCoroutine(m_coMainBGMFadeIn);
+			}
+			if (null != m_coMainBGMFadeOut)
+			{
+				StopCoroutine(m_coMainBGMFadeOut);
+			}
 
 			StopCoroutine("FadeInMainBGM");
 			StopCoroutine("FadeOutMainBGM");
 
 			if (ePlaySequence.None < _eStandByBGMSequence && _eStandByBGMSequence < ePlaySequence.Max)
 			{
-				StartCoroutine(FadeIn(m_dicMainBGMAudioSourceList[_eStandByBGMSequence], m_fCrossFadeTime, _fVolume));
+				m_coMainBGMFadeIn = StartCoroutine(FadeIn(m_dicMainBGMAudioSourceList[_eStandByBGMSequence], m_fCrossFadeTime, _fVolume));
 				// Two fades now drive the same source: FadeIn ramps toward the passed volume,
 				// FadeInMainBGM toward the stored main BGM level, and each overwrites the other
 				// every frame. Update_FadeMainBGM writes it as well once the in-progress flag is
@@ -1218,7 +1229,7 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 
 			if (ePlaySequence.None < m_ePlayingMainBGMSequence && m_ePlayingMainBGMSequence < ePlaySequence.Max)
 			{
-				StartCoroutine(FadeOut(m_dicMainBGMAudioSourceList[m_ePlayingMainBGMSequence], m_fCrossFadeTime, _fVolume));
+				m_coMainBGMFadeOut = StartCoroutine(FadeOut(m_dicMainBGMAudioSourceList[m_ePlayingMainBGMSequence], m_fCrossFadeTime, _fVolume));
 				StartCoroutine("FadeOutMainBGM", m_dicMainBGMAudioSourceList[m_ePlayingMainBGMSequence]);
 			}
 		}
@@ -1269,8 +1280,8 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 			m_dicMainBGMAudioSourceList[_ePlaySequence] = goMainBGM.AddComponent<AudioSource>();
 		}
 
-		// The volume is scaled by the channel level here; the string overload scales too before
-		// calling this, so that path applies the channel level twice, 0.5 becoming 0.25.
+		// The volume is scaled by the channel level here; the string overload passes its volume
+		// unscaled, so the channel level applies once.
 		_fVolume *= m_dicInternalVolumeList[eSoundType.SoundMainBGM];
 
 		m_dicMainBGMAudioSourceList[_ePlaySequence].rolloffMode		= AudioRolloffMode.Linear;
@@ -1298,8 +1309,6 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 			Debug.LogError("Can't Find BGM Sound Resource~!! : " + _strSoundPath);
 			return;
 		}
-
-		_fVolume *= m_dicInternalVolumeList[eSoundType.SoundMainBGM];
 
 		PlaySoundMainBGM(cAudioClip, _eBGMType, _fVolume);
 	}
@@ -1383,19 +1392,26 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 
 		if (true == _bIsFade)
 		{
-			StopAllCoroutines();
+			if (null != m_coSubBGMFadeIn)
+			{
+				StopCoroutine(m_coSubBGMFadeIn);
+			}
+			if (null != m_coSubBGMFadeOut)
+			{
+				StopCoroutine(m_coSubBGMFadeOut);
+			}
 
 			StopCoroutine("FadeInSubBGM");
 			StopCoroutine("FadeOutSubBGM");
 
 			if (ePlaySequence.None < _eStandByBGMSequence && _eStandByBGMSequence < ePlaySequence.Max)
 			{
-				StartCoroutine(FadeIn(m_dicSubBGMAudioSourceList[_eStandByBGMSequence], m_fCrossFadeTime,_fVolume));
+				m_coSubBGMFadeIn = StartCoroutine(FadeIn(m_dicSubBGMAudioSourceList[_eStandByBGMSequence], m_fCrossFadeTime,_fVolume));
 				StartCoroutine("FadeInSubBGM", m_dicSubBGMAudioSourceList[_eStandByBGMSequence]);
 			}
 			if (ePlaySequence.None < m_ePlayingSubBGMSequence && m_ePlayingSubBGMSequence < ePlaySequence.Max)
 			{
-				StartCoroutine(FadeOut(m_dicSubBGMAudioSourceList[m_ePlayingSubBGMSequence], m_fCrossFadeTime,_fVolume));
+				m_coSubBGMFadeOut = StartCoroutine(FadeOut(m_dicSubBGMAudioSourceList[m_ePlayingSubBGMSequence], m_fCrossFadeTime,_fVolume));
 				StartCoroutine("FadeOutSubBGM", m_dicSubBGMAudioSourceList[m_ePlayingSubBGMSequence]);
 			}
 		}
@@ -1465,8 +1481,6 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 			Debug.LogError("Can't Find BGM Sound Resource~!! : " + _strSoundPath);
 			return;
 		}
-
-		_fVolume *= m_dicInternalVolumeList[eSoundType.SoundSubBGM];
 
 		PlaySoundSubBGM(cAudioClip, _eBGMType, _fVolume);
 	}
@@ -2159,10 +2173,10 @@ public class SoundManagerSGT : TsMonoSingleton<SoundManagerSGT>
 		}
 		_fVolume *= m_dicInternalVolumeList[eSoundType.SoundEffect];
 
-		AudioClip cAudioClip = null;
-		// The clip is reloaded only when the source has none or the path contains the current
-		// clip's name; otherwise the clip is cleared and Play produces no sound.
-		if (null == source.clip || true == cSoundEffectData.strResourcePath.Contains(source.clip.name))
+		AudioClip cAudioClip = source.clip;
+		// The clip is loaded only when the source has none or the path does not contain the
+		// current clip's name; otherwise the source keeps its current clip.
+		if (null == source.clip || false == cSoundEffectData.strResourcePath.Contains(source.clip.name))
 		{
 			cAudioClip = Resources.Load(cSoundEffectData.strResourcePath, typeof(AudioClip)) as AudioClip;
 		}
