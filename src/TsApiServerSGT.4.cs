@@ -435,11 +435,14 @@ public partial class TsApiServerSGT : TsMonoSingleton<TsApiServerSGT>
 			SendReq<user.userLogin, user.userLoginReturn>(requestData,
 
 				(r, a) => {
+					CheckRegisteredUser = true;
+					RegisteredUser = true;
 					OnRecv(r, a);
 					onRecv(a);
 				},
 
 				(r, e) => {
+					CheckRegisteredUser = true;
 					if (! OnErrorCommon(r, e))
 						onError(e, _bUseOpenPopup);
 				},
