@@ -786,6 +786,13 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 		StartCoroutine(ShowProgress(www));
 		yield return www;
 
+		if (string.IsNullOrEmpty(www.error) == false)
+		{
+			Debug.LogFormat("Download failed {0} : {1}\n", url, www.error);
+			CallbackDownloadDone(Path.GetFileName(url) + " false");
+			yield break;
+		}
+
 		// The file is written before the completion callback. Listeners such as
 		// OnDownloadTempManifest read it from disk inside that callback.
 		TsFileUtil.WriteFile(saveFilePath, www.bytes);
@@ -965,9 +972,17 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 		if(string.IsNullOrEmpty(this.versionCheckFileInProgress))
 			return;
 
-		// The check answers only after the "_temp" copy has been written. Until then, progress
-		// events fall through without clearing the slot.
-		if (File.Exists(this.versionCheckFileInProgress) && File.Exists(this.versionCheckFileInProgress + "_temp"))
+		// The check answers once the download ends: a failed download counts as out of date, and a
+		// completed one compares the "_temp" copy. Progress events fall through without clearing
+		// the slot.
+		if (callbackEvent == TsDownloadEvents.Error)
+		{
+			this.versionCheckInProgress (false);
+
+			this.versionCheckInProgress = null;
+			this.versionCheckFileInProgress = null;
+		}
+		else if (callbackEvent == TsDownloadEvents.Completed && File.Exists(this.versionCheckFileInProgress) && File.Exists(this.versionCheckFileInProgress + "_temp"))
 		{
 			string filetext1 = File.ReadAllText (this.versionCheckFileInProgress);
 			string filetext2 = File.ReadAllText (this.versionCheckFileInProgress + "_temp");
@@ -989,7 +1004,14 @@ public class TsCacheFileManager : TsMonoSingleton<TsCacheFileManager>
 		if(string.IsNullOrEmpty(this.versionCheckFileInProgress_Initializer))
 			return;
 
-		if (File.Exists(this.versionCheckFileInProgress_Initializer) && File.Exists(this.versionCheckFileInProgress_Initializer + "_temp"))
+		if (callbackEvent == TsDownloadEvents.Error)
+		{
+			this.versionCheckInProgress_Initializer (false);
+
+			this.versionCheckInProgress_Initializer = null;
+			this.versionCheckFileInProgress_Initializer = null;
+		}
+		else if (callbackEvent == TsDownloadEvents.Completed && File.Exists(this.versionCheckFileInProgress_Initializer) && File.Exists(this.versionCheckFileInProgress_Initializer + "_temp"))
 		{
 			string filetext1 = File.ReadAllText (this.versionCheckFileInProgress_Initializer);
 			string filetext2 = File.ReadAllText (this.versionCheckFileInProgress_Initializer + "_temp");
