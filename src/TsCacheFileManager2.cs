@@ -72,9 +72,9 @@ public class TsCacheFileManager2: MonoBehaviour
 
 	public void DeleteMusic(string bundleName)
 	{
-		// The bundle name appears twice because bundle files live in a folder named after the
-		// bundle, as built in GetSaveFilePathMusic.
-		string directory = rootCacheDirectory + "/" + SubFolder + "/" + bundleName + "/" + bundleName;
+		// Bundle files live in a folder named after the bundle, as built in GetSaveFilePathMusic,
+		// so that folder is the one cleared.
+		string directory = rootCacheDirectory + "/" + SubFolder + "/" + bundleName;
 		ClearDirectory(directory);
 	}
 
@@ -255,6 +255,13 @@ public class TsCacheFileManager2: MonoBehaviour
     
 		yield return www;
 
+		if (!String.IsNullOrEmpty(www.error))
+		{
+			Debug.LogFormat("Download failed for {0}: {1}\n", url, www.error);
+			CallbackDownloadDone (Path.GetFileName(url) + " false");
+			yield break;
+		}
+
 		File.WriteAllBytes(saveFilePath, www.bytes);
 		Debug.LogFormat("Successfully Downloaded at {0} \n", saveFilePath);
 
@@ -390,14 +397,20 @@ public class TsCacheFileManager2: MonoBehaviour
 
 	void OnDownloadTempManifest(TsDownloadEvents callbackEvent, int progress)
 	{
-		// Runs for every event, including failures. On failure the temp file may be missing or out
-		// of date, and ReadAllText would throw or compare against old content.
+		// Runs for every event. Only completion or failure resolves the check; on failure the
+		// files are not read and the check reports not-latest.
+		if (callbackEvent != TsDownloadEvents.Completed && callbackEvent != TsDownloadEvents.Failed)
+			return;
 		Debug.Assert (versionCheckInProgress != null);
-		string existManifesContents = File.ReadAllText (versionCheckFileInProgress);
-		string tempManifestContents = File.ReadAllText (versionCheckFileInProgress + "_temp");
+		bool isLatest = false;
+		if (callbackEvent == TsDownloadEvents.Completed)
+		{
+			string existManifesContents = File.ReadAllText (versionCheckFileInProgress);
+			string tempManifestContents = File.ReadAllText (versionCheckFileInProgress + "_temp");
 
-		// A byte-for-byte text match between the stored and fresh manifests counts as up to date.
-		bool isLatest = existManifesContents == tempManifestContents;
+			// A byte-for-byte text match between the stored and fresh manifests counts as up to date.
+			isLatest = existManifesContents == tempManifestContents;
+		}
 		versionCheckInProgress (isLatest);
 		versionCheckInProgress = null;
 		versionCheckFileInProgress = null;
