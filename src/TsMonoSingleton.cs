@@ -60,7 +60,7 @@ public abstract class TsMonoSingleton<T> : MonoBehaviour where T : TsMonoSinglet
     {
         // A duplicate added later reaches this with a different live instance and is destroyed,
         // keeping one copy.
-        Initialize(Instance);
+        Initialize(this as T);
     }
 
 
