@@ -52,8 +52,8 @@ public class TsNetworkManagerSGT : TsMonoSingleton<TsNetworkManagerSGT>
     }
 
     /// <summary>
-    /// Returns true only when no call with this name is pending. On a repeat, it overwrites the
-    /// stored time with now and returns false.
+    /// Returns true only when no call with this name is pending. On a repeat, it keeps the pending
+    /// call's time, which that call's history key is built from, and returns false.
     /// </summary>
     static bool SetReqTime(string req)
     {
@@ -76,8 +76,6 @@ public class TsNetworkManagerSGT : TsMonoSingleton<TsNetworkManagerSGT>
             {
                 Debug.LogWarning(msg);
             }
-
-            m_ReqTime[req] = System.DateTime.Now;
         }
 
         return false;
@@ -191,7 +189,6 @@ public class TsNetworkManagerSGT : TsMonoSingleton<TsNetworkManagerSGT>
             System.Reflection.MethodInfo errorSetter = typeof(Ans).GetProperty("Error").GetSetMethod();
             errorSetter.Invoke(ans, new object[] { errorRetCode });
 
-            ClearReqTime(reqId);
             ansHandler(ans);
         }
     }
@@ -515,7 +512,15 @@ public class TsNetworkManagerSGT : TsMonoSingleton<TsNetworkManagerSGT>
             // 네트워크 응답 시간 전송.
             NetworkHistory.SetAnswer(reqID + GetRequestTime(reqID), GetNowTimeMillisecond());
 
-            Ans ans = Deserialize<Ans>(www.text);
+            Ans ans = default(Ans);
+            try
+            {
+                ans = Deserialize<Ans>(www.text);
+            }
+            catch (Exception e)
+            {
+                LogError("Deserialize Exception e :" + e.ToString());
+            }
 
             if (null == ans)
             {
