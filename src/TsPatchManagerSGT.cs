@@ -771,7 +771,8 @@ public class TsPatchManagerSGT : TsMonoSingleton<TsPatchManagerSGT>
 				yield return null;
 
 				// 이미 다운로드는 완료되었지만 파일 자체가 정상이 아닐 수도 있기 때문에 완료후에 파일 체크 다시 한번 진행.
-				if (SGT.File.ExistsFile(m_cCurrentAvatarListData.strResourceName, eAssetBundleType.avatar) == true)
+				if (SGT.File.ExistsFile(m_cCurrentAvatarListData.strResourceName, eAssetBundleType.avatar) == true &&
+					TsUtil.IsValidDownloadFile(m_cCurrentAvatarListData.strResourceName, eAssetBundleType.avatar, TsMusicAssetType.None) == false)
 				{
 					SGT.File.DeleteFile(m_cCurrentAvatarListData.strResourceName, eAssetBundleType.avatar);
 				}
