@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// TotalScore accumulates in the setter and is never reset, so assigning the list twice counts
-/// scores twice.
+/// TotalScore is recomputed in the setter from the assigned list.
 /// </summary>
 public class TsTourTracks
 {
@@ -19,6 +18,7 @@ public class TsTourTracks
         set
         {
             m_list = value;
+            this.TotalScore = 0;
 
             if (null != m_list && m_list.Count > 0)
             {
