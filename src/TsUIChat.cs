@@ -72,6 +72,10 @@ public class TsUIChat : MonoBehaviour
     public void MaxChat(int max)
     {
         m_maxLine = max;
+        if (m_init)
+        {
+            m_queue = new CircleQueue<ChatData>((uint)m_maxLine + 50);
+        }
     }
 
     // 대화 출력
@@ -134,6 +138,7 @@ public class TsUIChat : MonoBehaviour
         emptyData.m_avatarIdx = avatarIdx;
         emptyData.m_country = country;
         emptyData.m_titleIdx = titleIdx;
+        emptyData.m_chatIndex = m_chatCount;
 
         // 라인수는 채팅박스를 만들어서 체크하자. size
         int cellCountByLine = (type == eTpChat.System) ? (int)(m_objTest.TestGetSystemHeight(text) / 10.0f) : (int)(m_objTest.TestGetHeight(text) / 10.0f) + 1;
@@ -161,8 +166,9 @@ public class TsUIChat : MonoBehaviour
     // 내용 지우기
 	public void Clear()
     {
-        // m_removeCount is kept, so view indices continue from the total of earlier removals.
+        // m_removeCount is reset, so view indices start again from zero.
         m_listChat.Clear();
+        m_removeCount = 0;
         m_chatView.Refresh();
     }
 
