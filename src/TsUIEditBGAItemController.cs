@@ -151,6 +151,7 @@ public class TsUIEditBGAItemController : MonoBehaviour
 
         
         
+        StopCoroutine("LoadAsyncTexture_Server");
         StopCoroutine("TweenAlphaThumnail");
 
         // Near-zero rather than zero so the texture is hidden but the fade loop starts from a
@@ -194,7 +195,7 @@ public class TsUIEditBGAItemController : MonoBehaviour
                         }
                         else
                         {
-                            StartCoroutine(LoadAsyncTexture_Server(_cMusicItemData));
+                            StartCoroutine("LoadAsyncTexture_Server", _cMusicItemData);
                         }
                     }
                     else

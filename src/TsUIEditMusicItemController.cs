@@ -151,6 +151,7 @@ public class TsUIEditMusicItemController : MonoBehaviour
 		}
 		// Stops a fade already running before the alpha is reset, so the old fade cannot raise the
 		// alpha while the new texture loads.
+		StopCoroutine( "LoadAsyncTexture_Server" );
 		StopCoroutine( "TweenAlphaThumnail" );	
 		// Kept just above zero rather than at zero, nearly invisible until the fade starts.
 		m_textureThumbnail.alpha = 0.01f;
@@ -187,7 +188,7 @@ public class TsUIEditMusicItemController : MonoBehaviour
 							}
 							else
 							{
-								StartCoroutine(LoadAsyncTexture_Server(_cMusicItemData));
+								StartCoroutine("LoadAsyncTexture_Server", _cMusicItemData);
 							}
 						}
 						else

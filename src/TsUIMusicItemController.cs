@@ -324,6 +324,7 @@ public class TsUIMusicItemController : MonoBehaviour
 		}
 		
 		// Alpha
+		this.StopCoroutine( "LoadAsyncTexture_Server" );
 		this.StopCoroutine( "TweenAlphaThumnail" );
 		m_textureThumbnail.alpha = 0.01f;
 
@@ -368,7 +369,7 @@ public class TsUIMusicItemController : MonoBehaviour
 					else
 					{
 						//	서버연동 "On&로컬파일없음" -> Server, 완료 후 캐시에 저장
-						this.StartCoroutine( LoadAsyncTexture_Server( _cMusicItemData ) );
+						this.StartCoroutine( "LoadAsyncTexture_Server", _cMusicItemData );
 					}
 				}
 				else
