@@ -58,6 +58,7 @@ public class TsUIItemCollectionPlayInfo : TsUIPlayInfo, ITsItemSetting<user.getP
 		string bundleName = TsPath.GetBundleName(eAssetBundleType.music, TsMusicAssetType.Image, musicData.strCDNPath);
 		this.AssetLoader.ResoruceLoadAssetName(bundleName, assetName, delegate(string str, Texture texture)
 		{
+			this.m_txMusicAlbum.gameObject.SetActive(true);
 			this.m_txMusicAlbum.mainTexture = texture;
 		}, SGT.Global.ResourceLoadType);
 	}
