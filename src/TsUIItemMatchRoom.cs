@@ -41,6 +41,7 @@ public class TsUIItemMatchRoom : MonoBehaviour
     UIWidget m_wgBase;
 
     eRoomState m_roomState = eRoomState.EMPTY;
+	bool m_isWaiting = false;
 	public System.Action<int> OnMessage { get { return m_onMessage; } set { m_onMessage = value; } }
 	public int RoomIndx { get { return m_roomIndx; } set { m_roomIndx = value; } }
 	public string FolderName { get { return m_folderName; } set { m_folderName = value; } }
@@ -52,6 +53,11 @@ public class TsUIItemMatchRoom : MonoBehaviour
 	void OnDisable()
 	{
 		StopAllCoroutines();
+		if (m_isWaiting)
+		{
+			m_isWaiting = false;
+			SGT.UIMain.ActivateWaiting(false);
+		}
 	}
 	public void SetInfo(string roomName, string masterName, int userCount, int totalUserCount, string folderName)
 	{
@@ -161,6 +167,7 @@ public class TsUIItemMatchRoom : MonoBehaviour
 		// The waiting overlay is always closed at the end unless the coroutine is stopped first,
 		// e.g. by a second click or disabling the card.
 		SGT.UIMain.ActivateWaiting(true);
+		m_isWaiting = true;
 		
 		yield return new WaitForSeconds(2);
 		
@@ -176,6 +183,7 @@ public class TsUIItemMatchRoom : MonoBehaviour
 			m_goEffect.SetActive(true);
 		}
 
+		m_isWaiting = false;
 		SGT.UIMain.ActivateWaiting(false);
 	}
 
