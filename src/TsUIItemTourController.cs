@@ -88,16 +88,6 @@ public class TsUIItemTourController : MonoBehaviour
         m_medalContoller.Show(2, true, musicInfo.m_openLegend ? 1f : 0.2f, musicInfo.m_openLegend);
         m_medalContoller.Show(3, musicInfo.bIsExtra, musicInfo.m_openExtra ? 1f : 0.2f, musicInfo.m_openExtra);
 
-        MusicData musicData = TsUtil.GetMusicData(0);
-
-
-        if (musicData != null)
-        {
-            // Uses the music data at index 0 rather than this tile's song, and overrides the extra
-            // slot's visibility set just above.
-            m_medalContoller.Show(3, !musicData.bIsExtra, 1f);
-        }
-
         // The points label is overwritten with the total score, so calling SetMyRankInfo before
         // this has no visible effect.
         m_lbPoints.text = musicInfo.GetTotalScore().ToString("N0"); ;
