@@ -42,15 +42,14 @@ public class TsUILoadingManagerSGT : TsMonoSingleton<TsUILoadingManagerSGT>
 
 	public void ActivateLoading(bool _bActive)
 	{
-		// Both methods toggle the same camera. Hiding one panel also switches the camera off while
-		// the other panel may still be active.
-		TsUtil.Activate(m_goUICamera, _bActive);
+		// Both methods toggle the same camera. The camera stays on while either panel is active.
+		TsUtil.Activate(m_goUICamera, _bActive || (m_panelBackground != null && m_panelBackground.activeSelf));
 		TsUtil.Activate(m_panelLoading, _bActive);
 	}
 
 	public void ActivateBackground(bool _bActive)
 	{
-	    TsUtil.Activate(m_goUICamera, _bActive);
+	    TsUtil.Activate(m_goUICamera, _bActive || (m_panelLoading != null && m_panelLoading.activeSelf));
 		TsUtil.Activate(m_panelBackground, _bActive);
 	}
 
