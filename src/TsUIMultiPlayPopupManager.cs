@@ -399,9 +399,9 @@ public class TsUIMultiPlayPopupManager : MonoBehaviour {
             return;
         }
 
-        // Unlike the overload above, this is a direct cast: a panel that does not implement
-        // ITsPopupInputInterface<T> throws InvalidCastException rather than skipping SetInfo.
-        var input = (ITsPopupInputInterface<T>)m_dicOutGamePopupList[_ePopup];
+        // As in the overload above, a panel that does not implement
+        // ITsPopupInputInterface<T> skips SetInfo.
+        var input = m_dicOutGamePopupList[_ePopup].GetComponent<ITsPopupInputInterface<T>>();
         if (input != null)
             input.SetInfo(data);
         m_dicOutGamePopupList[_ePopup].SetPopup(_onOK, _onCancel, _onExtend_1);
