@@ -39,6 +39,7 @@ public class TsUINoticeItemController : MonoBehaviour
   public void SetData(NoticeData _cNoticeData)
   {
     m_cNoticeData = _cNoticeData;
+    m_bDelayedLoadTexture = false;
     // Both textures are hidden first so that only the one chosen below ends up visible.
     TsUtil.Activate(m_textureNotice_Online.gameObject, false);
     TsUtil.Activate(m_textureNotice_Offline.gameObject, false);
