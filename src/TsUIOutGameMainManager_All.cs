@@ -375,9 +375,8 @@ public class TsUIOutGameMainManager_All : TsUIOutGameMainManager_Base
 		Debug.Assert(null != m_listViewMusicList);
 
 		int iFirstIndex = GetFirstIndexByCharacter(_eCharacter);
-		// Focus goes one past the first match. For example, a match at index 3 focuses 4, and no
-		// match focuses 1.
-		m_listViewMusicList.SetFocus(iFirstIndex + 1, null);
+		// Focus goes to the first match, or to index 0 when nothing matches.
+		m_listViewMusicList.SetFocus(iFirstIndex, null);
 	}
 
 	/// <summary>

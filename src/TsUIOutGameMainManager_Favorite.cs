@@ -232,9 +232,8 @@ public class TsUIOutGameMainManager_Favorite : TsUIOutGameMainManager_Base
 
 		int t_iSelectIndex = GetFirstIndexByCharacter(_eCharacter);
 		
-		// Focuses one position after the found index, so a character whose first song is at 3
-		// focuses 4.
-		m_listViewMusicList.SetFocus(t_iSelectIndex + 1);
+		// Focuses the found index, so a character whose first song is at 3 focuses 3.
+		m_listViewMusicList.SetFocus(t_iSelectIndex);
 	}
 
 	/// <summary>

@@ -231,8 +231,8 @@ public class TsUIOutGameMainManager_Free : TsUIOutGameMainManager_Base
         Debug.Assert(null != m_listViewMusicList);
         // Set Focus When Character Button Clicked
         int iFirstIndex = GetFirstIndexByCharacter(_eCharacter);
-        // Focus is set one past the first matching index, e.g. a first match at 4 focuses 5.
-        m_listViewMusicList.SetFocus(iFirstIndex + 1);
+        // Focus is set on the first matching index, or on index 0 when nothing matches.
+        m_listViewMusicList.SetFocus(iFirstIndex);
     }
 
 

@@ -380,8 +380,8 @@ public class TsUIOutGameMainManager_History : TsUIOutGameMainManager_Base
 
         int iIndex = GetFirstIndexByCharacter(_eCharacter);
 
-        // Focus goes to one past the first matching row; with no match that is row 1, not row 0.
-        m_listViewMusicList.SetFocus(iIndex + 1);
+        // Focus goes to the first matching row; with no match that is row 0.
+        m_listViewMusicList.SetFocus(iIndex);
     }
 
     IEnumerator BlockCheckDragging()

@@ -293,7 +293,7 @@ public class TsUIOutGameMainManager_Top10 : TsUIOutGameMainManager_Base
         int _iIndex = GetFirstIndexByCharacter(_eCharacter);
         
 		// set focus
-		m_listViewMusicList.SetFocus(_iIndex+1, null);
+		m_listViewMusicList.SetFocus(_iIndex, null);
     }
 	#endregion
 
