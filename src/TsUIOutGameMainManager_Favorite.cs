@@ -55,9 +55,9 @@ public class TsUIOutGameMainManager_Favorite : TsUIOutGameMainManager_Base
 	
 	private void SetMusicList()
 	{
-		// The list is cleared, sorted and bound, but nothing in this class refills it before
-		// binding, so the list view is given zero items here.
+		// The list is cleared, refilled from the tables, sorted and bound.
 		m_listMusicItemDataList.Clear();
+		SetMusicList_Favorite();
 		ExcuteCustomSort();
 		InitListView();
 
