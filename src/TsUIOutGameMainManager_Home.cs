@@ -564,9 +564,9 @@ public class TsUIOutGameMainManager_Home : TsUIOutGameMainManager_Base
         Debug.Assert( null != m_listViewMusicList );
 
         int iIndex = GetFirstIndexByCharacter( _eCharacter );
-        // The focus target is one past the character's first index, so an unmatched character
-        // focuses index 1.
-        m_listViewMusicList.SetFocus( iIndex + 1, null );
+        // The focus target is the character's first index, so an unmatched character
+        // focuses index 0.
+        m_listViewMusicList.SetFocus( iIndex, null );
     }
 
 
