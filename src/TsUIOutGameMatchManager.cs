@@ -320,8 +320,8 @@ public class TsUIOutGameMatchManager : MonoBehaviour
         float FirstCallTime = Time.realtimeSinceStartup;
 
         // Shows the waiting indicator until the first roominfo fills the list. After 30 seconds an
-        // OK/Cancel popup offers to leave; Cancel resumes waiting, and the timer restarts from the
-        // next frame.
+        // OK/Cancel popup offers to leave; Cancel resumes waiting, and the 30 seconds count again
+        // from the Cancel.
         while (m_listRoomInfo.Count <= 0)
         {
             if(Time.realtimeSinceStartup - FirstCallTime > DEFINE_WAIT_FIRSTRESPONSE && !bIsActivePopup)
@@ -338,6 +338,7 @@ public class TsUIOutGameMatchManager : MonoBehaviour
                     () => 
                     {
                         SGT.UIMain.ActivateWaiting(true); // 및 UI서버 응답 기다림.
+                        FirstCallTime  = Time.realtimeSinceStartup;
                         bIsActivePopup = false;
                     },
                     null);
