@@ -389,8 +389,8 @@ public class TsUIOutGameMyInfomationController : MonoBehaviour
         Debug.Assert(null != m_labelName);
 
         string strName = string.Empty;
-        // Either branch hides the change-nickname button; an empty nickname falls back to showing
-        // the user ID.
+        // A set nickname hides the change-nickname button; an empty nickname falls back to showing
+        // the user ID and shows the button.
         if (string.IsNullOrEmpty(_cUserInfoData.strUserNickname) == false)
         {
             strName = _cUserInfoData.strUserNickname;
@@ -399,7 +399,7 @@ public class TsUIOutGameMyInfomationController : MonoBehaviour
         else
         {
             strName = _cUserInfoData.strUserID;
-            ActivateChangeNickname(false);
+            ActivateChangeNickname(true);
         }
 
         // [b] is NGUI bold markup.
