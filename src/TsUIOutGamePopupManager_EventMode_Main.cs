@@ -205,9 +205,9 @@ public class TsUIOutGamePopupManager_EventMode_Main : TsUIOutGamePopupManager_Ba
 		}
 
 		// The URL-derived path under the local asset-bundle folder is played directly when
-		// out-game BGA is on or the file check reports no downloaded BGA file; otherwise the
+		// out-game BGA is on and the file check reports a downloaded BGA file; otherwise the
 		// manager picks the mode and reports it through OnMessageMovieState.
-		if ( SGT.Global.UseOutGameBGA || !SGT.File.ExistsFile(_strEventModeBGMovieURL, eAssetBundleType.movie, TsMusicAssetType.BGA))
+		if ( SGT.Global.UseOutGameBGA && SGT.File.ExistsFile(_strEventModeBGMovieURL, eAssetBundleType.movie, TsMusicAssetType.BGA))
 		{
 			string strEventModeBGMovie = string.Format("{0}/{1}", TsPath.GetPathOfLocalAssetBundles(), TsPath.GetPathOfMovie(_strEventModeBGMovieURL));
 			TsMonoSingleton<TsVideoManagerSGT>.Instance.PlayMovie(TsVideoManagerSGT.eMovieType.OutGame_Event, strEventModeBGMovie, true, OnMessageMovieState);
@@ -413,9 +413,8 @@ public class TsUIOutGamePopupManager_EventMode_Main : TsUIOutGamePopupManager_Ba
 	//이벤트 랭킹
 	private void ReqGetEventRank_MyRank()
 	{
-		// The waiting indicator is turned on before the null check, so if the event data is
-		// missing it is left on with no request sent.
-		SGT.UIMain.ActivateWaiting(true);
+		// The waiting indicator is turned on after the null check, so missing event data
+		// leaves it off.
 		// Cleared before the request so the ranking popup never sees the previous event's
 		// neighbourhood list after a failure.
 		SGT.API.GetEventRankReturn_MyRank = null;
@@ -424,6 +423,8 @@ public class TsUIOutGamePopupManager_EventMode_Main : TsUIOutGamePopupManager_Ba
 		{
 			return;
 		}
+
+		SGT.UIMain.ActivateWaiting(true);
 
 		m_bClickedEventRank = true;
 
