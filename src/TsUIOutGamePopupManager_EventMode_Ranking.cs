@@ -195,6 +195,7 @@ public class TsUIOutGamePopupManager_EventMode_Ranking : TsUIOutGamePopupManager
 
 		SetDescription();
 
+		InitToggle();
 		InitButton();
 		InitMenu();
 	}
