@@ -15,6 +15,7 @@ public class BattleResult : MonoBehaviour
 	UILabel[] lab_Score					= new UILabel[6];
 	UITexture[] tex_Avatar				= new UITexture[6];
 	UITexture[] tex_AvatarBig			= new UITexture[6];
+	bool[] m_bLoadingDefaultAvatar		= new bool[6];
 	// Reward Pannel
 	[SerializeField]
 	private GameObject[] obj_EventPointPannel = new GameObject[6];				// 이 팬널 오브젝트는 이벤트 포인트가 없으면 비활성화. 어레이 크기는 6으로 지정해야함.
@@ -685,13 +686,16 @@ public class BattleResult : MonoBehaviour
 			return ; 
 		}
 
-		// A failed load retries with avatar index 0 from Resources. If that load also returns
-		// null, this retries again with no limit.
+		// A failed load retries with avatar index 0 from Resources, once a slot; if that load also
+		// returns null, no further load is issued.
 		if( null == _cTexture)
 		{
-			LoadAsyncTexture_Resource_withTarget(0, _iArrayIndex, this.OnComplete_LoadTexture);
+			m_bLoadingDefaultAvatar[_iArrayIndex] = !m_bLoadingDefaultAvatar[_iArrayIndex];
+			if (m_bLoadingDefaultAvatar[_iArrayIndex])
+				LoadAsyncTexture_Resource_withTarget(0, _iArrayIndex, this.OnComplete_LoadTexture);
 			return ;
 		}
+		m_bLoadingDefaultAvatar[_iArrayIndex] = false;
 		tex_Avatar[_iArrayIndex].mainTexture = _cTexture;
 		tex_AvatarBig[_iArrayIndex].mainTexture = _cTexture;
 	}

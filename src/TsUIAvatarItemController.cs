@@ -28,6 +28,7 @@ public class TsUIAvatarItemController : MonoBehaviour
 
 	private TsAvatarItemData	m_cTsAvatarItemData					= null;
 	private bool			m_bDelayedLoadTexture					= false;
+	private bool			m_bLoadingDefaultAvatar					= false;
 
     private void Start()
 	{
@@ -127,11 +128,15 @@ public class TsUIAvatarItemController : MonoBehaviour
 
 		if ( null == _cTexture )
 		{
-			LoadAsyncTexture_Resource( 0 );
+			// Avatar 0 is tried once; if it fails too, no further load is issued.
+			m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+			if (m_bLoadingDefaultAvatar)
+				LoadAsyncTexture_Resource( 0 );
 			return;
 		}
 
 		m_textureAvatar.mainTexture = _cTexture;
+		m_bLoadingDefaultAvatar = false;
 		TsUtil.Activate( m_textureAvatar.gameObject, true );
 		m_bDelayedLoadTexture		= false;
 	}

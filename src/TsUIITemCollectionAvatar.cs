@@ -20,6 +20,7 @@ public class TsUIITemCollectionAvatar : TsUIItemBase<TsAvatarItemData>
     TsAvatarItemData m_cTsAvatarItemData = null;
 
     bool m_bDelayedLoadTexture = false;
+    bool m_bLoadingDefaultAvatar = false;
 
     void OnEnable()
     {
@@ -136,11 +137,15 @@ public class TsUIITemCollectionAvatar : TsUIItemBase<TsAvatarItemData>
 
         if (null == _cTexture)
         {
-            LoadAsyncTexture_Resource(0);
+            // Avatar 0 is tried once; if it fails too, no further load is issued.
+            m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+            if (m_bLoadingDefaultAvatar)
+                LoadAsyncTexture_Resource(0);
             return;
         }
 
         m_textureAvatar.mainTexture = _cTexture;
+        m_bLoadingDefaultAvatar = false;
         TsUtil.Activate(m_textureAvatar.gameObject, true);
         // Cleared only on success.
         m_bDelayedLoadTexture = false;

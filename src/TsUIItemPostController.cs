@@ -26,6 +26,7 @@ public class TsUIItemPostController : TsUIItemPostBase
     public int Index { get; private set; }
     private long m_expireTime = 0L;
     private State m_curState = State.None;
+    private bool m_bLoadingDefaultAvatar = false;
 
     private TsUtil.ItemData m_itemData;
 
@@ -189,13 +190,15 @@ public class TsUIItemPostController : TsUIItemPostBase
 
 		if (null == _cTexture)
 		{
-			// A failed load falls back to avatar 0 from resources; if that also comes back null
-			// this retries again.
-			LoadAsyncTexture_Resource(0);
+			// Avatar 0 is tried once; if it fails too, no further load is issued.
+			m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+			if (m_bLoadingDefaultAvatar)
+				LoadAsyncTexture_Resource(0);
 			return;
 		}
 
 		m_txAvatar.mainTexture = _cTexture;
+		m_bLoadingDefaultAvatar = false;
 	}
 
     public void OnMessageBtnClick(GameObject obj)

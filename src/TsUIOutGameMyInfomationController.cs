@@ -39,6 +39,7 @@ public class TsUIOutGameMyInfomationController : MonoBehaviour
 
     private UserInfoData m_cUserInfoData = null;
 	private bool m_bDelayedLoadTexture = false;
+	private bool m_bLoadingDefaultAvatar = false;
 
 	//---------------------------------------------------------------------
 	// Commands
@@ -347,15 +348,18 @@ public class TsUIOutGameMyInfomationController : MonoBehaviour
             return;
         }
 
-        // On a failed load the code falls back to the index-0 avatar from Resources. If that load
-        // also returns null, it retries again with no limit.
+        // On a failed load the code falls back to the index-0 avatar from Resources.
         if (null == _cTexture)
         {
-            LoadAsyncTexture_Resource(0);
+            // Avatar 0 is tried once; if it fails too, no further load is issued.
+            m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+            if (m_bLoadingDefaultAvatar)
+                LoadAsyncTexture_Resource(0);
             return;
         }
 
         m_textureAvatar.mainTexture = _cTexture;
+        m_bLoadingDefaultAvatar = false;
         TsUtil.Activate(m_textureAvatar.gameObject, true);
 
         // The flag is cleared only after a texture is actually shown, so a failed chain leaves it

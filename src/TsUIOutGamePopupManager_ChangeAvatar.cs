@@ -14,6 +14,7 @@ public class TsUIOutGamePopupManager_ChangeAvatar : TsUIOutGamePopupManager_Base
     TsAvatarItemData        m_cAvatarItemData = null;
 
     bool m_bDelayedLoadTexture = false;
+    bool m_bLoadingDefaultAvatar = false;
 
     #region [ Base Function ]
     
@@ -131,13 +132,15 @@ public class TsUIOutGamePopupManager_ChangeAvatar : TsUIOutGamePopupManager_Base
 
         if (null == (_cTexture))
         {
-            // When a load fails, avatar 0 is loaded from resources as a fallback. If that also
-            // fails, this retries the same load again.
-            LoadAsyncTexture_Resource( 0 );
+            // Avatar 0 is tried once; if it fails too, no further load is issued.
+            m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+            if (m_bLoadingDefaultAvatar)
+                LoadAsyncTexture_Resource( 0 );
             return;
         }
 
         m_textureAvatar.mainTexture = _cTexture;
+        m_bLoadingDefaultAvatar = false;
         TsUtil.Activate(m_textureAvatar.gameObject, true);
         m_bDelayedLoadTexture = false;
     }

@@ -21,6 +21,7 @@ public class TsUIOutGamePopupManager_GetAvatar : TsUIOutGamePopupManager_Base
 	private TsAvatarItemData			m_cAvatarItemData;
 
 	private bool						m_bDelayedLoadTexture;
+	private bool						m_bLoadingDefaultAvatar;
 	
 	private void OnEnable ()
 	{
@@ -144,16 +145,19 @@ public class TsUIOutGamePopupManager_GetAvatar : TsUIOutGamePopupManager_Base
 			return;
 		}
 		
-		// A failed load falls back to the resource avatar at index 0; if that also fails this
-		// fallback is requested again.
+		// A failed load falls back to the resource avatar at index 0.
 		if (null == _cTexture)
 		{
 			// 로드 실패시 리소스 다운로드로 변경
-			LoadAsyncTexture_Resource(0);
+			// Avatar 0 is tried once; if it fails too, no further load is issued.
+			m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+			if (m_bLoadingDefaultAvatar)
+				LoadAsyncTexture_Resource(0);
 			return;
 		}
 		
 		m_textureAvatar.mainTexture = _cTexture;
+		m_bLoadingDefaultAvatar = false;
 		TsUtil.Activate(m_textureAvatar.gameObject, true);
 		
 		m_bDelayedLoadTexture = false;

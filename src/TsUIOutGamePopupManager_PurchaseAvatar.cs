@@ -30,6 +30,7 @@ public class TsUIOutGamePopupManager_PurchaseAvatar : TsUIOutGamePopupManager_Ba
 
 	private TsAvatarItemData	m_cAvatarItemData;		// 현재 구매할 아바타 정보
 	private bool				m_bDelayedLoadTexture	= false;
+	private bool				m_bLoadingDefaultAvatar	= false;
 
 	//---------------------------------------------------
 	//---------------------------------------------------
@@ -154,9 +155,11 @@ public class TsUIOutGamePopupManager_PurchaseAvatar : TsUIOutGamePopupManager_Ba
 
 		if (null == _cTexture)
 		{
-			// A failed load falls back to avatar resource 0. If that also yields null, the load is
-			// retried again.
-			LoadAsyncTexture_Resource(0);
+			// A failed load falls back to avatar resource 0. If that also yields null, no further
+			// load is issued.
+			m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+			if (m_bLoadingDefaultAvatar)
+				LoadAsyncTexture_Resource(0);
 		}
 		else
 		{
@@ -165,6 +168,7 @@ public class TsUIOutGamePopupManager_PurchaseAvatar : TsUIOutGamePopupManager_Ba
 			TsUtil.Activate(m_textureAvatar.gameObject, true);
 
 			m_bDelayedLoadTexture = false;
+			m_bLoadingDefaultAvatar = false;
 		}
 	}
 

@@ -126,6 +126,7 @@ public class TsUIOutGamePopupManager_StoreMusic_Detail : TsUIOutGamePopupManager
 
     // 텍스쳐 지연 설정(아바타)
     bool m_bDelayedLoadTexture_AvatarItemData = false;
+    bool m_bLoadingDefaultAvatar = false;
 
     // 아바타 데이터
     TsAvatarItemData m_cAvatarItemData = new TsAvatarItemData();
@@ -983,11 +984,15 @@ public class TsUIOutGamePopupManager_StoreMusic_Detail : TsUIOutGamePopupManager
         // 텍스쳐가 없을 경우 index 0번으로 로딩
         if (null == _cTexture)
         {
-            LoadAsyncTexture_Resource(0);
+            // Avatar 0 is tried once; if it fails too, no further load is issued.
+            m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+            if (m_bLoadingDefaultAvatar)
+                LoadAsyncTexture_Resource(0);
             return;
         }
 
         m_textureAvatar.mainTexture = _cTexture;
+        m_bLoadingDefaultAvatar = false;
 
         TsUtil.Activate(m_goAvatar, true);
         TsUtil.Activate(m_textureAvatar.gameObject, true);

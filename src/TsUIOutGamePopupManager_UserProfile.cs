@@ -47,6 +47,7 @@ public class TsUIOutGamePopupManager_UserProfile : TsUIOutGamePopupManager_Base
     private user.getProfileReturn m_profileReturn = null;
     private user.getProfileMusicReturn m_profileMusicReturn = null;
     private bool m_isUserProfile = true;    // 내 정보인지.. 상대의 정보인지..
+    private bool m_bLoadingDefaultAvatar = false;
 
     // 기본 메서드
     // ------------------------------------------------------------------------------------
@@ -350,13 +351,15 @@ public class TsUIOutGamePopupManager_UserProfile : TsUIOutGamePopupManager_Base
         // 로드에 실패하는 경우 디폴트로 로드
         if (null == _cTexture)
         {
-            // A failed load retries with the Resources avatar at index 0. If that load also
-            // returns null, this same branch runs again with the same request.
-            LoadAsyncAvatarTexture_Resource(0);
+            // Avatar 0 is tried once; if it fails too, no further load is issued.
+            m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+            if (m_bLoadingDefaultAvatar)
+                LoadAsyncAvatarTexture_Resource(0);
             return;
         }
 
         m_textureAvatar.mainTexture = _cTexture;
+        m_bLoadingDefaultAvatar = false;
 
         TsUtil.Activate(m_textureAvatar.gameObject, true);
     }

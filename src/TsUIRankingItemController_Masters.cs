@@ -28,6 +28,7 @@ public class TsUIRankingItemController_Masters : MonoBehaviour
 	
 	//delayed load texture - local asset bundle
 	private bool m_bDelayedLoadTexture = false;
+	private bool m_bLoadingDefaultAvatar = false;
 	
 	
 	
@@ -208,15 +209,18 @@ public class TsUIRankingItemController_Masters : MonoBehaviour
 	{
 		if(null == m_textureAvatar) return;
 		
-		// A failed load falls back to the built-in avatar at index 0. If that load also returns
-		// null, it falls back again and the loop repeats.
+		// A failed load falls back to the built-in avatar at index 0.
 		if(null == _cTexture)
 		{
-			LoadAsyncTexture_Resource(0);
+			// Avatar 0 is tried once; if it fails too, no further load is issued.
+			m_bLoadingDefaultAvatar = !m_bLoadingDefaultAvatar;
+			if (m_bLoadingDefaultAvatar)
+				LoadAsyncTexture_Resource(0);
 			return;
 		}
 		
 		m_textureAvatar.mainTexture = _cTexture;
+		m_bLoadingDefaultAvatar = false;
 		// The flag is cleared only on success, so a row that was disabled before its load finished
 		// will try again on the next OnEnable.
 		TsUtil.Activate(m_textureAvatar.gameObject, true);
