@@ -2872,6 +2872,8 @@ public class TsUIOutGamePopupManager_SelectMusic : TsUIOutGamePopupManager_Base
 
     private void OnError(common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
     {
+        SGT.UIMain.OnErrorCommon(_errorRetCode, _bUseOpenPopup);
+
 		m_bPreventDoubleClick = false;
     }
 	#endregion
@@ -2912,6 +2914,8 @@ public class TsUIOutGamePopupManager_SelectMusic : TsUIOutGamePopupManager_Base
 
 	private void OnError_SubtractUserGP(common.errorRetCode _errorRetCode, bool _bUseOpenPopup)
 	{
+        SGT.UIMain.ActivateWaiting(false);
+
         // Any subtract error is shown as lack of GP.
         OnLackGP();
 

@@ -102,7 +102,7 @@ public class SelectMusicTests
     }
 
     [Fact]
-    public void PlayWithACreditUsesItFirstAndAnErrorLeavesTheWaitingOverlayOn()
+    public void PlayWithACreditUsesItFirstAndAnErrorTurnsTheWaitingOverlayOff()
     {
         using (GameRun run = Account())
         {
@@ -112,7 +112,7 @@ public class SelectMusicTests
             Assert.True(run.RunUntil(() => run.Calls().Contains("user.useCredit")));
             run.Run(1);
             Assert.False(run.InScene(eScene.InGame));
-            Assert.True(Waiting());
+            Assert.False(Waiting());
 
             popup.OnUIEventPlay_UseCredit();
             Assert.True(run.RunUntil(() => run.InScene(eScene.InGame)));
