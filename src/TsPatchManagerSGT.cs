@@ -797,6 +797,10 @@ public class TsPatchManagerSGT : TsMonoSingleton<TsPatchManagerSGT>
 			// m_callbackEvent.
 			SGT.File.DownloadAssetBundle(new FileDownloadCallback(OnDownloadEvent), m_cCurrentAvatarListData.strResourceName, eAssetBundleType.avatar);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 	private void OnEvent_OK()
 	{

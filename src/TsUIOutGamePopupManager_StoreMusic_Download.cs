@@ -734,6 +734,10 @@ public class TsUIOutGamePopupManager_StoreMusic_Download : TsUIOutGamePopupManag
 			
 			SGT.Analytics.LogEvent("OutGame", "Download_Music", m_cMusicItemData.m_strTitle);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 	
 	void OnVersionCheckCallback_BGA(bool isLatest)
@@ -755,6 +759,10 @@ public class TsUIOutGamePopupManager_StoreMusic_Download : TsUIOutGamePopupManag
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_Image, m_cMusicItemData.m_strMusicName, TsMusicAssetType.Image);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 
 	void OnVersionCheckCallback_WideImage(bool isLatest)
@@ -768,6 +776,10 @@ public class TsUIOutGamePopupManager_StoreMusic_Download : TsUIOutGamePopupManag
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_WideImage, m_cMusicItemData.m_strMusicName, TsMusicAssetType.WideImage);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 	
 	void OnVersionCheckCallback_PreListening(bool isLatest)
@@ -780,6 +792,10 @@ public class TsUIOutGamePopupManager_StoreMusic_Download : TsUIOutGamePopupManag
 		if (false == isLatest)
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_PreListening, m_cMusicItemData.m_strMusicName, TsMusicAssetType.PreListening);
+		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
 		}
 	}
 
