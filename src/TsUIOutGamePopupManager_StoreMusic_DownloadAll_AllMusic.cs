@@ -280,9 +280,9 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 			CheckStartTime();
 
 			m_callbackEvent							= TsDownloadEvents.InProgress;
-			// The result comes back through m_callbackEvent. A download callback sets it, and only
-			// if the version check reports a stale file. If the file is already the latest,
-			// nothing here changes the value and this wait keeps looping.
+			// The result comes back through m_callbackEvent. A download callback sets it when the
+			// version check reports a stale file. If the file is already the latest, the version
+			// check callback sets it to Succeeded and this wait ends.
 			SGT.File.CheckLatestInMusic( OnVersionCheckCallback, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PlayData );
 			// Each stage fills its own slice of the bar. Without a movie, Play Data takes 0 to
 			// 0.9. With a movie, it takes 0 to 0.5 and the BGA fills 0.5 to 0.9. Image, WideImage
@@ -678,14 +678,18 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 
 		Debug.LogFormat("TestDownloadFiles OnVersionCheckCallback  IsLatest( {0} )", isLatest);
 
-		// Only a stale file starts a download. When the file is already the latest, nothing here
-		// changes the callback state.
+		// Only a stale file starts a download. When the file is already the latest, the callback
+		// state is set to Succeeded.
 		if( false == isLatest )
 		{
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PlayData );
 
 			// This analytics event is sent only when the play data is actually downloaded.
 			SGT.Analytics.LogEvent( "OutGame", "Download_Music", m_cCurrentMusicItemData.m_strTitle );
+		}
+		else
+		{
+			m_callbackEvent							= TsDownloadEvents.Succeeded;
 		}
 	}
 	// --------------------------------------------------------------
@@ -701,6 +705,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 		{
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_Image, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.Image );
 		}
+		else
+		{
+			m_callbackEvent							= TsDownloadEvents.Succeeded;
+		}
 	}
 	// --------------------------------------------------------------
 	// Name : OnVersionCheckCallback_WideImage
@@ -715,6 +723,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 		{
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_WideImage, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.WideImage );
 		}
+		else
+		{
+			m_callbackEvent							= TsDownloadEvents.Succeeded;
+		}
 	}
 	// --------------------------------------------------------------
 	// Name : OnVersionCheckCallback_PreListening
@@ -728,6 +740,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic : TsUIOutGa
 		if( false == isLatest )
 		{
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_PreListening, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PreListening );
+		}
+		else
+		{
+			m_callbackEvent							= TsDownloadEvents.Succeeded;
 		}
 	}
 	// --------------------------------------------------------------

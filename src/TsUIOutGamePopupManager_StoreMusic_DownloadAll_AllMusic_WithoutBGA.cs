@@ -500,6 +500,9 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic_WithoutBGA 
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PlayData );
 			SGT.Analytics.LogEvent( "OutGame", "Download_Music", m_cCurrentMusicItemData.m_strTitle );
 		}
+		else {
+			m_callbackEvent			= TsDownloadEvents.Succeeded;
+		}
 	}
 
 	private void OnVersionCheckCallback_Image( bool isLatest ) {
@@ -508,6 +511,9 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic_WithoutBGA 
 
 		if( !isLatest ) {
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_Image, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.Image );
+		}
+		else {
+			m_callbackEvent			= TsDownloadEvents.Succeeded;
 		}
 	}
 
@@ -518,6 +524,9 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic_WithoutBGA 
 		if( !isLatest ) {
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_WideImage, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.WideImage );
 		}
+		else {
+			m_callbackEvent			= TsDownloadEvents.Succeeded;
+		}
 	}
 
 	private void OnVersionCheckCallback_PreListening( bool isLatest ) {
@@ -526,6 +535,9 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_AllMusic_WithoutBGA 
 
 		if( !isLatest ) {
 			SGT.File.DownloadAssetBundleInMusic( OnDownloadEvent_PreListening, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PreListening );
+		}
+		else {
+			m_callbackEvent			= TsDownloadEvents.Succeeded;
 		}
 	}
 
