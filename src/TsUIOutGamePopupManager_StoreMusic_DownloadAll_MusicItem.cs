@@ -577,6 +577,11 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_MusicItem : TsUIOutG
             // ends.
             SGT.Analytics.LogEvent("OutGame", "Download_Music", m_cCurrentMusicItemData.m_strTitle);
         }
+        else
+        {
+            m_fProgress                                         = 1f;
+            m_callbackEvent                                     = TsDownloadEvents.Succeeded;
+        }
     }
 
     void                                                        OnVersionCheckCallback_Image(bool isLatest)
@@ -588,6 +593,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_MusicItem : TsUIOutG
         if (!isLatest)
         {
             SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_Image, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.Image, 0f);
+        }
+        else
+        {
+            m_callbackEvent                                     = TsDownloadEvents.Succeeded;
         }
     }
 
@@ -601,6 +610,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_MusicItem : TsUIOutG
         {
             SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_WideImage, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.WideImage, 0f);
         }
+        else
+        {
+            m_callbackEvent                                     = TsDownloadEvents.Succeeded;
+        }
     }
 
     void                                                        OnVersionCheckCallback_PreListening(bool isLatest)
@@ -612,6 +625,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_MusicItem : TsUIOutG
         if (!isLatest)
         {
             SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_PreListening, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PreListening, 0f);
+        }
+        else
+        {
+            m_callbackEvent                                     = TsDownloadEvents.Succeeded;
         }
     }
 
