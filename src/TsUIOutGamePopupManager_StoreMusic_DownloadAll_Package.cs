@@ -598,6 +598,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_Package : TsUIOutGam
 			// the PlayData needed a download.
 			SGT.Analytics.LogEvent("OutGame", "Download_Music", m_cStorePackageItemData.m_strTitle);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 
 	void OnVersionCheckCallback_Image(bool isLatest)
@@ -609,6 +613,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_Package : TsUIOutGam
 		if (!isLatest)
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_Image, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.Image);
+		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
 		}
 	}
 
@@ -622,6 +630,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_Package : TsUIOutGam
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_WideImage, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.WideImage);
 		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
+		}
 	}
 
 	void OnVersionCheckCallback_PreListening(bool isLatest)
@@ -633,6 +645,10 @@ public class TsUIOutGamePopupManager_StoreMusic_DownloadAll_Package : TsUIOutGam
 		if (!isLatest)
 		{
 			SGT.File.DownloadAssetBundleInMusic(OnDownloadEvent_PreListening, m_cCurrentMusicItemData.m_strMusicName, TsMusicAssetType.PreListening);
+		}
+		else
+		{
+			m_callbackEvent = TsDownloadEvents.Succeeded;
 		}
 	}
 	#endregion	// Callback
