@@ -103,9 +103,9 @@ public class TsUIOutGameMainManager_Home : TsUIOutGameMainManager_Base
     {
         SetMusicList();
 
-        // The base clip offset is read after the list view has been initialised.
+        // The clip offset is read after the list view has been initialised.
         // TweenFeaturedPosition measures scrolling relative to this value.
-        m_fBasePanelOffset = m_panelScrollView.baseClipRegion.y;
+        m_fBasePanelOffset = m_panelScrollView.clipOffset.y;
     }
 
     void SetMusicList()

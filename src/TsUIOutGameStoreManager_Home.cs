@@ -134,13 +134,13 @@ public class TsUIOutGameStoreManager_Home : TsUIOutGameStoreManager_Base
         ActivateGenreDetail(false);
         
         m_fOffsetHomeList_Current = 0.0f;
-        // The current clip y is recorded as the zero point that TweenHomePosition measures the
-        // pull against.
-        m_fBasePanelOffset = m_panelScrollView.baseClipRegion.y;
         m_trTweenPosition.localPosition = Vector3.zero;
 
 
         InitMusicList();
+        // The list's clip offset at rest (InitMusicList sets the list back to its top) is recorded
+        // as the zero point that TweenHomePosition measures the pull against.
+        m_fBasePanelOffset = m_panelScrollView.clipOffset.y;
     }
     void InitMusicList()
     {
