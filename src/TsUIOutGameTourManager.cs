@@ -268,7 +268,7 @@ public class TsUIOutGameTourManager : MonoBehaviour
                     // A sentinel track with Idx -1 is appended once to the shared response data.
                     // The check on the last element keeps it from being added again on every 0.5 s
                     // tick. Every real track is marked closed and the sentinel is marked open.
-                    if( SGT.API.TourMainReturn.Data.Tour_track[SGT.API.TourMainReturn.Data.Tour_track.Count-1].Idx != -1 )
+                    if( SGT.API.TourMainReturn.Data.Tour_track.Count == 0 || SGT.API.TourMainReturn.Data.Tour_track[SGT.API.TourMainReturn.Data.Tour_track.Count-1].Idx != -1 )
                     {
                         for( int i = 0;i < SGT.API.TourMainReturn.Data.Tour_track.Count; ++i )
                         {
@@ -425,6 +425,11 @@ public class TsUIOutGameTourManager : MonoBehaviour
                 {
                     SGT.API.ReqTourRank(rankType, SGT.API.TourMainReturn.Data.Idx, dailyIdx, 1, 20, OnRecvTotalRank, OnErroTotalRank);
                 }
+            }
+            else
+            {
+                m_rankType = TsApiServerSGT.eTour_RankType.NONE;
+                SGT.UIMain.ActivateWaiting(false);
             }
         }
         else
