@@ -22,7 +22,6 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 
 	private void Start()
 	{
-		m_bOnClicked = false;
 	}
 
 	private void OnEnable()
@@ -38,6 +37,7 @@ public class TsUISelectModeManagerSGT : TsMonoSingleton<TsUISelectModeManagerSGT
 
     private void OnDisable()
     {
+		m_bOnClicked = false;
     }
 
     private void Initialize()
