@@ -302,12 +302,11 @@ public class TsUIAvatarItemController : MonoBehaviour
 
 	private void OnRecv_BuyAvatar( user.buyAvatarReturn data )
 	{
-		// Listeners are notified before the result popup opens. That popup can call ReqBuyAvatar
-		// again.
+		// Listeners are notified before the result popup opens.
 		SGT.UIMain.ActivateWaiting( false );
 		OnCompleteBuyAvatar();
 
-		SGT.UIOutGame.OpenPopup( TsUIOutGamePopupManager.eOutGamePopup.GetAvatar, ref m_cTsAvatarItemData, ReqBuyAvatar );
+		SGT.UIOutGame.OpenPopup( TsUIOutGamePopupManager.eOutGamePopup.GetAvatar, ref m_cTsAvatarItemData, null );
 	}
 
 	private void OnError_BuyAvatar( common.errorRetCode _errorRetCode, bool _bUseOpenPopup )

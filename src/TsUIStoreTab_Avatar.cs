@@ -149,7 +149,7 @@ public class TsUIStoreTab_Avatar : TsUIOutGameStoreManager_Base
     private void OnRecv_BuyAvatar(user.buyAvatarReturn data)
     {
         SGT.UIMain.ActivateWaiting(false);
-        SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.GetAvatar, ref m_cTsAvatarItemData, ReqBuyAvatar, null, null);
+        SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.GetAvatar, ref m_cTsAvatarItemData, null, null, null);
         // The parent is told to refresh before the ownership flag changes, so its currency display
         // updates first.
         if (OnMessageRefresh != null)

@@ -405,6 +405,9 @@ public class StoreTests
             Assert.Equal(5, run.Received<user.buyAvatar>("user.buyAvatar").Data.Idx);
             Assert.True(SGT.Table.GetTable<UserAvatarTable>().ContainsKey(5));
             Assert.Equal("250", GameRun.Find<TsUIOutGameStoreManager2>().GetComponentsInChildren<UILabel>().First(l => l.name == "m_lableGPCount").text);
+            Popups.m_cTsUIOutGamePopupManager_GetAvatar.OnUIEventOK();
+            run.Run(1);
+            Assert.Equal(1, run.Calls().Count(c => c == "user.buyAvatar"));
         }
     }
 
