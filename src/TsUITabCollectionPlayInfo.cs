@@ -141,6 +141,7 @@ public class TsUITabCollectionPlayInfo : MonoBehaviour, IMessageBase
 		if (init && num != 0)
 		{
 			this.m_listView.Refresh();
+			SGT.UIMain.ActivateWaiting(false);
 		}
 		else
 		{
@@ -155,8 +156,11 @@ public class TsUITabCollectionPlayInfo : MonoBehaviour, IMessageBase
 	private void OnRecvReqGetProfile_Mine(user.getProfileReturn response)
 	{
 		this.m_profileReturn = response;
-		this.m_playInfo.SetInfo((long)this.m_profileReturn.Data.Single_score, (long)this.m_profileReturn.Data.Single_cnt, (long)this.m_profileReturn.Data.Multi_score, (long)this.m_profileReturn.Data.Multi_cnt, (long)this.m_profileReturn.Data.Master_cnt);
-		this.m_playInfo.EnableContent(0f, 1f, 1f);
+		if (this.m_profileReturn != null && this.m_profileReturn.Data != null)
+		{
+			this.m_playInfo.SetInfo((long)this.m_profileReturn.Data.Single_score, (long)this.m_profileReturn.Data.Single_cnt, (long)this.m_profileReturn.Data.Multi_score, (long)this.m_profileReturn.Data.Multi_cnt, (long)this.m_profileReturn.Data.Master_cnt);
+			this.m_playInfo.EnableContent(0f, 1f, 1f);
+		}
 		// The wait check is skipped here because the profile request's waiting panel is still
 		// active.
 		this.ReqGetProfileMusic(true, false);

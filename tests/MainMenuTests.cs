@@ -260,7 +260,7 @@ public class MainMenuTests
             ui.OpenBlog();
             Assert.Contains("OpenURL: " + tabs.BlogURL, run.Output);
             // Requests of screens opened one after another may reach the server in either order.
-            Assert.Equal(new[] { "main.moreGames", "main.newStoreList", "multi.getServerList", "post.getPost", "rank.getRankMain", "store.storeNotice", "user.getProfile" },
+            Assert.Equal(new[] { "main.moreGames", "main.newStoreList", "multi.getServerList", "post.getPost", "rank.getRankMain", "store.storeNotice", "user.getProfile", "user.getProfileMusic" },
                 run.Calls().SkipWhile(c => c != "rank.getRankMain").Where(c => c != "user.getUnpaidUserCpList").OrderBy(c => c, System.StringComparer.Ordinal));
         }
     }
