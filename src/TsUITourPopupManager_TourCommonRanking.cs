@@ -504,6 +504,7 @@ public class TsUITourPopupManager_TourCommonRanking : TsUIOutGamePopupManager_Ba
         m_startRank = 1;
         m_requireCount = 20;
         m_tourIndex = (int)ListTourList[index].Tour_idx;
+        m_dailyIdx = 0;
         m_startCallTime = Time.realtimeSinceStartup;
         m_selectedTourArrayIdx = index;
         m_popupDropDown.SetActive(false);
