@@ -138,8 +138,9 @@ public class TsUIUserProfileBestRankingController : MonoBehaviour
 
         if (null != m_coLoadTexture)
         {
-            // Only the handle is dropped here; a running load is not stopped and can still set the
-            // album when it finishes.
+            // A running load is stopped so it cannot set the album when it finishes.
+            if (TsMonoSingleton<TsDataManagerSGT>.Exists)
+                SGT.Data.StopCoroutine(m_coLoadTexture);
             m_coLoadTexture = null;
         }
 
@@ -192,9 +193,9 @@ public class TsUIUserProfileBestRankingController : MonoBehaviour
                     }
                     else
                     {
-                        // The server load is started on this object rather than through
-                        // m_coLoadTexture, so the stop check above cannot cancel it.
-                        StartCoroutine( LoadAsyncTexture_Server(_cMusicData) );
+                        // The server load is tracked through m_coLoadTexture, so the stop check
+                        // above can cancel it.
+                        m_coLoadTexture = SGT.Data.StartCoroutine( LoadAsyncTexture_Server(_cMusicData) );
                     }
                 }
                 else // 오프라인 모드이다
@@ -210,14 +211,19 @@ public class TsUIUserProfileBestRankingController : MonoBehaviour
     /// </summary>
     private IEnumerator LoadAsyncTexture_Server(MusicData _cMusicData)
     {
-        yield return StartCoroutine( TsMonoSingleton<TsAssetBundleManagerSGT>.Instance.Initialize_Server() );
+        yield return SGT.Data.StartCoroutine( TsMonoSingleton<TsAssetBundleManagerSGT>.Instance.Initialize_Server() );
 
         // Example: with a prefix P and a CDN path "abc", the asset is "Pabc" and the bundle is
         // "<music path>/abc/Pabc".
         string strAssetName = string.Format("{0}{1}", TsPath.GetPrefixInMusic(TsMusicAssetType.WideImage), _cMusicData.strCDNPath);
         string strBundleName = string.Format("{0}/{1}/{2}", TsPath.GetPathOfMusic(), _cMusicData.strCDNPath, strAssetName);
 
-        SGT.Data.LoadAsync_ForceServerAssetBundle<Texture>(strBundleName, strAssetName, OnCompleteAlbum);
+        SGT.Data.LoadAsync_ForceServerAssetBundle<Texture>(strBundleName, strAssetName, _cTexture =>
+        {
+            // Only the song this slot still shows may set its album.
+            if (m_cMusicData == _cMusicData)
+                OnCompleteAlbum(_cTexture);
+        });
     }
 
     /// <summary>
