@@ -63,9 +63,8 @@ public class TsUIStoreNewMusicItemController : MonoBehaviour {
 
         CancelInvoke( "OnDelayedDragEnd" );
 
-        m_cMusicItemData = null;
-
-        m_bDelayedLoadTexture = false;
+        // The item data is kept, so OnEnable can resume a load that was cut short here.
+        m_bDelayedLoadTexture = m_bDelayedLoadTexture || null != m_coLoadTexture;
 
         // The Exists check keeps this from touching or recreating the singleton while it is being
         // torn down, for example on application quit.
@@ -74,6 +73,8 @@ public class TsUIStoreNewMusicItemController : MonoBehaviour {
         {
             SGT.Data.StopCoroutine( m_coLoadTexture );
         }
+
+        m_coLoadTexture = null;
     }
 
     public void SetInfo( TsMusicItemData _cMusicItemData )
@@ -146,7 +147,7 @@ public class TsUIStoreNewMusicItemController : MonoBehaviour {
         Debug.Assert( null != m_textureAlbum );
         TsUtil.Activate( m_textureAlbum.gameObject, false );
 
-        // The flag is cleared only in OnCompleteThumbnail or OnDisable, so OnEnable keeps retrying
+        // The flag is cleared only in OnCompleteThumbnail, so OnEnable keeps retrying
         // until a texture arrives.
         if( false == gameObject.activeInHierarchy )
         {
