@@ -397,7 +397,7 @@ public static class TsUtil
 		MusicData cMusicData = GetMusicData(musicIdx);
 		MusicInfoData cMusicInfoData = GetMusicInfoData(musicIdx);
 
-		if (null == cMusicData && null == cMusicInfoData)
+		if (null == cMusicData)
 		{
 			return false;
 		}
