@@ -57,11 +57,12 @@ public class TsVideoController : MonoBehaviour
     {
         m_mediaPlayerCtrl.Stop();
         // The texture is detached from the camera before it is released, so the camera never
-        // renders into a released texture; TargetTexture keeps its old reference afterwards.
+        // renders into a released texture; TargetTexture is cleared afterwards.
         m_camera.targetTexture = null;
 
         if (TargetTexture != null){
             RenderTexture.ReleaseTemporary(TargetTexture);
+            TargetTexture = null;
         }
     }
 
