@@ -74,8 +74,8 @@ public class TsVideoManagerSGT : TsMonoSingleton<TsVideoManagerSGT>
                     break;
 
                 case eDisplayType.FullScreen:
-                    // Full-screen mode raises this camera's depth by 1 on every call, so repeated
-                    // calls keep stacking the value.
+                    // Full-screen mode places this camera 1 above the highest depth among the
+                    // other cameras.
                     SetCameraDepth( container.m_movieControler.MyCamera , eCameraDepth.LastDepthAdd , 1 );
                     break;
             }
@@ -92,18 +92,21 @@ public class TsVideoManagerSGT : TsMonoSingleton<TsVideoManagerSGT>
 		float firstDepth = 0.0f;
 		float lastDepth = 0.0f;
 
-        // The first and last depths found here are not used by any case below; only the passed
-        // depth is applied.
+        // The first and last depths found here exclude the target camera; LastDepthAdd places the
+        // camera relative to the last depth.
         Camera[] cameras = Camera.allCameras ;
 		if( cameras == null || cameras.Length < 1 )
 		{
 			TsUtil.LogError( "[SetCameraDepth] not found camera.." );
 			return;
 		}
+		bool found = false;
 		for (int i = 0; i < cameras.Length; ++i )
 		{
-			firstDepth = i == 0 ? cameras[i].depth : Mathf.Min( firstDepth, cameras[i].depth );
-			lastDepth = i == 0 ? cameras[i].depth : Mathf.Max( lastDepth, cameras[i].depth );
+			if ( cameras[i] == camera ) continue;
+			firstDepth = !found ? cameras[i].depth : Mathf.Min( firstDepth, cameras[i].depth );
+			lastDepth = !found ? cameras[i].depth : Mathf.Max( lastDepth, cameras[i].depth );
+			found = true;
 		}
 
         switch (findDepth)
@@ -117,7 +120,7 @@ public class TsVideoManagerSGT : TsMonoSingleton<TsVideoManagerSGT>
                 break;
 
             case eCameraDepth.LastDepthAdd:
-                    camera.depth += depth;
+                    camera.depth = lastDepth + depth;
                 break;
         }
     }
