@@ -301,9 +301,10 @@ public class UISlider_ThumbList : MonoBehaviour
 				break ;
 		}
 
-		// This rotates this object, not the thumb, so each call overwrites the last and the final
-		// angle comes from the last thumb in the list.
-		transform.localEulerAngles = new Vector3( 0f , 0f , fRotateZ ) ;
+		// Each thumb is placed on the circle and turned by its own angle, so the trail follows
+		// the lead thumb.
+		_trThumb.localPosition = Quaternion.Euler( 0f , 0f , fRotateZ ) * new Vector3( 0f , m_fDistance , 0f ) ;
+		_trThumb.localEulerAngles = new Vector3( 0f , 0f , fRotateZ ) ;
 
 		if( 0f < _fValue && _fValue < 1f )
 		{
