@@ -41,8 +41,11 @@ public class UITextureAnimation : MonoBehaviour
     {
         _mainTex = GetComponent<UITexture>();      // 获取Texture组件
         _cachedGO = this.gameObject; // 获取自身gameobject
-        // Init hides the object at once; only Play makes it visible again.
-        Init();
+        // Unless playing on start, Init hides the object at once; only Play makes it visible again.
+        if (!m_playOnStart)
+        {
+            Init();
+        }
     }
 
     // Use this for initialization
