@@ -19,7 +19,7 @@ namespace ZenvaLorSDK
                 , user.getToken()
                 , user.getChannelId());
 
-            UnityEngine.Debug.Log("TS2Token - " + testToken);
+            UnityEngine.Debug.Log("TS2Token - " + device);
             return testToken;
         }
 

@@ -543,7 +543,7 @@ namespace ZenvaLorSDK
 
         private void LoginResult(string result)
         {
-            Debug.Log("#ZenvaLorController : LoginResult - " + result);
+            Debug.Log("#ZenvaLorController : LoginResult");
 
             Hashtable attr = (Hashtable)Procurios.Public.JSON.JsonDecode(result);
 
@@ -571,8 +571,8 @@ namespace ZenvaLorSDK
                         UpdateDataToZenvaLor(Constants.SetDataKEY.submitLogin
                             , User.GetCommonUserId());
 
-                        Debug.Log(string.Format("USER:{0} {1} {2}", 
-                            User.GetCommonUserId(), User.getUserName(), User.getToken()));
+                        Debug.Log(string.Format("USER:{0} {1}", 
+                            User.GetCommonUserId(), User.getUserName()));
                     }
 
                     Hashtable jbAttr = new Hashtable();
