@@ -42,7 +42,7 @@ namespace ZenvaLorSDK
             {
                 Success = success;
                 Failed = failed;
-                CustomData = string.Empty;
+                CustomData = customData;
             }
         }
 
