@@ -258,7 +258,7 @@ public class TsUIOutGameMainManager_MultiPlay : TsUIOutGameMainManager_Base
             OnOpenPopupNoChannelsSelected();
         }
     }
-    #region Issue 034819 Auto_01_01_001 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
+    #region 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
 
     List<TsMusicItemData> m_listPossibleDownloadMusicList = new List<TsMusicItemData>();
     private void CheckDownloadedAllMusic()
@@ -329,13 +329,13 @@ public class TsUIOutGameMainManager_MultiPlay : TsUIOutGameMainManager_Base
             OnOpenMultiPlay();
         }
     }
-    #endregion //Issue 034819 Auto_01_01_001 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
+    #endregion //릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
 
     private void OnClickChannel(int _iChannel)
     {
     }
 
-    #region Issue 034819 Auto_01_01_001 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
+    #region 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
     private void OnOpenPopupConfirmDownloadAll(int _iMusicCount)
     {
         SGT.UIOutGame.OpenPopup(TsUIOutGamePopupManager.eOutGamePopup.Confirm_DownloadAll, _iMusicCount, OnOK_Confirm_Download_AllMusic, OnCancel_Confirm_Download_AllMusic, null);
@@ -375,7 +375,7 @@ public class TsUIOutGameMainManager_MultiPlay : TsUIOutGameMainManager_Base
     private void OnCancel_Download_AllMusic()
     {
     }
-    #endregion //Issue 034819 Auto_01_01_001 릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
+    #endregion //릴리즈 후 OST 상점 기능 진입시(상점 화면 갔다 오면 다음에도 덜 받은 곡이 한시적으로 나옴) 
 
     private void OnOpenMultiPlay()
     {
