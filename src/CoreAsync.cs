@@ -450,7 +450,7 @@ public class CoreAsync : TsMonoSingleton<CoreAsync>
 			mySocket.ReceiveBufferSize = 1024 * 8;//recieve buffersize up to 8kb
 			theStream = mySocket.GetStream();
 			theWriter = new StreamWriter(theStream);
-			theReader = new StreamReader(theStream);
+			theReader = new StreamReader(new OneByteStream(theStream));
 			socketReady = true;
 
 			// Code 1 means connected and 2 means failed; the callback runs on the connect thread,
@@ -498,8 +498,9 @@ public class CoreAsync : TsMonoSingleton<CoreAsync>
 		if (!socketReady)
 			return "";
 		
-		// Runs at most once. ReadLine can still block the main thread if only part of a line has
-		// arrived.
+		// Runs at most once. The reader takes one byte a read, so lines that arrived together
+		// stay in the socket for the next calls. ReadLine can still block the main thread if only
+		// part of a line has arrived.
 		while (theStream.DataAvailable) {
 			return theReader.ReadLine();
 		}
@@ -523,6 +524,28 @@ public class CoreAsync : TsMonoSingleton<CoreAsync>
 		mySocket = null;
 	}
 
+
+	/// <summary>
+	/// Hands the reader one byte a read, so it never takes more of the socket than the line it
+	/// reads and DataAvailable still sees the lines after it.
+	/// </summary>
+	class OneByteStream : Stream
+	{
+		readonly Stream m_stream;
+
+		public OneByteStream(Stream stream) { m_stream = stream; }
+
+		public override int Read(byte[] buffer, int offset, int count) { return m_stream.Read(buffer, offset, Math.Min(count, 1)); }
+		public override bool CanRead { get { return true; } }
+		public override bool CanSeek { get { return false; } }
+		public override bool CanWrite { get { return false; } }
+		public override long Length { get { throw new NotSupportedException(); } }
+		public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+		public override void Flush() { }
+		public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
+		public override void SetLength(long value) { throw new NotSupportedException(); }
+		public override void Write(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
+	}
 
 	private static bool IsRoomSlot(int slot)
 	{

@@ -153,12 +153,7 @@ public class RoomServer
     {
         Room r = c.m_cRoom;
         if (line.Length == 0)
-        {
-            // The client reads only while its socket has data, so a line already in its reader's
-            // buffer waits for the next bytes; its empty keep-alive lines get an empty line back.
-            Send(c, string.Empty);
             return;
-        }
         if (line != "ping" && !line.StartsWith("scoreupdate,"))
             Console.WriteLine("[room] " + (c.m_strNick.Length > 0 ? c.m_strNick : "?") + ": " + line);
 
