@@ -40,6 +40,8 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 
 	private TsMusicItemData		m_cMusicItemData;
 
+	private eRankingType		m_eRankingType;
+
 	private List<MusicRank>		m_listRankinkg = new List<MusicRank> ();
 	#endregion
 
@@ -80,6 +82,8 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 	{
 		// Turning the popup off, loading the data and turning it on again means OnEnable runs with
 		// the new song already set.
+		m_onOK = _onOK;
+		m_onCancel = _onCancel;
 		ActivateMine (false);
 		Init (_cMusicItemData, _type, null);
 		ActivateMine (true);
@@ -102,7 +106,8 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 	public void SetRankingType( eRankingType type )
 	{
 		// Needs at least four entries, in the order BASIC, PRO, LEGEND, TOTAL. At most one is
-		// active.
+		// active. The rows follow the same type.
+		m_eRankingType = type;
 		m_goRankingType [0].SetActive (type == eRankingType.BASIC);
 		m_goRankingType [1].SetActive (type == eRankingType.PRO);
 		m_goRankingType [2].SetActive (type == eRankingType.LEGEND);
@@ -245,9 +250,9 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 					return;
 				}
 
-				// The response itself is only logged. The rows are read from the TOTAL entry of
-				// the global rank table.
-				MusicRankData cMusicRankData = GetMusicRankData ( eMusicRankType.TOTAL );
+				// The response itself is only logged. The rows are read from the chosen type's
+				// entry of the global rank table.
+				MusicRankData cMusicRankData = GetMusicRankData ( TsUtil.StringToEnum<eMusicRankType> ( m_eRankingType.ToString () ) );
 				if (cMusicRankData != null) 
 				{
 					// The list reference is shared with the table, not copied.
@@ -266,7 +271,7 @@ public class TsUIOutGamePopupManager_Ranking : TsUIOutGamePopupManager_Base
 
 				// On error the rows still come from the table, so any ranks already stored there
 				// keep showing.
-				MusicRankData cMusicRankData = GetMusicRankData ( eMusicRankType.TOTAL );
+				MusicRankData cMusicRankData = GetMusicRankData ( TsUtil.StringToEnum<eMusicRankType> ( m_eRankingType.ToString () ) );
 				if (cMusicRankData != null) 
 				{
 					m_listRankinkg = cMusicRankData.listMusicRank;

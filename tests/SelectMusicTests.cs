@@ -316,16 +316,20 @@ public class SelectMusicTests
     }
 
     [Fact]
-    public void TheRankingPopupShowsTheSongsTopPlayers()
+    public void TheRankingPopupShowsTheChosenDifficultysTopPlayers()
     {
         using (GameRun run = Account())
         {
-            run.Answer("rank.getTotalMusicRank", @"{ ""Data"": [ { ""Music_idx"": 201, ""My_rank_list"": [ { ""Rank"": 7, ""Score"": 1000, ""Lowrank"": 9 } ],
-                ""Total_rank_list"": [ { ""Rank"": 1, ""Id"": ""a1"", ""Nick"": ""Ace"", ""Country"": ""jp"", ""Score"": 990000 }, { ""Rank"": 2, ""Id"": ""b2"", ""Nick"": """", ""Country"": ""us"", ""Score"": 980000 } ] } ] }");
+            run.Answer("rank.getTotalMusicRank", @"{ ""Data"": [ { ""Music_idx"": 201, ""My_rank_list"": [ { ""Rank"": 7, ""Score"": 1000, ""Lowrank"": 9 }, { ""Rank"": 0 }, { ""Rank"": 0 } ],
+                ""Total_rank_list"": [ { ""Rank"": 1, ""Id"": ""a1"", ""Nick"": ""Ace"", ""Country"": ""jp"", ""Score"": 990000 } ],
+                ""Rank_list2"": [ { ""Rank"": 1, ""Id"": ""c1"", ""Nick"": ""Cid"", ""Country"": ""kr"", ""Score"": 970000 }, { ""Rank"": 2, ""Id"": ""b2"", ""Nick"": """", ""Country"": ""us"", ""Score"": 960000 } ] } ] }");
             run.ToMenu();
-            run.OpenSong("Foxtrot").OnUIEventRanking();
-            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("[b]Ace[/b]")));
+            TsUIOutGamePopupManager_SelectMusic popup = run.OpenSong("Foxtrot");
+            popup.OnUIEvent_Select_Pro(true);
+            popup.OnUIEventRanking();
+            Assert.True(run.RunUntil(() => GameRun.Labels().Contains("[b]Cid[/b]")));
             Assert.Contains("[b]b2[/b]", GameRun.Labels());
+            Assert.DoesNotContain("[b]Ace[/b]", GameRun.Labels());
             Assert.Equal(201, run.Received<rank.getTotalMusicRank>("rank.getTotalMusicRank").Data.Music_idx);
         }
     }
