@@ -102,8 +102,11 @@ public class TsCacheFileManager2: MonoBehaviour
     {
         Debug.LogFormat("TsCacheFileManager Trying to download delayed({0}): {1}\n{2}\n", delay, url, saveFilePath);
 
-        // save the callback with its unique key first
-        callbacks.Add(Path.GetFileName(url), callback);
+        // save the callback with its unique key first; a second download of the same file queues
+        // its callback behind the first one's
+        string key = Path.GetFileName(url);
+        FileDownloadCallback pending;
+        callbacks[key] = callbacks.TryGetValue(key, out pending) ? pending + callback : callback;
 
 
         if (Application.platform == RuntimePlatform.Android) 
@@ -361,11 +364,13 @@ public class TsCacheFileManager2: MonoBehaviour
         string fileName = temp[0];
         bool isSccuess = temp [1] == "true";
 
-		// The callback is taken before it is removed, so the caller sees Completed or Failed
-		// exactly once. An unknown name throws KeyNotFoundException.
-		FileDownloadCallback callback = callbacks [fileName];
+		// The first waiting callback is taken before it is removed, so each caller sees Completed
+		// or Failed exactly once. An unknown name throws KeyNotFoundException.
+		FileDownloadCallback callback = (FileDownloadCallback)callbacks [fileName].GetInvocationList () [0];
 		callback (isSccuess ? TsDownloadEvents.Completed : TsDownloadEvents.Failed, isSccuess ? 100 : 0);
-		callbacks.Remove (fileName);
+		callbacks [fileName] -= callback;
+		if (callbacks [fileName] == null)
+			callbacks.Remove (fileName);
 
 		// A successful bundle download (any name without ".manifest") chains a download of that
 		// bundle's PlayData manifest. The file name is used as the bundle name, so this only

@@ -182,6 +182,9 @@ public class CoreTests
             testBase.GetAvaiableCacheSize();
             Assert.Contains(Application.persistentDataPath + " : ", run.Output);
             Assert.Contains("spaceFree: ", run.Output);
+            testBase.DownloadAssetBundle();
+            testBase.DownloadAssetBundle();
+            Assert.True(run.RunUntil(() => run.Output.Split("Download Event( Failed )").Length == 3));
         }
     }
 }
