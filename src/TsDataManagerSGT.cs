@@ -650,7 +650,7 @@ public class TsDataManagerSGT : TsMonoSingleton<TsDataManagerSGT>
         }
 
         //-----------------------------------------------------------------------------
-        WWW www = WWW.LoadFromCacheOrDownload( _strPath, 5 );
+        WWW www = new WWW( _strPath );
         yield return www;
 
         //-----------------------------------------------------------------------------
@@ -715,7 +715,7 @@ public class TsDataManagerSGT : TsMonoSingleton<TsDataManagerSGT>
 
         switch( eType ) 
         {
-            case eResourceLoadType.Local_AssetBundle:
+            case eResourceLoadType.Local_Resource:
             {
                 StartCoroutine(LoadAsync_Resources<T>( _strPath, _onComplete ) );
                 break;
@@ -3392,10 +3392,12 @@ public class TsDataManagerSGT : TsMonoSingleton<TsDataManagerSGT>
     ///</summary>
     private void ReqUpdateAvatar(int _iAvatarIndex)
     {
-        // With no network reachability, no request is sent and neither avatar callback runs.
-        // m_eState_AvatarIndex then keeps whatever value it had.
+        // With no network reachability, no request is sent and the upload counts as failed.
         if( NetworkReachability.NotReachable == TsUtil.GetInternetReachability() )
+        {
+            m_eState_AvatarIndex = eAPIState.OnError;
             return;
+        }
 
         SGT.API.ReqUpdateAvatar( _iAvatarIndex, OnRecv_UpdateAvatar, OnError_UpdateAvatar );
     }
