@@ -95,8 +95,7 @@ public class AssetLoader
 	{
 		string strAvatarPath = string.Empty;
 		
-		// For the local user avatarIndex only picks the path; the table lookup below still uses
-		// avatarIndex.
+		// For the local user the avatar is the user's own, whatever avatarIndex says.
 		if( isMine == false )
 		{
 			strAvatarPath = TsPath.GetPathOfAvatarResourceName(avatarIndex);
@@ -106,7 +105,8 @@ public class AssetLoader
 			UserInfoTable cUserInfoTablet = SGT.Table.GetTable<UserInfoTable>();
 			if( null != cUserInfoTablet )
 			{
-				strAvatarPath = TsPath.GetPathOfAvatarResourceName(cUserInfoTablet.GetAvatarIndex());
+				avatarIndex = cUserInfoTablet.GetAvatarIndex();
+				strAvatarPath = TsPath.GetPathOfAvatarResourceName(avatarIndex);
 			}
 		}
 

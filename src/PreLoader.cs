@@ -167,11 +167,11 @@ public class PreLoader
     private void LoadAsyncTexture_StreamingAssetsAssetBundle(TsMusicItemData _cMusicItemData)
     {
         // The bundled path is built from the music name, while GetPath uses the thumbnail name, so
-        // the completion path must match the key for the callback to be found.
+        // the result is reported under the key for the callback to be found.
         string assetPath_Thumbnail = TsPath.GetAssetName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strMusicName);
         string bundlePath_Thumbnail = TsPath.GetBundleName(eAssetBundleType.music, TsMusicAssetType.Image, _cMusicItemData.m_strMusicName);
 
-        SGT.Data.LoadAsync_AssetBundleByStreamingAssets_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, this.OnCompleteThumbnail);
+        SGT.Data.LoadAsync_AssetBundleByStreamingAssets_GetName<Texture>(bundlePath_Thumbnail, assetPath_Thumbnail, (path, texture) => this.OnCompleteThumbnail(GetPath(_cMusicItemData), texture));
     }
 
     /// <summary>

@@ -37,8 +37,7 @@ public class TsUIItemTourMainController : MonoBehaviour
     #endregion
     #region Instance Func
     /// <summary>
-    /// Runs on every enable, so the row controllers are recollected each time; SetTexture relies on
-    /// m_listController being in the same order as the data list.
+    /// Runs on every enable, so the row controllers are recollected each time.
     /// </summary>
     private void InitListCtrl()
     {
@@ -104,14 +103,14 @@ public class TsUIItemTourMainController : MonoBehaviour
     }
 
     /// <summary>
-    /// Matches by LoadPath and uses the found data index to pick a row controller, assuming one row
-    /// per track in matching order.
+    /// Matches by LoadPath and gives the texture to the row controller that shows the found track.
     /// </summary>
     public void SetTexture(string path, Texture texture)
     {
         int index = m_listMusicItemTourList.FindIndex(x => x.LoadPath == path);
-        if (index >= 0)
-            m_listController[index].SetTexture(texture);
+        TsUIItemTourController controller = index >= 0 ? m_listController.Find(x => x.Index == m_listMusicItemTourList[index].m_iMusicIndex) : null;
+        if (controller != null)
+            controller.SetTexture(texture);
     }
     
     public void Refresh()

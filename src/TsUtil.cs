@@ -1463,14 +1463,14 @@ public static class TsUtil
 	/// 이벤트 함수에 등록된 모든 함수를 해제 시킨다.
 	/// </summary>
 	/// <param name="eventDelegate">등록 해제 할 이벤트 함수.</param>
-	public static void ClearDelegateSubscribers(Delegate eventDelegate)
+	public static void ClearDelegateSubscribers<T>(ref T eventDelegate) where T : Delegate
 	{
 		if (eventDelegate.GetInvocationList().Length != 0)
 		{
 			int _len = eventDelegate.GetInvocationList().Length;
 			foreach (Delegate handler in eventDelegate.GetInvocationList())
 			{
-				Delegate.Remove(eventDelegate, handler);
+				eventDelegate = (T)Delegate.Remove(eventDelegate, handler);
 			}
 		}
 	}
